@@ -1,0 +1,89 @@
+using System.Drawing;
+using System.ComponentModel;
+
+namespace Genome
+{
+    /// <summary>
+    /// <para>
+    /// RadioButton button object
+    /// </para>
+    /// <para>
+    /// Events supported: <see cref="GUICommandHandler"/>
+    /// </para>
+    /// <para>
+    /// See <see cref="ContainsElement"/> if you want to derive from this class
+    /// </para>
+    /// </summary>
+    /// <see cref="GUIScene"/>
+    /// <see cref="GUIElement"/>
+    /// <see cref="GUIWindow"/>
+    /// <seealso cref="GUIButton"/>
+    /// <seealso cref="GUIEdit"/>
+    /// <seealso cref="GUILabel"/>
+    /// <seealso cref="GUIListBox"/>
+    /// <seealso cref="GUIScrollBar"/>
+    /// <seealso cref="GUITrackBar"/>
+    /// <seealso cref="GUICheckBox"/>
+    internal class GUIRadioButton : GUIWindow
+    {
+        /// <summary>
+        /// Specify the text alignment of the control.
+        /// </summary>
+        [Category("Style")]
+		public ContentAlignment TextAlign
+		{
+			// Write-only: there is no getter, so the setting cannot be read back from this
+			// property.
+			set
+			{
+                int iAlign = 0;
+				// A value outside the nine cases leaves iAlign at zero, so the call only clears
+				// the alignment bits.
+				switch (value)
+				{
+                    case ContentAlignment.TopLeft:
+                        iAlign = 0x0100 | 0x0400;
+                        break;
+                    case ContentAlignment.TopCenter:
+                        iAlign = 0x0300 | 0x0400;
+                        break;
+                    case ContentAlignment.TopRight:
+                        iAlign = 0x0200 | 0x0400;
+                        break;
+                    case ContentAlignment.MiddleLeft:
+                        iAlign = 0x0100 | 0x0C00;
+                        break;
+                    case ContentAlignment.MiddleCenter:
+                        iAlign = 0x0300 | 0x0C00;
+                        break;
+                    case ContentAlignment.MiddleRight:
+                        iAlign = 0x0200 | 0x0C00;
+                        break;
+                    case ContentAlignment.BottomLeft:
+                        iAlign = 0x0100 | 0x0800;
+                        break;
+                    case ContentAlignment.BottomCenter:
+                        iAlign = 0x0300 | 0x0800;
+                        break;
+                    case ContentAlignment.BottomRight:
+                        iAlign = 0x0200 | 0x0800;
+                        break;
+                }
+
+				// Clearing all six bits before setting the pair keeps only one horizontal and one
+				// vertical choice. For example, MiddleRight sets 0x0200|0x0C00 after 0x0100 and
+				// 0x0400 are removed.
+				this.ModifyStyle(iAlign, 0x0100 | 0x0300 | 0x0200 | 0x0400 | 0x0C00 | 0x0800);
+			}
+		}
+
+        /// <summary>
+        /// Ignored. GUIRadioButton objects do not hold other objects.
+        /// </summary>
+        public override bool ContainsElement(GUIElement a_pElement)
+        {
+            // Always false, so a radio button is never treated as a parent of other elements.
+            return false;
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Drawing.Drawing2D;
+using System.Runtime.InteropServices;
+using System.Xml.Serialization;
+using NGUIControls;
+
+
+namespace Genome
+{
+	internal class GUIStatic : GUIWindow
+    {
+		protected GUIBitmap	m_pBitmap;
+
+		//-------------
+		[Category("Style")] public ContentAlignment TextAlign
+		{ 
+			set
+			{ 
+				// Any alignment not listed keeps 0, the same as TopLeft.
+				int		i32Match = 0;
+
+				//------ align
+				switch( value )
+				{
+					// Codes follow row * 4 + column, so BottomCenter is 2 * 4 + 1 = 9.
+					case ContentAlignment.TopLeft: i32Match   = 0; break;
+					case ContentAlignment.TopRight: i32Match  = 2; break;
+					case ContentAlignment.TopCenter: i32Match = 1; break;
+
+					case ContentAlignment.MiddleLeft: i32Match  = 4; break;
+					case ContentAlignment.MiddleCenter: i32Match= 5; break;
+					case ContentAlignment.MiddleRight: i32Match = 6; break;
+							
+					case ContentAlignment.BottomLeft: i32Match  = 8; break;
+					case ContentAlignment.BottomCenter: i32Match= 9; break;
+					case ContentAlignment.BottomRight: i32Match = 10; break;
+				}
+
+				// The match is always passed together with the fixed value 0x2F as the second
+				// argument.
+				ModifyStyle( i32Match,0x2F );
+			}
+		}
+
+
+		[Category("Style")] public bool MultiLine
+        {
+            // Inverted like MultiSelect: true passes 0x0020 as the second argument.
+            set{ ModifyStyle( value ? 0 : 0x0020,value ? 0x0020 : 0 ); }
+        }
+
+		[Category("Style")] public bool BitmapEnable
+        {
+            // The bitmap switches pass their bit first when true and second when false.
+            set{ ModifyStyle( value ? 0x0010 : 0,value ? 0 : 0x0010 ); }
+        }
+
+		[Category("Style")] public bool BitmapCenter
+        {
+            set{ ModifyStyle( value ? 0x0200 : 0,value ? 0 : 0x0200 ); }
+        }
+
+		[Category("Style")] public bool BitmapRealSize
+        {
+            set{ ModifyStyle( value ? 0x0800 : 0,value ? 0 : 0x0800 ); }
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override bool ContainsElement( GUIElement a_pElement )
+        {
+            // Static controls report that they contain no element.
+            return false;
+        }
+    }
+}

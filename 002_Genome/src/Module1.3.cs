@@ -1,0 +1,1234 @@
+using System.Runtime.InteropServices;
+
+internal unsafe partial class Module1
+{
+    internal static unsafe void fkw(Genome.aCInsertType* a)
+    {
+        // The string at offset 4 is set up first, then the numeric defaults. The ints at 36 and 40
+        // default to 1, and everything else defaults to zero.
+        his(((bCString*)((nint)a + 4)));
+        *(int*)((nint)a + 8) = 0;
+        *(int*)((nint)a + 12) = 0;
+        *(int*)((nint)a + 20) = 0;
+        *(float*)((nint)a + 24) = 0.0f;
+        *(float*)((nint)a + 28) = 0.0f;
+        *(float*)((nint)a + 32) = 0.0f;
+        *(int*)((nint)a + 36) = 1;
+        *(int*)((nint)a + 40) = 1;
+        *(float*)((nint)a + 44) = 0.0f;
+        *(float*)((nint)a + 48) = 0.0f;
+        *(float*)((nint)a + 52) = 0.0f;
+        *(float*)((nint)a + 56) = 0.0f;
+
+        return;
+    }
+
+    internal static unsafe void fkx(Genome.aCInsertType* a) => fkw(a);
+
+    internal static unsafe int fma(km* a) => *(int*)((nint)a + 4);
+
+    internal static unsafe bCVector *fmb(km* a, int a_iIndex) => (bCVector*)(a_iIndex * 12 + *(int*)a);
+
+    internal static unsafe void fmc(jl* a, bCVector* a_Element)
+    {
+        // The new count is the old count plus one. The element is copied into the last 12-byte
+        // slot after the reserve.
+        int num = *(int*)((nint)a + 4) + 1;
+        int num2 = -1;
+        // The grow argument is 0 (default growth) whenever the new count is nonzero, and -1 (no
+        // extra slots) only when it is zero.
+        if (num != 0)
+        {
+            num2 = ~num2;
+        }
+        int num3 = num2;
+        fml(a, num, (int)num3);
+        *(int*)((nint)a + 4) = num;
+        hpi(*(int*)a + (num * 12 - 12), a_Element);
+
+        return;
+    }
+
+    internal static unsafe void fmg(mm* a)
+    {
+        if (!((((nint)a == (nint)0))))
+        {
+            uint result = unchecked((uint)*(int*)a);
+            if (0U != result)
+            {
+                hht(hhu(), result);
+                *(int*)a = 0;
+                *(int*)((nint)a + 4) = 0;
+                *(int*)((nint)a + 8) = 0;
+            }
+        }
+
+        return;
+    }
+
+    internal static unsafe void fmj() => bgk = fme();
+
+    internal static unsafe void fmk() => bgi = fmf();
+
+    internal static unsafe int fmm(mq* a)
+    {
+        *(int*)((nint)a + 4) = bie;
+        return 1;
+    }
+
+    internal static unsafe int fmn(mq* a, bCObjectBase* a_Source)
+    {
+        *(int*)((nint)a + 4) = *(int*)((nint)a_Source + 4);
+        return 1;
+    }
+
+    internal static unsafe void fmu(aCGizmoBase* a)
+    {
+        // The entity proxy is cleared before the array is freed. The int at offset 16 is then
+        // reset to -1.
+        hsa((eCEntityProxy *)((nint)a + 20), null);
+        mr* b = (mr*)((nint)a + 4);
+        if (!((((nint)b == (nint)0))))
+        {
+            uint result = unchecked((uint)*(int*)b);
+            if (0U != result)
+            {
+                hht(hhu(), result);
+                *(int*)b = 0;
+                *(int*)((nint)b + 4) = 0;
+                *(int*)((nint)b + 8) = 0;
+            }
+        }
+        *(int*)((nint)a + 16) = -1;
+
+        return;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fmw(aCGizmoBase* a) => true;
+
+    internal static unsafe void fmx(aCGizmoBase* a, eCEntity* a_pEntity) => hsa((eCEntityProxy *)((nint)a + 20), a_pEntity);
+
+    internal static unsafe eCEntity* fmy(aCGizmoBase* a) => kim((eCEntityProxy *)((nint)a + 20));
+
+    internal static unsafe eCEntity* kig(aCGizmoBase* a) => htn((eCEntityProxy *)((nint)a + 20));
+
+    internal static unsafe void fmz(aCGizmoBase* a, bCMatrix* a_matWorld)
+    {
+        aCGizmoBase* a2 = (aCGizmoBase*)((nint)a + 20);
+        // a_matWorld is written only when an entity is attached. Otherwise the caller's matrix is
+        // left as it was.
+        if ((!((kim((eCEntityProxy *)a2) == (eCEntity*)0))))
+        {
+            ihg(a_matWorld, htp(kim((eCEntityProxy *)a2)));
+        }
+
+        return;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fnb(aCGizmoBase* a, eCCameraBase* a_pCurrentCamera, bCPoint* a_pntMouseDelta, float a_fMoveScale) => false;
+
+    internal static unsafe void fne(mr* a)
+    {
+        if (!((((nint)a == (nint)0))))
+        {
+            uint result = unchecked((uint)*(int*)a);
+            if (0U != result)
+            {
+                hht(hhu(), result);
+                *(int*)a = 0;
+                *(int*)((nint)a + 4) = 0;
+                *(int*)((nint)a + 8) = 0;
+            }
+        }
+
+        return;
+    }
+
+    internal static unsafe void foy(aCGizmoEntityTransform* a)
+    {
+        *(int*)((nint)a + 48) = 0;
+        *(float*)((nint)a + 52) = 1.0f;
+        // The subclass fields are set before the base gizmo part is set up, with a scale of 1.0 at
+        // offset 52.
+        fmv((((aCGizmoBase*)a)));
+
+        return;
+    }
+
+    internal static unsafe void fpe(an* a, ushort a_u16Count)
+    {
+        int num11;
+        // A count of zero requests no storage. Any other count reserves one spare slot, so 10
+        // requests a capacity of 11 elements of 12 bytes (132 bytes).
+        if (((int)a_u16Count == 0))
+        {
+            num11 = 0;
+        }
+        else
+        {
+            num11 = unchecked((int)a_u16Count) + 1;
+        }
+        ushort num = unchecked((ushort)num11);
+        // Reallocates only when the requested capacity exceeds the current one in the first
+        // ushort.
+        if ((((uint)num) > ((uint)(*(ushort*)a))))
+        {
+            *(ushort*)a = num;
+            *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), unchecked((uint)num * 12U));
+        }
+
+        *(ushort*)((nint)a + 2) = a_u16Count;
+
+        return;
+    }
+
+    /// <summary>
+    /// The index is truncated to a ushort, so values above 65535 wrap.
+    /// </summary>
+    internal static unsafe bCVector *fpf(an* a, int a_iIndex) => (bCVector*)(unchecked((ushort)a_iIndex * 12) + *(int*)((nint)a + 4));
+
+    internal static unsafe void frt(aCGizmoEntityTransformCapsule* a)
+    {
+        *(int*)((nint)a + 48) = 0;
+        *(float*)((nint)a + 52) = 1.0f;
+        *(int*)((nint)a + 56) = 0;
+        fmv((((aCGizmoBase*)a)));
+
+        return;
+    }
+
+    internal static unsafe void fvg(aCGizmoEntityTransformOBB* a)
+    {
+        *(int*)((nint)a + 48) = 0;
+        *(float*)((nint)a + 52) = 1.0f;
+        *(int*)((nint)a + 56) = 0;
+        fmv((((aCGizmoBase*)a)));
+
+        return;
+    }
+
+    /// <summary>
+    /// Each element is 12 bytes. Its first int holds a buffer that is freed, and all three ints are
+    /// then zeroed. Elements with a zero buffer are skipped.
+    /// </summary>
+    internal static unsafe void fvs(fk* a_pArray, int a_iElements)
+    {
+        if ((a_iElements != 0))
+        {
+            do
+            {
+                a_iElements = a_iElements - 1;
+                uint result = unchecked((uint)*(int*)a_pArray);
+                if (0U != result)
+                {
+                    hht(hhu(), result);
+                    *(int*)a_pArray = 0;
+                    *(int*)((nint)a_pArray + 4) = 0;
+                    *(int*)((nint)a_pArray + 8) = 0;
+                }
+                a_pArray = (fk*)((nint)a_pArray + 12);
+            }
+            while ((a_iElements != 0));
+        }
+
+        return;
+    }
+
+    internal static unsafe void fvw(mx* a, int a_iCount)
+    {
+        // Grow argument: 0 (default growth) for a nonzero count, -1 when the count is zero.
+        int num6 = -1;
+        if ((a_iCount != 0))
+        {
+            num6 = ~num6;
+        }
+        int num2;
+        int num3;
+        int num5 = num6;
+        fwa(a, a_iCount, (int)num5);
+        num2 = *(int*)((nint)a + 4);
+        // When shrinking, the trailing elements first have their buffers freed and are then
+        // re-initialised. A count equal to or above the old count touches no elements.
+        if ((((a_iCount <= num2)) && ((a_iCount < num2))))
+        {
+            num3 = a_iCount * 12;
+            fvs((fk*)(num3 + *(int*)a), num2 - a_iCount);
+            fvr((fk*)(num3 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
+        }
+        *(int*)((nint)a + 4) = a_iCount;
+
+        return;
+    }
+
+    internal static unsafe void fwa(mx* a, int a_iCapacity, int a_iGrow)
+    {
+        // A zero capacity request is a no-op. Capacity never shrinks here.
+        if (0 != a_iCapacity)
+        {
+            int num4;
+            int num5;
+            int num6;
+            int num8 = *(int*)((nint)a + 8);
+            if ((num8 < a_iCapacity))
+            {
+                int num10;
+                num6 = 0;
+                // A positive a_iGrow is used as is. Zero means one eighth of the current capacity
+                // clamped to 8..1024. A negative value adds no extra slots.
+                if (a_iGrow is > 0)
+                {
+                    num6 = a_iGrow;
+                }
+                else if ((a_iGrow == 0))
+                {
+                    // Example: capacity 100 with a request for 101 gives a step of max(8, 12) =
+                    // 12, so the new capacity is 113.
+                    num5 = num8 >> 3;
+                    if (1024 < num5)
+                    {
+                        num10 = 1024;
+                    }
+                    else
+                    {
+                        num10 = ((8 > num5)
+                            ? 8
+                            : num5);
+                    }
+                    num6 = num10;
+                }
+                num4 = num6 + a_iCapacity;
+                int num11 = num8;
+                void* num12 = hjs(hhu(), *(int*)a, unchecked((uint)num4 * 12U));
+                *(int*)a = (int)num12;
+                // Only the slots from the old capacity up to the new one are initialised. Existing
+                // elements are left untouched.
+                fvr((fk*)(*(int*)((nint)a + 8) * 12 + (nint)num12), (num4 - num11));
+                *(int*)((nint)a + 8) = num4;
+            }
+        }
+
+        return;
+    }
+
+    internal static unsafe void fwd(fk* a)
+    {
+        // Shrink-to-fit. Nothing happens when count equals capacity. A count of zero frees the
+        // buffer. Otherwise the buffer is reallocated to count*4 bytes and the capacity becomes
+        // the count.
+        int num = *(int*)((nint)a + 4);
+        if ((num != *(int*)((nint)a + 8)))
+        {
+            if ((num == 0 ? (byte)1 : (byte)0) != 0)
+            {
+                uint result = unchecked((uint)*(int*)a);
+                if (0U != result)
+                {
+                    hht(hhu(), result);
+                    *(int*)a = 0;
+                    *(int*)((nint)a + 4) = 0;
+                    *(int*)((nint)a + 8) = 0;
+                }
+            }
+            else
+            {
+                int num2 = num;
+                *(int*)a = (int)hjs(hhu(), (int)*(int*)a, unchecked((uint)num2 << 2));
+                *(int*)((nint)a + 8) = *(int*)((nint)a + 4);
+            }
+        }
+
+        return;
+    }
+
+    internal static unsafe eCEntity **fwe(fc* a, int a_iIndex) => (eCEntity**)(unchecked((a_iIndex << 2)) + *(int*)a);
+
+    /// <summary>
+    /// The index is truncated to a ushort, and elements are 16 bytes.
+    /// </summary>
+    internal static unsafe bCVector4 *fwg(ao* a, int a_iIndex) => (bCVector4*)(unchecked((ushort)a_iIndex * 16) + *(int*)((nint)a + 4));
+
+    internal static unsafe int* fwh(lg* a) => (int*)((nint)a + 4);
+
+    internal static unsafe int* fwk(md* a, int a_iIndex) => (int*)(a_iIndex * 4 + *(int*)a);
+
+    internal static unsafe void fwl(gb* a, int* a_ElementSeek)
+    {
+        int num = fxg(((md*)a), a_ElementSeek);
+        int num9;
+        int num8 = *(int*)((nint)a + 4);
+        // Unsigned comparison, so a negative index from the lookup (not found) counts as out of
+        // range and nothing is removed.
+        int num10 = ((unchecked((uint)num) < ((uint)num8)) ? 1 : 0);
+        if ((0 != num10))
+        {
+            // The number of elements after the removed one. They are shifted down one 4-byte slot.
+            // Removing the last element moves nothing.
+            num9 = num8 - num - 1;
+            if ((num9 > 0))
+            {
+                int num11 = num * 4 + *(int*)a;
+                memmove(num11, num11 + 4, unchecked((uint)num9 << 2));
+            }
+            *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
+        }
+
+        return;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fwm(hn* a, ushort a_u16Index) => ((unchecked((uint)a_u16Index) < ((uint)(*(ushort*)((nint)a + 2)))) ? (byte)1 : (byte)0) != 0;
+
+    internal static unsafe void fwp(nc* a)
+    {
+        uint result = unchecked((uint)*(int*)a);
+        if (0U != result)
+        {
+            hht(hhu(), result);
+            *(int*)a = 0;
+            *(int*)((nint)a + 4) = 0;
+            *(int*)((nint)a + 8) = 0;
+        }
+
+        return;
+    }
+
+    internal static unsafe void fwu(lf* a, ushort a_u16Ref)
+    {
+        int num;
+        num = *(ushort*)((nint)a + 2);
+        // Removes the element at a_u16Ref by shifting the tail down. The index is not
+        // range-checked, so it must be below the count.
+        if ((((num != 0))))
+        {
+            int num2 = a_u16Ref * 4 + *(int*)((nint)a + 4);
+            memmove(num2, num2 + 4, (((unchecked((uint)num) - a_u16Ref) * 4U) - 4U));
+            *(short*)((nint)a + 2) = unchecked((short)(*(ushort*)((nint)a + 2) + unchecked((uint)(-1))));
+        }
+
+        return;
+    }
+
+    internal static unsafe void fwz(nd* a, bCMatrix* a_matTransform) => inh((((bCBox*)((nint)a + 4))), a_matTransform);
+
+    internal static unsafe void fxa(nd* a, bCVector* a_vecTranslate) => ing((((bCBox*)((nint)a + 4))), a_vecTranslate);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fxb(nd* a, bCPlane* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fxb(nd* a, bCUnitedRay* a_Other, float* a_fDistance) => inf((((bCBox*)((nint)a + 4))), a_Other, a_fDistance);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fxb(nd* a, bCTriangle* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fxb(nd* a, bCBox* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fxb(nd* a, bCFrustum* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fxb(nd* a, bCSphere* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fxb(nd* a, bCVector* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+
+    internal static unsafe void fxd(li* a)
+    {
+        uint result = unchecked((uint)*(int*)a);
+        if (0U != result)
+        {
+            hht(hhu(), result);
+            *(int*)a = 0;
+            *(int*)((nint)a + 4) = 0;
+            *(int*)((nint)a + 8) = 0;
+        }
+
+        return;
+    }
+
+    internal static unsafe void fxh(ma* a, int a_iIndex)
+    {
+        int num;
+        int num2 = *(int*)((nint)a + 4);
+        // A negative or too-large index is rejected by the unsigned comparison.
+        int num3 = ((unchecked((uint)a_iIndex) < ((uint)num2)) ? 1 : 0);
+        if ((0 != num3))
+        {
+            num = num2 - a_iIndex - 1;
+            if ((num > 0))
+            {
+                int num4 = a_iIndex * 4 + *(int*)a;
+                memmove(num4, num4 + 4, unchecked((uint)num << 2));
+            }
+            *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
+        }
+
+        return;
+    }
+
+    internal static unsafe void fxi(lf* a)
+    {
+        ushort num = *(ushort*)a;
+        // Grows only when the count in the second ushort has reached the capacity in the first.
+        if ((((uint)(*(ushort*)((nint)a + 2))) >= ((uint)num)))
+        {
+            int num3;
+            ushort num4;
+            // The grow step depends on the current capacity: a quarter above 64, 16 for 9..64, and
+            // 4 for 8 or less. For example, 100 becomes 125 and 8 becomes 12.
+            if ((num > 64))
+            {
+                num3 = unchecked((int)num) >>> 2;
+            }
+            else
+            {
+                int num5;
+                if ((num <= 8))
+                {
+                    num5 = 4;
+                }
+                else
+                {
+                    num5 = 16;
+                }
+                num3 = num5;
+            }
+            // Capacity is a ushort, so a sum above 65535 is clamped to 65534 instead of wrapping.
+            if ((65535 < unchecked((uint)(num + num3))))
+            {
+                num4 = 65534;
+            }
+            else
+            {
+                num4 = unchecked((ushort)(unchecked((uint)unchecked((ushort)num3)) + unchecked((uint)num)));
+            }
+            if ((((uint)num4) > ((uint)(*(ushort*)a))))
+            {
+                *(ushort*)a = num4;
+                *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), unchecked((uint)num4) << 2);
+            }
+        }
+
+        return;
+    }
+
+    internal static unsafe void fxj(lf* a, ushort a_u16Count)
+    {
+        int num8;
+        // Same sizing rule as fpe but with 4-byte elements: a count of 10 reserves 11 slots (44
+        // bytes). Zero reserves nothing, and the count is always stored.
+        if (((int)a_u16Count == 0))
+        {
+            num8 = 0;
+        }
+        else
+        {
+            num8 = unchecked((int)a_u16Count) + 1;
+        }
+        ushort num = unchecked((ushort)num8);
+        if ((((uint)num) > ((uint)(*(ushort*)a))))
+        {
+            *(ushort*)a = num;
+            *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), unchecked((uint)num) << 2);
+        }
+
+        *(ushort*)((nint)a + 2) = a_u16Count;
+
+        return;
+    }
+
+    internal static unsafe gCInfoScript_PS *fxo(ni* a) => (gCInfoScript_PS*)*(int*)((nint)a + 8);
+
+    internal static unsafe int fxp(no* a) => *(int*)((nint)a + 4);
+
+    internal static unsafe gCInfo_PS **fxq(no* a, int a_iIndex) => (gCInfo_PS**)(a_iIndex * 4 + *(int*)a);
+
+    internal static unsafe np* fxs(np* a)
+    {
+        *(int*)a = 0;
+        *(int*)((nint)a + 4) = 0;
+        *(int*)((nint)a + 8) = 0;
+        return (np*)a;
+    }
+
+    internal static unsafe void fxt(np* a)
+    {
+        uint result = unchecked((uint)*(int*)a);
+        if (0U != result)
+        {
+            hht(hhu(), result);
+            *(int*)a = 0;
+            *(int*)((nint)a + 4) = 0;
+            *(int*)((nint)a + 8) = 0;
+        }
+
+        return;
+    }
+
+    internal static unsafe bCString *kic(aq* a, int a_iIndex) => (bCString*)(a_iIndex * 4 + *(int*)a);
+
+    internal static unsafe nk* fxw(nj* a, int a_iIndex) => (nk*)(unchecked((a_iIndex << 2)) + *(int*)a);
+
+    internal static unsafe void fxy() => bvf = fxv();
+
+    internal static unsafe ns* fyb(ns* a)
+    {
+        fyi((((nv*)a)));
+        return a;
+    }
+
+    internal static unsafe nt* fyd(nt* a)
+    {
+        fyk(((nw*)a));
+        return a;
+    }
+
+    internal static unsafe nu* fyf(nu* a)
+    {
+        fym(((nx*)a));
+        return a;
+    }
+
+    internal static unsafe bCString *fyh(nv* a, eCEntity **a_Key) => fyo(a, a_Key);
+
+    internal static unsafe bCMatrix *fyj(nw* a, bCString* a_Key) => fyr(a, a_Key);
+
+    internal static unsafe bCString *fyl(nx* a, bCString* a_Key) => fyu(a, a_Key);
+
+    internal static unsafe void fyn(ma* a, eCEntity **a_ElementSeek)
+    {
+        int num = fhk((((fc*)a)), a_ElementSeek);
+        int num9;
+        int num8 = *(int*)((nint)a + 4);
+        // A not-found result from fhk fails the unsigned check, and the array is left unchanged.
+        int num10 = ((unchecked((uint)num) < ((uint)num8)) ? 1 : 0);
+        if ((0 != num10))
+        {
+            num9 = num8 - num - 1;
+            if ((num9 > 0))
+            {
+                int num11 = num * 4 + *(int*)a;
+                memmove(num11, num11 + 4, unchecked((uint)num9 << 2));
+            }
+            *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
+        }
+
+        return;
+    }
+
+    internal static unsafe void fyy(ob* a)
+    {
+        if (!((((nint)a == (nint)0))))
+        {
+            uint result = unchecked((uint)*(int*)a);
+            if (0U != result)
+            {
+                hht(hhu(), result);
+                *(int*)a = 0;
+                *(int*)((nint)a + 4) = 0;
+                *(int*)((nint)a + 8) = 0;
+            }
+        }
+
+        return;
+    }
+
+    internal static unsafe void fza(oc* a)
+    {
+        if (!((((nint)a == (nint)0))))
+        {
+            uint result = unchecked((uint)*(int*)a);
+            if (0U != result)
+            {
+                hht(hhu(), result);
+                *(int*)a = 0;
+                *(int*)((nint)a + 4) = 0;
+                *(int*)((nint)a + 8) = 0;
+            }
+        }
+
+        return;
+    }
+
+    internal static unsafe void fzc(od* a)
+    {
+        if (!((((nint)a == (nint)0))))
+        {
+            uint result = unchecked((uint)*(int*)a);
+            if (0U != result)
+            {
+                hht(hhu(), result);
+                *(int*)a = 0;
+                *(int*)((nint)a + 4) = 0;
+                *(int*)((nint)a + 8) = 0;
+            }
+        }
+
+        return;
+    }
+
+    /// <summary>
+    /// Registers fzh to run when the module exits.
+    /// </summary>
+    internal static unsafe void fzg() => _atexit_m((delegate*<void>)(&fzh));
+
+    internal static unsafe void fzl(ol* a)
+    {
+        if (!((((nint)a == (nint)0))))
+        {
+            uint result = unchecked((uint)*(int*)a);
+            if (0U != result)
+            {
+                hht(hhu(), result);
+                *(int*)a = 0;
+                *(int*)((nint)a + 4) = 0;
+                *(int*)((nint)a + 8) = 0;
+            }
+        }
+
+        return;
+    }
+
+    internal static unsafe gp* fzm(gp* a)
+    {
+        *(int*)a = 0;
+        *(int*)((nint)a + 4) = 0;
+        *(int*)((nint)a + 8) = 0;
+        return (gp*)a;
+    }
+
+    internal static unsafe void fzq(om* a)
+    {
+        if (!((((nint)a == (nint)0))))
+        {
+            uint result = unchecked((uint)*(int*)a);
+            if (0U != result)
+            {
+                hht(hhu(), result);
+                *(int*)a = 0;
+                *(int*)((nint)a + 4) = 0;
+                *(int*)((nint)a + 8) = 0;
+            }
+        }
+
+        return;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fzt(eCLocTable.SEntry* a, eCLocTable.SEntry* a_entry2)
+    {
+        int num2;
+        // The entries match when itb holds for either the strings at offset 4 or the strings at
+        // offset 0.
+        if ((!(itb((((bCUnicodeString*)((nint)a + 4))), (((bCUnicodeString*)((nint)a_entry2 + 4)))))) && (!(itb((((bCUnicodeString*)a)), ((bCUnicodeString*)a_entry2)))))
+        {
+            num2 = 0;
+        }
+        else
+        {
+            num2 = 1;
+        }
+
+        return unchecked((byte)num2) != 0;
+    }
+
+    /// <summary>
+    /// Qsort-style callback that compares the g_sortIdx-th string of two rows. The second block is
+    /// reached only when g_bInvertSort is set, and it returns the opposite signs.
+    /// </summary>
+    internal static unsafe int g_SortStringsCbk(void* _obj1, void* _obj2)
+    {
+        int num2;
+        bCUnicodeString* a;
+        bCUnicodeString* a_Element;
+        if ((!g_bInvertSort))
+        {
+            num2 = g_sortIdx * 4;
+            bCUnicodeString* a_Element2;
+            a_Element = (bCUnicodeString*)(num2 + *(int*)_obj2);
+            if (iry(*(int*)_obj1 + num2, a_Element))
+            {
+                return -1;
+            }
+            num2 = g_sortIdx * 4;
+            a_Element2 = (bCUnicodeString*)(num2 + *(int*)_obj2);
+            if (irx(*(int*)_obj1 + num2, a_Element2))
+            {
+                return 1;
+            }
+            if (!g_bInvertSort)
+            {
+                return 0;
+            }
+        }
+        num2 = g_sortIdx * 4;
+        a = (bCUnicodeString*)(num2 + *(int*)_obj2);
+        if (iry(*(int*)_obj1 + num2, a))
+        {
+            return 1;
+        }
+        num2 = g_sortIdx * 4;
+        a_Element = (bCUnicodeString*)(num2 + *(int*)_obj2);
+        if (irx(*(int*)_obj1 + num2, a_Element))
+        {
+            return -1;
+        }
+        return 0;
+    }
+
+    internal static unsafe gCAttribute **fzw(oy.bCConstIterator* a) => (gCAttribute**)(unchecked((int)*(int*)((nint)a + 8) + 4));
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fzx(oy.bCConstIterator* a, oy.bCConstIterator* _X)
+    {
+        int num2;
+        // Returns true when the iterators differ in any of their three fields, so this is an
+        // inequality test.
+        if ((((*(int*)a != *(int*)_X)) || ((*(int*)((nint)a + 8) != *(int*)((nint)_X + 8)))) || ((*(int*)((nint)a + 4) != *(int*)((nint)_X + 4))))
+        {
+            num2 = 0;
+        }
+        else
+        {
+            num2 = 1;
+        }
+        return ((byte)num2 == 0 ? 1 : 0) != 0;
+    }
+
+    internal static unsafe oy.bCConstIterator* gaa(oy* a, oy.bCConstIterator* b)
+    {
+        *(int*)b = (int)a;
+        *(int*)((nint)b + 4) = *(int*)((nint)a + 4);
+        *(int*)((nint)b + 8) = 0;
+        return (oy.bCConstIterator*)b;
+    }
+
+    internal static unsafe bCUnicodeString *gab(pb* a, int a_iIndex) => (bCUnicodeString*)(a_iIndex * 4 + *(int*)a);
+
+    internal static unsafe void gac(pc* a, bCUnicodeString* a_Element)
+    {
+        gaj(a, a_Element);
+        return;
+    }
+
+    internal static unsafe void gad(pc* a)
+    {
+        gak(a);
+        return;
+    }
+
+    internal static unsafe void gae(pd* a)
+    {
+        uint result = unchecked((uint)*(int*)a);
+        if (0U != result)
+        {
+            hht(hhu(), result);
+            *(int*)a = 0;
+            *(int*)((nint)a + 4) = 0;
+            *(int*)((nint)a + 8) = 0;
+        }
+
+        return;
+    }
+
+    internal static unsafe pc *gaf(pe* a, int a_iIndex) => (pc*)(unchecked((a_iIndex * 12)) + *(int*)a);
+
+    internal static unsafe void gag(pf* a, pc* a_Element)
+    {
+        // Grows the count by one first, then stores the element in the new last slot.
+        gal(a, *(int*)((nint)a + 4) + 1);
+        gam(a, *(int*)((nint)a + 4) - 1, a_Element);
+        return;
+    }
+
+    internal static unsafe void gah(pf* a)
+    {
+        uint result = unchecked((uint)*(int*)a);
+        if (0U != result)
+        {
+            // Inner elements are destroyed up to the capacity before the outer buffer is freed.
+            gaq((pc*)result, (*(int*)((nint)a + 8)));
+            hht(hhu(), *(int*)a);
+            *(int*)a = 0;
+            *(int*)((nint)a + 4) = 0;
+            *(int*)((nint)a + 8) = 0;
+        }
+
+        return;
+    }
+
+    internal static unsafe void gak(pc* a)
+    {
+        int num;
+        uint result;
+        bCUnicodeString* bCString2;
+        // All capacity slots are released with hhw, not only the used ones, so every slot must
+        // hold a valid string.
+        result = unchecked((uint)*(int*)a);
+        if (0U != result)
+        {
+            num = (*(int*)((nint)a + 8));
+            bCString2 = (bCUnicodeString*)result;
+            if ((((num != 0))))
+            {
+                do
+                {
+                    num = num - 1;
+                    hhw(bCString2);
+                    bCString2 = unchecked((bCUnicodeString*)((nint)bCString2 + 4));
+                }
+                while ((num != 0));
+            }
+            hht(hhu(), *(int*)a);
+            *(int*)a = 0;
+            *(int*)((nint)a + 4) = 0;
+            *(int*)((nint)a + 8) = 0;
+        }
+
+        return;
+    }
+
+    internal static unsafe void gal(pf* a, int a_iCount)
+    {
+        int num6 = -1;
+        if ((a_iCount != 0))
+        {
+            num6 = ~num6;
+        }
+        int num2;
+        int num3;
+        int num5 = num6;
+        gat(a, a_iCount, (int)num5);
+        num2 = *(int*)((nint)a + 4);
+        // When shrinking, the trailing pc elements are destroyed and then re-initialised before
+        // the count is lowered.
+        if ((((a_iCount <= num2)) && ((a_iCount < num2))))
+        {
+            num3 = a_iCount * 12;
+            gaq((pc*)(num3 + *(int*)a), num2 - a_iCount);
+            gap((pc*)(num3 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
+        }
+        *(int*)((nint)a + 4) = a_iCount;
+
+        return;
+    }
+
+    internal static unsafe void gao(pc* a, int a_iCount, int a_iGrow)
+    {
+        gar(a, a_iCount, a_iGrow);
+        int num2;
+        bCUnicodeString* result;
+        int num3 = *(int*)((nint)a + 4);
+        // When shrinking, each trailing string is released through hhw and the slots are
+        // re-initialised with gan.
+        if ((((a_iCount <= num3)) && ((a_iCount < num3))))
+        {
+            num2 = num3 - a_iCount;
+            result = (bCUnicodeString*)(a_iCount * 4 + *(int*)a);
+            if ((((num2 != 0))))
+            {
+                do
+                {
+                    num2 = num2 - 1;
+                    hhw(result);
+                    result = unchecked((bCUnicodeString*)((nint)result + 4));
+                }
+                while ((num2 != 0));
+            }
+            gan((bCUnicodeString*)(a_iCount * 4 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
+        }
+        *(int*)((nint)a + 4) = a_iCount;
+
+        return;
+    }
+
+    /// <summary>
+    /// Each pc element releases every string up to its capacity (the int at offset 8), not just its
+    /// count, before its buffer is freed.
+    /// </summary>
+    internal static unsafe void gaq(pc* a_pArray, int a_iElements)
+    {
+        int num;
+        uint result;
+        bCUnicodeString* bCString2;
+        if ((a_iElements != 0))
+        {
+            do
+            {
+                a_iElements = a_iElements - 1;
+                result = unchecked((uint)*(int*)a_pArray);
+                if (0U != result)
+                {
+                    num = (*(int*)((nint)a_pArray + 8));
+                    bCString2 = (bCUnicodeString*)result;
+                    if ((((num != 0))))
+                    {
+                        do
+                        {
+                            num = num - 1;
+                            hhw(bCString2);
+                            bCString2 = unchecked((bCUnicodeString*)((nint)bCString2 + 4));
+                        }
+                        while ((num != 0));
+                    }
+                    hht(hhu(), *(int*)a_pArray);
+                    *(int*)a_pArray = 0;
+                    *(int*)((nint)a_pArray + 4) = 0;
+                    *(int*)((nint)a_pArray + 8) = 0;
+                }
+                a_pArray = (pc*)((nint)a_pArray + 12);
+            }
+            while ((a_iElements != 0));
+        }
+
+        return;
+    }
+
+    internal static unsafe void gar(pc* a, int a_iCapacity, int a_iGrow)
+    {
+        if (0 != a_iCapacity)
+        {
+            int num4;
+            int num5;
+            int num6;
+            int num8 = *(int*)((nint)a + 8);
+            if ((num8 < a_iCapacity))
+            {
+                int num10;
+                num6 = 0;
+                // Same growth rule as fwa for 4-byte string slots: a_iGrow > 0 is used as given, 0
+                // means capacity/8 clamped to 8..1024, and a negative value adds nothing.
+                if (a_iGrow is > 0)
+                {
+                    num6 = a_iGrow;
+                }
+                else if ((a_iGrow == 0))
+                {
+                    num5 = num8 >> 3;
+                    if (1024 < num5)
+                    {
+                        num10 = 1024;
+                    }
+                    else
+                    {
+                        num10 = ((8 > num5)
+                            ? 8
+                            : num5);
+                    }
+                    num6 = num10;
+                }
+                num4 = num6 + a_iCapacity;
+                int num11 = num8;
+                void* num12 = hjs(hhu(), *(int*)a, unchecked((uint)num4) << 2);
+                *(int*)a = (int)num12;
+                gan((bCUnicodeString*)(*(int*)((nint)a + 8) * 4 + (nint)num12), (num4 - num11));
+                *(int*)((nint)a + 8) = num4;
+            }
+        }
+
+        return;
+    }
+
+    internal static unsafe void gat(pf* a, int a_iCapacity, int a_iGrow)
+    {
+        if (0 != a_iCapacity)
+        {
+            int num4;
+            int num5;
+            int num6;
+            int num8 = *(int*)((nint)a + 8);
+            if ((num8 < a_iCapacity))
+            {
+                int num10;
+                num6 = 0;
+                // Same growth rule as fwa for 12-byte pc elements.
+                if (a_iGrow is > 0)
+                {
+                    num6 = a_iGrow;
+                }
+                else if ((a_iGrow == 0))
+                {
+                    num5 = num8 >> 3;
+                    if (1024 < num5)
+                    {
+                        num10 = 1024;
+                    }
+                    else
+                    {
+                        num10 = ((8 > num5)
+                            ? 8
+                            : num5);
+                    }
+                    num6 = num10;
+                }
+                num4 = num6 + a_iCapacity;
+                int num11 = num8;
+                void* num12 = hjs(hhu(), *(int*)a, unchecked((uint)(num4 * 12)));
+                *(int*)a = (int)num12;
+                gap((pc*)(*(int*)((nint)a + 8) * 12 + (nint)num12), (num4 - num11));
+                *(int*)((nint)a + 8) = num4;
+            }
+        }
+
+        return;
+    }
+
+    internal static unsafe void gav(pc* a)
+    {
+        int num2;
+        int num3;
+        bCUnicodeString* bCString2;
+        int num6 = *(int*)((nint)a + 8);
+        num3 = *(int*)((nint)a + 4);
+        // Shrink-to-fit for strings: the unused slots between count and capacity are released
+        // before the buffer is reallocated to count*4 bytes.
+        if ((num3 != num6))
+        {
+            if ((num3 == 0 ? (byte)1 : (byte)0) != 0)
+            {
+                gak(a);
+            }
+            else
+            {
+                num2 = num6 - num3;
+                bCString2 = (bCUnicodeString*)(num3 * 4 + *(int*)a);
+                if ((((num2 != 0))))
+                {
+                    do
+                    {
+                        num2 = num2 - 1;
+                        hhw(bCString2);
+                        bCString2 = unchecked((bCUnicodeString*)((nint)bCString2 + 4));
+                    }
+                    while ((num2 != 0));
+                }
+                int num7 = *(int*)((nint)a + 4);
+                *(int*)a = (int)hjs(hhu(), (int)*(int*)a, unchecked((uint)num7) << 2);
+                *(int*)((nint)a + 8) = *(int*)((nint)a + 4);
+            }
+        }
+
+        return;
+    }
+
+    internal static unsafe int gbg(void* a_p1, void* a_p2) => iuu(((bCString*)a_p1), ((bCString*)a_p2));
+
+    internal static unsafe int gbh(void* a_p1, void* a_p2)
+    {
+        int i;
+        gCQuest_PS* second;
+        gCQuest_PS* first = (gCQuest_PS*)*(int*)a_p1;
+        second = (gCQuest_PS*)*(int*)a_p2;
+        int i_1;
+        int i_2 = 0;
+        aq* firstList;
+        // A quest sorts before another when its itu value appears in the other's itv list, and
+        // after it in the reverse case. Otherwise iut and iot decide, with 0 when neither holds.
+        aq* secondList = (aq*)itv(second);
+        aq* currentFirst;
+        if (0 < *(int*)((nint)secondList + 4))
+        {
+            do
+            {
+                aq* currentSecond = (aq*)itv(second);
+                // itv is re-read on every pass rather than cached.
+                if ((hiq(unchecked((i_2 << 2)) + *(int*)currentSecond, itu(first))))
+                {
+                    return -1;
+                }
+                i_2 = i_2 + 1;
+                secondList = (aq*)itv(second);
+            }
+            while ((i_2 < (*(int*)((nint)secondList + 4))));
+        }
+        i_1 = 0;
+        firstList = (aq*)itv(first);
+        if (0 < *(int*)((nint)firstList + 4))
+        {
+            do
+            {
+                currentFirst = (aq*)itv(first);
+                if ((hiq(unchecked((i_1 << 2)) + *(int*)currentFirst, itu(second))))
+                {
+                    return 1;
+                }
+                i_1 = i_1 + 1;
+                firstList = (aq*)itv(first);
+            }
+            while ((i_1 < (*(int*)((nint)firstList + 4))));
+        }
+        if ((iut(itu(first), itu(second))))
+        {
+            return -1;
+        }
+        if ((iot(itu(first), itu(second))))
+        {
+            i = 1;
+        }
+        else
+        {
+            i = 0;
+        }
+
+        return i;
+    }
+
+    internal static unsafe gCSVMManager.SVoice *gbr(py.bCConstIterator* a) => (gCSVMManager.SVoice*)(unchecked((int)*(int*)((nint)a + 8) + 4));
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool gbs(py.bCConstIterator* a, py.bCConstIterator* _X)
+    {
+        int num2;
+        if ((((*(int*)a != *(int*)_X)) || ((*(int*)((nint)a + 8) != *(int*)((nint)_X + 8)))) || ((*(int*)((nint)a + 4) != *(int*)((nint)_X + 4))))
+        {
+            num2 = 0;
+        }
+        else
+        {
+            num2 = 1;
+        }
+
+        return ((byte)num2 == 0 ? 1 : 0) != 0;
+    }
+
+    internal static unsafe pz.bCConstIterator* gbt(pz.bCConstIterator* a, pz.bCIterator* _X)
+    {
+        *(int*)a = *(int*)_X;
+        *(int*)((nint)a + 4) = *(int*)((nint)_X + 4);
+        *(int*)((nint)a + 8) = *(int*)((nint)_X + 8);
+        return (pz.bCConstIterator*)a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool gbu(pz.bCConstIterator* a, pz.bCConstIterator* _X)
+    {
+        int num2;
+        if ((((*(int*)a != *(int*)_X)) || ((*(int*)((nint)a + 8) != *(int*)((nint)_X + 8)))) || ((*(int*)((nint)a + 4) != *(int*)((nint)_X + 4))))
+        {
+            num2 = 0;
+        }
+        else
+        {
+            num2 = 1;
+        }
+
+        return ((byte)num2 == 0 ? 1 : 0) != 0;
+    }
+
+    internal static unsafe void gbw(ak* a, bCString* a_ElementSeek)
+    {
+        int num = eqh(((aq*)a), a_ElementSeek);
+        // Only indices inside the count are removed. A negative lookup result fails the unsigned
+        // comparison.
+        int num2 = ((unchecked((uint)num) < ((uint)(*(int*)((nint)a + 4)))) ? 1 : 0);
+        if ((1 == num2))
+        {
+            gbv(a, num);
+        }
+
+        return;
+    }
+}

@@ -1,0 +1,807 @@
+using System;
+using System.Windows.Forms;
+
+internal partial class Module1
+{
+	// native array helpers (layout: data, count, capacity)
+
+	internal static unsafe void CompactArray12(jl* array)
+	{
+		// The array layout is data pointer, then count, then capacity. The block is shrunk so
+		// capacity equals count, with 12 bytes per element.
+		int* fields = (int*)array;
+		int count = fields[1];
+		if (count != fields[2])
+		{
+			// An empty array has its block freed and all three fields zeroed, instead of being
+			// reallocated to zero bytes.
+			if (count == 0)
+			{
+				void* data = *(void**)array;
+				if (data != null)
+				{
+					hht(hhu(), data);
+					fields[0] = 0;
+					fields[1] = 0;
+					fields[2] = 0;
+				}
+			}
+			else
+			{
+				*(void**)array = hjs(hhu(), *(void**)array, (uint)(count * 12));
+				fields[2] = fields[1];
+			}
+		}
+	}
+
+	/// <summary>
+	/// Same as CompactArray12, but with 4-byte elements (count &lt;&lt; 2).
+	/// </summary>
+	internal static unsafe void CompactArray4(ma* array)
+	{
+		int* fields = (int*)array;
+		int count = fields[1];
+		if (count != fields[2])
+		{
+			if (count == 0)
+			{
+				void* data = *(void**)array;
+				if (data != null)
+				{
+					hht(hhu(), data);
+					fields[0] = 0;
+					fields[1] = 0;
+					fields[2] = 0;
+				}
+			}
+			else
+			{
+				*(void**)array = hjs(hhu(), *(void**)array, (uint)(count << 2));
+				fields[2] = fields[1];
+			}
+		}
+	}
+
+	/// <summary>
+	/// Frees the block and zeroes data, count and capacity. A null array or a null data pointer is
+	/// ignored. Element contents are not destroyed here.
+	/// </summary>
+	internal static unsafe void ReleaseArray(sv* array)
+	{
+		if (array != null)
+		{
+			void* data = *(void**)array;
+			if (data != null)
+			{
+				hht(hhu(), data);
+				((int*)array)[0] = 0;
+				((int*)array)[1] = 0;
+				((int*)array)[2] = 0;
+			}
+		}
+	}
+
+	internal static unsafe void ReleaseArray(ts* array)
+	{
+		if (array != null)
+		{
+			void* data = *(void**)array;
+			if (data != null)
+			{
+				hht(hhu(), data);
+				((int*)array)[0] = 0;
+				((int*)array)[1] = 0;
+				((int*)array)[2] = 0;
+			}
+		}
+	}
+
+	internal static unsafe void ReleaseArray(ju* array)
+	{
+		if (array != null)
+		{
+			void* data = *(void**)array;
+			if (data != null)
+			{
+				hht(hhu(), data);
+				((int*)array)[0] = 0;
+				((int*)array)[1] = 0;
+				((int*)array)[2] = 0;
+			}
+		}
+	}
+
+	internal static unsafe void ReleaseArray(us* array)
+	{
+		if (array != null)
+		{
+			void* data = *(void**)array;
+			if (data != null)
+			{
+				hht(hhu(), data);
+				((int*)array)[0] = 0;
+				((int*)array)[1] = 0;
+				((int*)array)[2] = 0;
+			}
+		}
+	}
+
+	internal static unsafe void ReleaseArray(uu* array)
+	{
+		if (array != null)
+		{
+			void* data = *(void**)array;
+			if (data != null)
+			{
+				hht(hhu(), data);
+				((int*)array)[0] = 0;
+				((int*)array)[1] = 0;
+				((int*)array)[2] = 0;
+			}
+		}
+	}
+
+	internal static unsafe void ReleaseArray(uw* array)
+	{
+		if (array != null)
+		{
+			void* data = *(void**)array;
+			if (data != null)
+			{
+				hht(hhu(), data);
+				((int*)array)[0] = 0;
+				((int*)array)[1] = 0;
+				((int*)array)[2] = 0;
+			}
+		}
+	}
+
+	internal static unsafe void ReleaseArray(va* array)
+	{
+		if (array != null)
+		{
+			void* data = *(void**)array;
+			if (data != null)
+			{
+				hht(hhu(), data);
+				((int*)array)[0] = 0;
+				((int*)array)[1] = 0;
+				((int*)array)[2] = 0;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Unlike ReleaseArray, this does not check the array pointer for null, so the array must be
+	/// valid.
+	/// </summary>
+	internal static unsafe void ClearArray(uy* array)
+	{
+		void* data = *(void**)array;
+		if (data != null)
+		{
+			hht(hhu(), data);
+			((int*)array)[0] = 0;
+			((int*)array)[1] = 0;
+			((int*)array)[2] = 0;
+		}
+	}
+
+	internal static unsafe void ClearArray(uz* array)
+	{
+		void* data = *(void**)array;
+		if (data != null)
+		{
+			hht(hhu(), data);
+			((int*)array)[0] = 0;
+			((int*)array)[1] = 0;
+			((int*)array)[2] = 0;
+		}
+	}
+
+	internal static unsafe void ClearArray(vc* array)
+	{
+		void* data = *(void**)array;
+		if (data != null)
+		{
+			hht(hhu(), data);
+			((int*)array)[0] = 0;
+			((int*)array)[1] = 0;
+			((int*)array)[2] = 0;
+		}
+	}
+
+	internal static unsafe eCEntity** GetEntityAt(fc* array, int a_iIndex)
+	{
+		// Returns the address of slot a_iIndex. There is no bounds check, so the caller keeps the
+		// index below the count.
+		return *(eCEntity***)array + a_iIndex;
+	}
+
+	// sound items of the effect command
+
+	internal static unsafe gCEffectCommandPlaySound.SItem* AddEffectSoundItem(tl* items)
+	{
+		int newCount = ((int*)items)[1] + 1;
+		int grow = -1;
+		// When newCount is nonzero, grow turns from -1 into 0, so the reserve step uses its
+		// default growth. When newCount is zero (an int wrap), grow stays -1 and nothing extra is
+		// reserved.
+		if (newCount != 0)
+			grow = ~grow;
+		ResizeEffectSoundItems(items, newCount, grow);
+		// Returns the last slot after the count has been raised. Each item is 8 bytes, so with
+		// count 3 this is data + 16.
+		return (gCEffectCommandPlaySound.SItem*)(*(byte**)items + ((int*)items)[1] * 8 - 8);
+	}
+
+	internal static unsafe void ResizeEffectSoundItems(tl* items, int a_iCount, int a_iGrow)
+	{
+		// Capacity is raised before the count changes, so growing never writes past the
+		// allocation.
+		ReserveEffectSoundItems(items, a_iCount, a_iGrow);
+		int* fields = (int*)items;
+		int oldCount = fields[1];
+		if (a_iCount < oldCount)
+		{
+			gCEffectCommandPlaySound.SItem* first = (gCEffectCommandPlaySound.SItem*)(*(byte**)items + a_iCount * 8);
+			gCEffectCommandPlaySound.SItem* item = first;
+			// Items past the new count have their string released one by one before the block
+			// routine runs on them. This happens only when shrinking.
+			for (int left = oldCount - a_iCount; left != 0; left--)
+			{
+				hho((bCString*)item);
+				item = (gCEffectCommandPlaySound.SItem*)((byte*)item + 8);
+			}
+			// Uses fields[1], which still holds the old count because the new count is stored only
+			// after this block.
+			grd(first, fields[1] - a_iCount);
+		}
+		fields[1] = a_iCount;
+	}
+
+	internal static unsafe void ReserveEffectSoundItems(tl* items, int a_iCapacity, int a_iGrow)
+	{
+		if (a_iCapacity != 0)
+		{
+			int* fields = (int*)items;
+			int oldCapacity = fields[2];
+			if (oldCapacity < a_iCapacity)
+			{
+				int extra = 0;
+				// A negative grow value adds no extra, so capacity becomes exactly the request.
+				if (a_iGrow > 0)
+				{
+					extra = a_iGrow;
+				}
+				else if (a_iGrow == 0)
+				{
+					// Default growth is one eighth of the old capacity, kept between 8 and 1024.
+					// Example: old capacity 40 and request 41 give extra 8, so capacity becomes
+					// 49. Old capacity 16000 gives extra 1024.
+					extra = oldCapacity >> 3;
+					if (extra > 1024)
+						extra = 1024;
+					else if (extra < 8)
+						extra = 8;
+				}
+				int newCapacity = extra + a_iCapacity;
+				// Size in bytes is capacity × 8, since each item is 8 bytes. The pointer from the
+				// reallocation replaces the old one.
+				void* data = hjs(hhu(), *(void**)items, (uint)(newCapacity << 3));
+				*(void**)items = data;
+				// Only the new tail, from the old capacity onward, goes through grd. It must run
+				// before the capacity field is updated, because it reads fields[2] as the old
+				// capacity.
+				grd((gCEffectCommandPlaySound.SItem*)((byte*)data + fields[2] * 8), newCapacity - oldCapacity);
+				fields[2] = newCapacity;
+			}
+		}
+	}
+
+	// sound items of the play sound command
+
+	internal static unsafe void DestroyCommandSoundItems(jv* items)
+	{
+		// Destroying frees every item and the block, the same as clearing.
+		ClearCommandSoundItems(items);
+	}
+
+	internal static unsafe void ResizeCommandSoundItems(jv* items, int a_iCount, int a_iGrow)
+	{
+		ReserveCommandSoundItems(items, a_iCount, a_iGrow);
+		int* fields = (int*)items;
+		int oldCount = fields[1];
+		if (a_iCount < oldCount)
+		{
+			gSEffectCommand_PlaySound.SItem* first = (gSEffectCommand_PlaySound.SItem*)(*(byte**)items + a_iCount * 8);
+			gSEffectCommand_PlaySound.SItem* item = first;
+			for (int left = oldCount - a_iCount; left != 0; left--)
+			{
+				hho((bCString*)item);
+				item = (gSEffectCommand_PlaySound.SItem*)((byte*)item + 8);
+			}
+			grs(first, fields[1] - a_iCount);
+		}
+		fields[1] = a_iCount;
+	}
+
+	internal static unsafe void ClearCommandSoundItems(jv* items)
+	{
+		void* data = *(void**)items;
+		if (data != null)
+		{
+			gSEffectCommand_PlaySound.SItem* item = (gSEffectCommand_PlaySound.SItem*)data;
+			// Walks the full capacity, not the count, so every slot's string is released,
+			// including slots that were prepared but never used.
+			for (int left = ((int*)items)[2]; left != 0; left--)
+			{
+				hho((bCString*)item);
+				item = (gSEffectCommand_PlaySound.SItem*)((byte*)item + 8);
+			}
+			// The block is freed only after its strings have been released. Then data, count and
+			// capacity are all zeroed, so a second call does nothing.
+			hht(hhu(), *(void**)items);
+			((int*)items)[0] = 0;
+			((int*)items)[1] = 0;
+			((int*)items)[2] = 0;
+		}
+	}
+
+	internal static unsafe void ReserveCommandSoundItems(jv* items, int a_iCapacity, int a_iGrow)
+	{
+		if (a_iCapacity != 0)
+		{
+			int* fields = (int*)items;
+			int oldCapacity = fields[2];
+			if (oldCapacity < a_iCapacity)
+			{
+				int extra = 0;
+				if (a_iGrow > 0)
+				{
+					extra = a_iGrow;
+				}
+				else if (a_iGrow == 0)
+				{
+					extra = oldCapacity >> 3;
+					if (extra > 1024)
+						extra = 1024;
+					else if (extra < 8)
+						extra = 8;
+				}
+				int newCapacity = extra + a_iCapacity;
+				void* data = hjs(hhu(), *(void**)items, (uint)(newCapacity << 3));
+				*(void**)items = data;
+				grs((gSEffectCommand_PlaySound.SItem*)((byte*)data + fields[2] * 8), newCapacity - oldCapacity);
+				fields[2] = newCapacity;
+			}
+		}
+	}
+
+	// list view rows
+
+	internal static ListViewItem g_InsertItem(ListView a_pListView)
+	{
+		// Each row gets four extra subitems in addition to the item's own text, five columns in
+		// all.
+		ListViewItem.ListViewSubItem first = new ListViewItem.ListViewSubItem();
+		ListViewItem.ListViewSubItem second = new ListViewItem.ListViewSubItem();
+		ListViewItem.ListViewSubItem third = new ListViewItem.ListViewSubItem();
+		ListViewItem.ListViewSubItem fourth = new ListViewItem.ListViewSubItem();
+		ListViewItem item = new ListViewItem();
+		item.SubItems.Add(first);
+		item.SubItems.Add(second);
+		item.SubItems.Add(third);
+		item.SubItems.Add(fourth);
+		a_pListView.Items.Add(item);
+		return item;
+	}
+
+	internal static void g_RemoveExtra(ListView a_pListView, int a_iEventCount)
+	{
+		// A null list or a negative count leaves the rows unchanged. Rows are removed from the end
+		// until the count is a_iEventCount.
+		if (a_pListView != null && a_iEventCount >= 0)
+		{
+			while (a_pListView.Items.Count > a_iEventCount)
+				a_pListView.Items.RemoveAt(a_pListView.Items.Count - 1);
+		}
+	}
+
+	// conditions
+
+	internal static unsafe int GetKind(aCLECondition_ContainsPS* self)
+	{
+		return 5;
+	}
+
+	internal static unsafe bool Test(aCLECondition_ContainsPS* self, eCEntity* a_pEntity)
+	{
+		int* fields = (int*)self;
+		// Field 4 is the name count. The array data sits at offset 12 with 4-byte entries.
+		for (int i = 0; i < fields[4]; i++)
+		{
+			bCString* name = (bCString*)(*(byte**)((byte*)self + 12) + i * 4);
+			// In mode 0, the first name kip cannot find gives true. In mode 1, the first name it
+			// finds gives false. Anything else, or running out of names, gives false.
+			if (fields[2] == 0 && kip(a_pEntity, name) == null)
+				return true;
+			if (fields[2] == 1 && kip(a_pEntity, name) != null)
+				return false;
+		}
+		return false;
+	}
+
+	internal static unsafe void Write(aCLECondition_ContainsPS* self, bCOStream* a_stream)
+	{
+		// Each rule is written as a version word, its own fields, then a second word 1 and the two
+		// flag bytes at offsets 4 and 5. Loading depends on this order.
+		hvc(a_stream, (ushort)1);
+		WriteStringArray(a_stream, (ak*)((byte*)self + 12));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 8));
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, *((byte*)self + 4) != 0);
+		hvc(a_stream, *((byte*)self + 5) != 0);
+	}
+
+	internal static unsafe bCOStream* WriteStringArray(bCOStream* a_Stream, ak* a_arrSource)
+	{
+		// The array is written as a version byte, the count, then each string.
+		hvc(a_Stream, (byte)1);
+		hvc(a_Stream, (uint)((int*)a_arrSource)[1]);
+		for (int i = 0; i < ((int*)a_arrSource)[1]; i++)
+			hvr((bCString*)(*(byte**)a_arrSource + i * 4), a_Stream);
+		return a_Stream;
+	}
+
+	internal static unsafe int GetKind(aCLECondition_EntityName* self)
+	{
+		return 7;
+	}
+
+	internal static unsafe void Write(aCLECondition_EntityName* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (bCString*)((byte*)self + 8));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 16));
+		hvc(a_stream, *((byte*)self + 12) != 0);
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, *((byte*)self + 4) != 0);
+		hvc(a_stream, *((byte*)self + 5) != 0);
+	}
+
+	internal static unsafe int GetKind(aCLECondition_HasChildren* self)
+	{
+		return 3;
+	}
+
+	internal static unsafe bool Test(aCLECondition_HasChildren* self, eCEntity* a_pEntity)
+	{
+		// This is true only when hkc returns 0 for the entity.
+		return hkc((eCNode*)a_pEntity) == 0;
+	}
+
+	internal static unsafe void Write(aCLECondition_HasChildren* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, *((byte*)self + 4) != 0);
+		hvc(a_stream, *((byte*)self + 5) != 0);
+	}
+
+	internal static unsafe int GetKind(aCLECondition_HasCreator* self)
+	{
+		return 2;
+	}
+
+	internal static unsafe void Write(aCLECondition_HasCreator* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, *((byte*)self + 4) != 0);
+		hvc(a_stream, *((byte*)self + 5) != 0);
+	}
+
+	internal static unsafe int GetKind(aCLECondition_HasEntityFlags* self)
+	{
+		return 4;
+	}
+
+	internal static unsafe void Write(aCLECondition_HasEntityFlags* self, bCOStream* a_stream)
+	{
+		// Version 2 of this rule stores eight int fields.
+		hvc(a_stream, (ushort)2);
+		hvc(a_stream, (uint)*(int*)((byte*)self + 8));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 12));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 16));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 20));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 24));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 28));
+		// Offset 36 is written before offset 32. This order is part of the stored format.
+		hvc(a_stream, (uint)*(int*)((byte*)self + 36));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 32));
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, *((byte*)self + 4) != 0);
+		hvc(a_stream, *((byte*)self + 5) != 0);
+	}
+
+	internal static unsafe int GetKind(aCLECondition_IsEntityType* self)
+	{
+		return 1;
+	}
+
+	internal static unsafe void Write(aCLECondition_IsEntityType* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (uint)*(int*)((byte*)self + 8));
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, *((byte*)self + 4) != 0);
+		hvc(a_stream, *((byte*)self + 5) != 0);
+	}
+
+	internal static unsafe int GetKind(aCLECondition_IsInRange* self)
+	{
+		return 0;
+	}
+
+	internal static unsafe void Write(aCLECondition_IsInRange* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		jyr((bCVector*)((byte*)self + 8), a_stream);
+		hvc(a_stream, *(float*)((byte*)self + 20));
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, *((byte*)self + 4) != 0);
+		hvc(a_stream, *((byte*)self + 5) != 0);
+	}
+
+	internal static unsafe int GetKind(aCLECondition_IsInSector* self)
+	{
+		return 9;
+	}
+
+	internal static unsafe bool Test(aCLECondition_IsInSector* self, eCEntity* a_pEntity)
+	{
+		// Always true, whatever sectors are listed.
+		return true;
+	}
+
+	internal static unsafe void Write(aCLECondition_IsInSector* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		WriteStringArray(a_stream, (ak*)((byte*)self + 8));
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, *((byte*)self + 4) != 0);
+		hvc(a_stream, *((byte*)self + 5) != 0);
+	}
+
+	internal static unsafe int GetKind(aCLECondition_PropertyHasValue* self)
+	{
+		return 8;
+	}
+
+	internal static unsafe void Write(aCLECondition_PropertyHasValue* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (bCString*)((byte*)self + 8));
+		hvc(a_stream, (bCString*)((byte*)self + 12));
+		hvc(a_stream, (bCString*)((byte*)self + 16));
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, *((byte*)self + 4) != 0);
+		hvc(a_stream, *((byte*)self + 5) != 0);
+	}
+
+	internal static unsafe int GetKind(aCLECondition_PropertyInRange* self)
+	{
+		return 6;
+	}
+
+	internal static unsafe void Write(aCLECondition_PropertyInRange* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (bCString*)((byte*)self + 8));
+		hvc(a_stream, (bCString*)((byte*)self + 12));
+		hvc(a_stream, (bCString*)((byte*)self + 16));
+		hvc(a_stream, (bCString*)((byte*)self + 20));
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, *((byte*)self + 4) != 0);
+		hvc(a_stream, *((byte*)self + 5) != 0);
+	}
+
+	// operations
+
+	internal static unsafe int GetKind(aCLEOperation_AddChildren* self)
+	{
+		return 7;
+	}
+
+	internal static unsafe void Write(aCLEOperation_AddChildren* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (ushort)1);
+	}
+
+	internal static unsafe int GetKind(aCLEOperation_ConvertEntityType* self)
+	{
+		return 12;
+	}
+
+	internal static unsafe void Write(aCLEOperation_ConvertEntityType* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (uint)*(int*)((byte*)self + 8));
+		hvc(a_stream, (ushort)1);
+	}
+
+	internal static unsafe int GetKind(aCLEOperation_Delete* self)
+	{
+		return 8;
+	}
+
+	internal static unsafe bool Test(aCLEOperation_Delete* self, eCEntity* a_pEntity)
+	{
+		// Always false, so this operation never reports success here.
+		return false;
+	}
+
+	internal static unsafe void Write(aCLEOperation_Delete* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (ushort)1);
+	}
+
+	internal static unsafe int GetKind(aCLEOperation_Hide* self)
+	{
+		return 0;
+	}
+
+	internal static unsafe bool Test(aCLEOperation_Hide* self, eCEntity* a_pEntity)
+	{
+		// Calls hms with false on the entity and always reports success.
+		hms(a_pEntity, false);
+		return true;
+	}
+
+	internal static unsafe void Write(aCLEOperation_Hide* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (ushort)1);
+	}
+
+	internal static unsafe int GetKind(aCLEOperation_ModifyEntityFlags* self)
+	{
+		return 1;
+	}
+
+	internal static unsafe bool Test(aCLEOperation_ModifyEntityFlags* self, eCEntity* a_pEntity)
+	{
+		// 2 leaves a flag untouched, 1 sets it, anything else clears it
+		int* modes = (int*)((byte*)self + 8);
+		if (modes[0] != 2)
+			hmi(a_pEntity, modes[0] == 1);
+		if (modes[1] != 2)
+			hms(a_pEntity, modes[1] == 1);
+		if (modes[2] != 2)
+			hmt(a_pEntity, modes[2] == 1);
+		if (modes[3] != 2)
+			hmm(a_pEntity, modes[3] == 1);
+		if (modes[4] != 2)
+		{
+			int value = modes[4] == 1 ? 1 : 0;
+			int* flags = (int*)hnb(a_pEntity);
+			*flags = *flags ^ ((value << 13 ^ *flags) & 0x2000);
+		}
+		if (modes[5] != 2)
+		{
+			int value = modes[5] == 1 ? 1 : 0;
+			int* flags = (int*)hnb(a_pEntity);
+			*flags = *flags ^ ((value << 1 ^ *flags) & 0x2);
+		}
+		if (modes[6] != 2)
+		{
+			int value = modes[6] == 1 ? 1 : 0;
+			int* flags = (int*)hnb(a_pEntity);
+			*flags = *flags ^ ((value << 27 ^ *flags) & 0x8000000);
+		}
+		if (modes[7] != 2)
+		{
+			int value = modes[7] == 1 ? 1 : 0;
+			int* flags = (int*)hnb(a_pEntity);
+			*flags = *flags ^ ((value << 28 ^ *flags) & 0x10000000);
+		}
+		return true;
+	}
+
+	internal static unsafe void Write(aCLEOperation_ModifyEntityFlags* self, bCOStream* a_stream)
+	{
+		// Version 3 stores the eight modes that are applied in Test.
+		hvc(a_stream, (ushort)3);
+		hvc(a_stream, (uint)*(int*)((byte*)self + 8));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 12));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 16));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 20));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 24));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 28));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 32));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 36));
+		hvc(a_stream, (ushort)1);
+	}
+
+	internal static unsafe int GetKind(aCLEOperation_ModifyNativeEntityProperties* self)
+	{
+		return 9;
+	}
+
+	internal static unsafe float ApplyOperation(float a_oldValue, float a_modValue, int* a_operation)
+	{
+		switch (*a_operation)
+		{
+			case 0:
+				return a_oldValue;
+			case 1:
+				return a_modValue;
+			case 2:
+				return a_oldValue + a_modValue;
+			case 3:
+				return a_oldValue - a_modValue;
+			case 4:
+				return a_oldValue * a_modValue;
+			case 5:
+				// Division by zero leaves the old value unchanged. Unknown codes and code 0 do the
+				// same.
+				if (a_modValue != 0f)
+					return a_oldValue / a_modValue;
+				return a_oldValue;
+			case 6:
+				// Negative bases with fractional exponents give NaN, as Math.Pow does.
+				return (float)Math.Pow(a_oldValue, a_modValue);
+			default:
+				return a_oldValue;
+		}
+	}
+
+	internal static unsafe void Write(aCLEOperation_ModifyNativeEntityProperties* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		// Each float is followed by its operation code: 8 with 20, 12 with 24, 16 with 28.
+		hvc(a_stream, *(float*)((byte*)self + 8));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 20));
+		hvc(a_stream, *(float*)((byte*)self + 12));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 24));
+		hvc(a_stream, *(float*)((byte*)self + 16));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 28));
+		hvc(a_stream, (ushort)1);
+	}
+
+	internal static unsafe int GetKind(aCLEOperation_ModifyProperty* self)
+	{
+		return 3;
+	}
+
+	internal static unsafe void Write(aCLEOperation_ModifyProperty* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (bCString*)((byte*)self + 8));
+		hvc(a_stream, (bCString*)((byte*)self + 12));
+		hvc(a_stream, (uint)*(int*)((byte*)self + 16));
+		hvc(a_stream, (bCString*)((byte*)self + 20));
+		hvc(a_stream, (ushort)1);
+	}
+
+	internal static unsafe int GetKind(aCLEOperation_PatchInstances* self)
+	{
+		return 10;
+	}
+
+	internal static unsafe void Write(aCLEOperation_PatchInstances* self, bCOStream* a_stream)
+	{
+		hvc(a_stream, (ushort)1);
+		hvc(a_stream, (bCString*)((byte*)self + 8));
+		hvc(a_stream, (bCString*)((byte*)self + 12));
+		hvc(a_stream, (ushort)1);
+	}
+
+	internal static unsafe int GetKind(aCLEOperation_RemoveChildren* self)
+	{
+		return 5;
+	}
+}

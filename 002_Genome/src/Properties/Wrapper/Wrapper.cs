@@ -1,0 +1,470 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+
+using Genome.Properties.STCP;
+
+namespace Genome.Properties.Wrapper
+{
+    /// <summary>
+    /// Exposes a native 32-bit enum value to the property panel as System.UInt32. Reading its type
+    /// or value also registers this instance as the property currently being edited.
+    /// </summary>
+    public class aCProperty_Enum : aCPropertyBase
+    {
+        unsafe protected bCObjectRefBase* m_pObject;
+        unsafe protected UInt32* m_pu32Object;
+        unsafe protected UInt32* m_pu32Temp;
+
+        protected string m_pstrPropertyName;
+
+        unsafe public override System.Type GetType()
+        {
+            aCFormMainApp pFormMainApp = null;
+            aCEditorMainApp* pEditorMainApp = NativeGlobals.getMainApp();
+            if (pEditorMainApp != null)
+            {
+                pFormMainApp = (aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(pEditorMainApp->m_hFormMainApp)).Target;
+            }
+            // This runs on every type query, so merely inspecting the property's type makes it the
+            // current edited property in the property-set admin form.
+            pFormMainApp.FormPropertySetAdmin.SetCurrentEditedProperty(this);
+
+            // The enum is reported as its 32-bit storage type, not as a named enum type.
+            return System.Type.GetType("System.UInt32");
+        }
+
+        unsafe public override object GetValue()
+        {
+            UInt32* pu32Temp = m_pu32Temp;
+            // m_pu32Temp is null before Create and after Destroy or Invalidate, so the panel gets
+            // null instead of a value.
+            if (pu32Temp == null)
+            {
+                return null;
+            }
+
+            aCFormMainApp pFormMainApp = null;
+            aCEditorMainApp* pEditorMainApp = NativeGlobals.getMainApp();
+            if (pEditorMainApp != null)
+            {
+                pFormMainApp = (aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(pEditorMainApp->m_hFormMainApp)).Target;
+            }
+            // Reading the value marks the property as edited, the same as querying its type.
+            pFormMainApp.FormPropertySetAdmin.SetCurrentEditedProperty(this);
+
+            // The value is copied through a 4-byte native scratch block. The boxed UInt32 is
+            // created before the finally block frees that block, so the returned object does not
+            // depend on native memory.
+            UInt32* pResult = (UInt32*)NativeGlobals.New(4u);
+            try
+            {
+                if (pResult != null)
+                {
+                    UInt32* pTemp = NativeValue;
+                    *pResult = *pTemp;
+
+                    return *pResult;
+                }
+
+                return *((UInt32*)0);
+            }
+            finally
+            {
+                NativeGlobals.Delete(pResult);
+            }
+        }
+
+        unsafe protected override void Destroy()
+        {
+            // Only the temp block is freed here. m_pObject and m_pu32Object are cleared but not
+            // deleted.
+            NativeGlobals.Delete(m_pu32Temp);
+
+            // Clearing the pointers makes a later GetValue return null instead of reading freed
+            // memory.
+            m_pObject = (bCObjectRefBase*)0;
+            m_pu32Object = (UInt32*)0;
+            m_pu32Temp = (UInt32*)0;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe protected override bool Create()
+        {
+            // The 4 bytes match sizeof(UInt32). The property name is reset each time the wrapper
+            // is created.
+            m_pu32Temp = (UInt32*)NativeGlobals.New(4u);
+            m_pstrPropertyName = null;
+
+            return true;
+        }
+
+        /// <summary>
+        /// Drops all three pointers without freeing anything, so any native storage they referred
+        /// to must be released elsewhere. GetValue returns null afterwards.
+        /// </summary>
+        unsafe protected void Invalidate()
+        {
+            m_pObject = (bCObjectRefBase*)0;
+            m_pu32Object = (UInt32*)0;
+            m_pu32Temp = (UInt32*)0;
+        }
+
+        unsafe private UInt32* NativeValue
+        {
+            get
+            {
+                return m_pu32Temp;
+            }
+        }
+
+        /// <summary>
+        /// Finalization is suppressed so the garbage collector will not run it later.
+        /// Object.Finalize is then invoked directly through reflection, because it is protected.
+        /// </summary>
+        public void Release()
+        {
+            System.GC.SuppressFinalize(this);
+            typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
+        }
+    }
+    
+    /// <summary>
+    /// Exposes a native signed 8-bit value, reported to the panel as System.Byte.
+    /// </summary>
+    public class aCProperty_I8 : aCPropertyBase
+    {
+        unsafe protected aCAccessor_I8* m_pAccessorObject;
+        unsafe protected SByte* m_pi8Object;
+        unsafe protected SByte* m_pi8Temp;
+
+        public override System.Type GetType()
+        {
+            return System.Type.GetType("System.Byte");
+        }
+
+        unsafe public override object GetValue()
+        {
+            SByte* pi8Temp = m_pi8Temp;
+            if (pi8Temp == null)
+            {
+                return null;
+            }
+
+            Byte* pResult = (Byte*)NativeGlobals.New(1u);
+            try
+            {
+                if (pResult != null)
+                {
+                    SByte* pTemp = NativeValue;
+                    *pResult = (Byte)(*pTemp);
+
+                    return *pResult;
+                }
+
+                return *((Byte*)0);
+            }
+            finally
+            {
+                NativeGlobals.Delete(pResult);
+            }
+        }
+
+        unsafe protected override void Destroy()
+        {
+            // The accessor object is owned and freed along with the temp byte. m_pi8Object is only
+            // cleared, not freed.
+            NativeGlobals.Delete(m_pAccessorObject);
+            NativeGlobals.Delete(m_pi8Temp);
+
+            m_pAccessorObject = (aCAccessor_I8*)0;
+            m_pi8Object = (SByte*)0;
+            m_pi8Temp = (SByte*)0;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe protected override bool Create()
+        {
+            // One byte, matching sizeof(SByte).
+            m_pi8Temp = (SByte*)NativeGlobals.New(1u);
+
+            return true;
+        }
+
+        unsafe protected void Invalidate()
+        {
+            m_pAccessorObject = (aCAccessor_I8*)0;
+            m_pi8Object = (SByte*)0;
+            m_pi8Temp = (SByte*)0;
+        }
+
+        unsafe private SByte* NativeValue
+        {
+            get
+            {
+                return m_pi8Temp;
+            }
+        }
+
+        public void Release()
+        {
+            System.GC.SuppressFinalize(this);
+            typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
+        }
+    }
+
+    /// <summary>
+    /// Exposes a native unsigned 8-bit value, reported to the panel as System.Byte.
+    /// </summary>
+    public class aCProperty_U8 : aCPropertyBase
+    {
+        unsafe protected aCAccessor_U8* m_pAccessorObject;
+        unsafe protected Byte* m_pu8Object;
+        unsafe protected Byte* m_pu8Temp;
+
+        public override System.Type GetType()
+        {
+            return System.Type.GetType("System.Byte");
+        }
+
+        unsafe public override object GetValue()
+        {
+            Byte* pu8Temp = m_pu8Temp;
+            if (pu8Temp == null)
+            {
+                return null;
+            }
+
+            // The byte is widened into a 2-byte scratch value, so the boxed result is a UInt16
+            // holding the same number. For example, 200 is boxed as (ushort)200.
+            UInt16* pResult = (UInt16*)NativeGlobals.New(2u);
+            try
+            {
+                if (pResult != null)
+                {
+                    Byte* pTemp = NativeValue;
+                    *pResult = *pTemp;
+
+                    return *pResult;
+                }
+
+                return *((UInt16*)0);
+            }
+            finally
+            {
+                NativeGlobals.Delete(pResult);
+            }
+        }
+
+        unsafe protected override void Destroy()
+        {
+            // Frees the accessor and the temp byte. m_pu8Object is only cleared.
+            NativeGlobals.Delete(m_pAccessorObject);
+            NativeGlobals.Delete(m_pu8Temp);
+
+            m_pAccessorObject = (aCAccessor_U8*)0;
+            m_pu8Object = (Byte*)0;
+            m_pu8Temp = (Byte*)0;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe protected override bool Create()
+        {
+            m_pu8Temp = (Byte*)NativeGlobals.New(1u);
+
+            return true;
+        }
+
+        unsafe protected void Invalidate()
+        {
+            m_pAccessorObject = (aCAccessor_U8*)0;
+            m_pu8Object = (Byte*)0;
+            m_pu8Temp = (Byte*)0;
+        }
+
+        unsafe private Byte* NativeValue
+        {
+            get
+            {
+                return m_pu8Temp;
+            }
+        }
+
+        public void Release()
+        {
+            System.GC.SuppressFinalize(this);
+            typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
+        }
+    }
+
+    
+    /// <summary>
+    /// Exposes a native signed 64-bit value to the panel as System.Int64.
+    /// </summary>
+    public class aCProperty_I64 : aCPropertyBase
+    {
+        unsafe protected aCAccessor_I64* m_pAccessorObject;
+        unsafe protected Int64* m_pi64Object;
+        unsafe protected Int64* m_pi64Temp;
+
+        public override System.Type GetType()
+        {
+            return System.Type.GetType("System.Int64");
+        }
+
+        unsafe public override object GetValue()
+        {
+            Int64* pi64Temp = m_pi64Temp;
+            if (pi64Temp == null)
+            {
+                return null;
+            }
+
+            // 8 bytes match sizeof(Int64). The value is boxed before the scratch block is freed in
+            // the finally block.
+            Int64* pResult = (Int64*)NativeGlobals.New(8u);
+            try
+            {
+                if (pResult != null)
+                {
+                    Int64* pTemp = NativeValue;
+                    *pResult = *pTemp;
+
+                    return *pResult;
+                }
+
+                return *((Int64*)0);
+            }
+            finally
+            {
+                NativeGlobals.Delete(pResult);
+            }
+        }
+
+        unsafe protected override void Destroy()
+        {
+            // Frees the accessor and the temp value. m_pi64Object is only cleared.
+            NativeGlobals.Delete(m_pAccessorObject);
+            NativeGlobals.Delete(m_pi64Temp);
+
+            m_pAccessorObject = (aCAccessor_I64*)0;
+            m_pi64Object = (Int64*)0;
+            m_pi64Temp = (Int64*)0;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe protected override bool Create()
+        {
+            m_pi64Temp = (Int64*)NativeGlobals.New(8u);
+
+            return true;
+        }
+
+        unsafe protected void Invalidate()
+        {
+            m_pAccessorObject = (aCAccessor_I64*)0;
+            m_pi64Object = (Int64*)0;
+            m_pi64Temp = (Int64*)0;
+        }
+
+        unsafe private Int64* NativeValue
+        {
+            get
+            {
+                return m_pi64Temp;
+            }
+        }
+
+        public void Release()
+        {
+            System.GC.SuppressFinalize(this);
+            typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
+        }
+    }
+    
+    /// <summary>
+    /// Exposes a native unsigned 64-bit value to the panel as System.UInt64.
+    /// </summary>
+    public class aCProperty_U64 : aCPropertyBase
+    {
+        unsafe protected aCAccessor_U64* m_pAccessorObject;
+        unsafe protected UInt64* m_pu64Object;
+        unsafe protected UInt64* m_pu64Temp;
+
+        public override System.Type GetType()
+        {
+            return System.Type.GetType("System.UInt64");
+        }
+
+        unsafe public override object GetValue()
+        {
+            UInt64* pu64Temp = m_pu64Temp;
+            if (pu64Temp == null)
+            {
+                return null;
+            }
+
+            // 8 bytes match sizeof(UInt64). The value is boxed before the scratch block is freed
+            // in the finally block.
+            UInt64* pResult = (UInt64*)NativeGlobals.New(8u);
+            try
+            {
+                if (pResult != null)
+                {
+                    UInt64* pTemp = NativeValue; 
+                    *pResult = *pTemp;
+
+                    return *pResult;
+                }
+
+                return *((UInt64*)0);
+            }
+            finally
+            {
+                NativeGlobals.Delete(pResult);
+            }
+        }
+
+        unsafe protected override void Destroy()
+        {
+            // Frees the accessor and the temp value. m_pu64Object is only cleared.
+            NativeGlobals.Delete(m_pAccessorObject);
+            NativeGlobals.Delete(m_pu64Temp);
+
+            m_pAccessorObject = (aCAccessor_U64*)0;
+            m_pu64Object = (UInt64*)0;
+            m_pu64Temp = (UInt64*)0;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe protected override bool Create()
+        {
+            m_pu64Temp = (UInt64*)NativeGlobals.New(8u);
+
+            return true;
+        }
+
+        unsafe protected void Invalidate()
+        {
+            m_pAccessorObject = (aCAccessor_U64*)0;
+            m_pu64Object = (UInt64*)0;
+            m_pu64Temp = (UInt64*)0;
+        }
+
+        unsafe private UInt64* NativeValue
+        {
+            get
+            {
+                return m_pu64Temp;
+            }
+        }
+
+        public void Release()
+        {
+            System.GC.SuppressFinalize(this);
+            typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
+        }
+    }
+
+}

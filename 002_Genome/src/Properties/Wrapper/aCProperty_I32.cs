@@ -1,0 +1,120 @@
+using System;
+using System.Runtime.InteropServices;
+using MagicLibrary;
+
+namespace Genome.Properties.Wrapper
+{
+    /// <summary>
+    /// Signed 32-bit wrapper; the grid reads the value from the owned temp buffer.
+    /// </summary>
+    public class aCProperty_I32 : aCPropertyBase
+    {
+
+		protected unsafe PropertyAccessorI32* m_pAccessorObject;
+		protected unsafe int* m_pi32Object;
+		protected unsafe int* m_pi32Temp;
+
+		public override unsafe Type GetType()
+		{
+			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+			object formMainApp;
+			if (pEditorMainApp == null)
+			{
+				formMainApp = null;
+			}
+			else
+			{
+				// Offset 4416 of the editor app holds the main form's GCHandle as a 32-bit int.
+				IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+				formMainApp = GCHandle.FromIntPtr(handle).Target;
+			}
+			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
+			return typeof(int);
+		}
+
+		public override unsafe object GetValue()
+		{
+			// Returns null before touching the editor when no temp buffer exists.
+			if (m_pi32Temp == null)
+			{
+				return null;
+			}
+			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+			object formMainApp;
+			if (pEditorMainApp == null)
+			{
+				formMainApp = null;
+			}
+			else
+			{
+				IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+				formMainApp = GCHandle.FromIntPtr(handle).Target;
+			}
+			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
+			// Another 4-byte native copy per read, left allocated after the value is boxed.
+			int* pi32Copy = (int*)NativeModule.New(4u);
+			int* pi32Result;
+			try
+			{
+				if (pi32Copy != null)
+				{
+					*pi32Copy = *m_pi32Temp;
+					pi32Result = pi32Copy;
+				}
+				else
+				{
+					pi32Result = null;
+				}
+			}
+			catch
+			{
+				NativeModule.Delete(pi32Copy);
+				throw;
+			}
+			return *pi32Result;
+		}
+
+        /// <summary>
+        /// Deletes the accessor and temp buffer; the object pointer is cleared only, as it is not
+        /// owned here.
+        /// </summary>
+        protected override unsafe void Destroy()
+        {
+            NativeModule.Delete(m_pAccessorObject);
+            NativeModule.Delete(m_pi32Temp);
+            m_pAccessorObject = null;
+            m_pi32Object = null;
+            m_pi32Temp = null;
+        }
+
+        protected override unsafe bool Create()
+        {
+            m_pi32Temp = (int*)NativeModule.New(4u);
+            return true;
+        }
+
+        protected unsafe void Invalidate()
+        {
+            m_pAccessorObject = null;
+            m_pi32Object = null;
+            m_pi32Temp = null;
+        }
+
+        private unsafe int* NativeValue
+        {
+            get
+            {
+                return m_pi32Temp;
+            }
+        }
+
+
+        public void Release() {
+            GC.SuppressFinalize(this);
+            Destroy();
+        }
+
+
+
+    }
+}

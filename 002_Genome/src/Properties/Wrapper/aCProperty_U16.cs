@@ -1,0 +1,134 @@
+using System;
+using System.Runtime.InteropServices;
+using MagicLibrary;
+
+namespace Genome.Properties.Wrapper
+{
+    /// <summary>
+    /// Unsigned 16-bit counterpart of the signed wrapper; the grid value again comes from the temp
+    /// buffer.
+    /// </summary>
+    public class aCProperty_U16 : aCPropertyBase
+    {
+
+		protected unsafe PropertyAccessorU16* m_pAccessorObject;
+		protected unsafe ushort* m_pu16Object;
+		protected unsafe ushort* m_pu16Temp;
+
+		public override unsafe Type GetType()
+		{
+			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+			object formMainApp;
+			if (pEditorMainApp == null)
+			{
+				formMainApp = null;
+			}
+			else
+			{
+				// Offset 4416 in the native editor app holds the GCHandle to the managed main
+				// form, read as a 32-bit int.
+				IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+				formMainApp = GCHandle.FromIntPtr(handle).Target;
+			}
+			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
+			return typeof(ushort);
+		}
+
+		public override unsafe object GetValue()
+		{
+			// A missing temp buffer means no storage was created or it was already destroyed; null
+			// is returned before any side effect.
+			if (m_pu16Temp == null)
+			{
+				return null;
+			}
+			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+			object formMainApp;
+			if (pEditorMainApp == null)
+			{
+				formMainApp = null;
+			}
+			else
+			{
+				IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+				formMainApp = GCHandle.FromIntPtr(handle).Target;
+			}
+			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
+			// Each read allocates another 2-byte native copy that nothing here deletes.
+			ushort* pu16Copy = (ushort*)NativeModule.New(2u);
+			ushort* pu16Result;
+			try
+			{
+				if (pu16Copy != null)
+				{
+					*pu16Copy = *m_pu16Temp;
+					pu16Result = pu16Copy;
+				}
+				else
+				{
+					pu16Result = null;
+				}
+			}
+			catch
+			{
+				NativeModule.Delete(pu16Copy);
+				throw;
+			}
+			// Dereferences null when the allocation failed, since the else branch leaves
+			// pu16Result null.
+			return *pu16Result;
+		}
+
+        protected override unsafe void Destroy()
+        {
+            // The object pointer is cleared but not deleted; only the accessor and temp buffer
+            // belong to this wrapper.
+            NativeModule.Delete(m_pAccessorObject);
+            NativeModule.Delete(m_pu16Temp);
+            m_pAccessorObject = null;
+            m_pu16Temp = null;
+            m_pu16Object = null;
+        }
+
+        protected override unsafe bool Create()
+        {
+            m_pu16Temp = (ushort*)NativeModule.New(2u);
+            return true;
+        }
+
+        /// <summary>
+        /// Clears pointers without freeing; calling Destroy afterwards frees nothing.
+        /// </summary>
+        protected unsafe void Invalidate()
+        {
+            m_pAccessorObject = null;
+            m_pu16Temp = null;
+            m_pu16Object = null;
+        }
+
+        /// <summary>
+        /// Public, unlike the other wrappers, so callers can write the temp buffer directly; it is
+        /// null before Create and after Destroy or Invalidate.
+        /// </summary>
+        public unsafe ushort* NativeValue
+        {
+            get
+            {
+                return m_pu16Temp;
+            }
+        }
+
+
+        /// <summary>
+        /// Destroy runs with finalization already suppressed, so no later finalizer pass repeats
+        /// it.
+        /// </summary>
+        public void Release()
+        {
+            GC.SuppressFinalize(this);
+            Destroy();
+        }
+
+
+    }
+}
