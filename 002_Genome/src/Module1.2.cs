@@ -11,415 +11,9 @@ using System.Drawing;
 using Microsoft.Win32;
 using System.Collections.Generic;
 using Genome;
-using d;
 
 internal partial class Module1
 {
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool IsNativeCodeSafe()
-	{
-		// uint.MaxValue in either reason field is treated as "no value"; only a DllMain reason of
-		// 0 or 1 makes this return false.
-		if (__native_dllmain_reason == uint.MaxValue)
-		{
-			return true;
-		}
-		if (__native_vcclrit_reason != uint.MaxValue)
-		{
-			return true;
-		}
-		return __native_dllmain_reason != 1u && __native_dllmain_reason != 0u;
-	}
-	
-	internal static unsafe int DefaultDomainCallback(void* cookie)
-	{
-		GC.KeepAlive(int.MaxValue);
-		return 0;
-	}
-	
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool NeedsInitialization()
-	{
-		// Two independent conditions: either ejk reports true while ws is unset, or ejl reports
-		// true while wu is unset and native startup has not begun.
-		return (ejk() && !ws) || (ejl() && !wu && __native_startup_state == __enative_startup_state.__uninitialized);
-	}
-	
-	internal static void ResetUnloadRegistered()
-	{
-		wk = 0;
-	}
-	
-	internal static void ResetUnloaded()
-	{
-		wa = 0;
-	}
-	
-	internal static void ResetDefaultDomainFlag()
-	{
-		wf = false;
-	}
-	
-	internal static void ResetVtablesState()
-	{
-		wn = Progress.State.Uninitialized;
-	}
-	
-	internal static void ResetNativeState()
-	{
-		wi = Progress.State.Uninitialized;
-	}
-	
-	internal static void ResetProcessState()
-	{
-		wq = Progress.State.Uninitialized;
-	}
-	
-	internal static void ResetAppDomainState()
-	{
-		wd = Progress.State.Uninitialized;
-	}
-	
-	internal static unsafe void InitializeDefaultAppDomain(LanguageSupport* languageSupport)
-	{
-		SetHandleMessage((h*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		// Stores the failure text in the handle before the call, so a throw from the call is
-		// reported with this message by the caller's catch.
-		ejn();
-	}
-	
-	[DebuggerStepThrough]
-	internal static unsafe void RegisterUnloadEvents(LanguageSupport* languageSupport)
-	{
-		// Message is replaced before registration so a failure here reports the
-		// unload-registration step rather than a generic load failure.
-		SetHandleMessage((h*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
-		hhm(new EventHandler(OnDomainUnload));
-	}
-	
-	internal static void InvokeAppExitCallback()
-	{
-		_app_exit_callback();
-	}
-	
-	internal static unsafe  int NativeExitCallback(void* cookie)
-	{
-		_exit_callback();
-		
-		// ws and wu are cleared so that NeedsInitialization reports true again if the module is
-		// initialized later.
-		ws = false;
-		// _cexit and the startup-state reset run only when wy was set, and wy is cleared
-		// afterwards so a second call skips them.
-		if (wy)
-		{
-			_cexit();
-			__native_startup_state = __enative_startup_state.__uninitialized;
-			wy = false;
-		}
-		
-		wu = false;
-		return 0;
-	}
-	
-	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	[PrePrepareMethod]
-	internal static void OnDomainUnload(object source, EventArgs arguments)
-	{
-		// Runs the exit work at most once per domain: Interlocked.Exchange lets only the first
-		// caller through, and only when unload registration set wk.
-		if (wk != 0 && Interlocked.Exchange(ref wa, 1) == 0)
-		{
-			bool fLastAppDomainUnloaded;
-			
-			// The decrement result is captured first so that eke runs only for the domain that
-			// brought wv to zero, after its own exit callback.
-			fLastAppDomainUnloaded = Interlocked.Decrement(ref wv) == 0;
-			_app_exit_callback();
-			if (fLastAppDomainUnloaded)
-			{
-				eke();
-			}
-		}
-	}
-	
-	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	[DebuggerStepThrough]
-	internal static unsafe  void CleanupOnFailure(LanguageSupport* __pLocalObject, Exception innerException)
-	{
-		try
-		{
-			bool fLastAppDomainUnloaded;
-			
-			// Mirrors the unload path so a failed load still undoes its increment of wv;
-			// exceptions thrown here are passed to hhl together with the original one.
-			fLastAppDomainUnloaded = Interlocked.Decrement(ref wv) == 0;
-			InvokeAppExitCallback();
-			if (fLastAppDomainUnloaded)
-			{
-				eke();
-			}
-		}
-		catch (Exception pException)
-		{
-			hhl(innerException, pException);
-		}
-		catch
-		{
-			hhl(innerException, null);
-		}
-	}
-	
-	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	[DebuggerStepThrough]
-	internal static unsafe  void InitializeModule(LanguageSupport* pThis)
-	{
-		bool fCrossAppInteraction;
-		
-		fCrossAppInteraction = false;
-		RuntimeHelpers.PrepareConstrainedRegions();
-		try
-		{
-			// The handle holds the most recent step's message; later steps overwrite it, and the
-			// catch blocks below read it back through GetHandleMessage.
-			SetHandleMessage((h*)pThis, "The C++ module failed to load.\n");
-			
-			// The increment runs inside a finally block so that it cannot be cut off by an
-			// asynchronous abort between the increment and setting the flag.
-			RuntimeHelpers.PrepareConstrainedRegions();
-			try
-			{
-			}
-			finally
-			{
-				// Counter and flag change together: cleanup below decrements wv only when this
-				// increment has certainly happened, keeping the count balanced.
-				Interlocked.Increment(ref wv);
-				fCrossAppInteraction = true;
-			}
-			
-			ekb(pThis);
-		}
-		catch (Exception pException)
-		{
-			// If the failure came before the increment, skipping cleanup avoids decrementing wv
-			// below the number of successful loads.
-			if (fCrossAppInteraction)
-			{
-				CleanupOnFailure(pThis, pException);
-			}
-			hhj(GetHandleMessage((h*)pThis), pException);
-		}
-		catch
-		{
-			if (fCrossAppInteraction)
-			{
-				CleanupOnFailure(pThis, null);
-			}
-			hhj(GetHandleMessage((h*)pThis), null);
-		}
-	}
-	
-	internal static unsafe LanguageSupport* ConstructLanguageSupport(LanguageSupport* languageSupport)
-	{
-		AllocateHandle((h*)languageSupport);
-		return languageSupport;
-	}
-	
-	internal static unsafe void DestructLanguageSupport(LanguageSupport* languageSupport)
-	{
-		FreeHandle((h*)languageSupport);
-	}
-	
-	[DebuggerStepThrough]
-	internal static unsafe h* AllocateHandle(h* handle)
-	{
-		// The handle is allocated with a null target; its value is stored as a 32-bit int in the
-		// first field, so this layout assumes 32-bit pointers.
-		IntPtr value = (IntPtr)GCHandle.Alloc(null);
-		*(int*)handle = (int)value;
-		return handle;
-	}
-	
-	[DebuggerStepThrough]
-	internal static unsafe void FreeHandle(h* handle)
-	{
-		// Frees the handle and zeroes the slot; calling this again on the zeroed slot would
-		// convert 0 to a GCHandle, which is not a valid handle.
-		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		gcHandle.Free();
-		*(int*)handle = 0;
-	}
-	
-	[DebuggerStepThrough]
-	internal static unsafe h* SetHandleMessage(h* handle, string message)
-	{
-		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		gcHandle.Target = message;
-		return handle;
-	}
-	
-	internal static unsafe string GetHandleMessage(h* handle)
-	{
-		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		return (string)gcHandle.Target;
-	}
-	
-	internal static unsafe void RegisterAppDomainExitHandler()
-	{
-		_atexit_m_appdomain((delegate*<void>)(&ekr));
-	}
-	
-	[DebuggerStepThrough]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool EnsureProcessInitialized()
-	{
-		// ekp is checked again after eko, so the result reflects whether eko actually succeeded.
-		if (!ekp())
-		{
-			eko();
-		}
-		return ekp();
-	}
-	
-	[DebuggerStepThrough]
-	internal static unsafe int _initatexit_m()
-	{
-		int result = 0;
-		// Returns 0 and leaves the table unallocated when process initialization cannot be
-		// confirmed.
-		if (EnsureProcessInitialized())
-		{
-			// 128 bytes hold 32 four-byte entries, matching the size of 32 recorded below; begin
-			// and end start equal, so the list starts empty.
-			IntPtr table = Marshal.AllocHGlobal(128);
-			xf = (delegate*<void>*)_encode_pointer(table.ToPointer());
-			xg = xf;
-			xe = 32u;
-			result = 1;
-		}
-		return result;
-	}
-	
-	[DebuggerStepThrough]
-	internal static unsafe int _initatexit_app_domain()
-	{
-		if (EnsureProcessInitialized())
-		{
-			IntPtr table = Marshal.AllocHGlobal(128);
-			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(table.ToPointer());
-			__onexitend_app_domain = __onexitbegin_app_domain;
-			__exit_list_size_app_domain = 32u;
-		}
-		// Unlike _initatexit_m, this reports 1 even when EnsureProcessInitialized fails and no
-		// table is allocated.
-		return 1;
-	}
-	
-	[DebuggerStepThrough]
-	internal static unsafe ValueType GetHandleValue(l* slot)
-	{
-		uint value = (uint)(*(int*)slot);
-		// A zero slot yields null instead of a boxed GCHandle, so callers must handle an empty
-		// result.
-		if (value != 0u)
-		{
-			return GCHandle.FromIntPtr(new IntPtr(value));
-		}
-		return null;
-	}
-	
-	[DebuggerStepThrough]
-	internal static ModuleHandle GetThisModuleHandle()
-	{
-		return typeof(ThisModule).Module.ModuleHandle;
-	}
-	
-	[DebuggerStepThrough]
-	internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
-	{
-		// The pointer value is treated as a metadata token of this module and resolved to callable
-		// code.
-		RuntimeMethodHandle method = GetThisModuleHandle().ResolveMethodHandle((int)(void*)methodToken);
-		IntPtr pointer = method.GetFunctionPointer();
-		return (delegate*<void*>)pointer.ToPointer();
-	}
-	
-	internal static unsafe void InitializeStatic01()
-	{
-		yj = elc();
-	}
-	
-	internal static unsafe void InitializeStatic02()
-	{
-		yh = eld();
-	}
-	
-	internal static unsafe void InitializeStatic03()
-	{
-		yf = ele();
-	}
-	
-	internal static unsafe void InitializeStatic04()
-	{
-		yd = elf();
-	}
-	
-	internal static unsafe void InitializeStatic05()
-	{
-		yb = elg();
-	}
-	
-	internal static unsafe void InitializeStatic06()
-	{
-		xz = elh();
-	}
-	
-	internal static unsafe void InitializeStatic07()
-	{
-		xx = eli();
-	}
-	
-	internal static unsafe void InitializeStatic08()
-	{
-		xv = elj();
-	}
-	
-	internal static unsafe void InitializeStatic09()
-	{
-		xt = elk();
-	}
-	
-	internal static unsafe void InitializeStatic10()
-	{
-		xr = ell();
-	}
-	
-	internal static unsafe void InitializeStatic11()
-	{
-		xp = elm();
-	}
-	
-	internal static unsafe void InitializeStatic12()
-	{
-		xn = eln();
-	}
-	
-	internal static unsafe void InitializeStatic13()
-	{
-		xl = elo();
-	}
-	
-	internal static unsafe void InitializeStatic14()
-	{
-		xj = elp();
-	}
-	
-	internal static unsafe void InitializeStatic15()
-	{
-		xh = elq();
-	}
-	
 	internal static unsafe int ProjectExplorerAssign(aCProjectExplorer* explorer, aCProjectExplorer* a_Source)
 	{
 		return 1;
@@ -501,6 +95,53 @@ internal partial class Module1
 		eno(explorer, treeView.Nodes);
 	}
 	
+	/// <summary>
+	/// Fills the explorer's image list: image 0 for the world, 1 for an entity.
+	/// </summary>
+	internal static unsafe void eng(aCProjectExplorer* explorer)
+	{
+		ImageList imageList = GetImageList((fs*)((nint)explorer + 4));
+		imageList.Images.Add(SystemIcons.Application);
+		imageList.Images.Add(SystemIcons.WinLogo);
+	}
+	
+	internal static unsafe void enm(aCProjectExplorer* explorer)
+	{
+		ProjectExplorerRefresh(explorer);
+	}
+	
+	/// <summary>
+	/// Rebuilds the nodes: the current world, and under it its entities as they nest.
+	/// </summary>
+	internal static unsafe void eno(aCProjectExplorer* explorer, TreeNodeCollection nodes)
+	{
+		nodes.Clear();
+		gCWorld* world = Externals.GetCurrentWorld();
+		if (world == null)
+		{
+			return;
+		}
+		TreeNode worldNode = nodes.Add(System.IO.Path.GetFileName(new string(GetText(&world->m_strFileName))));
+		for (int index = 0; index < world->m_iEntityCount; index++)
+		{
+			if (world->GetEntityAt(index)->m_pParent == 0)
+			{
+				AddEntityNode(worldNode.Nodes, world->GetEntityAt(index));
+			}
+		}
+		worldNode.Expand();
+		
+		void AddEntityNode(TreeNodeCollection parentNodes, eCEntity* entity)
+		{
+			TreeNode node = parentNodes.Add(new string(GetText(&entity->m_strName)));
+			node.ImageIndex = node.SelectedImageIndex = 1;
+			for (int child = 0; child < entity->m_iChildCount; child++)
+			{
+				AddEntityNode(node.Nodes, (eCEntity*)((int*)entity->m_pChildren)[child]);
+			}
+		}
+	}
+	
 	[DebuggerStepThrough]
 	internal static unsafe void FreeImageListRoot(fs* root)
 	{
@@ -555,16 +196,6 @@ internal partial class Module1
 		*(int*)root = 0;
 	}
 	
-	internal static unsafe void InitializeStatic16()
-	{
-		acz = enw();
-	}
-	
-	internal static unsafe void InitializeStatic17()
-	{
-		acx = enx();
-	}
-	
 	internal static unsafe int g_MessageBox(void* pWindow, sbyte* pcText, sbyte* pcCaption, uint u32Style)
 	{
 		return MessageBoxA((HWND__*)pWindow, pcText, pcCaption, u32Style);
@@ -587,6 +218,14 @@ internal partial class Module1
 	{
 		// The value at offset 36 is the flag, reset to zero by TemplateColumnClear.
 		return *(int*)((nint)column + 36) != 0;
+	}
+	
+	/// <summary>
+	/// Removes all items: the count drops to 0; the items are pointers the column does not own.
+	/// </summary>
+	internal static unsafe void eox(gg* items)
+	{
+		*(int*)((nint)items + 4) = 0;
 	}
 	
 	[DebuggerStepThrough]
@@ -713,6 +352,28 @@ internal partial class Module1
 		}
 	}
 	
+	/// <summary>
+	/// Appends a copy of a_Element: the count grows by one, then the new last string is assigned.
+	/// </summary>
+	internal static unsafe void epa(ak* array, bCString* a_Element)
+	{
+		int count = *(int*)((nint)array + 4) + 1;
+		StringArraySetCount(array, count, count != 0 ? 0 : -1);
+		hiw((bCString*)(*(int*)((nint)array + 4) * 4 - 4 + *(int*)array), a_Element);
+	}
+	
+	/// <summary>
+	/// Constructs a_iCount empty strings from element on.
+	/// </summary>
+	internal static unsafe void epf(bCString* element, int a_iCount)
+	{
+		for (int remaining = a_iCount; remaining > 0; remaining--)
+		{
+			his(element);
+			element = (bCString*)((nint)element + 4);
+		}
+	}
+	
 	internal static unsafe int StringListCount(aq* list)
 	{
 		return *(int*)((nint)list + 4);
@@ -744,6 +405,14 @@ internal partial class Module1
 	internal static unsafe int TemplateListCreate(aCTemplateList* list)
 	{
 		return 1;
+	}
+	
+	/// <summary>
+	/// Removes all items: the count drops to 0; the items are pointers the list does not own.
+	/// </summary>
+	internal static unsafe void eqd(go* items)
+	{
+		*(int*)((nint)items + 4) = 0;
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -812,10 +481,8 @@ internal partial class Module1
 		hmf((bCAccessorCreator*)(__pLocalObject));
 	}
 	
-	internal static void InitializeStatic18()
-	{
-		afe = esd();
-	}
+	// bit 0 of agh, agj, agl guards the one-time store of the mask in agi, agk, agm
+	internal static uint agh, agi, agj, agk, agl, agm;
 	
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe  bool EntityFlagsTestBit27(eSEntityFlags* __pLocalObject)
@@ -931,120 +598,5 @@ internal partial class Module1
 	internal static unsafe  void DestroyFourthAccessor(jk* __pLocalObject)
 	{
 		hrs((bCAccessorProperty*)(__pLocalObject));
-	}
-	
-	internal static unsafe void InitializeStatic19()
-	{
-		akx = etj();
-	}
-	
-	internal static unsafe void InitializeStatic20()
-	{
-		akv = euc();
-	}
-	
-	internal static unsafe void InitializeStatic21()
-	{
-		akk = eug();
-	}
-	
-	internal static unsafe void InitializeStatic22()
-	{
-		akd = eud();
-	}
-	
-	internal static unsafe void InitializeStatic23()
-	{
-		ajy = etk();
-	}
-	
-	internal static unsafe void InitializeStatic24()
-	{
-		ajr = eth();
-	}
-	
-	internal static unsafe void InitializeStatic25()
-	{
-		ajp = eti();
-	}
-	
-	internal static unsafe void InitializeStatic26()
-	{
-		ajn = etm();
-	}
-	
-	internal static unsafe void InitializeStatic27()
-	{
-		ajl = eto();
-	}
-	
-	internal static unsafe void InitializeStatic28()
-	{
-		ajj = etq();
-	}
-	
-	internal static unsafe void InitializeStatic29()
-	{
-		ajh = ets();
-	}
-	
-	internal static unsafe void InitializeStatic30()
-	{
-		ajf = ett();
-	}
-	
-	internal static unsafe void InitializeStatic31()
-	{
-		ajd = etu();
-	}
-	
-	internal static unsafe void InitializeStatic32()
-	{
-		ajb = etv();
-	}
-	
-	internal static unsafe void InitializeStatic33()
-	{
-		aiz = etw();
-	}
-	
-	internal static unsafe void InitializeStatic34()
-	{
-		aix = etx();
-	}
-	
-	internal static unsafe void InitializeStatic35()
-	{
-		aiv = ety();
-	}
-	
-	internal static unsafe void InitializeStatic36()
-	{
-		ait = etz();
-	}
-	
-	internal static unsafe void InitializeStatic37()
-	{
-		air = eua();
-	}
-	
-	internal static unsafe void InitializeStatic38()
-	{
-		aip = eub();
-	}
-	
-	internal static unsafe void InitializeStatic39()
-	{
-		ain = eue();
-	}
-	
-	internal static unsafe void InitializeStatic40()
-	{
-		ail = euf();
-	}
-	
-	internal static unsafe void InitializeStatic41()
-	{
-		aij = euh();
 	}
 }

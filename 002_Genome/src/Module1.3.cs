@@ -44,7 +44,7 @@ internal unsafe partial class Module1
         int num3 = num2;
         fml(a, num, (int)num3);
         *(int*)((nint)a + 4) = num;
-        hpi(*(int*)a + (num * 12 - 12), a_Element);
+        hpi((bCVector*)(*(int*)a + (num * 12 - 12)), a_Element);
 
         return;
     }
@@ -66,9 +66,30 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void fmj() => bgk = fme();
+    /// <summary>
+    /// Reserves room for a_iCapacity 12-byte vectors with the usual growth rule (see fwa); the new
+    /// slots are not constructed.
+    /// </summary>
+    internal static unsafe void fml(jl* a, int a_iCapacity, int a_iGrow)
+    {
+        if (0 != a_iCapacity && *(int*)((nint)a + 8) < a_iCapacity)
+        {
+            int num4 = GrowStep(*(int*)((nint)a + 8), a_iGrow) + a_iCapacity;
+            *(int*)a = (int)hjs(hhu(), *(int*)a, unchecked((uint)num4 * 12U));
+            *(int*)((nint)a + 8) = num4;
+        }
+    }
 
-    internal static unsafe void fmk() => bgi = fmf();
+    /// <summary>
+    /// The extra slots a reserve adds: a_iGrow when positive, none when negative, and for 0 one
+    /// eighth of the capacity clamped to 8..1024.
+    /// </summary>
+    internal static int GrowStep(int a_iCapacity, int a_iGrow)
+    {
+        return a_iGrow > 0 ? a_iGrow : a_iGrow < 0 ? 0 : System.Math.Min(1024, System.Math.Max(8, a_iCapacity >> 3));
+    }
+
+    internal static int bie;
 
     internal static unsafe int fmm(mq* a)
     {
@@ -102,6 +123,17 @@ internal unsafe partial class Module1
         *(int*)((nint)a + 16) = -1;
 
         return;
+    }
+
+    /// <summary>
+    /// Gizmo base constructor: an empty array, -1 at offset 16 and a proxy to no entity, the state
+    /// that fmu leaves behind.
+    /// </summary>
+    internal static unsafe void fmv(aCGizmoBase* a)
+    {
+        fxs((np*)((nint)a + 4));
+        *(int*)((nint)a + 16) = -1;
+        ConstructRecords((void*)((nint)a + 20), 1, 28);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -236,6 +268,18 @@ internal unsafe partial class Module1
         return;
     }
 
+    /// <summary>
+    /// Constructs a_iElements empty 12-byte headers.
+    /// </summary>
+    internal static unsafe void fvr(fk* a_pArray, int a_iElements)
+    {
+        for (; a_iElements != 0; a_iElements--)
+        {
+            fxs((np*)a_pArray);
+            a_pArray = (fk*)((nint)a_pArray + 12);
+        }
+    }
+
     internal static unsafe void fvw(mx* a, int a_iCount)
     {
         // Grow argument: 0 (default growth) for a nonzero count, -1 when the count is zero.
@@ -345,6 +389,19 @@ internal unsafe partial class Module1
     internal static unsafe eCEntity **fwe(fc* a, int a_iIndex) => (eCEntity**)(unchecked((a_iIndex << 2)) + *(int*)a);
 
     /// <summary>
+    /// The index of the first element equal to *a_ElementSeek, or -1.
+    /// </summary>
+    internal static unsafe int fhk(fc* a, eCEntity** a_ElementSeek)
+    {
+        for (int i = 0; i < *(int*)((nint)a + 4); i++)
+        {
+            if (*fwe(a, i) == *a_ElementSeek)
+                return i;
+        }
+        return -1;
+    }
+
+    /// <summary>
     /// The index is truncated to a ushort, and elements are 16 bytes.
     /// </summary>
     internal static unsafe bCVector4 *fwg(ao* a, int a_iIndex) => (bCVector4*)(unchecked((ushort)a_iIndex * 16) + *(int*)((nint)a + 4));
@@ -447,6 +504,19 @@ internal unsafe partial class Module1
         }
 
         return;
+    }
+
+    /// <summary>
+    /// The index of the first element equal to *a_ElementSeek, or -1.
+    /// </summary>
+    internal static unsafe int fxg(md* a, int* a_ElementSeek)
+    {
+        for (int i = 0; i < *(int*)((nint)a + 4); i++)
+        {
+            if (*fwk(a, i) == *a_ElementSeek)
+                return i;
+        }
+        return -1;
     }
 
     internal static unsafe void fxh(ma* a, int a_iIndex)
@@ -572,8 +642,6 @@ internal unsafe partial class Module1
 
     internal static unsafe nk* fxw(nj* a, int a_iIndex) => (nk*)(unchecked((a_iIndex << 2)) + *(int*)a);
 
-    internal static unsafe void fxy() => bvf = fxv();
-
     internal static unsafe ns* fyb(ns* a)
     {
         fyi((((nv*)a)));
@@ -673,8 +741,6 @@ internal unsafe partial class Module1
     /// <summary>
     /// Registers fzh to run when the module exits.
     /// </summary>
-    internal static unsafe void fzg() => _atexit_m((delegate*<void>)(&fzh));
-
     internal static unsafe void fzl(ol* a)
     {
         if (!((((nint)a == (nint)0))))
@@ -739,6 +805,10 @@ internal unsafe partial class Module1
     /// Qsort-style callback that compares the g_sortIdx-th string of two rows. The second block is
     /// reached only when g_bInvertSort is set, and it returns the opposite signs.
     /// </summary>
+    // The column and direction that g_SortStringsCbk sorts the string table rows by.
+    internal static int g_sortIdx;
+    internal static bool g_bInvertSort;
+
     internal static unsafe int g_SortStringsCbk(void* _obj1, void* _obj2)
     {
         int num2;
@@ -749,13 +819,13 @@ internal unsafe partial class Module1
             num2 = g_sortIdx * 4;
             bCUnicodeString* a_Element2;
             a_Element = (bCUnicodeString*)(num2 + *(int*)_obj2);
-            if (iry(*(int*)_obj1 + num2, a_Element))
+            if (iry((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element))
             {
                 return -1;
             }
             num2 = g_sortIdx * 4;
             a_Element2 = (bCUnicodeString*)(num2 + *(int*)_obj2);
-            if (irx(*(int*)_obj1 + num2, a_Element2))
+            if (irx((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element2))
             {
                 return 1;
             }
@@ -766,13 +836,13 @@ internal unsafe partial class Module1
         }
         num2 = g_sortIdx * 4;
         a = (bCUnicodeString*)(num2 + *(int*)_obj2);
-        if (iry(*(int*)_obj1 + num2, a))
+        if (iry((bCUnicodeString*)(*(int*)_obj1 + num2), a))
         {
             return 1;
         }
         num2 = g_sortIdx * 4;
         a_Element = (bCUnicodeString*)(num2 + *(int*)_obj2);
-        if (irx(*(int*)_obj1 + num2, a_Element))
+        if (irx((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element))
         {
             return -1;
         }
@@ -860,6 +930,16 @@ internal unsafe partial class Module1
         return;
     }
 
+    /// <summary>
+    /// Appends a copy of the string.
+    /// </summary>
+    internal static unsafe void gaj(pc* a, bCUnicodeString* a_Element)
+    {
+        int num = *(int*)((nint)a + 4) + 1;
+        gao(a, num, num != 0 ? 0 : -1);
+        hhv(gab((pb*)a, num - 1), a_Element);
+    }
+
     internal static unsafe void gak(pc* a)
     {
         int num;
@@ -916,6 +996,27 @@ internal unsafe partial class Module1
         return;
     }
 
+    /// <summary>
+    /// Assigns a copy of the row a_Element to the row at a_iIndex.
+    /// </summary>
+    internal static unsafe void gam(pf* a, int a_iIndex, pc* a_Element)
+    {
+        pc* row = gaf((pe*)a, a_iIndex);
+        gak(row);
+        for (int i = 0; i < *(int*)((nint)a_Element + 4); i++)
+        {
+            gaj(row, gab((pb*)a_Element, i));
+        }
+    }
+
+    /// <summary>
+    /// Constructs a_iElements empty unicode strings.
+    /// </summary>
+    internal static unsafe void gan(bCUnicodeString* a_pArray, int a_iElements)
+    {
+        ConstructRecords(a_pArray, a_iElements, 4);
+    }
+
     internal static unsafe void gao(pc* a, int a_iCount, int a_iGrow)
     {
         gar(a, a_iCount, a_iGrow);
@@ -949,6 +1050,14 @@ internal unsafe partial class Module1
     /// Each pc element releases every string up to its capacity (the int at offset 8), not just its
     /// count, before its buffer is freed.
     /// </summary>
+    /// <summary>
+    /// Constructs a_iElements empty rows.
+    /// </summary>
+    internal static unsafe void gap(pc* a_pArray, int a_iElements)
+    {
+        fvr((fk*)a_pArray, a_iElements);
+    }
+
     internal static unsafe void gaq(pc* a_pArray, int a_iElements)
     {
         int num;
@@ -1135,7 +1244,7 @@ internal unsafe partial class Module1
             {
                 aq* currentSecond = (aq*)itv(second);
                 // itv is re-read on every pass rather than cached.
-                if ((hiq(unchecked((i_2 << 2)) + *(int*)currentSecond, itu(first))))
+                if ((hiq((bCString*)(unchecked((i_2 << 2)) + *(int*)currentSecond), itu(first))))
                 {
                     return -1;
                 }
@@ -1151,7 +1260,7 @@ internal unsafe partial class Module1
             do
             {
                 currentFirst = (aq*)itv(first);
-                if ((hiq(unchecked((i_1 << 2)) + *(int*)currentFirst, itu(second))))
+                if ((hiq((bCString*)(unchecked((i_1 << 2)) + *(int*)currentFirst), itu(second))))
                 {
                     return 1;
                 }
@@ -1218,9 +1327,24 @@ internal unsafe partial class Module1
         return ((byte)num2 == 0 ? 1 : 0) != 0;
     }
 
+    /// <summary>
+    /// Destroys the string at a_iIndex and moves the rest down; an index out of range does nothing.
+    /// </summary>
+    internal static unsafe void gbv(ak* a, int a_iIndex)
+    {
+        int num2 = *(int*)((nint)a + 4);
+        if (unchecked((uint)a_iIndex) < ((uint)num2))
+        {
+            int num4 = a_iIndex * 4 + *(int*)a;
+            hho((bCString*)num4);
+            memmove(num4, num4 + 4, unchecked((uint)(num2 - a_iIndex - 1) << 2));
+            *(int*)((nint)a + 4) = num2 - 1;
+        }
+    }
+
     internal static unsafe void gbw(ak* a, bCString* a_ElementSeek)
     {
-        int num = eqh(((aq*)a), a_ElementSeek);
+        int num = StringListIndexOf(((aq*)a), a_ElementSeek);
         // Only indices inside the count are removed. A negative lookup result fails the unsigned
         // comparison.
         int num2 = ((unchecked((uint)num) < ((uint)(*(int*)((nint)a + 4)))) ? 1 : 0);

@@ -3,21 +3,16 @@ using System.Security;
 
 internal unsafe partial class Module1
 {
-	[DllImport("GenomeD3D.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void hht(bCMemoryAdmin* p0, void* p1);
-	[DllImport("GenomeD3D.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public static void hht(bCMemoryAdmin* p0, void* p1) { bCMemoryAdmin.Free(p1); }
 	[SuppressUnmanagedCodeSecurity]
-	public static extern bCMemoryAdmin* hhu();
-    [DllImport("MagicLibrary.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	public static bCMemoryAdmin* hhu() { return bCMemoryAdmin.GetInstance(); }
     [SuppressUnmanagedCodeSecurity]
-    public static extern bCString* hiw(bCString* p0, bCString* p1);
-    [DllImport("GenomeD3D.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    public static bCString* hiw(bCString* p0, bCString* p1) { SetText(p0, new string(GetText(p1))); return p0; }
     [SuppressUnmanagedCodeSecurity]
-    public static extern void* hjs(bCMemoryAdmin* p0, void* p1, uint p2);
-    [DllImport("MagicLibrary.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    public static void* hjs(bCMemoryAdmin* p0, void* p1, uint p2) { return bCMemoryAdmin.Realloc(p1, p2); }
     [SuppressUnmanagedCodeSecurity]
-    public static extern bCString* hiw(bCString* p0, sbyte* p1);
+    public static bCString* hiw(bCString* p0, sbyte* p1) { SetText(p0, new string(p1)); return p0; }
 	/// <summary>
 	/// Casting both sides to uint makes a negative index wrap to a huge value, so a single
 	/// comparison rejects both negative and too-large indices. For example, -1 becomes 4294967295.
@@ -1157,5 +1152,86 @@ internal unsafe partial class Module1
             }
         }
         return;
+    }
+    /// <summary>
+    /// Same growth rule for 24-byte attribute records.
+    /// </summary>
+    internal static void ReserveSIDAttribs(SIDAttribVector* a_pVector, int a_iCapacity, int a_iGrow)
+    {
+        if (0 != a_iCapacity && a_pVector->m_iCapacity < a_iCapacity)
+        {
+            int iNewCapacity = GrowStep(a_pVector->m_iCapacity, a_iGrow) + a_iCapacity;
+            void* pNew = hjs(hhu(), a_pVector->m_pArray, (uint)(iNewCapacity * 24));
+            a_pVector->m_pArray = pNew;
+            ConstructSIDAttribs((SIDAttrib*)((byte*)pNew + a_pVector->m_iCapacity * 24), iNewCapacity - a_pVector->m_iCapacity);
+            a_pVector->m_iCapacity = iNewCapacity;
+        }
+    }
+    /// <summary>
+    /// Same growth rule for 28-byte SVM records.
+    /// </summary>
+    internal static void ReserveSVMs(SVMVector* a_pVector, int a_iCapacity, int a_iGrow)
+    {
+        if (0 != a_iCapacity && a_pVector->m_iCapacity < a_iCapacity)
+        {
+            int iNewCapacity = GrowStep(a_pVector->m_iCapacity, a_iGrow) + a_iCapacity;
+            void* pNew = hjs(hhu(), a_pVector->m_pArray, (uint)(iNewCapacity * 28));
+            a_pVector->m_pArray = pNew;
+            ConstructSVMs((SIDSVM*)((byte*)pNew + a_pVector->m_iCapacity * 28), iNewCapacity - a_pVector->m_iCapacity);
+            a_pVector->m_iCapacity = iNewCapacity;
+        }
+    }
+    /// <summary>
+    /// Grows the vector by one and assigns the new last record from a_Element.
+    /// </summary>
+    internal static void AppendSVM(SVMVector* a_pVector, SIDSVM* a_Element)
+    {
+        ResizeSVMVector(a_pVector, a_pVector->m_iSize + 1, 0);
+        AssignSVM((SIDSVM*)((byte*)a_pVector->m_pArray + a_pVector->m_iSize * 28 - 28), a_Element);
+    }
+    /// <summary>
+    /// Records are constructed empty: every string and value zero.
+    /// </summary>
+    internal static void ConstructRecords(void* a_pFirst, int a_iElements, int a_iSize)
+    {
+        for (byte* p = (byte*)a_pFirst; p < (byte*)a_pFirst + a_iElements * a_iSize; p++)
+            *p = 0;
+    }
+    /// <summary>
+    /// Destroys the strings of a_iElements records: the name at +0 and UnknownString1/2 at +12/+16.
+    /// </summary>
+    internal static void DestroySIDRecords(void* a_pFirst, int a_iElements, int a_iSize)
+    {
+        for (byte* p = (byte*)a_pFirst; p < (byte*)a_pFirst + a_iElements * a_iSize; p += a_iSize)
+        {
+            hho((bCString*)p);
+            hho((bCString*)(p + 12));
+            hho((bCString*)(p + 16));
+        }
+    }
+    internal static void ConstructSIDInfos(SIDInfo* a_pFirst, int a_iElements) { ConstructRecords(a_pFirst, a_iElements, 24); }
+    internal static void DestroySIDInfos(SIDInfo* a_pFirst, int a_iElements) { DestroySIDRecords(a_pFirst, a_iElements, 24); }
+    internal static void ConstructSIDAttribs(SIDAttrib* a_pFirst, int a_iElements) { ConstructRecords(a_pFirst, a_iElements, 24); }
+    internal static void DestroySIDAttribs(SIDAttrib* a_pFirst, int a_iElements) { DestroySIDRecords(a_pFirst, a_iElements, 24); }
+    internal static void ConstructSIDQuests(SIDQuest* a_pFirst, int a_iElements) { ConstructRecords(a_pFirst, a_iElements, 20); }
+    internal static void DestroySIDQuests(SIDQuest* a_pFirst, int a_iElements) { DestroySIDRecords(a_pFirst, a_iElements, 20); }
+    internal static void ConstructSIDFocuses(SIDFocus* a_pFirst, int a_iElements) { ConstructRecords(a_pFirst, a_iElements, 20); }
+    internal static void DestroySIDFocuses(SIDFocus* a_pFirst, int a_iElements) { DestroySIDRecords(a_pFirst, a_iElements, 20); }
+    internal static void ConstructSIDItems(SIDItem* a_pFirst, int a_iElements) { ConstructRecords(a_pFirst, a_iElements, 20); }
+    internal static void DestroySIDItems(SIDItem* a_pFirst, int a_iElements) { DestroySIDRecords(a_pFirst, a_iElements, 20); }
+    internal static void ConstructSIDGameOutputs(SIDGameOutput* a_pFirst, int a_iElements) { ConstructRecords(a_pFirst, a_iElements, 20); }
+    internal static void DestroySIDGameOutputs(SIDGameOutput* a_pFirst, int a_iElements) { DestroySIDRecords(a_pFirst, a_iElements, 20); }
+    internal static void ConstructSIDFolders(SIDFolder* a_pFirst, int a_iElements) { ConstructRecords(a_pFirst, a_iElements, 20); }
+    internal static void DestroySIDFolders(SIDFolder* a_pFirst, int a_iElements) { DestroySIDRecords(a_pFirst, a_iElements, 20); }
+    internal static void DestroySIDSkills(SIDSkill* a_pFirst, int a_iElements) { DestroySIDRecords(a_pFirst, a_iElements, 20); }
+    internal static void ConstructSVMs(SIDSVM* a_pFirst, int a_iElements) { ConstructRecords(a_pFirst, a_iElements, 28); }
+    /// <summary>
+    /// Destroys the five strings of an SVM record (+0, +12, +16, +20, +24).
+    /// </summary>
+    internal static void DestroySVM(SIDSVM* a_pSvm)
+    {
+        hho((bCString*)a_pSvm);
+        for (int iOffset = 12; iOffset <= 24; iOffset += 4)
+            hho((bCString*)((byte*)a_pSvm + iOffset));
     }
 }

@@ -17,7 +17,7 @@ internal partial class Module1
 			// reallocated to zero bytes.
 			if (count == 0)
 			{
-				void* data = *(void**)array;
+				void* data = (void*)*(int*)array;
 				if (data != null)
 				{
 					hht(hhu(), data);
@@ -28,7 +28,7 @@ internal partial class Module1
 			}
 			else
 			{
-				*(void**)array = hjs(hhu(), *(void**)array, (uint)(count * 12));
+				*(int*)array = (int)hjs(hhu(), (void*)*(int*)array, (uint)(count * 12));
 				fields[2] = fields[1];
 			}
 		}
@@ -45,7 +45,7 @@ internal partial class Module1
 		{
 			if (count == 0)
 			{
-				void* data = *(void**)array;
+				void* data = (void*)*(int*)array;
 				if (data != null)
 				{
 					hht(hhu(), data);
@@ -56,7 +56,7 @@ internal partial class Module1
 			}
 			else
 			{
-				*(void**)array = hjs(hhu(), *(void**)array, (uint)(count << 2));
+				*(int*)array = (int)hjs(hhu(), (void*)*(int*)array, (uint)(count << 2));
 				fields[2] = fields[1];
 			}
 		}
@@ -70,7 +70,7 @@ internal partial class Module1
 	{
 		if (array != null)
 		{
-			void* data = *(void**)array;
+			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
 				hht(hhu(), data);
@@ -85,7 +85,7 @@ internal partial class Module1
 	{
 		if (array != null)
 		{
-			void* data = *(void**)array;
+			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
 				hht(hhu(), data);
@@ -100,7 +100,7 @@ internal partial class Module1
 	{
 		if (array != null)
 		{
-			void* data = *(void**)array;
+			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
 				hht(hhu(), data);
@@ -115,7 +115,7 @@ internal partial class Module1
 	{
 		if (array != null)
 		{
-			void* data = *(void**)array;
+			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
 				hht(hhu(), data);
@@ -130,7 +130,7 @@ internal partial class Module1
 	{
 		if (array != null)
 		{
-			void* data = *(void**)array;
+			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
 				hht(hhu(), data);
@@ -145,7 +145,7 @@ internal partial class Module1
 	{
 		if (array != null)
 		{
-			void* data = *(void**)array;
+			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
 				hht(hhu(), data);
@@ -160,7 +160,7 @@ internal partial class Module1
 	{
 		if (array != null)
 		{
-			void* data = *(void**)array;
+			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
 				hht(hhu(), data);
@@ -177,7 +177,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ClearArray(uy* array)
 	{
-		void* data = *(void**)array;
+		void* data = (void*)*(int*)array;
 		if (data != null)
 		{
 			hht(hhu(), data);
@@ -189,7 +189,7 @@ internal partial class Module1
 
 	internal static unsafe void ClearArray(uz* array)
 	{
-		void* data = *(void**)array;
+		void* data = (void*)*(int*)array;
 		if (data != null)
 		{
 			hht(hhu(), data);
@@ -201,7 +201,7 @@ internal partial class Module1
 
 	internal static unsafe void ClearArray(vc* array)
 	{
-		void* data = *(void**)array;
+		void* data = (void*)*(int*)array;
 		if (data != null)
 		{
 			hht(hhu(), data);
@@ -215,7 +215,7 @@ internal partial class Module1
 	{
 		// Returns the address of slot a_iIndex. There is no bounds check, so the caller keeps the
 		// index below the count.
-		return *(eCEntity***)array + a_iIndex;
+		return (eCEntity**)(*(int*)array + a_iIndex * 4);
 	}
 
 	// sound items of the effect command
@@ -232,7 +232,7 @@ internal partial class Module1
 		ResizeEffectSoundItems(items, newCount, grow);
 		// Returns the last slot after the count has been raised. Each item is 8 bytes, so with
 		// count 3 this is data + 16.
-		return (gCEffectCommandPlaySound.SItem*)(*(byte**)items + ((int*)items)[1] * 8 - 8);
+		return (gCEffectCommandPlaySound.SItem*)((byte*)*(int*)items + ((int*)items)[1] * 8 - 8);
 	}
 
 	internal static unsafe void ResizeEffectSoundItems(tl* items, int a_iCount, int a_iGrow)
@@ -244,7 +244,7 @@ internal partial class Module1
 		int oldCount = fields[1];
 		if (a_iCount < oldCount)
 		{
-			gCEffectCommandPlaySound.SItem* first = (gCEffectCommandPlaySound.SItem*)(*(byte**)items + a_iCount * 8);
+			gCEffectCommandPlaySound.SItem* first = (gCEffectCommandPlaySound.SItem*)((byte*)*(int*)items + a_iCount * 8);
 			gCEffectCommandPlaySound.SItem* item = first;
 			// Items past the new count have their string released one by one before the block
 			// routine runs on them. This happens only when shrinking.
@@ -288,8 +288,8 @@ internal partial class Module1
 				int newCapacity = extra + a_iCapacity;
 				// Size in bytes is capacity × 8, since each item is 8 bytes. The pointer from the
 				// reallocation replaces the old one.
-				void* data = hjs(hhu(), *(void**)items, (uint)(newCapacity << 3));
-				*(void**)items = data;
+				void* data = hjs(hhu(), (void*)*(int*)items, (uint)(newCapacity << 3));
+				*(int*)items = (int)data;
 				// Only the new tail, from the old capacity onward, goes through grd. It must run
 				// before the capacity field is updated, because it reads fields[2] as the old
 				// capacity.
@@ -300,6 +300,14 @@ internal partial class Module1
 	}
 
 	// sound items of the play sound command
+
+	/// <summary>
+	/// Constructs a_iElements empty sound items.
+	/// </summary>
+	internal static unsafe void grd(gCEffectCommandPlaySound.SItem* a_pFirst, int a_iElements)
+	{
+		ConstructRecords(a_pFirst, a_iElements, 8);
+	}
 
 	internal static unsafe void DestroyCommandSoundItems(jv* items)
 	{
@@ -314,7 +322,7 @@ internal partial class Module1
 		int oldCount = fields[1];
 		if (a_iCount < oldCount)
 		{
-			gSEffectCommand_PlaySound.SItem* first = (gSEffectCommand_PlaySound.SItem*)(*(byte**)items + a_iCount * 8);
+			gSEffectCommand_PlaySound.SItem* first = (gSEffectCommand_PlaySound.SItem*)((byte*)*(int*)items + a_iCount * 8);
 			gSEffectCommand_PlaySound.SItem* item = first;
 			for (int left = oldCount - a_iCount; left != 0; left--)
 			{
@@ -328,7 +336,7 @@ internal partial class Module1
 
 	internal static unsafe void ClearCommandSoundItems(jv* items)
 	{
-		void* data = *(void**)items;
+		void* data = (void*)*(int*)items;
 		if (data != null)
 		{
 			gSEffectCommand_PlaySound.SItem* item = (gSEffectCommand_PlaySound.SItem*)data;
@@ -341,7 +349,7 @@ internal partial class Module1
 			}
 			// The block is freed only after its strings have been released. Then data, count and
 			// capacity are all zeroed, so a second call does nothing.
-			hht(hhu(), *(void**)items);
+			hht(hhu(), (void*)*(int*)items);
 			((int*)items)[0] = 0;
 			((int*)items)[1] = 0;
 			((int*)items)[2] = 0;
@@ -370,8 +378,8 @@ internal partial class Module1
 						extra = 8;
 				}
 				int newCapacity = extra + a_iCapacity;
-				void* data = hjs(hhu(), *(void**)items, (uint)(newCapacity << 3));
-				*(void**)items = data;
+				void* data = hjs(hhu(), (void*)*(int*)items, (uint)(newCapacity << 3));
+				*(int*)items = (int)data;
 				grs((gSEffectCommand_PlaySound.SItem*)((byte*)data + fields[2] * 8), newCapacity - oldCapacity);
 				fields[2] = newCapacity;
 			}
@@ -379,6 +387,11 @@ internal partial class Module1
 	}
 
 	// list view rows
+
+	internal static unsafe void grs(gSEffectCommand_PlaySound.SItem* a_pFirst, int a_iElements)
+	{
+		ConstructRecords(a_pFirst, a_iElements, 8);
+	}
 
 	internal static ListViewItem g_InsertItem(ListView a_pListView)
 	{
@@ -421,15 +434,14 @@ internal partial class Module1
 		// Field 4 is the name count. The array data sits at offset 12 with 4-byte entries.
 		for (int i = 0; i < fields[4]; i++)
 		{
-			bCString* name = (bCString*)(*(byte**)((byte*)self + 12) + i * 4);
-			// In mode 0, the first name kip cannot find gives true. In mode 1, the first name it
-			// finds gives false. Anything else, or running out of names, gives false.
+			bCString* name = (bCString*)((byte*)*(int*)((byte*)self + 12) + i * 4);
+			// Mode 0 needs every named set, mode 1 none of them.
 			if (fields[2] == 0 && kip(a_pEntity, name) == null)
-				return true;
+				return false;
 			if (fields[2] == 1 && kip(a_pEntity, name) != null)
 				return false;
 		}
-		return false;
+		return true;
 	}
 
 	internal static unsafe void Write(aCLECondition_ContainsPS* self, bCOStream* a_stream)
@@ -450,7 +462,7 @@ internal partial class Module1
 		hvc(a_Stream, (byte)1);
 		hvc(a_Stream, (uint)((int*)a_arrSource)[1]);
 		for (int i = 0; i < ((int*)a_arrSource)[1]; i++)
-			hvr((bCString*)(*(byte**)a_arrSource + i * 4), a_Stream);
+			hvr((bCString*)((byte*)*(int*)a_arrSource + i * 4), a_Stream);
 		return a_Stream;
 	}
 
@@ -477,8 +489,7 @@ internal partial class Module1
 
 	internal static unsafe bool Test(aCLECondition_HasChildren* self, eCEntity* a_pEntity)
 	{
-		// This is true only when hkc returns 0 for the entity.
-		return hkc((eCNode*)a_pEntity) == 0;
+		return hkc((eCNode*)a_pEntity) != 0;
 	}
 
 	internal static unsafe void Write(aCLECondition_HasChildren* self, bCOStream* a_stream)
@@ -639,8 +650,8 @@ internal partial class Module1
 
 	internal static unsafe bool Test(aCLEOperation_Delete* self, eCEntity* a_pEntity)
 	{
-		// Always false, so this operation never reports success here.
-		return false;
+		((Genome.aCFormMainApp)hyl()->GetMainApp()).DoDeleteEntity(a_pEntity);
+		return true;
 	}
 
 	internal static unsafe void Write(aCLEOperation_Delete* self, bCOStream* a_stream)

@@ -31,7 +31,7 @@ internal partial class Module1
         hvc(a_stream, (ushort)1);
         // Layout: a version word, then the data at offset 8, then a closing word. A reader must
         // take them in this same order.
-        gyf(a_stream, (ak*)((byte*)pThis + 8));
+        WriteStringArray(a_stream, (ak*)((byte*)pThis + 8));
         hvc(a_stream, (ushort)1);
     }
 
@@ -48,7 +48,7 @@ internal partial class Module1
         hvc(a_stream, *((byte*)pThis + 48) != 0);
         hvc(a_stream, *((byte*)pThis + 49) != 0);
         hvq(a_stream, (eCEntityProxy*)((byte*)pThis + 20));
-        gyf(a_stream, (ak*)((byte*)pThis + 8));
+        WriteStringArray(a_stream, (ak*)((byte*)pThis + 8));
         hvc(a_stream, (ushort)1);
     }
 
@@ -100,11 +100,6 @@ internal partial class Module1
         // Only the bCString at offset 12 is passed to hho; nothing else in the struct is touched
         // here.
         hho((bCString*)((byte*)pThis + 12));
-    }
-
-    internal static unsafe void hfm()
-    {
-        efd = kav();
     }
 
     internal static unsafe void hfq(GESSCMChangesInfo* pThis)
@@ -173,6 +168,24 @@ internal partial class Module1
             *(int*)((byte*)pThis + 4) = 0;
             *(int*)((byte*)pThis + 8) = 0;
         }
+    }
+
+    /// <summary>
+    /// Destroys the a_iCount file names of a change list.
+    /// </summary>
+    internal static unsafe void hge(uint a_pData, int a_iCount)
+    {
+        for (int i = 0; i < a_iCount; i++)
+            hho((bCString*)a_pData + i);
+    }
+
+    /// <summary>
+    /// Destroys the two strings of an opened-file record.
+    /// </summary>
+    internal static unsafe void hgf(GESSCMFileOpenInfo* pThis)
+    {
+        hho((bCString*)pThis);
+        hho((bCString*)pThis + 1);
     }
 
     internal static unsafe void hgi(bCString* a_strName)

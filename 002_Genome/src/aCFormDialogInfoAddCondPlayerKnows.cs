@@ -20,6 +20,11 @@ namespace Genome
 
 		public String strResult;
 
+		public aCFormDialogInfoAddCondPlayerKnows()
+		{
+			InitializeComponent();
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )

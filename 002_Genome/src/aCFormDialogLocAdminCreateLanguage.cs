@@ -18,6 +18,11 @@ namespace Genome
         /// way from an accepted one. An empty box yields an empty string, not null.
         /// </summary>
         public string strResult = null;
+
+		public aCFormDialogLocAdminCreateLanguage()
+		{
+			InitializeComponent();
+		}
         		
 		protected override void Dispose( bool disposing )
 		{

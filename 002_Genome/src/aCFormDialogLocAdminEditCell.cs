@@ -14,6 +14,10 @@ namespace Genome {
     /// </summary>
     public string strResult;
 
+    public aCFormDialogLocAdminEditCell() {
+      InitializeComponent();
+    }
+
     protected override void Dispose(bool disposing) {
       if(disposing) {
         if(components != null) {

@@ -24,6 +24,10 @@ namespace Genome
 		/// </summary>
 		public string strResult;
 
+		public aCFormDialogSectorAdminCreateFolder()
+		{
+			InitializeComponent();
+		}
 		//////////////////////////////////////////////////////////////////////////
 		protected override void Dispose( bool disposing )
 		{

@@ -22,6 +22,10 @@ namespace Genome
 		private System.ComponentModel.Container components = null;
 		public string strResult;
 
+		public aCFormDialogSoundEditorCreateSample()
+		{
+			InitializeComponent();
+		}
 		//////////////////////////////////////////////////////////////////////////
 		protected override void Dispose( bool disposing )
 		{
@@ -59,6 +63,7 @@ namespace Genome
 			this.m_buttonBrowsePath.Size = new System.Drawing.Size(24, 21);
 			this.m_buttonBrowsePath.TabIndex = 15;
 			this.m_buttonBrowsePath.Text = "...";
+			this.m_buttonBrowsePath.Click += new System.EventHandler(this.OnButtonBrowse);
 			// 
 			// m_buttonCancel
 			// 
@@ -67,6 +72,7 @@ namespace Genome
 			this.m_buttonCancel.Size = new System.Drawing.Size(56, 21);
 			this.m_buttonCancel.TabIndex = 14;
 			this.m_buttonCancel.Text = "Cancel";
+			this.m_buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			// 
 			// m_editPath
 			// 
@@ -75,6 +81,7 @@ namespace Genome
 			this.m_editPath.Size = new System.Drawing.Size(216, 20);
 			this.m_editPath.TabIndex = 13;
 			this.m_editPath.Text = "";
+			this.m_editPath.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnKeyDownEdit);
 			// 
 			// m_labelName
 			// 
@@ -92,6 +99,7 @@ namespace Genome
 			this.m_buttonOK.Size = new System.Drawing.Size(56, 21);
 			this.m_buttonOK.TabIndex = 9;
 			this.m_buttonOK.Text = "OK";
+			this.m_buttonOK.Click += new System.EventHandler(this.OnButtonOK);
 			// 
 			// aCFormDialogSoundEditorCreateSample
 			// 
@@ -113,9 +121,19 @@ namespace Genome
 		//////////////////////////////////////////////////////////////////////////
 		private void OnButtonOK(object sender, System.EventArgs e)
 		{
+			this.strResult = this.m_editPath.Text;
 			// Set before Close so ShowDialog returns OK; other ways of closing report Cancel.
 			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.Close();
+		}
+		//////////////////////////////////////////////////////////////////////////
+		private void OnButtonBrowse(object sender, System.EventArgs e)
+		{
+			System.Windows.Forms.OpenFileDialog pDialog = new System.Windows.Forms.OpenFileDialog();
+			if (pDialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+			{
+				this.m_editPath.Text = pDialog.FileName;
+			}
 		}
 		//////////////////////////////////////////////////////////////////////////
 		private void OnKeyDownEdit(object sender, System.Windows.Forms.KeyEventArgs e)

@@ -651,6 +651,19 @@ namespace Genome
 			this.UpdateControls();
 		}
 
+		private void m_pToolStripButtonAddGroup_Click(object sender, System.EventArgs e)
+		{
+			FolderBrowserDialog	pDialog	= new FolderBrowserDialog();
+			if( DialogResult.OK == pDialog.ShowDialog( this ) )
+			{
+				// Add to list and view, then select it
+				int	iIndex	= this.InsertGroup( -1, this.ImageGroupContext.AddGroup( pDialog.SelectedPath ) );
+				m_pListViewImageGroups.Items[iIndex].Selected		= true;
+			}
+
+			this.UpdateControls();
+		}
+
 		private void m_pToolStripButtonDeleteGroup_Click(object sender, System.EventArgs e)
 		{
 			GUIImageGroup	pGroup	= this.GetSelectedGroup();
@@ -665,6 +678,22 @@ namespace Genome
 			}
 
 			this.UpdateControls();
+		}
+
+		private void m_pToolStripButtonCompileGroup_Click(object sender, System.EventArgs e)
+		{
+			GUIImageGroup	pGroup	= this.GetSelectedGroup();
+			if( null != pGroup )
+			{
+				bool	bResult	= this.ImageGroupContext.Compile( new GUIImageGroup[] { pGroup }, this );
+				m_pToolStripStatusLabel.Text						= bResult ? "Compiled" : "Compile failed: a group has no images";
+			}
+		}
+
+		private void m_pToolStripButtonCompileList_Click(object sender, System.EventArgs e)
+		{
+			bool	bResult	= this.ImageGroupContext.Compile( this.ImageGroupList.ToArray(), this );
+			m_pToolStripStatusLabel.Text							= bResult ? "Compiled" : "Compile failed: a group has no images";
 		}
 
 		private void m_pListViewImageGroups_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -694,6 +723,17 @@ namespace Genome
 
 			// Update controls
 			this.UpdateControls();
+		}
+
+		/// <summary>
+		/// Compiler progress (Module1.hgp): pass is the group, item the images packed so far.
+		/// </summary>
+		public void OnCompile( int a_iPass, int a_iPassCount, int a_iItem, int a_iItemCount )
+		{
+			m_pToolStripStatusLabel.Text							= String.Format( "Compiling group {0} of {1}: image {2} of {3}", a_iPass + 1, a_iPassCount, a_iItem, a_iItemCount );
+			m_pToolStripProgressBar.Maximum							= a_iItemCount;
+			m_pToolStripProgressBar.Value							= a_iItem;
+			m_pStatusStrip.Refresh();
 		}
 	}
 }

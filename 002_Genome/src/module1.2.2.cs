@@ -5,41 +5,6 @@ using Genome;
 
 internal partial class Module1
 {
-    internal static unsafe void exa()
-    {
-        aih = eui();
-    }
-
-    internal static unsafe void exh()
-    {
-        aif = evh();
-    }
-
-    internal static unsafe void exi()
-    {
-        aid = evk();
-    }
-
-    internal static unsafe void exj()
-    {
-        aib = evl();
-    }
-
-    internal static unsafe void exk()
-    {
-        ahz = evm();
-    }
-
-    internal static unsafe void exl()
-    {
-        ahx = evo();
-    }
-
-    internal static unsafe void exm()
-    {
-        ahv = evq();
-    }
-
     /// <summary>
     /// Frees the buffer held at +0 and zeroes the three words of the header. A null header or an
     /// empty buffer is left as it is.
@@ -57,11 +22,6 @@ internal partial class Module1
                 *(int*)((nint)a + 8) = 0;
             }
         }
-    }
-
-    internal static unsafe void exu()
-    {
-        aqf = exs();
     }
 
     internal static unsafe void eyd(ky* a, bCOStream* a_Stream)
@@ -96,7 +56,6 @@ internal partial class Module1
 
     internal static unsafe void eyl(kz* a)
     {
-        eyl(a, false);
     }
 
     internal static unsafe void eyz(aCMyDummyClass* a)
@@ -182,11 +141,6 @@ internal partial class Module1
         hvt((bCPropertyTypeBase*)a, a_Stream);
     }
 
-    internal static unsafe void far()
-    {
-        ast = ezb();
-    }
-
     internal static unsafe void fas(au* a)
     {
         if (!(0 == (nint)a))
@@ -202,10 +156,8 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void fba()
-    {
-        auc = fay();
-    }
+    // the class words that new object bases start with; the engine's values, zero here
+    internal static int ave, avd, avc;
 
     internal static unsafe int fbb(jq* a)
     {
@@ -241,11 +193,6 @@ internal partial class Module1
     {
         *(int*)((nint)a + 4) = *(int*)((nint)a_Source + 4);
         return 1;
-    }
-
-    internal static unsafe void fbv()
-    {
-        avf = fbt();
     }
 
     internal static unsafe void fce(eCEditorAdmin* a)
@@ -347,7 +294,6 @@ internal partial class Module1
 
     internal static unsafe void fdf(ll* a)
     {
-        fdf(a, false);
     }
 
     internal static unsafe bCString* fdt(lm* a)
@@ -419,11 +365,6 @@ internal partial class Module1
     internal static unsafe void ffa(ln* a, bCOStream* a_Stream)
     {
         hvt((bCPropertyTypeBase*)a, a_Stream);
-    }
-
-    internal static unsafe void ffg()
-    {
-        axa = fds();
     }
 
     /// <summary>
@@ -543,16 +484,6 @@ internal partial class Module1
         return (aCFormMainApp)handle.Target;
     }
 
-    internal static unsafe void fgs()
-    {
-        azl = fgo();
-    }
-
-    internal static unsafe void fgt()
-    {
-        azj = fgp();
-    }
-
     /// <summary>
     /// Returns null when there is no main app or no form. Otherwise it returns the form's config
     /// admin.
@@ -646,6 +577,11 @@ internal partial class Module1
         *(int*)((nint)a + 4) = 0;
         *(int*)((nint)a + 8) = 0;
         return a;
+    }
+
+    internal static unsafe void fhi(fn* a)
+    {
+        ArrayFree((gf*)a);
     }
 
     internal static unsafe eCEntity** fhl(fc* a, int a_iIndex)
@@ -794,11 +730,6 @@ internal partial class Module1
     internal static unsafe bool fhw(fc* a)
     {
         return (byte)((0 == *(int*)((nint)a + 4)) ? 1 : 0) != 0;
-    }
-
-    internal static unsafe void fhx()
-    {
-        bbe = fhm();
     }
 
     internal static unsafe void fhz(mc* a)
@@ -970,11 +901,6 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void fiu()
-    {
-        bcb = fis();
-    }
-
     internal static unsafe void fiv(an* a)
     {
         uint buffer = (uint)(*(int*)((nint)a + 4));
@@ -985,14 +911,6 @@ internal partial class Module1
         *(int*)((nint)a + 4) = 0;
         *(short*)a = 0;
         *(short*)((nint)a + 2) = 0;
-    }
-
-    /// <summary>
-    /// Registers the cleanup to run at process exit.
-    /// </summary>
-    internal static unsafe void fiy()
-    {
-        _atexit_m(&fiz);
     }
 
     internal static unsafe void* fja(bCMatrix* a, uint b)
@@ -1382,6 +1300,107 @@ internal partial class Module1
             }
         }
     }
+
+    /// <summary>
+    /// Constructs a_iCount empty entity proxies from a on.
+    /// </summary>
+    internal static unsafe void fka(eCEntityProxy* a, int a_iCount)
+    {
+        for (int i = 0; i < a_iCount; i++)
+        {
+            a[i] = default(eCEntityProxy);
+        }
+    }
+
+    internal static unsafe void fkg(mj* a)
+    {
+        ArrayFree((gf*)a);
+    }
+
+    internal static unsafe void fki(mi* a, int a_iIndex, eCEntityProxy* a_Element)
+    {
+        *(eCEntityProxy*)(*(int*)a + a_iIndex * 28) = *a_Element;
+    }
+
+    /// <summary>
+    /// Sets the count of the 68-byte array after reserving for it; when shrinking, the strings of
+    /// the dropped elements are released and those slots constructed again.
+    /// </summary>
+    internal static unsafe void fkk(ih* a, int a_iCount, int a_iGrow)
+    {
+        fkn(a, a_iCount, a_iGrow);
+        int count = *(int*)((nint)a + 4);
+        if (a_iCount < count)
+        {
+            for (int i = a_iCount; i < count; i++)
+            {
+                hho((bCString*)(*(int*)a + i * 68 + 4));
+            }
+            fkm((aCInsertType*)(*(int*)a + a_iCount * 68), count - a_iCount);
+        }
+        *(int*)((nint)a + 4) = a_iCount;
+    }
+
+    /// <summary>
+    /// Same as fkk for the 28-byte proxies, which own nothing: dropped slots are only constructed
+    /// again.
+    /// </summary>
+    internal static unsafe void fkl(mi* a, int a_iCount, int a_iGrow)
+    {
+        fkp(a, a_iCount, a_iGrow);
+        int count = *(int*)((nint)a + 4);
+        if (a_iCount < count)
+        {
+            fka((eCEntityProxy*)(*(int*)a + a_iCount * 28), count - a_iCount);
+        }
+        *(int*)((nint)a + 4) = a_iCount;
+    }
+
+    internal static unsafe void fkm(aCInsertType* a, int a_iCount)
+    {
+        for (int i = 0; i < a_iCount; i++)
+        {
+            fkw((aCInsertType*)((nint)a + i * 68));
+        }
+    }
+
+    /// <summary>
+    /// Releases the string of every slot up to the capacity, then the buffer, and empties the header.
+    /// </summary>
+    internal static unsafe void fko(ih* a)
+    {
+        if (0 != *(int*)a)
+        {
+            for (int i = 0; i < *(int*)((nint)a + 8); i++)
+            {
+                hho((bCString*)(*(int*)a + i * 68 + 4));
+            }
+            ArrayFree((gf*)a);
+        }
+    }
+
+    private static unsafe bCString* s_pClassName;
+
+    /// <summary>
+    /// The class-name strings of the property-object templates above. The static initializers that
+    /// filled them are not part of this build, so each is the same empty bCString.
+    /// </summary>
+    internal static unsafe bCString* ezb()
+    {
+        if (s_pClassName == null)
+        {
+            s_pClassName = (bCString*)@new(4u);
+        }
+        return s_pClassName;
+    }
+
+    internal static unsafe bCString* elc() => ezb();
+
+    internal static unsafe bCString* eld() => ezb();
+
+    internal static unsafe bCString* elf() => ezb();
+
+    internal static unsafe bCString* fds() => ezb();
 
     internal static float g_fRandom(float a_fMin, float a_fMax)
     {

@@ -1,0 +1,112 @@
+using System;
+using System.Runtime.InteropServices;
+using Genome;
+
+/// <summary>
+/// The native editor application: one block of the native arena whose int at +4416 is the GCHandle
+/// of the managed main form. Every spelling below reads that block or that slot.
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4420)]
+public unsafe struct aCEditorMainApp
+{
+	[FieldOffset(4416)] public int m_hFormMainApp;
+	[FieldOffset(4416)] public int m_pMain;
+	[FieldOffset(4416)] public int m_formAdmin;
+
+	private static aCEditorMainApp* s_pInstance;
+
+	public static aCEditorMainApp* Instance()
+	{
+		if (s_pInstance == null)
+			s_pInstance = (aCEditorMainApp*)bCMemoryAdmin.Alloc((uint)sizeof(aCEditorMainApp));
+		return s_pInstance;
+	}
+
+	public static aCEditorMainApp* getInstance()
+	{
+		return Instance();
+	}
+
+	public static aCFormMainApp VirtualInstance
+	{
+		get { return Instance()->GetFormMainApp(); }
+	}
+
+	public object GetMainApp()
+	{
+		return m_hFormMainApp == 0 ? null : GCHandle.FromIntPtr(new IntPtr(m_hFormMainApp)).Target;
+	}
+
+	public object XAppForm()
+	{
+		return GetMainApp();
+	}
+
+	public object FormMainApp
+	{
+		get { return GetMainApp(); }
+	}
+
+	public aCFormMainApp GetFormMainApp()
+	{
+		return (aCFormMainApp)GetMainApp();
+	}
+}
+
+internal unsafe partial class Module1
+{
+	internal static aCEditorMainApp* hyl()
+	{
+		return aCEditorMainApp.Instance();
+	}
+
+	internal static aCEditorMainApp* GetEditorMainApp()
+	{
+		return hyl();
+	}
+
+	internal static aCEditorMainApp* pMainApp()
+	{
+		return hyl();
+	}
+}
+
+public static unsafe class NativeModule
+{
+	public static aCEditorMainApp* GetEditorMainApp()
+	{
+		return aCEditorMainApp.Instance();
+	}
+}
+
+public static unsafe class NativeGlobals
+{
+	public static aCEditorMainApp* getMainApp()
+	{
+		return aCEditorMainApp.Instance();
+	}
+}
+
+public static unsafe class MW
+{
+	public static void* GetInstanceEditorMainApp()
+	{
+		return aCEditorMainApp.Instance();
+	}
+}
+
+public static unsafe class EditorGlobals
+{
+	public static aCEditorMainApp GetEditorMainApp()
+	{
+		return *aCEditorMainApp.Instance();
+	}
+}
+
+public static unsafe class aCApplication
+{
+	public static aCFormMainApp MainForm
+	{
+		get { return aCEditorMainApp.Instance()->GetFormMainApp(); }
+	}
+}

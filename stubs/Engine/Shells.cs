@@ -1,0 +1,158 @@
+// Stand-in shells for native engine types that the editor code names, with the sizes and byte
+// layouts that its code reads and writes. Pointers are 4-byte ints (see bCMemoryAdmin).
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Size = 12)]
+public struct bCVector
+{
+	public float x;
+	public float y;
+	public float z;
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 64)]
+public struct bCMatrix
+{
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+public struct bCObjectBase
+{
+}
+
+/// <summary>
+/// A reference to an entity: the entity pointer at +0.
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 28)]
+public struct eCEntityProxy
+{
+	[FieldOffset(0)] public int m_pEntity;
+}
+
+[StructLayout(LayoutKind.Explicit, Size = 28)]
+public struct eCTemplateEntityProxy
+{
+	[FieldOffset(0)] public int m_pEntity;
+}
+
+// arrays: {data, count, capacity}
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct ak { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct aq { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct fc { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct ma { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct mm { }
+// small arrays: {ushort capacity, ushort count, data}
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct an { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct hn { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct lf { }
+
+internal unsafe partial class Module1
+{
+	/// <summary>
+	/// bCVector copy.
+	/// </summary>
+	internal static void hpi(bCVector* a_pVector, bCVector* a_pSource)
+	{
+		*a_pVector = *a_pSource;
+	}
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 16)] public struct bCVector4 { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct bCPoint { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct eCCameraBase { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct eCConfigFile { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct gCSector { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct gCAttribute { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct gCInfo_PS { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct gCInfoScript_PS { }
+/// <summary>
+/// An ambient sound: its sound name is the bCString at +12.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 16)] public struct gSAmbientSound { }
+
+public struct eCLocTable
+{
+	/// <summary>
+	/// A string table entry: two unicode strings at +0 and +4.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Size = 8)] public struct SEntry { }
+}
+
+public struct gCSVMManager
+{
+	[StructLayout(LayoutKind.Sequential, Size = 8)] public struct SIDSVM { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] public struct SVoice { }
+}
+
+public struct gCEffectCommandPlaySound
+{
+	/// <summary>
+	/// A sound item: its name is the bCString at +0, then a 4-byte value.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Size = 8)] public struct SItem { }
+}
+
+public struct gSEffectCommand_PlaySound
+{
+	[StructLayout(LayoutKind.Sequential, Size = 8)] public struct SItem { }
+}
+
+// arrays {data, count, capacity}: fk (an array of arrays), gb/md (ints), jl/km/mx (12-byte
+// elements), li/mr/nc/ob/oc/od/ol/om/np/gp (no element type named), no/nj (pointers), pb/pc
+// (bCUnicodeString), pd/pe/pf (pc rows), sv/ts/ju/us/uu/uw/uy/uz/va/vc (released raw), tl/jv
+// (8-byte sound items), vx/vy (source-control infos)
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct fk { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct gb { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct md { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct jl { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct km { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct mx { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct li { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct mr { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct nc { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct ob { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct oc { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct od { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct ol { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct om { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct np { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct gp { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct no { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct nj { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct pb { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct pc { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct pd { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct pe { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct pf { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct sv { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct ts { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct ju { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct us { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct uu { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct uw { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct uy { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct uz { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct va { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct vc { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct tl { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct jv { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct vx { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct vy { }
+// small arrays {ushort capacity, ushort count, data}: ao (bCVector4)
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct ao { }
+// lg: a value at +4; mq: an object whose class word is at +4; nd: a bCBox at +4; ni: an info
+// script pointer at +8; nk: one 4-byte element
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct lg { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct mq { }
+[StructLayout(LayoutKind.Sequential, Size = 28)] public struct nd { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct ni { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct nk { }
+
+// maps and their iterators {container, node, position}
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct oy { [StructLayout(LayoutKind.Sequential, Size = 12)] public struct bCConstIterator { } }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct py { [StructLayout(LayoutKind.Sequential, Size = 12)] public struct bCConstIterator { } }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct pz
+{
+	[StructLayout(LayoutKind.Sequential, Size = 12)] public struct bCConstIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 12)] public struct bCIterator { }
+}

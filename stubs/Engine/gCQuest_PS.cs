@@ -1,0 +1,23 @@
+// Stand-in for the engine's quest property set (gCQuest_PS), which is not rebuilt: its name and the
+// names of the quests it follows (a bCString array {data, count, capacity}).
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Explicit, Size = 16)]
+public struct gCQuest_PS
+{
+	[FieldOffset(0)] public bCString m_strName;
+	[FieldOffset(4)] public aq m_arrPredecessors;
+}
+
+internal unsafe partial class Module1
+{
+	internal static bCString* itu(gCQuest_PS* a_pQuest)
+	{
+		return &a_pQuest->m_strName;
+	}
+
+	internal static aq* itv(gCQuest_PS* a_pQuest)
+	{
+		return &a_pQuest->m_arrPredecessors;
+	}
+}
