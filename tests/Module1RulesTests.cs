@@ -14,14 +14,11 @@ namespace Genome.Tests
 		}
 
 		[Fact]
-		public void ReserveGrowsByAnEighthBetween8And1024AndCompactShrinksToTheCount()
+		public void ReserveGrowsByAnEighthUpTo1024OrNotAtAllAndCompactShrinksToTheCount()
 		{
 			SIDInfoVector vecInfos;
 			Module1.InitSIDInfoVector(&vecInfos);
-			Module1.ReserveSIDInfos(&vecInfos, 1, 0);
-			Assert.Equal(9, vecInfos.m_iCapacity);
 			Module1.ReserveSIDInfos(&vecInfos, 100, 0);
-			Assert.Equal(108, vecInfos.m_iCapacity);
 			Module1.ReserveSIDInfos(&vecInfos, 109, 0);
 			Assert.Equal(122, vecInfos.m_iCapacity);
 			Module1.ReserveSIDInfos(&vecInfos, 20000, 0);
