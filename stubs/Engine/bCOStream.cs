@@ -58,9 +58,7 @@ internal unsafe partial class Module1
 
 	internal static void hvc(bCOStream* a_pStream, bCString* a_pString)
 	{
-		int iLength = 0;
-		for (sbyte* pChar = GetText(a_pString); *pChar != 0; pChar++)
-			iLength++;
+		int iLength = hke(a_pString);
 		hvc(a_pStream, (ushort)iLength);
 		byte[] arrBytes = new byte[iLength];
 		Marshal.Copy(new IntPtr(GetText(a_pString)), arrBytes, 0, iLength);

@@ -154,19 +154,9 @@ public unsafe struct gCWorld
 		while (a_pEntity->m_iChildCount > 0)
 			DeleteEntity((eCEntity*)((int*)a_pEntity->m_pChildren)[a_pEntity->m_iChildCount - 1]);
 		if (a_pEntity->m_pParent != 0)
-			Remove(&((eCEntity*)a_pEntity->m_pParent)->m_pChildren, (int)a_pEntity);
-		Remove(&s_pCurrent->m_pEntities, (int)a_pEntity);
+			Module1.fyn((ma*)&((eCEntity*)a_pEntity->m_pParent)->m_pChildren, &a_pEntity);
+		Module1.fyn((ma*)&s_pCurrent->m_pEntities, &a_pEntity);
 		FreeEntity(a_pEntity);
-	}
-
-	private static void Remove(int* a_pArray, int a_iValue)
-	{
-		int* pData = (int*)a_pArray[0];
-		int i = 0;
-		while (pData[i] != a_iValue)
-			i++;
-		for (a_pArray[1]--; i < a_pArray[1]; i++)
-			pData[i] = pData[i + 1];
 	}
 
 	private static void FreeEntity(eCEntity* a_pEntity)
