@@ -395,7 +395,7 @@ internal unsafe partial class Module1
     {
         for (int i = 0; i < *(int*)((nint)a + 4); i++)
         {
-            if (*fwe(a, i) == *a_ElementSeek)
+            if (*(int*)fwe(a, i) == (int)*a_ElementSeek)
                 return i;
         }
         return -1;
