@@ -42,6 +42,31 @@ namespace Genome.Tests
 		}
 
 		[Fact]
+		public void AFileThatIsNotAWorldIsReportedAndLeavesNoWorldOpen()
+		{
+			string strFile = Path.GetTempFileName();
+			File.WriteAllText(strFile, "not xml");
+			string strMessage = null;
+			System.Windows.Forms.Timer pTimer = new System.Windows.Forms.Timer { Interval = 100 };
+			pTimer.Tick += delegate
+			{
+				foreach (System.Windows.Forms.Form pOpen in System.Windows.Forms.Application.OpenForms)
+					if (pOpen.Modal)
+					{
+						strMessage = pOpen.Text;
+						pOpen.Close();
+						pTimer.Stop();
+						return;
+					}
+			};
+			pTimer.Start();
+			aCFormMainApp pForm = Program.Start(new[] { "Sample.world" });
+			pForm.OpenWorld(strFile);
+			Assert.Equal("Open World", strMessage);
+			Assert.True(Externals.GetCurrentWorld() == null);
+		}
+
+		[Fact]
 		public void SaveWorldWritesTheOpenWorldBackToItsFile()
 		{
 			string strFile = Path.GetTempFileName();

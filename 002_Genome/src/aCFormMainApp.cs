@@ -210,7 +210,16 @@ namespace Genome
 		public unsafe void OpenWorld(string a_strFileName)
 		{
 			CloseWorld();
-			gCWorld* pWorld = gCWorld.Open(a_strFileName);
+			gCWorld* pWorld;
+			try
+			{
+				pWorld = gCWorld.Open(a_strFileName);
+			}
+			catch (Exception pException)
+			{
+				MessageBox.Show(this, a_strFileName + " could not be opened: " + pException.Message, "Open World");
+				return;
+			}
 			m_statusBar.Text = a_strFileName + ": " + pWorld->m_iEntityCount + " entities";
 			this.Text = "Genome - " + System.IO.Path.GetFileName(a_strFileName);
 			if (WorldActivateEvent != null)
