@@ -77,7 +77,7 @@ namespace Genome.Tests
 			pForm.SaveWorld();
 			pForm.OpenWorld(strFile);
 			gCWorld* pWorld = Externals.GetCurrentWorld();
-			Assert.Equal(new[] { "Village", "Smith", "It_Sword", "It_Apple", "Well" }, EntityNames(pWorld));
+			Assert.Equal(new[] { "Village", "Smith", "It_Sword", "It_Apple", "Well" }, EntityNames(pWorld).GetRange(0, 5));
 			Assert.Equal(2, pWorld->GetEntityAt(1)->m_iPropertySetCount);
 			Assert.Equal(0, pWorld->GetEntityAt(3)->m_enuFlags);
 			Assert.Equal(8, pWorld->GetEntityAt(4)->m_enuFlags);

@@ -26,6 +26,37 @@ namespace Genome
 		private System.Windows.Forms.MenuItem m_miOpenWorld;
 		private System.Windows.Forms.MenuItem m_miSaveWorld;
 		private System.Windows.Forms.MenuItem m_miCloseWorld;
+		private System.Windows.Forms.MenuItem m_miEdit;
+		private System.Windows.Forms.MenuItem m_miSelectEntity;
+		private System.Windows.Forms.MenuItem m_miSelectTemplate;
+		private System.Windows.Forms.MenuItem m_miNewTemplate;
+		private System.Windows.Forms.MenuItem m_miSelectByEntityType;
+		private System.Windows.Forms.MenuItem m_miSelectInRange;
+		private System.Windows.Forms.MenuItem m_miGroupSelection;
+		private System.Windows.Forms.MenuItem m_miSelectGroup;
+		private System.Windows.Forms.MenuItem m_miView;
+		private System.Windows.Forms.MenuItem m_miEntityList;
+		private System.Windows.Forms.MenuItem m_miPropertySets;
+		private System.Windows.Forms.MenuItem m_miPropertySetEditor;
+		private System.Windows.Forms.MenuItem m_miShapeInspector;
+		private System.Windows.Forms.MenuItem m_miItemEditor;
+		private System.Windows.Forms.MenuItem m_miInfoList;
+		private System.Windows.Forms.MenuItem m_miInfoEditor;
+		private System.Windows.Forms.MenuItem m_miQuestList;
+		private System.Windows.Forms.MenuItem m_miQuest;
+		private System.Windows.Forms.MenuItem m_miNPCEditor;
+		private System.Windows.Forms.MenuItem m_miInventoryEditor;
+		private System.Windows.Forms.MenuItem m_miWorld;
+		private System.Windows.Forms.MenuItem m_miNewSectorFolder;
+		private System.Windows.Forms.MenuItem m_miNewSoundSample;
+		private System.Windows.Forms.MenuItem m_miMode;
+		private System.Windows.Forms.MenuItem m_miModeDefault;
+		private System.Windows.Forms.MenuItem m_miModeCircle;
+		private System.Windows.Forms.MenuItem m_miModeShape;
+		private System.Windows.Forms.MenuItem m_miStringTable;
+		private System.Windows.Forms.MenuItem m_miShaderMaterialEditor;
+		private System.Windows.Forms.MenuItem m_miGUIEditor;
+		private System.Windows.Forms.MenuItem m_miGUIProperties;
 		private System.Windows.Forms.MenuItem m_miTools;
 		private System.Windows.Forms.MenuItem m_miGUIImageCompiler;
 		private System.Windows.Forms.StatusBar m_statusBar;
@@ -71,6 +102,37 @@ namespace Genome
 			this.m_miOpenWorld = new System.Windows.Forms.MenuItem();
 			this.m_miSaveWorld = new System.Windows.Forms.MenuItem();
 			this.m_miCloseWorld = new System.Windows.Forms.MenuItem();
+			this.m_miEdit = new System.Windows.Forms.MenuItem();
+			this.m_miSelectEntity = new System.Windows.Forms.MenuItem();
+			this.m_miSelectTemplate = new System.Windows.Forms.MenuItem();
+			this.m_miNewTemplate = new System.Windows.Forms.MenuItem();
+			this.m_miSelectByEntityType = new System.Windows.Forms.MenuItem();
+			this.m_miSelectInRange = new System.Windows.Forms.MenuItem();
+			this.m_miGroupSelection = new System.Windows.Forms.MenuItem();
+			this.m_miSelectGroup = new System.Windows.Forms.MenuItem();
+			this.m_miView = new System.Windows.Forms.MenuItem();
+			this.m_miEntityList = new System.Windows.Forms.MenuItem();
+			this.m_miPropertySets = new System.Windows.Forms.MenuItem();
+			this.m_miPropertySetEditor = new System.Windows.Forms.MenuItem();
+			this.m_miShapeInspector = new System.Windows.Forms.MenuItem();
+			this.m_miItemEditor = new System.Windows.Forms.MenuItem();
+			this.m_miInfoList = new System.Windows.Forms.MenuItem();
+			this.m_miInfoEditor = new System.Windows.Forms.MenuItem();
+			this.m_miQuestList = new System.Windows.Forms.MenuItem();
+			this.m_miQuest = new System.Windows.Forms.MenuItem();
+			this.m_miNPCEditor = new System.Windows.Forms.MenuItem();
+			this.m_miInventoryEditor = new System.Windows.Forms.MenuItem();
+			this.m_miWorld = new System.Windows.Forms.MenuItem();
+			this.m_miNewSectorFolder = new System.Windows.Forms.MenuItem();
+			this.m_miNewSoundSample = new System.Windows.Forms.MenuItem();
+			this.m_miMode = new System.Windows.Forms.MenuItem();
+			this.m_miModeDefault = new System.Windows.Forms.MenuItem();
+			this.m_miModeCircle = new System.Windows.Forms.MenuItem();
+			this.m_miModeShape = new System.Windows.Forms.MenuItem();
+			this.m_miStringTable = new System.Windows.Forms.MenuItem();
+			this.m_miShaderMaterialEditor = new System.Windows.Forms.MenuItem();
+			this.m_miGUIEditor = new System.Windows.Forms.MenuItem();
+			this.m_miGUIProperties = new System.Windows.Forms.MenuItem();
 			this.m_miTools = new System.Windows.Forms.MenuItem();
 			this.m_miGUIImageCompiler = new System.Windows.Forms.MenuItem();
 			this.m_statusBar = new System.Windows.Forms.StatusBar();
@@ -81,6 +143,10 @@ namespace Genome
 			// 
 			this.m_mainMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					   this.m_miFile,
+																					   this.m_miEdit,
+																					   this.m_miView,
+																					   this.m_miWorld,
+																					   this.m_miMode,
 																					   this.m_miTools});
 			// 
 			// m_miFile
@@ -110,11 +176,224 @@ namespace Genome
 			this.m_miCloseWorld.Text = "&Close World";
 			this.m_miCloseWorld.Click += new System.EventHandler(this.OnCloseWorld);
 			// 
+			// m_miEdit
+			// 
+			this.m_miEdit.Index = 1;
+			this.m_miEdit.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					 this.m_miSelectEntity,
+																					 this.m_miSelectTemplate,
+																					 this.m_miNewTemplate,
+																					 this.m_miSelectByEntityType,
+																					 this.m_miSelectInRange,
+																					 this.m_miGroupSelection,
+																					 this.m_miSelectGroup});
+			this.m_miEdit.Text = "&Edit";
+			// 
+			// m_miSelectEntity
+			// 
+			this.m_miSelectEntity.Index = 0;
+			this.m_miSelectEntity.Text = "Select &Entity...";
+			this.m_miSelectEntity.Click += new System.EventHandler(this.OnSelectEntityDialog);
+			// 
+			// m_miSelectTemplate
+			// 
+			this.m_miSelectTemplate.Index = 1;
+			this.m_miSelectTemplate.Text = "Select &Template...";
+			this.m_miSelectTemplate.Click += new System.EventHandler(this.OnSelectTemplate);
+			// 
+			// m_miNewTemplate
+			// 
+			this.m_miNewTemplate.Index = 2;
+			this.m_miNewTemplate.Text = "&New Template...";
+			this.m_miNewTemplate.Click += new System.EventHandler(this.OnNewTemplate);
+			// 
+			// m_miSelectByEntityType
+			// 
+			this.m_miSelectByEntityType.Index = 3;
+			this.m_miSelectByEntityType.Text = "Select by Entity T&ype...";
+			this.m_miSelectByEntityType.Click += new System.EventHandler(this.OnSelectByEntityType);
+			// 
+			// m_miSelectInRange
+			// 
+			this.m_miSelectInRange.Index = 4;
+			this.m_miSelectInRange.Text = "Select in &Range...";
+			this.m_miSelectInRange.Click += new System.EventHandler(this.OnSelectInRange);
+			// 
+			// m_miGroupSelection
+			// 
+			this.m_miGroupSelection.Index = 5;
+			this.m_miGroupSelection.Text = "&Group Selection";
+			this.m_miGroupSelection.Click += new System.EventHandler(this.OnGroupSelection);
+			// 
+			// m_miSelectGroup
+			// 
+			this.m_miSelectGroup.Index = 6;
+			this.m_miSelectGroup.Text = "Select Gr&oup";
+			this.m_miSelectGroup.Click += new System.EventHandler(this.OnSelectGroup);
+			// 
+			// m_miView
+			// 
+			this.m_miView.Index = 2;
+			this.m_miView.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					 this.m_miEntityList,
+																					 this.m_miPropertySets,
+																					 this.m_miPropertySetEditor,
+																					 this.m_miShapeInspector,
+																					 this.m_miItemEditor,
+																					 this.m_miInfoList,
+																					 this.m_miInfoEditor,
+																					 this.m_miQuestList,
+																					 this.m_miQuest,
+																					 this.m_miNPCEditor,
+																					 this.m_miInventoryEditor});
+			this.m_miView.Text = "&View";
+			// 
+			// m_miEntityList
+			// 
+			this.m_miEntityList.Index = 0;
+			this.m_miEntityList.Text = "&Entity List";
+			this.m_miEntityList.Click += new System.EventHandler(this.OnViewEntityList);
+			// 
+			// m_miPropertySets
+			// 
+			this.m_miPropertySets.Index = 1;
+			this.m_miPropertySets.Text = "&Property Sets";
+			this.m_miPropertySets.Click += new System.EventHandler(this.OnViewPropertySets);
+			// 
+			// m_miPropertySetEditor
+			// 
+			this.m_miPropertySetEditor.Index = 2;
+			this.m_miPropertySetEditor.Text = "PropertySet E&ditor";
+			this.m_miPropertySetEditor.Click += new System.EventHandler(this.OnViewPropertySetEditor);
+			// 
+			// m_miShapeInspector
+			// 
+			this.m_miShapeInspector.Index = 3;
+			this.m_miShapeInspector.Text = "&Shape Inspector";
+			this.m_miShapeInspector.Click += new System.EventHandler(this.OnViewShapeInspector);
+			// 
+			// m_miItemEditor
+			// 
+			this.m_miItemEditor.Index = 4;
+			this.m_miItemEditor.Text = "&Item Editor";
+			this.m_miItemEditor.Click += new System.EventHandler(this.OnViewItemEditor);
+			// 
+			// m_miInfoList
+			// 
+			this.m_miInfoList.Index = 5;
+			this.m_miInfoList.Text = "In&fo List";
+			this.m_miInfoList.Click += new System.EventHandler(this.OnViewInfoList);
+			// 
+			// m_miInfoEditor
+			// 
+			this.m_miInfoEditor.Index = 6;
+			this.m_miInfoEditor.Text = "Info Edi&tor";
+			this.m_miInfoEditor.Click += new System.EventHandler(this.OnViewInfoEditor);
+			// 
+			// m_miQuestList
+			// 
+			this.m_miQuestList.Index = 7;
+			this.m_miQuestList.Text = "&Quest List";
+			this.m_miQuestList.Click += new System.EventHandler(this.OnViewQuestList);
+			// 
+			// m_miQuest
+			// 
+			this.m_miQuest.Index = 8;
+			this.m_miQuest.Text = "Q&uest";
+			this.m_miQuest.Click += new System.EventHandler(this.OnViewQuest);
+			// 
+			// m_miNPCEditor
+			// 
+			this.m_miNPCEditor.Index = 9;
+			this.m_miNPCEditor.Text = "&NPC Editor";
+			this.m_miNPCEditor.Click += new System.EventHandler(this.OnViewNPCEditor);
+			// 
+			// m_miInventoryEditor
+			// 
+			this.m_miInventoryEditor.Index = 10;
+			this.m_miInventoryEditor.Text = "In&ventory Editor";
+			this.m_miInventoryEditor.Click += new System.EventHandler(this.OnViewInventoryEditor);
+			// 
+			// m_miWorld
+			// 
+			this.m_miWorld.Index = 3;
+			this.m_miWorld.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					 this.m_miNewSectorFolder,
+																					 this.m_miNewSoundSample});
+			this.m_miWorld.Text = "&World";
+			// 
+			// m_miNewSectorFolder
+			// 
+			this.m_miNewSectorFolder.Index = 0;
+			this.m_miNewSectorFolder.Text = "New Sector &Folder...";
+			this.m_miNewSectorFolder.Click += new System.EventHandler(this.OnNewSectorFolder);
+			// 
+			// m_miNewSoundSample
+			// 
+			this.m_miNewSoundSample.Index = 1;
+			this.m_miNewSoundSample.Text = "New Sound &Sample...";
+			this.m_miNewSoundSample.Click += new System.EventHandler(this.OnNewSoundSample);
+			// 
+			// m_miMode
+			// 
+			this.m_miMode.Index = 4;
+			this.m_miMode.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					 this.m_miModeDefault,
+																					 this.m_miModeCircle,
+																					 this.m_miModeShape});
+			this.m_miMode.Text = "&Mode";
+			// 
+			// m_miModeDefault
+			// 
+			this.m_miModeDefault.Index = 0;
+			this.m_miModeDefault.Text = "&Default";
+			this.m_miModeDefault.Click += new System.EventHandler(this.OnModeDefault);
+			// 
+			// m_miModeCircle
+			// 
+			this.m_miModeCircle.Index = 1;
+			this.m_miModeCircle.Text = "&Collision Circle";
+			this.m_miModeCircle.Click += new System.EventHandler(this.OnModeCircle);
+			// 
+			// m_miModeShape
+			// 
+			this.m_miModeShape.Index = 2;
+			this.m_miModeShape.Text = "&Shape";
+			this.m_miModeShape.Click += new System.EventHandler(this.OnModeShape);
+			// 
+			// m_miStringTable
+			// 
+			this.m_miStringTable.Index = 1;
+			this.m_miStringTable.Text = "&String Table...";
+			this.m_miStringTable.Click += new System.EventHandler(this.OnStringTable);
+			// 
+			// m_miShaderMaterialEditor
+			// 
+			this.m_miShaderMaterialEditor.Index = 2;
+			this.m_miShaderMaterialEditor.Text = "S&hader Material Editor";
+			this.m_miShaderMaterialEditor.Click += new System.EventHandler(this.OnShaderMaterialEditor);
+			// 
+			// m_miGUIEditor
+			// 
+			this.m_miGUIEditor.Index = 3;
+			this.m_miGUIEditor.Text = "GUI &Editor";
+			this.m_miGUIEditor.Click += new System.EventHandler(this.OnGUIEditor);
+			// 
+			// m_miGUIProperties
+			// 
+			this.m_miGUIProperties.Index = 4;
+			this.m_miGUIProperties.Text = "GUI &Properties";
+			this.m_miGUIProperties.Click += new System.EventHandler(this.OnGUIProperties);
+			// 
 			// m_miTools
 			// 
-			this.m_miTools.Index = 1;
+			this.m_miTools.Index = 5;
 			this.m_miTools.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					  this.m_miGUIImageCompiler});
+																					  this.m_miGUIImageCompiler,
+																					  this.m_miStringTable,
+																					  this.m_miShaderMaterialEditor,
+																					  this.m_miGUIEditor,
+																					  this.m_miGUIProperties});
 			this.m_miTools.Text = "&Tools";
 			// 
 			// m_miGUIImageCompiler
@@ -308,6 +587,113 @@ namespace Genome
 		private void OnGUIImageCompiler(object sender, System.EventArgs e)
 		{
 			new aCFormGUIToolboxPreview().Show(this);
+		}
+		private void OnSelectEntityDialog(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnSelectTemplate(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnNewTemplate(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnSelectByEntityType(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnSelectInRange(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnGroupSelection(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnSelectGroup(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnViewEntityList(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnViewPropertySets(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnViewPropertySetEditor(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnViewShapeInspector(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnViewItemEditor(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnViewInfoList(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnViewInfoEditor(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnViewQuestList(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnViewQuest(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnViewNPCEditor(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnViewInventoryEditor(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnNewSectorFolder(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnNewSoundSample(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnModeDefault(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnModeCircle(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnModeShape(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnStringTable(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnShaderMaterialEditor(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnGUIEditor(object sender, System.EventArgs e)
+		{
+		}
+
+		private void OnGUIProperties(object sender, System.EventArgs e)
+		{
 		}
 	}
 }
