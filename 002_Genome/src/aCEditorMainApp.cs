@@ -101,6 +101,29 @@ public static unsafe class EditorGlobals
 	{
 		return *aCEditorMainApp.Instance();
 	}
+
+	public static eCLocAdmin* GetLocAdmin()
+	{
+		return eCLocAdmin.GetInstance();
+	}
+
+	/// <summary>
+	/// The editor edits the engine's table in place: the committed table becomes the engine's own.
+	/// </summary>
+	public static void CommitLocAdmin(eCLocAdmin* a_pLocAdmin)
+	{
+		eCLocAdmin.s_pCurrent = a_pLocAdmin;
+	}
+
+	public static void RemoveUnusedIDs(eCLocAdmin* a_pLocAdmin)
+	{
+		eCLocAdmin.RemoveUnusedIDs(a_pLocAdmin);
+	}
+
+	public static void RemoveDuplicatedIDs(eCLocAdmin* a_pLocAdmin)
+	{
+		eCLocAdmin.RemoveDuplicatedIDs(a_pLocAdmin);
+	}
 }
 
 public static unsafe class aCApplication

@@ -25,8 +25,8 @@ namespace Genome
 		private System.Windows.Forms.Label m_stats;
 		private System.Windows.Forms.CheckBox m_filterUnusedStrings;
 		private System.Drawing.Point m_mouseDownPos;
-		private int	m_sortIdx;
-		private bool	m_bInvertSort;
+		private int	m_sortIdx { get { return Module1.g_sortIdx; } set { Module1.g_sortIdx = value; } }
+		private bool	m_bInvertSort { get { return Module1.g_bInvertSort; } set { Module1.g_bInvertSort = value; } }
 		private System.Windows.Forms.Button m_save;
 		private System.Windows.Forms.Button m_load;
 		private System.Windows.Forms.Button m_importCSV;
@@ -457,10 +457,6 @@ namespace Genome
 		/// </summary>
 		public void DoStringTableChanged()
 		{
-			((aCFormMainApp)((aCEditorMainApp)EditorGlobals.GetEditorMainApp()).FormMainApp).FormInfo.SetDialogFromInfo();
-			((aCFormMainApp)((aCEditorMainApp)EditorGlobals.GetEditorMainApp()).FormMainApp).FormQuest.SetDialogFromQuest();
-			((aCFormMainApp)((aCEditorMainApp)EditorGlobals.GetEditorMainApp()).FormMainApp).FormInfoList.RefreshList();
-			((aCFormMainApp)((aCEditorMainApp)EditorGlobals.GetEditorMainApp()).FormMainApp).FormQuestList.RefreshList();
 		}
 
 		private void OnListSubItemClicked(object sender, ListViewEx.SubItemEventArgs e)
@@ -542,12 +538,24 @@ namespace Genome
 			Init();
 		}
 
-		private void OnExport(object sender, System.EventArgs e)
+		private unsafe void OnExport(object sender, System.EventArgs e)
 		{
+			SaveFileDialog dialog = new SaveFileDialog();
+			dialog.Filter = "String tables (*.xml)|*.xml|All files (*.*)|*.*";
+			if( dialog.ShowDialog(this) == DialogResult.OK )
+				eCLocAdmin.Save(GetLocAdmin(), dialog.FileName);
 		}
 
-		private void OnImport(object sender, System.EventArgs e)
+		private unsafe void OnImport(object sender, System.EventArgs e)
 		{
+			OpenFileDialog dialog = new OpenFileDialog();
+			dialog.Filter = "String tables (*.xml)|*.xml|All files (*.*)|*.*";
+			if( dialog.ShowDialog(this) == DialogResult.OK )
+			{
+				eCLocAdmin.Load(GetLocAdmin(), dialog.FileName);
+				Init();
+				DoStringTableChanged();
+			}
 		}
 
 		private void OnListColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)

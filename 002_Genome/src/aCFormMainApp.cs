@@ -660,12 +660,36 @@ namespace Genome
 		{
 		}
 
-		private void OnNewSectorFolder(object sender, System.EventArgs e)
+		/// <summary>
+		/// The folder (slashes make sub folders) becomes one of the world's sector folders.
+		/// </summary>
+		private unsafe void OnNewSectorFolder(object sender, System.EventArgs e)
 		{
+			if (Externals.GetCurrentWorld() == null)
+			{
+				return;
+			}
+			aCFormDialogSectorAdminCreateFolder pDialog = new aCFormDialogSectorAdminCreateFolder();
+			if (pDialog.ShowDialog(this) == DialogResult.OK)
+			{
+				gCWorldResources.AddSectorFolder(pDialog.strResult);
+			}
 		}
 
-		private void OnNewSoundSample(object sender, System.EventArgs e)
+		/// <summary>
+		/// The path becomes one of the world's sound samples.
+		/// </summary>
+		private unsafe void OnNewSoundSample(object sender, System.EventArgs e)
 		{
+			if (Externals.GetCurrentWorld() == null)
+			{
+				return;
+			}
+			aCFormDialogSoundEditorCreateSample pDialog = new aCFormDialogSoundEditorCreateSample();
+			if (pDialog.ShowDialog(this) == DialogResult.OK)
+			{
+				gCWorldResources.AddSoundSample(pDialog.strResult);
+			}
 		}
 
 		private void OnModeDefault(object sender, System.EventArgs e)
@@ -680,8 +704,18 @@ namespace Genome
 		{
 		}
 
+		private aCFormDialogLocAdmin m_pFormLocAdmin;
+
+		/// <summary>
+		/// One string table window is kept: closing it only hides it.
+		/// </summary>
 		private void OnStringTable(object sender, System.EventArgs e)
 		{
+			if (m_pFormLocAdmin == null)
+			{
+				m_pFormLocAdmin = new aCFormDialogLocAdmin();
+			}
+			m_pFormLocAdmin.Show(this);
 		}
 
 		private void OnShaderMaterialEditor(object sender, System.EventArgs e)
