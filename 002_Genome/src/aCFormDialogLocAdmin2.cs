@@ -20,12 +20,17 @@ namespace Genome
 			int i, j;
 			m_list.BeginUpdate();
 			m_list.Items.Clear();
-			while( m_list.Columns.Count > 2 )
-				m_list.Columns.RemoveAt(2);
+			// The columns stay (a column click comes here while the list still uses the column);
+			// they are renamed, added or taken away to match the languages.
+			while( m_list.Columns.Count > pLocAdmin->m_iLanguageCount + 2 )
+				m_list.Columns.RemoveAt(m_list.Columns.Count - 1);
 			m_language.Items.Clear();
 			for( i=0; i<pLocAdmin->m_iLanguageCount; i++ )
 			{
-				m_list.Columns.Add(eCLocAdmin.GetLanguage(pLocAdmin, i), 100);
+				if( i + 2 < m_list.Columns.Count )
+					m_list.Columns[i + 2].Text = eCLocAdmin.GetLanguage(pLocAdmin, i);
+				else
+					m_list.Columns.Add(eCLocAdmin.GetLanguage(pLocAdmin, i), 100);
 				m_language.Items.Add(eCLocAdmin.GetLanguage(pLocAdmin, i));
 			}
 			if( pLocAdmin->m_iCurrentLanguage < m_language.Items.Count )

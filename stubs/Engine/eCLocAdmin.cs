@@ -1,7 +1,7 @@
 // Stand-in for the engine's localisation admin (eCLocAdmin, the string table) and for the world's
 // sector folders and sound samples, which are not rebuilt. The world file carries them after its
 // entities: <StringTable Revision CurrentLanguage> with <Language Name> and <String ID> elements
-// (one <Text> per language), <SectorFolder Name> and <SoundSample Path>. The table's rows are kept
+// (one <Text Value> per language), <SectorFolder Name> and <SoundSample Path>. The table's rows are kept
 // in the native arena through the string-table row helpers of Module1.3.cs, and sorted with the
 // C runtime's qsort, which stands in here too.
 using System;
@@ -205,7 +205,7 @@ public unsafe struct eCLocAdmin
 			AddID(a_pLocAdmin, xmlString.GetAttribute("ID"), null);
 			XmlNodeList arrTexts = xmlString.SelectNodes("Text");
 			for (int i = 0; i < arrTexts.Count; i++)
-				SetText(GetEntry(a_pLocAdmin, a_pLocAdmin->m_iEntryCount - 1), i + 1, arrTexts[i].InnerText);
+				SetText(GetEntry(a_pLocAdmin, a_pLocAdmin->m_iEntryCount - 1), i + 1, ((XmlElement)arrTexts[i]).GetAttribute("Value"));
 		}
 	}
 
@@ -225,7 +225,7 @@ public unsafe struct eCLocAdmin
 			XmlElement xmlString = a_xmlDocument.CreateElement("String");
 			xmlString.SetAttribute("ID", GetText(GetEntry(a_pLocAdmin, i), 0));
 			for (int j = 1; j <= a_pLocAdmin->m_iLanguageCount; j++)
-				xmlString.AppendChild(a_xmlDocument.CreateElement("Text")).InnerText = GetText(GetEntry(a_pLocAdmin, i), j);
+				((XmlElement)xmlString.AppendChild(a_xmlDocument.CreateElement("Text"))).SetAttribute("Value", GetText(GetEntry(a_pLocAdmin, i), j));
 			xmlTable.AppendChild(xmlString);
 		}
 		return xmlTable;
