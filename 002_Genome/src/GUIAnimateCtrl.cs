@@ -15,6 +15,7 @@ namespace Genome
         public bool AutoPlay
         {
             // True passes 0x0004 as the first argument, and false passes it as the second.
+            get{ return ( Style & 0x0004 ) != 0; }
             [param: MarshalAs(UnmanagedType.U1)] set{ ModifyStyle( value ? 0x0004 : 0,value ? 0 : 0x0004 ); }
         }
 
@@ -22,6 +23,7 @@ namespace Genome
         public bool Centered
         {
             // Same pattern with 0x0001.
+            get{ return ( Style & 0x0001 ) != 0; }
             [param: MarshalAs(UnmanagedType.U1)] set{ ModifyStyle( value ? 0x0001 : 0,value ? 0 : 0x0001 ); }
         }
 	}

@@ -41,8 +41,13 @@ namespace Genome
         [Category("Style")]
 		public ContentAlignment TextAlign
 		{
-			// Write-only: the current alignment is not read back, so a getter would have to decode
-			// the style bits.
+			get
+			{
+				// The horizontal bits 0x0100/0x0300/0x0200 give column 0/1/2 and the vertical bits
+				// 0x0400/0x0C00/0x0800 row 0/1/2; ContentAlignment's values are 1 << (row * 4 + column).
+				int[] arrIndex = { 0, 0, 2, 1 };
+				return (ContentAlignment)(1 << (arrIndex[(this.Style >> 10) & 3] * 4 + arrIndex[(this.Style >> 8) & 3]));
+			}
 			set
 			{
                 int iAlign = 0;
@@ -97,6 +102,7 @@ namespace Genome
         [Category("Style")]
         public bool Flat
 		{
+			get { return (this.Style & 0x8000) != 0; }
 			set
 			{
                 // Only one of add or remove is non-zero, so the call touches bit 0x8000 alone and

@@ -6,13 +6,6 @@ using System.Xml.Serialization;
 namespace Genome
 {
 	/// <summary>
-	/// The GUI designer form; the image compiler only stores it.
-	/// </summary>
-	public class aCFormGUIEditor : System.Windows.Forms.Form
-	{
-	}
-
-	/// <summary>
 	/// One image group: the folder of its images; compiling packs them into one image named after
 	/// the group.
 	/// </summary>

@@ -47,6 +47,7 @@ namespace Genome
         [Category("ListBox")]
         public bool NoSelect
         {
+            get { return (this.Style & 0x4000) != 0; }
             set
             {
                 int add = 0, remove = 0;
@@ -67,6 +68,7 @@ namespace Genome
         [Category("ListBox")]
         public bool MultiSelect
         {
+            get { return (this.Style & 0x0008) != 0; }
             set
             {
                 int add = 0, remove = 0;
@@ -76,8 +78,7 @@ namespace Genome
                 else
                     remove = 0x0008;
 
-                // Only bit 0x0008 changes. The current value is never read, so these setters are
-                // write-only and assigning the same value twice has no further effect.
+                // Only bit 0x0008 changes, so assigning the same value twice has no further effect.
                 this.ModifyStyle(add, remove);
             }
         }
@@ -88,6 +89,7 @@ namespace Genome
         [Category("ListBox")]
         public bool OwnerDrawFixed
         {
+            get { return (this.Style & 0x0010) != 0; }
             set
             {
                 int add = 0, remove = 0;
@@ -109,6 +111,7 @@ namespace Genome
         [Category("ListBox")]
         public bool OwnerDrawVariable
         {
+            get { return (this.Style & 0x0020) != 0; }
             set
             {
                 int add = 0, remove = 0;

@@ -65,7 +65,9 @@ namespace Genome
         [Category("Style")]
         public ContentAlignment TextAlign
         {
-            // Write-only: the alignment is kept only in the style bits.
+            // Columns 0/0x10/0x20 and rows 0/0x40/0x80; ContentAlignment's values are
+            // 1 << (row * 4 + column).
+            get { return (ContentAlignment)(1 << (((this.Style >> 6) & 3) * 4 + ((this.Style >> 4) & 3))); }
             set
             {
                 int iAlign = 0;

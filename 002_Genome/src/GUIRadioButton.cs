@@ -32,8 +32,13 @@ namespace Genome
         [Category("Style")]
 		public ContentAlignment TextAlign
 		{
-			// Write-only: there is no getter, so the setting cannot be read back from this
-			// property.
+			get
+			{
+				// The horizontal bits 0x0100/0x0300/0x0200 give column 0/1/2 and the vertical bits
+				// 0x0400/0x0C00/0x0800 row 0/1/2; ContentAlignment's values are 1 << (row * 4 + column).
+				int[] arrIndex = { 0, 0, 2, 1 };
+				return (ContentAlignment)(1 << (arrIndex[(this.Style >> 10) & 3] * 4 + arrIndex[(this.Style >> 8) & 3]));
+			}
 			set
 			{
                 int iAlign = 0;

@@ -17,6 +17,8 @@ namespace Genome
 		//-------------
 		[Category("Style")] public ContentAlignment TextAlign
 		{ 
+			// The code row * 4 + column is the bit number of the ContentAlignment value.
+			get{ return (ContentAlignment)( 1 << ( Style & 0x0F ) ); }
 			set
 			{ 
 				// Any alignment not listed keeps 0, the same as TopLeft.
@@ -49,22 +51,26 @@ namespace Genome
 		[Category("Style")] public bool MultiLine
         {
             // Inverted like MultiSelect: true passes 0x0020 as the second argument.
+            get{ return ( Style & 0x0020 ) == 0; }
             set{ ModifyStyle( value ? 0 : 0x0020,value ? 0x0020 : 0 ); }
         }
 
 		[Category("Style")] public bool BitmapEnable
         {
             // The bitmap switches pass their bit first when true and second when false.
+            get{ return ( Style & 0x0010 ) != 0; }
             set{ ModifyStyle( value ? 0x0010 : 0,value ? 0 : 0x0010 ); }
         }
 
 		[Category("Style")] public bool BitmapCenter
         {
+            get{ return ( Style & 0x0200 ) != 0; }
             set{ ModifyStyle( value ? 0x0200 : 0,value ? 0 : 0x0200 ); }
         }
 
 		[Category("Style")] public bool BitmapRealSize
         {
+            get{ return ( Style & 0x0800 ) != 0; }
             set{ ModifyStyle( value ? 0x0800 : 0,value ? 0 : 0x0800 ); }
         }
 

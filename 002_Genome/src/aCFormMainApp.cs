@@ -688,12 +688,31 @@ namespace Genome
 		{
 		}
 
+		private aCFormGUIEditor m_pFormGUIEditor;
+
+		public aCFormGUIEditor FormGUIEditor
+		{
+			get
+			{
+				if (m_pFormGUIEditor == null)
+					m_pFormGUIEditor = new aCFormGUIEditor();
+				return m_pFormGUIEditor;
+			}
+		}
+
+		public aCFormGUIToolboxProperties FormGUIProperties
+		{
+			get { return FormGUIEditor.FormProperties; }
+		}
+
 		private void OnGUIEditor(object sender, System.EventArgs e)
 		{
+			FormGUIEditor.Show(this);
 		}
 
 		private void OnGUIProperties(object sender, System.EventArgs e)
 		{
+			FormGUIProperties.Show(this);
 		}
 	}
 }
