@@ -29,7 +29,7 @@ namespace Genome
         {
             // The view type is the two low style bits; the converter names its values.
             get{ return Style & 0x0003; }
-            set{ ModifyStyle( value & 0x0003,0x0003 ); }
+            set{ ModifyStyle( value,0x0003 ); }
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
