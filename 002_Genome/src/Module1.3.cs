@@ -66,6 +66,23 @@ internal unsafe partial class Module1
         return;
     }
 
+    internal static unsafe void fmd(ig* a)
+    {
+        if (!((((nint)a == (nint)0))))
+        {
+            uint result = unchecked((uint)*(int*)a);
+            if (0U != result)
+            {
+                hht(hhu(), result);
+                *(int*)a = 0;
+                *(int*)((nint)a + 4) = 0;
+                *(int*)((nint)a + 8) = 0;
+            }
+        }
+
+        return;
+    }
+
     /// <summary>
     /// Reserves room for a_iCapacity 12-byte vectors with the usual growth rule (see fwa); the new
     /// slots are not constructed.

@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct gn { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct go { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct ih { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct ig { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct ku { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct mc { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct me { }
