@@ -22,7 +22,7 @@ namespace Genome
         /// </summary>
         public override String GetName() 
         {
-            if (InsertType == aEInsertType.aEInsertType_DynamicCollisionCircle)
+            if (InsertType == (int)aEInsertType.aEInsertType_DynamicCollisionCircle)
                 return "InsertType: Dyn. CollisionCircle";
             
             return "InsertType: CollisionCircle";
@@ -90,15 +90,15 @@ namespace Genome
 	    }
 
         /// <summary>
-        /// Calls the base first, then Destroy, so the mode starts from default field values; the
-        /// result is always true.
+        /// Calls the base first, then _Invalidate, so the mode starts from default field values
+        /// and keeps the base's list; the result is always true.
         /// </summary>
         public override bool Create()
         {
             base.Create();
 
 
-            Destroy();
+            _Invalidate();
 
 
             return true;
@@ -137,7 +137,7 @@ namespace Genome
         {
             int l_iIndex;
 
-            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.SetClipboardMode(aCInsertModeBase.aEClipboardMode.aEClipboardMode_None, null, null, true);
+            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.SetClipboardMode(aCInsertModeBase.aEClipboardMode.aEClipboardMode_None, null, 0, true);
 
             // The shape is removed from the view's property entity, not from m_pCircleEntity.
             eCEntity* l_pEntity = ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.PropertyEntity;

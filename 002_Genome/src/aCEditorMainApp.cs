@@ -87,7 +87,7 @@ public static unsafe class NativeGlobals
 	}
 }
 
-public static unsafe class MW
+public static unsafe partial class MW
 {
 	public static void* GetInstanceEditorMainApp()
 	{

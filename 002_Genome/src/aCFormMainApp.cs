@@ -46,6 +46,7 @@ namespace Genome
 		private System.Windows.Forms.MenuItem m_miQuest;
 		private System.Windows.Forms.MenuItem m_miNPCEditor;
 		private System.Windows.Forms.MenuItem m_miInventoryEditor;
+		private System.Windows.Forms.MenuItem m_miPhysicsAdmin;
 		private System.Windows.Forms.MenuItem m_miWorld;
 		private System.Windows.Forms.MenuItem m_miNewSectorFolder;
 		private System.Windows.Forms.MenuItem m_miNewSoundSample;
@@ -80,6 +81,7 @@ namespace Genome
 		public aCFormMainApp()
 		{
 			InitializeComponent();
+			m_pFormViewAdmin.CurrentRenderWindow.Create(this);
 		}
 
 		protected override void Dispose( bool disposing )
@@ -122,6 +124,7 @@ namespace Genome
 			this.m_miQuest = new System.Windows.Forms.MenuItem();
 			this.m_miNPCEditor = new System.Windows.Forms.MenuItem();
 			this.m_miInventoryEditor = new System.Windows.Forms.MenuItem();
+			this.m_miPhysicsAdmin = new System.Windows.Forms.MenuItem();
 			this.m_miWorld = new System.Windows.Forms.MenuItem();
 			this.m_miNewSectorFolder = new System.Windows.Forms.MenuItem();
 			this.m_miNewSoundSample = new System.Windows.Forms.MenuItem();
@@ -245,7 +248,8 @@ namespace Genome
 																					 this.m_miQuestList,
 																					 this.m_miQuest,
 																					 this.m_miNPCEditor,
-																					 this.m_miInventoryEditor});
+																					 this.m_miInventoryEditor,
+																					 this.m_miPhysicsAdmin});
 			this.m_miView.Text = "&View";
 			// 
 			// m_miEntityList
@@ -313,6 +317,12 @@ namespace Genome
 			this.m_miInventoryEditor.Index = 10;
 			this.m_miInventoryEditor.Text = "In&ventory Editor";
 			this.m_miInventoryEditor.Click += new System.EventHandler(this.OnViewInventoryEditor);
+			// 
+			// m_miPhysicsAdmin
+			// 
+			this.m_miPhysicsAdmin.Index = 11;
+			this.m_miPhysicsAdmin.Text = "P&hysics Admin";
+			this.m_miPhysicsAdmin.Click += new System.EventHandler(this.OnViewPhysicsAdmin);
 			// 
 			// m_miWorld
 			// 
@@ -476,6 +486,7 @@ namespace Genome
 		public void Destroy()
 		{
 			CloseWorld();
+			m_pGroupManager.Destroy();
 		}
 
 		/// <summary>
@@ -530,6 +541,15 @@ namespace Genome
 		/// </summary>
 		public unsafe void DoSelectEntity(eCEntity* a_pEntity, bool a_bIsMultiSelection)
 		{
+			// While the shape mode is active, a pick goes to it instead of the selection.
+			if (m_pFormViewAdmin.CurrentRenderWindow.InsertMode is aCShapeInsertMode)
+			{
+				if (SelectDummyEntityEvent != null)
+				{
+					SelectDummyEntityEvent(this, new aCSelectEntityEventArgs(a_pEntity));
+				}
+				return;
+			}
 			if (!a_bIsMultiSelection && ClearSelectionEvent != null)
 			{
 				ClearSelectionEvent(this, EventArgs.Empty);
@@ -608,12 +628,24 @@ namespace Genome
 		{
 		}
 
+		private aCGroupManager m_pGroupManager = new aCGroupManager();
+
+		public aCGroupManager GroupManager
+		{
+			get
+			{
+				return m_pGroupManager;
+			}
+		}
+
 		private void OnGroupSelection(object sender, System.EventArgs e)
 		{
+			m_pGroupManager.GroupSelection();
 		}
 
 		private void OnSelectGroup(object sender, System.EventArgs e)
 		{
+			m_pGroupManager.SelectGroup();
 		}
 
 		private void OnViewEntityList(object sender, System.EventArgs e)
@@ -668,16 +700,58 @@ namespace Genome
 		{
 		}
 
+		private aCCircleInsertMode m_pCircleInsertMode;
+		private aCShapeInsertMode m_pShapeInsertMode;
+		private aCFormPhysicsAdmin m_pFormPhysicsAdmin;
+
+		public aCFormPhysicsAdmin FormPhysicsAdmin
+		{
+			get
+			{
+				if (m_pFormPhysicsAdmin == null)
+				{
+					m_pFormPhysicsAdmin = new aCFormPhysicsAdmin();
+				}
+				return m_pFormPhysicsAdmin;
+			}
+		}
+
+		private void OnViewPhysicsAdmin(object sender, System.EventArgs e)
+		{
+			FormPhysicsAdmin.InitListViewCurrentEntity();
+			FormPhysicsAdmin.Show(this);
+		}
+
+		private void SetInsertMode(aCInsertModeBase a_pInsertMode, System.Windows.Forms.MenuItem a_miMode)
+		{
+			m_pFormViewAdmin.CurrentRenderWindow.InsertMode = a_pInsertMode;
+			foreach (System.Windows.Forms.MenuItem miMode in m_miMode.MenuItems)
+			{
+				miMode.Checked = (miMode == a_miMode);
+			}
+		}
+
 		private void OnModeDefault(object sender, System.EventArgs e)
 		{
+			SetInsertMode(m_pFormViewAdmin.CurrentRenderWindow.DefaultInsertMode, m_miModeDefault);
 		}
 
 		private void OnModeCircle(object sender, System.EventArgs e)
 		{
+			if (m_pCircleInsertMode == null)
+			{
+				m_pCircleInsertMode = new aCCircleInsertMode();
+			}
+			SetInsertMode(m_pCircleInsertMode, m_miModeCircle);
 		}
 
 		private void OnModeShape(object sender, System.EventArgs e)
 		{
+			if (m_pShapeInsertMode == null)
+			{
+				m_pShapeInsertMode = new aCShapeInsertMode();
+			}
+			SetInsertMode(m_pShapeInsertMode, m_miModeShape);
 		}
 
 		private void OnStringTable(object sender, System.EventArgs e)

@@ -113,6 +113,26 @@ namespace Genome
 			m_pInsertMode = m_pDefaultInsertMode;
 		}
 
+		/// <summary>
+		/// The view edits the selected entity's properties; nothing is selected when no world is.
+		/// </summary>
+		public void Create(aCFormMainApp a_pFormMainApp)
+		{
+			a_pFormMainApp.SelectEntityEvent += new SelectEntityEventHandler(OnSelectEntity);
+			a_pFormMainApp.ClearSelectionEvent += new ClearSelectionEventHandler(OnClearSelection);
+			a_pFormMainApp.WorldDeactivateEvent += new WorldDeactivatedEventHandler(OnClearSelection);
+		}
+
+		private unsafe void OnSelectEntity(object a_pSender, aCSelectEntityEventArgs a_pArgs)
+		{
+			m_pViewMode.PropertyEntity = a_pArgs.m_pSelectedEntity;
+		}
+
+		private unsafe void OnClearSelection(object a_pSender, EventArgs a_pArgs)
+		{
+			m_pViewMode.PropertyEntity = null;
+		}
+
 		public aCFormViewMode ViewMode
 		{
 			get
@@ -142,7 +162,8 @@ namespace Genome
 		}
 
 		/// <summary>
-		/// The active insert mode; setting it leaves the old mode and enters the new one.
+		/// The active insert mode; setting it leaves the old mode and enters the new one, which
+		/// works on the first property-set type it places.
 		/// </summary>
 		public aCInsertModeBase InsertMode
 		{
@@ -154,6 +175,16 @@ namespace Genome
 			{
 				m_pInsertMode.OnChangeInsertModeExit();
 				m_pInsertMode = value;
+				unsafe
+				{
+					gb arrPSetTypes = new gb();
+					m_pInsertMode.GetPropertySetTypes(&arrPSetTypes);
+					if (((int*)&arrPSetTypes)[1] > 0)
+					{
+						m_pInsertMode.CurrentPSType = *(int*)((int*)&arrPSetTypes)[0];
+					}
+					bCMemoryAdmin.Free((void*)((int*)&arrPSetTypes)[0]);
+				}
 				m_pInsertMode.OnChangeInsertModeEnter();
 			}
 		}

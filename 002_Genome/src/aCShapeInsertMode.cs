@@ -30,7 +30,7 @@ namespace Genome
         {
             bCVector* l_pTemp;
             l_pTemp = m_pFirstJointPickedPosition;
-            if (0 != (int)l_pTemp) {
+            if (null != l_pTemp) {
                 bCVector* l_pTemp2 = l_pTemp;
                 // The vector destructor runs before its memory goes back to the global allocator.
                 bCVector.Destructor(l_pTemp2, MWTypes.True);
@@ -45,6 +45,9 @@ namespace Genome
 
         public override unsafe bool Create()
         {
+            // Base setup runs first, since it calls Destroy, which would free the vector.
+            base.Create();
+
             bool l_bOk = false;
             // Raw memory for one vector; a null result leaves the picked position null instead of
             // failing.
@@ -65,12 +68,6 @@ namespace Genome
                     MW.GlobalFreeMem((void*)((bCVector*)l_pTemp3));
                 }
             }
-            // Base setup runs after the vector allocation, and Destroy follows it.
-            base.Create();
-
-
-            Destroy();
-            
             return true;
         }
 
@@ -147,7 +144,7 @@ namespace Genome
         {
             // A link is completed only on left-button release after a first joint entity has been
             // chosen.
-            if (MouseButtons.Left == a_pMouseArgs.Button && 0 != (int)m_pFirstJointEntity)
+            if (MouseButtons.Left == a_pMouseArgs.Button && null != m_pFirstJointEntity)
             {
                 CompleteLink();
             }

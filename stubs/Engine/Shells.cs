@@ -3,7 +3,7 @@
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Size = 12)]
-public struct bCVector
+public partial struct bCVector
 {
 	public float x;
 	public float y;
