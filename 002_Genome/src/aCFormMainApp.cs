@@ -520,23 +520,48 @@ namespace Genome
 			{
 				WorldDeactivateEvent(this, EventArgs.Empty);
 			}
+			m_arrSelectedEntities.Clear();
 			gCWorld.Close();
 			m_statusBar.Text = "No world";
 			this.Text = "Genome";
 		}
 
 		/// <summary>
-		/// A single selection first clears the current one; a multi-selection adds to it.
+		/// The current selection: the selected entities' pointers.
+		/// </summary>
+		private System.Collections.Generic.List<long> m_arrSelectedEntities = new System.Collections.Generic.List<long>();
+
+		/// <summary>
+		/// A single selection first clears the current one; a multi-selection adds to it, or takes
+		/// out an entity that is already selected.
 		/// </summary>
 		public unsafe void DoSelectEntity(eCEntity* a_pEntity, bool a_bIsMultiSelection)
 		{
-			if (!a_bIsMultiSelection && ClearSelectionEvent != null)
+			if (!a_bIsMultiSelection)
 			{
-				ClearSelectionEvent(this, EventArgs.Empty);
+				DoClearSelection();
 			}
+			else if (m_arrSelectedEntities.Remove((long)a_pEntity))
+			{
+				if (UnselectEntityEvent != null)
+				{
+					UnselectEntityEvent(this, new aCSelectEntityEventArgs(a_pEntity, a_bIsMultiSelection));
+				}
+				return;
+			}
+			m_arrSelectedEntities.Add((long)a_pEntity);
 			if (SelectEntityEvent != null)
 			{
 				SelectEntityEvent(this, new aCSelectEntityEventArgs(a_pEntity, a_bIsMultiSelection));
+			}
+		}
+
+		public void DoClearSelection()
+		{
+			m_arrSelectedEntities.Clear();
+			if (ClearSelectionEvent != null)
+			{
+				ClearSelectionEvent(this, EventArgs.Empty);
 			}
 		}
 
@@ -571,6 +596,7 @@ namespace Genome
 			{
 				DeleteEntityEvent(this, new aCDeleteEntityEventArgs(a_pEntity));
 			}
+			m_arrSelectedEntities.Remove((long)a_pEntity);
 			gCWorld.DeleteEntity(a_pEntity);
 		}
 
