@@ -335,6 +335,55 @@ namespace Genome
 		}
 
 		/// <summary>
+		/// Populates the property set checkbox list with the property sets the engine knows.
+		/// </summary>
+		private void PopulatePropertySets()
+		{
+			m_pCheckedListBoxPropertySets.Items.Clear();
+			for (int i = 0; i < Module1.s_arrPropertySetClasses.Length; ++i)
+			{
+				PropertySet pPropertySet = new PropertySet();
+				pPropertySet.m_enuPropertySet = i;
+				pPropertySet.m_pstrName = Module1.s_arrPropertySetClasses[i];
+				m_pCheckedListBoxPropertySets.Items.Add(pPropertySet);
+			}
+		}
+
+		/// <summary>
+		/// Populates the template entity combobox with the world's templates that have every
+		/// checked property set and whose name contains the text of the combobox.
+		/// </summary>
+		unsafe private void PopulateTemplateEntities()
+		{
+			string strFind = m_pComboBoxTemplateEntity.Text;
+			m_pComboBoxTemplateEntity.Items.Clear();
+			gCWorld* pWorld = Externals.GetCurrentWorld();
+			if (pWorld == null)
+			{
+				return;
+			}
+			for (int i = 0; i < pWorld->m_iEntityCount; ++i)
+			{
+				eCEntity* pEntity = pWorld->GetEntityAt(i);
+				if (Module1.GetEntityType(pEntity) != Module1.EntityType_Template || new string(Module1.GetText(&pEntity->m_strName)).IndexOf(strFind) < 0)
+				{
+					continue;
+				}
+				bool bHasAll = true;
+				foreach (PropertySet pPropertySet in m_pCheckedListBoxPropertySets.CheckedItems)
+				{
+					bHasAll = bHasAll && Module1.HasPropertySet(pEntity, pPropertySet.m_pstrName);
+				}
+				if (bHasAll)
+				{
+					TemplateEntity pTemplateEntity = new TemplateEntity();
+					pTemplateEntity.m_pTemplateEntity = (eCTemplateEntity*)pEntity;
+					m_pComboBoxTemplateEntity.Items.Add(pTemplateEntity);
+				}
+			}
+		}
+
+		/// <summary>
 		/// Form is about to load.
 		/// </summary>
 		private void aCFormDialogTemplateEntitySelector_Load(object sender, System.EventArgs e)

@@ -618,8 +618,17 @@ namespace Genome
 		{
 		}
 
-		private void OnSelectTemplate(object sender, System.EventArgs e)
+		/// <summary>
+		/// The chosen template becomes the selection.
+		/// </summary>
+		private unsafe void OnSelectTemplate(object sender, System.EventArgs e)
 		{
+			aCFormDialogTemplateEntitySelector pDialog = new aCFormDialogTemplateEntitySelector();
+			if (pDialog.ShowDialog(this) == DialogResult.OK && pDialog.GetSelectedObject() != null && pDialog.GetSelectedObject().m_pTemplateEntity != null)
+			{
+				DoSelectEntity((eCEntity*)pDialog.GetSelectedObject().m_pTemplateEntity, false);
+			}
+			pDialog.Dispose();
 		}
 
 		private void OnNewTemplate(object sender, System.EventArgs e)
