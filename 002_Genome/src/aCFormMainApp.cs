@@ -531,13 +531,20 @@ namespace Genome
 			{
 				WorldDeactivateEvent(this, EventArgs.Empty);
 			}
+			m_arrSelectedEntities.Clear();
 			gCWorld.Close();
 			m_statusBar.Text = "No world";
 			this.Text = "Genome";
 		}
 
 		/// <summary>
-		/// A single selection first clears the current one; a multi-selection adds to it.
+		/// The current selection: the selected entities' pointers.
+		/// </summary>
+		private System.Collections.Generic.List<long> m_arrSelectedEntities = new System.Collections.Generic.List<long>();
+
+		/// <summary>
+		/// A single selection first clears the current one; a multi-selection adds to it, or takes
+		/// out an entity that is already selected.
 		/// </summary>
 		public unsafe void DoSelectEntity(eCEntity* a_pEntity, bool a_bIsMultiSelection)
 		{
@@ -550,13 +557,31 @@ namespace Genome
 				}
 				return;
 			}
-			if (!a_bIsMultiSelection && ClearSelectionEvent != null)
+			if (!a_bIsMultiSelection)
 			{
-				ClearSelectionEvent(this, EventArgs.Empty);
+				DoClearSelection();
 			}
+			else if (m_arrSelectedEntities.Remove((long)a_pEntity))
+			{
+				if (UnselectEntityEvent != null)
+				{
+					UnselectEntityEvent(this, new aCSelectEntityEventArgs(a_pEntity, a_bIsMultiSelection));
+				}
+				return;
+			}
+			m_arrSelectedEntities.Add((long)a_pEntity);
 			if (SelectEntityEvent != null)
 			{
 				SelectEntityEvent(this, new aCSelectEntityEventArgs(a_pEntity, a_bIsMultiSelection));
+			}
+		}
+
+		public void DoClearSelection()
+		{
+			m_arrSelectedEntities.Clear();
+			if (ClearSelectionEvent != null)
+			{
+				ClearSelectionEvent(this, EventArgs.Empty);
 			}
 		}
 
@@ -591,6 +616,7 @@ namespace Genome
 			{
 				DeleteEntityEvent(this, new aCDeleteEntityEventArgs(a_pEntity));
 			}
+			m_arrSelectedEntities.Remove((long)a_pEntity);
 			gCWorld.DeleteEntity(a_pEntity);
 		}
 
@@ -612,8 +638,17 @@ namespace Genome
 		{
 		}
 
-		private void OnSelectTemplate(object sender, System.EventArgs e)
+		/// <summary>
+		/// The chosen template becomes the selection.
+		/// </summary>
+		private unsafe void OnSelectTemplate(object sender, System.EventArgs e)
 		{
+			aCFormDialogTemplateEntitySelector pDialog = new aCFormDialogTemplateEntitySelector();
+			if (pDialog.ShowDialog(this) == DialogResult.OK && pDialog.GetSelectedObject() != null && pDialog.GetSelectedObject().m_pTemplateEntity != null)
+			{
+				DoSelectEntity((eCEntity*)pDialog.GetSelectedObject().m_pTemplateEntity, false);
+			}
+			pDialog.Dispose();
 		}
 
 		private void OnNewTemplate(object sender, System.EventArgs e)
