@@ -22,7 +22,7 @@ namespace Genome.Tests
 
 		private static eCPhysicsSystem Shapes()
 		{
-			return MW.GetInstanceEditor().GetPhysicsSystem((int)eEPropertySetType.eEPropertySetType_CollisionShape);
+			return MW.GetInstanceEditor().GetPhysicsSystem(System.Array.IndexOf(Module1.s_arrPropertySetClasses, "gCCollisionCircle_PS"));
 		}
 
 		[Fact]
@@ -67,7 +67,7 @@ namespace Genome.Tests
 			pForm.DoSelectEntity(Entity("Gate_Joint_Wing"), false);
 			pForm.DoSelectEntity(Entity("Gate_Joint_Post"), false);
 			pShape.OnMouseUp(this, Left(0, 0));
-			eCPhysicsSystem pJoints = MW.GetInstanceEditor().GetPhysicsSystem((int)eEPropertySetType.eEPropertySetType_Joint);
+			eCPhysicsSystem pJoints = MW.GetInstanceEditor().GetPhysicsSystem(System.Array.IndexOf(Module1.s_arrPropertySetClasses, "eCJoint_PS"));
 			Assert.Equal(0, iSelected);
 			Assert.Equal(1, pJoints.GetShapeCount(Entity("Gate_Joint_Wing")));
 			Assert.Equal("Gate_Joint_Post", pJoints.GetShapeValue(Entity("Gate_Joint_Wing"), 0));

@@ -15,7 +15,7 @@ namespace Genome
 
         public override unsafe void GetPropertySetTypes(gb* a_arrPSetTypes)
         {
-            gCWorld.Append((int*)a_arrPSetTypes, (int)eEPropertySetType.eEPropertySetType_CollisionShape);
+            gCWorld.Append((int*)a_arrPSetTypes, Array.IndexOf(Module1.s_arrPropertySetClasses, InsertType == (int)aEInsertType.aEInsertType_DynamicCollisionCircle ? "gCDynamicCollisionCircle_PS" : "gCCollisionCircle_PS"));
         }
 
         public override unsafe void OnMouseDown(Object a_pSender, MouseEventArgs a_pMouseArgs)

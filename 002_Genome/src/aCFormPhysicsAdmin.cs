@@ -75,7 +75,7 @@ namespace Genome
 			{
 				return;
 			}
-			eCPhysicsSystem pPhysicsSystem = MW.GetInstanceEditor().GetPhysicsSystem((int)eEPropertySetType.eEPropertySetType_Joint);
+			eCPhysicsSystem pPhysicsSystem = MW.GetInstanceEditor().GetPhysicsSystem(Array.IndexOf(Module1.s_arrPropertySetClasses, "eCJoint_PS"));
 			for (int i = 0; i < pPhysicsSystem.GetShapeCount(pEntity); i++)
 			{
 				m_lvLinks.Items.Add(pPhysicsSystem.GetShapeValue(pEntity, i));

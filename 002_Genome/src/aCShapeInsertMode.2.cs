@@ -11,7 +11,7 @@ namespace Genome
     {
         public override unsafe void GetPropertySetTypes(gb* a_arrPSetTypes)
         {
-            gCWorld.Append((int*)a_arrPSetTypes, (int)eEPropertySetType.eEPropertySetType_Joint);
+            gCWorld.Append((int*)a_arrPSetTypes, Array.IndexOf(Module1.s_arrPropertySetClasses, "eCJoint_PS"));
         }
 
         /// <summary>

@@ -1,21 +1,16 @@
-// Stand-in for the engine's physics systems (eCPhysicsSystem, one per property-set type, handed out
-// by the editor instance MW.GetInstanceEditor), the global allocator (MW.GlobalAllocMem,
-// MW.GlobalFreeMem) and bCVector's native constructor and destructor, which are not rebuilt. A
-// physics system keeps its data in the entity's property set of its type (see gCWorld.cs):
-// collision circles are "Circle" properties holding the radius (eCCollisionShape_PS), joint links
-// are "Link" properties holding the linked entity's name (eCJoint_PS).
+// Stand-in for the engine's physics systems (eCPhysicsSystem, one per property-set class id of
+// eCTemplateEntity.cs, handed out by the editor instance MW.GetInstanceEditor), the global allocator
+// (MW.GlobalAllocMem, MW.GlobalFreeMem) and bCVector's native constructor and destructor, which are
+// not rebuilt. A physics system keeps its data in the entity's property set of its class (see
+// gCWorld.cs): collision circles are "Circle" properties holding the radius
+// (gCCollisionCircle_PS, gCDynamicCollisionCircle_PS), joint links are "Link" properties holding
+// the linked entity's name (eCJoint_PS).
 using System.Globalization;
 
 public enum MWTypes
 {
 	False = 0,
 	True = 1
-}
-
-public enum eEPropertySetType
-{
-	eEPropertySetType_CollisionShape = 1,
-	eEPropertySetType_Joint = 2
 }
 
 public partial struct bCVector
@@ -37,7 +32,7 @@ public unsafe class eCEditor
 {
 	public eCPhysicsSystem GetPhysicsSystem(int a_enuPropertySetType)
 	{
-		return new eCPhysicsSystem(a_enuPropertySetType == (int)eEPropertySetType.eEPropertySetType_Joint ? "eCJoint_PS" : "eCCollisionShape_PS");
+		return new eCPhysicsSystem(Module1.s_arrPropertySetClasses[a_enuPropertySetType]);
 	}
 }
 
