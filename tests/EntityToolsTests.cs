@@ -68,6 +68,55 @@ namespace Genome.Tests
 			Assert.Equal("Tpl_Guard", pDialog.GetSelectedObject().ToString());
 		}
 
+		private static string Tree(TreeNodeCollection a_pNodes)
+		{
+			List<string> arrNodes = new List<string>();
+			foreach (TreeNode pNode in a_pNodes)
+				arrNodes.Add(pNode.Text + (pNode.Nodes.Count > 0 ? "(" + Tree(pNode.Nodes) + ")" : ""));
+			return string.Join(" ", arrNodes);
+		}
+
+		[Fact]
+		public void TheEntityListShowsTheWorldsTreeAndSearchSelectsTheNextMatch()
+		{
+			aCFormDialogEntityList pList = new aCFormDialogEntityList();
+			m_pForm.OpenWorld("Sample.world");
+			TreeView pTree = Field<TreeView>(pList, "m_tv");
+			Assert.Equal("Village(Smith It_Sword It_Apple Well) Tpl_Barrel Tpl_Guard Chest", Tree(pTree.Nodes));
+
+			pList.Show();
+			List<string> arrEvents = Events();
+			Field<TextBox>(pList, "m_search").Text = "It_";
+			Call(pList, "OnSearchKeyDown", null, new KeyEventArgs(Keys.Enter));
+			Call(pList, "OnSearchKeyDown", null, new KeyEventArgs(Keys.Enter));
+			Call(pList, "OnSearchKeyDown", null, new KeyEventArgs(Keys.Enter));
+			Assert.Equal(new[] { "clear", "select It_Sword", "clear", "select It_Apple", "clear", "select It_Sword" }, arrEvents);
+
+			pList.Hide();
+			m_pForm.CloseWorld();
+			Assert.Equal(0, pTree.Nodes.Count);
+		}
+
+		[Fact]
+		public void SelectEntityListsTheFilteredEntitiesAndReturnsTheDoubleClickedOne()
+		{
+			aCFormDialogEntitySelector pDialog = new aCFormDialogEntitySelector();
+			ListBox pList = Field<ListBox>(pDialog, "m_listEntities");
+			pDialog.m_filterNPCs.Checked = true;
+			pDialog.UpdateListBox();
+			Assert.Equal(new object[] { "Smith" }, pList.Items.Cast<object>());
+			pDialog.m_filterStaticEntities.Checked = true;
+			pDialog.m_filterTemplates.Checked = true;
+			pDialog.UpdateListBox();
+			Assert.Equal(new object[] { "Smith", "Tpl_Barrel", "Tpl_Guard", "Chest" }, pList.Items.Cast<object>());
+
+			pList.SelectedIndex = 3;
+			Call(pDialog, "OnListDoubleClick", null, EventArgs.Empty);
+			Assert.Equal(DialogResult.OK, pDialog.DialogResult);
+			Assert.True(pDialog.m_pCurrentEntity == Entity("Chest"));
+			pDialog.Destroy();
+		}
+
 		[Fact]
 		public void AMultiSelectionOfASelectedEntityTakesItOut()
 		{

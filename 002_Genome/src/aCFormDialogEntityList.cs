@@ -17,6 +17,7 @@ namespace Genome
 		public aCFormDialogEntityList()
 		{
 			InitializeComponent();
+			Create();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -111,7 +112,7 @@ namespace Genome
 			} else {
 				TreeNode hNewNode;
 
-				hNewNode	= new TreeNode();
+				hNewNode	= new TreeNode(new string(Module1.GetText(&a_pEntity->m_strName)));
 				this.SetEntityForTreeNode(hNewNode, a_pEntity);
 
 				// A child is only attached if its parent is already in the tree, so parents must
@@ -158,6 +159,50 @@ namespace Genome
 		}
 
 
+		/// <summary>
+		/// The tree of the world's entities; the world holds parents before their children.
+		/// </summary>
+		public unsafe void ScanWorld(gCWorld* a_pWorld) {
+			m_tv.Nodes.Clear();
+			if (null == a_pWorld) {
+				return;
+			}
+			for (int i=0; i<a_pWorld->m_iEntityCount; i++) {
+				this.RegisterEntityForTreeView(a_pWorld->GetEntityAt(i));
+			}
+		}
+
+		public unsafe eCEntity* GetEntityForTreeNode(TreeNode a_pTreeNode) {
+			return (eCEntity*)(long)a_pTreeNode.Tag;
+		}
+
+		/// <summary>
+		/// Enter selects the next node after the selected one whose name contains the search text.
+		/// </summary>
+		private void OnSearchKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+			if (e.KeyCode != Keys.Enter) {
+				return;
+			}
+			System.Collections.Generic.List<TreeNode> arrNodes = new System.Collections.Generic.List<TreeNode>();
+			CollectNodes(m_tv.Nodes, arrNodes);
+			int iStart = arrNodes.IndexOf(m_tv.SelectedNode);
+			for (int i=1; i<=arrNodes.Count; i++) {
+				TreeNode hNode = arrNodes[(iStart + i) % arrNodes.Count];
+				if (hNode.Text.IndexOf(m_search.Text) >= 0) {
+					m_tv.SelectedNode = hNode;
+					return;
+				}
+			}
+		}
+
+		private void CollectNodes(TreeNodeCollection a_pCollection, System.Collections.Generic.List<TreeNode> a_arrNodes) {
+			foreach (TreeNode hNode in a_pCollection) {
+				a_arrNodes.Add(hNode);
+				CollectNodes(hNode.Nodes, a_arrNodes);
+			}
+		}
+
 		public unsafe void OnWorldActivate(object a_pSender, EventArgs a_pArgs) {
 			ScanWorld(Module1.pWorld());
 		}
@@ -173,9 +218,12 @@ namespace Genome
 					break;
 			}
 		}
-		private void OnTVAfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
+		/// <summary>
+		/// The node's entity becomes the selection; with Ctrl it is added to it or taken out.
+		/// </summary>
+		private unsafe void OnTVAfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
-
+			((aCFormMainApp)(((aCEditorMainApp*)(Module1.pMainApp()))->XAppForm())).DoSelectEntity(GetEntityForTreeNode(e.Node), (Control.ModifierKeys & Keys.Control) != 0);
 		}
 
 		private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)

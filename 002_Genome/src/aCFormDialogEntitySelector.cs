@@ -278,6 +278,63 @@ namespace Genome
 		}
 
 		/// <summary>
+		/// Lists the world's entities that one of the checked filters shows, by the entity's type
+		/// and property sets.
+		/// </summary>
+		unsafe public void UpdateListBox()
+		{
+			if (m_parrEntities == null)
+			{
+				m_parrEntities = (EntityPointerArray*)Module1.@new(12u);
+			}
+			((int*)m_parrEntities)[1] = 0;
+			m_listEntities.Items.Clear();
+			gCWorld* pWorld = Externals.GetCurrentWorld();
+			for (int i = 0; pWorld != null && i < pWorld->m_iEntityCount; i++)
+			{
+				eCEntity* pEntity = pWorld->GetEntityAt(i);
+				int enuType = Module1.GetEntityType(pEntity);
+				if ((m_filterTemplates.Checked && enuType == Module1.EntityType_Template)
+					|| (m_filterStaticEntities.Checked && enuType == Module1.EntityType_Spatial)
+					|| (m_filterDynamicEntities.Checked && enuType == Module1.EntityType_Dynamic)
+					|| (m_filterNPCs.Checked && Module1.HasPropertySet(pEntity, "gCNPC_PS"))
+					|| (m_filterItems.Checked && Module1.HasPropertySet(pEntity, "gCItem_PS"))
+					|| (m_filterInteractObjects.Checked && Module1.HasPropertySet(pEntity, "gCInteraction_PS"))
+					|| (m_filterEnclaves.Checked && Module1.HasPropertySet(pEntity, "gCEnclave_PS"))
+					|| (m_filterParticles.Checked && Module1.HasPropertySet(pEntity, "eCParticle_PS"))
+					|| (m_filterTreasureSets.Checked && Module1.HasPropertySet(pEntity, "gCTreasureSet_PS")))
+				{
+					gCWorld.Append((int*)m_parrEntities, (int)pEntity);
+					m_listEntities.Items.Add(new string(Module1.GetText(&pEntity->m_strName)));
+				}
+			}
+		}
+
+		/// <summary>
+		/// An entity of the list was double-clicked: it is returned.
+		/// </summary>
+		unsafe private void OnListDoubleClick(object sender, System.EventArgs e)
+		{
+			if (m_listEntities.SelectedIndex < 0)
+			{
+				return;
+			}
+			m_pCurrentEntity = (eCEntity*)((int*)*(int*)m_parrEntities)[m_listEntities.SelectedIndex];
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
+		}
+
+		/// <summary>
+		/// Closed other than by choosing an entity: none is returned.
+		/// </summary>
+		unsafe private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			if (this.DialogResult != System.Windows.Forms.DialogResult.OK)
+			{
+				m_pCurrentEntity = null;
+			}
+		}
+
+		/// <summary>
 		/// One of the filters changed.
 		/// </summary>
 		private void OnFilterChanged(object sender, System.EventArgs e)

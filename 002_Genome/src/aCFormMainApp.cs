@@ -614,8 +614,21 @@ namespace Genome
 		{
 			new aCFormGUIToolboxPreview().Show(this);
 		}
-		private void OnSelectEntityDialog(object sender, System.EventArgs e)
+		/// <summary>
+		/// The chosen entity becomes the selection.
+		/// </summary>
+		private unsafe void OnSelectEntityDialog(object sender, System.EventArgs e)
 		{
+			aCFormDialogEntitySelector pDialog = new aCFormDialogEntitySelector();
+			pDialog.m_filterStaticEntities.Checked = true;
+			pDialog.m_filterDynamicEntities.Checked = true;
+			pDialog.UpdateListBox();
+			if (pDialog.ShowDialog(this) == DialogResult.OK && pDialog.m_pCurrentEntity != null)
+			{
+				DoSelectEntity(pDialog.m_pCurrentEntity, false);
+			}
+			pDialog.Destroy();
+			pDialog.Dispose();
 		}
 
 		/// <summary>
@@ -651,8 +664,19 @@ namespace Genome
 		{
 		}
 
+		private aCFormDialogEntityList m_pFormEntityList;
+
+		/// <summary>
+		/// The entity list is made once, showing the open world, and hidden when closed.
+		/// </summary>
 		private void OnViewEntityList(object sender, System.EventArgs e)
 		{
+			if (m_pFormEntityList == null)
+			{
+				m_pFormEntityList = new aCFormDialogEntityList();
+				m_pFormEntityList.OnWorldActivate(this, EventArgs.Empty);
+			}
+			m_pFormEntityList.Show(this);
 		}
 
 		private void OnViewPropertySets(object sender, System.EventArgs e)

@@ -82,6 +82,11 @@ internal unsafe partial class Module1
 		return pSet;
 	}
 
+	internal static gCWorld* pWorld()
+	{
+		return Externals.GetCurrentWorld();
+	}
+
 	internal static sbyte* GetStringText(bCString* a_pString)
 	{
 		return GetText(a_pString);
