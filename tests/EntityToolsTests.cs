@@ -76,6 +76,28 @@ namespace Genome.Tests
 			return string.Join(" ", arrNodes);
 		}
 
+		private static TreeView FindTree(Control a_pControl)
+		{
+			foreach (Control pChild in a_pControl.Controls)
+				if ((pChild as TreeView ?? FindTree(pChild)) is TreeView pTree)
+					return pTree;
+			return null;
+		}
+
+		[Fact]
+		public void TheProjectExplorerFollowsTheWorldAndGoesWithTheWindow()
+		{
+			TreeView pTree = FindTree(m_pForm);
+			Assert.Equal("Sample.world(Village(Smith It_Sword It_Apple Well) Tpl_Barrel Tpl_Guard Chest)", Tree(pTree.Nodes));
+			m_pForm.CloseWorld();
+			Assert.Equal(0, pTree.Nodes.Count);
+			m_pForm.OpenWorld("Sample.world");
+			pTree.ContextMenu.MenuItems[0].PerformClick();
+			Assert.Equal(1, pTree.Nodes.Count);
+			m_pForm.Destroy();
+			Assert.Null(FindTree(m_pForm));
+		}
+
 		[Fact]
 		public void TheEntityListShowsTheWorldsTreeAndSearchSelectsTheNextMatch()
 		{

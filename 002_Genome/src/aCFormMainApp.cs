@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using System.Runtime.InteropServices;
 
 namespace Genome
 {
@@ -80,6 +81,7 @@ namespace Genome
 		public aCFormMainApp()
 		{
 			InitializeComponent();
+			CreateProjectExplorer();
 		}
 
 		protected override void Dispose( bool disposing )
@@ -476,6 +478,7 @@ namespace Genome
 		public void Destroy()
 		{
 			CloseWorld();
+			DestroyProjectExplorer();
 		}
 
 		/// <summary>
@@ -522,6 +525,7 @@ namespace Genome
 			}
 			m_arrSelectedEntities.Clear();
 			gCWorld.Close();
+			Module1.ProjectExplorerRefresh(m_pProjectExplorer);
 			m_statusBar.Text = "No world";
 			this.Text = "Genome";
 		}
@@ -662,6 +666,39 @@ namespace Genome
 
 		private void OnSelectGroup(object sender, System.EventArgs e)
 		{
+		}
+
+		private unsafe aCProjectExplorer* m_pProjectExplorer;
+
+		/// <summary>
+		/// The project explorer, in a panel docked at the left; every slot of it holds a GCHandle
+		/// before it is created. It shows the world that is activated, and none once it is closed.
+		/// </summary>
+		private unsafe void CreateProjectExplorer()
+		{
+			Panel pPanel = new Panel();
+			pPanel.Dock = DockStyle.Left;
+			pPanel.Width = 170;
+			this.Controls.Add(pPanel);
+			m_pProjectExplorer = (aCProjectExplorer*)Module1.@new((uint)sizeof(aCProjectExplorer));
+			for (int iSlot = 4; iSlot <= 24; iSlot += 4)
+			{
+				*(int*)((byte*)m_pProjectExplorer + iSlot) = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt32();
+			}
+			Module1.ProjectExplorerCreate(m_pProjectExplorer, pPanel);
+			WorldActivateEvent += delegate { Module1.ProjectExplorerRefresh(m_pProjectExplorer); };
+		}
+
+		private unsafe void DestroyProjectExplorer()
+		{
+			Module1.ProjectExplorerDestroy(m_pProjectExplorer);
+			Module1.FreeImageListRoot((fs*)((byte*)m_pProjectExplorer + 4));
+			Module1.FreeSecondRoot((ft*)((byte*)m_pProjectExplorer + 8));
+			Module1.FreeMenuFunctorRoot((fu*)((byte*)m_pProjectExplorer + 12));
+			Module1.FreeTreeItemRoot((fv*)((byte*)m_pProjectExplorer + 16));
+			Module1.FreePanelRoot((fw*)((byte*)m_pProjectExplorer + 20));
+			Module1.FreeParentRoot((fx*)((byte*)m_pProjectExplorer + 24));
+			Module1.delete(m_pProjectExplorer);
 		}
 
 		private aCFormDialogEntityList m_pFormEntityList;
