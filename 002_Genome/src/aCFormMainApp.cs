@@ -807,6 +807,7 @@ namespace Genome
 				if (m_pFormPhysicsAdmin == null)
 				{
 					m_pFormPhysicsAdmin = new aCFormPhysicsAdmin();
+					SelectEntityEvent += delegate { m_pFormPhysicsAdmin.InitListViewCurrentEntity(); };
 				}
 				return m_pFormPhysicsAdmin;
 			}
