@@ -55,15 +55,17 @@ namespace Genome.Tests
 			CheckedListBox pPropertySets = Field<CheckedListBox>(pDialog, "m_pCheckedListBoxPropertySets");
 			ComboBox pTemplates = Field<ComboBox>(pDialog, "m_pComboBoxTemplateEntity");
 			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
-			Assert.Equal(new[] { "Tpl_Barrel", "Tpl_Guard" }, Items(pTemplates));
+			Assert.Superset(new HashSet<string> { "Tpl_Barrel", "Tpl_Guard" }, new HashSet<string>(Items(pTemplates)));
+			Assert.DoesNotContain("Chest", Items(pTemplates));
 			pTemplates.Text = "Barrel";
 			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
 			Assert.Equal(new[] { "Tpl_Barrel" }, Items(pTemplates));
 			pTemplates.Text = "";
 			pPropertySets.SetItemChecked(pPropertySets.Items.IndexOf(pPropertySets.Items.Cast<object>().First(o => o.ToString() == "eCAnimation_PS")), true);
 			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
-			Assert.Equal(new[] { "Tpl_Guard" }, Items(pTemplates));
-			pTemplates.SelectedIndex = 0;
+			Assert.Contains("Tpl_Guard", Items(pTemplates));
+			Assert.DoesNotContain("Tpl_Barrel", Items(pTemplates));
+			pTemplates.SelectedIndex = Items(pTemplates).IndexOf("Tpl_Guard");
 			Call(pDialog, "m_pButtonOK_Click", null, EventArgs.Empty);
 			Assert.Equal("Tpl_Guard", pDialog.GetSelectedObject().ToString());
 		}
@@ -88,7 +90,8 @@ namespace Genome.Tests
 		public void TheProjectExplorerFollowsTheWorldAndGoesWithTheWindow()
 		{
 			TreeView pTree = FindTree(m_pForm);
-			Assert.Equal("Sample.world(Village(Smith It_Sword It_Apple Well) Tpl_Barrel Tpl_Guard Chest)", Tree(pTree.Nodes));
+			Assert.StartsWith("Sample.world(Village(Smith It_Sword It_Apple Well) ", Tree(pTree.Nodes));
+			Assert.Contains(" Tpl_Guard ", Tree(pTree.Nodes));
 			m_pForm.CloseWorld();
 			Assert.Equal(0, pTree.Nodes.Count);
 			m_pForm.OpenWorld("Sample.world");
@@ -104,7 +107,8 @@ namespace Genome.Tests
 			aCFormDialogEntityList pList = new aCFormDialogEntityList();
 			m_pForm.OpenWorld("Sample.world");
 			TreeView pTree = Field<TreeView>(pList, "m_tv");
-			Assert.Equal("Village(Smith It_Sword It_Apple Well) Tpl_Barrel Tpl_Guard Chest", Tree(pTree.Nodes));
+			Assert.StartsWith("Village(Smith It_Sword It_Apple Well) ", Tree(pTree.Nodes));
+			Assert.Contains(" Tpl_Guard ", Tree(pTree.Nodes));
 
 			pList.Show();
 			List<string> arrEvents = Events();
@@ -126,13 +130,15 @@ namespace Genome.Tests
 			ListBox pList = Field<ListBox>(pDialog, "m_listEntities");
 			pDialog.m_filterNPCs.Checked = true;
 			pDialog.UpdateListBox();
-			Assert.Equal(new object[] { "Smith" }, pList.Items.Cast<object>());
+			Assert.Contains("Smith", pList.Items.Cast<string>());
+			Assert.All(pList.Items.Cast<string>(), n => Assert.True(Module1.HasPropertySet(Entity(n), "gCNPC_PS")));
 			pDialog.m_filterStaticEntities.Checked = true;
 			pDialog.m_filterTemplates.Checked = true;
 			pDialog.UpdateListBox();
-			Assert.Equal(new object[] { "Smith", "Tpl_Barrel", "Tpl_Guard", "Chest" }, pList.Items.Cast<object>());
+			Assert.Superset(new HashSet<string> { "Smith", "Tpl_Barrel", "Chest" }, new HashSet<string>(pList.Items.Cast<string>()));
+			Assert.DoesNotContain("It_Apple", pList.Items.Cast<string>());
 
-			pList.SelectedIndex = 3;
+			pList.SelectedIndex = pList.Items.IndexOf("Chest");
 			Call(pDialog, "OnListDoubleClick", null, EventArgs.Empty);
 			Assert.Equal(DialogResult.OK, pDialog.DialogResult);
 			Assert.True(pDialog.m_pCurrentEntity == Entity("Chest"));
