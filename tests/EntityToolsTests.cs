@@ -145,6 +145,60 @@ namespace Genome.Tests
 			pDialog.Destroy();
 		}
 
+		/// <summary>
+		/// Runs the main window's menu handler; the modal dialog it shows is handled by a_pDialog.
+		/// </summary>
+		private void RunWithDialog(string a_strHandler, Action<Form> a_pDialog)
+		{
+			System.Windows.Forms.Timer pTimer = new System.Windows.Forms.Timer { Interval = 50 };
+			pTimer.Tick += delegate
+			{
+				foreach (Form pOpen in Application.OpenForms)
+					if (pOpen.Modal)
+					{
+						pTimer.Stop();
+						a_pDialog(pOpen);
+						return;
+					}
+			};
+			pTimer.Start();
+			Call(m_pForm, a_strHandler, null, EventArgs.Empty);
+			pTimer.Stop();
+		}
+
+		[Fact]
+		public void SelectInRangeSelectsOnlyTheEntitiesInRangeOfTheCameraPosition()
+		{
+			*(bCVector*)((float*)&Entity("Smith")->m_matWorld + 12) = new bCVector { x = 1000, y = 0, z = 0 };
+			*(bCVector*)((float*)&Entity("Well")->m_matWorld + 12) = new bCVector { x = 1000, y = 60, z = 0 };
+			m_pForm.FormViewAdmin.CurrentRenderWindow.CameraPosition = new bCVector { x = 1000, y = 0, z = 30 };
+			List<string> arrEvents = Events();
+			float[] arrWritten = null;
+			RunWithDialog("OnSelectInRange", pDialog =>
+			{
+				float* pCond = (float*)((aCFormDialogLEC_IsInRange)pDialog).m_pCond;
+				Call(pDialog, "OnGetCamPos", null, EventArgs.Empty);
+				Field<TextBox>(pDialog, "m_range").Text = "50.5";
+				Field<Button>(pDialog, "m_btOK").PerformClick();
+				arrWritten = new[] { pCond[2], pCond[3], pCond[4], pCond[5] };
+			});
+			Assert.Equal(new[] { 1000f, 0f, 30f, 50.5f }, arrWritten);
+			Assert.Equal(new[] { "clear", "select Smith" }, arrEvents);
+		}
+
+		[Fact]
+		public void SelectByEntityTypeSelectsTheTemplates()
+		{
+			List<string> arrEvents = Events();
+			RunWithDialog("OnSelectByEntityType", pDialog =>
+			{
+				Field<ComboBox>(pDialog, "m_type").SelectedIndex = 2;
+				Field<Button>(pDialog, "m_btOK").PerformClick();
+			});
+			Assert.Contains("select Tpl_Guard", arrEvents);
+			Assert.DoesNotContain("select Chest", arrEvents);
+		}
+
 		[Fact]
 		public void AMultiSelectionOfASelectedEntityTakesItOut()
 		{

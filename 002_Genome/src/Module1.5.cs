@@ -550,6 +550,51 @@ internal partial class Module1
 		hvc(a_stream, *((byte*)self + 5) != 0);
 	}
 
+	/// <summary>
+	/// A new condition: dynamic entities, both flags cleared.
+	/// </summary>
+	internal static unsafe aCLECondition_IsEntityType* Construct(aCLECondition_IsEntityType* self)
+	{
+		*((byte*)self + 4) = 0;
+		*((byte*)self + 5) = 0;
+		*(int*)((byte*)self + 8) = 0;
+		return self;
+	}
+
+	internal static unsafe bool Test(aCLECondition_IsEntityType* self, eCEntity* a_pEntity)
+	{
+		return GetEntityType(a_pEntity) == *(int*)((byte*)self + 8);
+	}
+
+	/// <summary>
+	/// A new condition: 100 cm around the origin, both flags cleared.
+	/// </summary>
+	internal static unsafe aCLECondition_IsInRange* Construct(aCLECondition_IsInRange* self)
+	{
+		*((byte*)self + 4) = 0;
+		*((byte*)self + 5) = 0;
+		*(float*)((byte*)self + 8) = 0.0f;
+		*(float*)((byte*)self + 12) = 0.0f;
+		*(float*)((byte*)self + 16) = 0.0f;
+		*(float*)((byte*)self + 20) = 100.0f;
+		return self;
+	}
+
+	/// <summary>
+	/// True if the entity's position (the translation of its world matrix) lies within the range
+	/// of the condition's position.
+	/// </summary>
+	internal static unsafe bool Test(aCLECondition_IsInRange* self, eCEntity* a_pEntity)
+	{
+		float* position = (float*)htp(a_pEntity) + 12;
+		float* center = (float*)((byte*)self + 8);
+		float dx = position[0] - center[0];
+		float dy = position[1] - center[1];
+		float dz = position[2] - center[2];
+		float range = *(float*)((byte*)self + 20);
+		return dx * dx + dy * dy + dz * dz <= range * range;
+	}
+
 	internal static unsafe int GetKind(aCLECondition_IsInRange* self)
 	{
 		return 0;

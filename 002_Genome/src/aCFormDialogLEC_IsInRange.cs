@@ -165,6 +165,36 @@ namespace Genome
 		#endregion
 	
 		/// <summary>
+		/// Shows the condition's range and position.
+		/// </summary>
+		unsafe private void OnLoad(object sender, System.EventArgs e)
+		{
+			m_posX.Text	= (*(float*)((byte*)m_pCond+8)).ToString();
+			m_posY.Text	= (*(float*)((byte*)m_pCond+12)).ToString();
+			m_posZ.Text	= (*(float*)((byte*)m_pCond+16)).ToString();
+			m_range.Text	= (*(float*)((byte*)m_pCond+20)).ToString();
+		}
+
+		unsafe private void OnOK(object sender, System.EventArgs e)
+		{
+			*(float*)((byte*)m_pCond+8)	= float.Parse(m_posX.Text);
+			*(float*)((byte*)m_pCond+12)	= float.Parse(m_posY.Text);
+			*(float*)((byte*)m_pCond+16)	= float.Parse(m_posZ.Text);
+			*(float*)((byte*)m_pCond+20)	= float.Parse(m_range.Text);
+		}
+
+		/// <summary>
+		/// The position becomes the camera position of the current render window.
+		/// </summary>
+		unsafe private void OnGetCamPos(object sender, System.EventArgs e)
+		{
+			bCVector vecCamPos	= ((aCFormMainApp)((aCEditorMainApp*)Module1.pMainApp())->XAppForm()).FormViewAdmin.CurrentRenderWindow.CameraPosition;
+			m_posX.Text	= vecCamPos.x.ToString();
+			m_posY.Text	= vecCamPos.y.ToString();
+			m_posZ.Text	= vecCamPos.z.ToString();
+		}
+
+		/// <summary>
 		/// Shown modally, the button's DialogResult closes the form; nothing is written, so the
 		/// condition keeps its values.
 		/// </summary>

@@ -672,12 +672,59 @@ namespace Genome
 		{
 		}
 
-		private void OnSelectByEntityType(object sender, System.EventArgs e)
+		private unsafe delegate bool aCEntityTest(eCEntity* a_pEntity);
+
+		/// <summary>
+		/// The selection becomes the world's entities that pass the test, each selected through the
+		/// logical editor's Select operation.
+		/// </summary>
+		private unsafe void SelectWhere(aCEntityTest a_pTest)
 		{
+			gCWorld* pWorld = Externals.GetCurrentWorld();
+			aCLEOperation_Select* pSelect = (aCLEOperation_Select*)Module1.@new((uint)sizeof(aCLEOperation_Select));
+			DoClearSelection();
+			for (int i = 0; i < pWorld->m_iEntityCount; i++)
+			{
+				if (a_pTest(pWorld->GetEntityAt(i)))
+				{
+					Module1.her(pSelect, pWorld->GetEntityAt(i));
+				}
+			}
+			Module1.delete(pSelect);
 		}
 
-		private void OnSelectInRange(object sender, System.EventArgs e)
+		private unsafe void OnSelectByEntityType(object sender, System.EventArgs e)
 		{
+			if (Externals.GetCurrentWorld() == null)
+			{
+				return;
+			}
+			aCLECondition_IsEntityType* pCond = Module1.Construct((aCLECondition_IsEntityType*)Module1.@new((uint)sizeof(aCLECondition_IsEntityType)));
+			aCFormDialogLEC_IsEntityType pDialog = new aCFormDialogLEC_IsEntityType();
+			pDialog.m_pCond = pCond;
+			if (pDialog.ShowDialog(this) == DialogResult.OK)
+			{
+				SelectWhere(delegate(eCEntity* a_pEntity) { return Module1.Test(pCond, a_pEntity); });
+			}
+			pDialog.Dispose();
+			Module1.delete(pCond);
+		}
+
+		private unsafe void OnSelectInRange(object sender, System.EventArgs e)
+		{
+			if (Externals.GetCurrentWorld() == null)
+			{
+				return;
+			}
+			aCLECondition_IsInRange* pCond = Module1.Construct((aCLECondition_IsInRange*)Module1.@new((uint)sizeof(aCLECondition_IsInRange)));
+			aCFormDialogLEC_IsInRange pDialog = new aCFormDialogLEC_IsInRange();
+			pDialog.m_pCond = pCond;
+			if (pDialog.ShowDialog(this) == DialogResult.OK)
+			{
+				SelectWhere(delegate(eCEntity* a_pEntity) { return Module1.Test(pCond, a_pEntity); });
+			}
+			pDialog.Dispose();
+			Module1.delete(pCond);
 		}
 
 		private aCGroupManager m_pGroupManager = new aCGroupManager();
