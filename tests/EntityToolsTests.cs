@@ -199,6 +199,39 @@ namespace Genome.Tests
 			Assert.DoesNotContain("select Chest", arrEvents);
 		}
 
+		private static aCFormNewTemplate NewTemplate(string a_strName, string a_strTab)
+		{
+			aCFormNewTemplate pForm = new aCFormNewTemplate();
+			Field<TextBox>(pForm, "m_pTextBoxTemplateName").Text = a_strName;
+			TabControl pTabs = Field<TabControl>(pForm, "m_pTabControlComponents");
+			pTabs.SelectedTab = pTabs.TabPages.Cast<TabPage>().First(t => t.Text == a_strTab);
+			return pForm;
+		}
+
+		[Fact]
+		public void ANewTemplateIsListedBySelectTemplateAndSurvivesSaveAndOpen()
+		{
+			aCFormNewTemplate pForm = NewTemplate("Tpl_Empty", "Empty");
+			Assert.Contains("PlayerStart", Items(Field<ComboBox>(pForm, "m_pComboBoxInsertTypes")));
+			pForm.m_pButtonCreateNewTemplate_Click(null, EventArgs.Empty);
+			aCFormDialogTemplateEntitySelector pDialog = new aCFormDialogTemplateEntitySelector();
+			Field<ComboBox>(pDialog, "m_pComboBoxTemplateEntity").Text = "Empty";
+			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
+			Assert.Equal(new[] { "Tpl_Empty" }, Items(Field<ComboBox>(pDialog, "m_pComboBoxTemplateEntity")));
+
+			pForm = NewTemplate("Tpl_Spawn", "Labels");
+			CheckedListBox pLabels = Field<CheckedListBox>(pForm, "m_pCheckedListBoxLabel");
+			pLabels.SetItemChecked(pLabels.Items.IndexOf("PlayerStart"), true);
+			pForm.m_pButtonCreateNewTemplate_Click(null, EventArgs.Empty);
+			string strFile = System.IO.Path.GetTempFileName();
+			gCWorld.Save(Externals.GetCurrentWorld(), strFile);
+			m_pForm.OpenWorld(strFile);
+			Assert.Equal(Module1.EntityType_Template, Module1.GetEntityType(Entity("Tpl_Spawn")));
+			Assert.True(Module1.HasPropertySet(Entity("Tpl_Spawn"), "gCPlayerStart_PS"));
+			Assert.Equal(0, Entity("Tpl_Empty")->m_iPropertySetCount);
+			System.IO.File.Delete(strFile);
+		}
+
 		[Fact]
 		public void AMultiSelectionOfASelectedEntityTakesItOut()
 		{

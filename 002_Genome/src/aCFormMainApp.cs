@@ -668,8 +668,18 @@ namespace Genome
 			pDialog.Dispose();
 		}
 
-		private void OnNewTemplate(object sender, System.EventArgs e)
+		/// <summary>
+		/// The new template goes into the open world.
+		/// </summary>
+		private unsafe void OnNewTemplate(object sender, System.EventArgs e)
 		{
+			if (Externals.GetCurrentWorld() == null)
+			{
+				return;
+			}
+			aCFormNewTemplate pFormNewTemplate = new aCFormNewTemplate();
+			pFormNewTemplate.ShowDialog(this);
+			pFormNewTemplate.Dispose();
 		}
 
 		private unsafe delegate bool aCEntityTest(eCEntity* a_pEntity);

@@ -506,6 +506,86 @@ namespace Genome
             }
         }
         
+        /// <summary>
+        ///A template entity with the given name in the world, without property sets yet.
+        ///</summary>
+        private unsafe eCEntity* CreateTemplate()
+        {
+            return Module1.CreateEntity(m_pTextBoxTemplateName.Text, Module1.EntityType_Template);
+        }
+        
+        private unsafe void CreateMesh()
+        {
+            Module1.AddPropertySet(CreateTemplate(), "eCMesh_PS", "MeshFile", m_pTextBoxMeshName.Text);
+            Close();
+        }
+        
+        /// <summary>
+        ///One property set for each checked label kind.
+        ///</summary>
+        private unsafe void CreateLabel()
+        {
+            eCEntity* pTemplate = CreateTemplate();
+            foreach (string strKind in m_pCheckedListBoxLabel.CheckedItems)
+            {
+                Module1.AddPropertySet(pTemplate, "gC" + strKind.Replace(" ", "") + "_PS");
+            }
+            Close();
+        }
+        
+        /// <summary>
+        ///One property set for each checked navigation kind.
+        ///</summary>
+        private unsafe void CreateNavigation()
+        {
+            eCEntity* pTemplate = CreateTemplate();
+            foreach (string strKind in m_pCheckedListBoxNavigation.CheckedItems)
+            {
+                Module1.AddPropertySet(pTemplate, "gC" + strKind.Replace(" ", "") + "_PS");
+            }
+            Close();
+        }
+        
+        private unsafe void CreateAnimation()
+        {
+            Module1.AddPropertySet(CreateTemplate(), "eCAnimation_PS", "Actor", m_pTextBoxAnimationActor.Text, "PrimaryMotion", m_pTextBoxAnimationPrimaryMotion.Text);
+            Close();
+        }
+        
+        private unsafe void CreateEmpty()
+        {
+            CreateTemplate();
+            Close();
+        }
+        
+        /// <summary>
+        ///The name of a file the user picks, or the old text if none is picked.
+        ///</summary>
+        private string PickFileName(string a_strTitle, string a_strOld)
+        {
+            OpenFileDialog pDialog = new OpenFileDialog();
+            pDialog.Title = a_strTitle;
+            pDialog.Filter = "All files (*.*)|*.*";
+            string strName = pDialog.ShowDialog(this) == DialogResult.OK ? System.IO.Path.GetFileName(pDialog.FileName) : a_strOld;
+            pDialog.Dispose();
+            return strName;
+        }
+        
+        private void m_pButtonMeshNameDialog_Click(object sender, EventArgs e)
+        {
+            m_pTextBoxMeshName.Text = PickFileName("Mesh", m_pTextBoxMeshName.Text);
+        }
+        
+        private void m_pButtonAnimationMotionDialog_Click(object sender, EventArgs e)
+        {
+            m_pTextBoxAnimationPrimaryMotion.Text = PickFileName("Primary Motion", m_pTextBoxAnimationPrimaryMotion.Text);
+        }
+        
+        private void m_pButtonAnimationActorDialog_Click(object sender, EventArgs e)
+        {
+            m_pTextBoxAnimationActor.Text = PickFileName("Actor", m_pTextBoxAnimationActor.Text);
+        }
+        
         public void m_pButtonCancelTemplateCreation_Click(object sender, EventArgs e)
         {
             Close();
