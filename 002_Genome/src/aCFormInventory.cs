@@ -2,6 +2,7 @@ namespace Genome
 {
     using MWControls;
     using System;
+    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.Runtime.InteropServices;
@@ -322,7 +323,197 @@ namespace Genome
                 return false;
             }
             this.m_slotList.Items.Clear();
+            this.FillSlotList();
             return true;
+        }
+
+        /// <summary>
+        /// Subscribes the five main-form events that Destroy removes.
+        /// </summary>
+        public unsafe void Create()
+        {
+            aCFormMainApp pMainForm = GetMainForm();
+            pMainForm.WorldActivateEvent += new WorldActivatedEventHandler(this.OnWorldActivate);
+            pMainForm.WorldDeactivateEvent += new WorldDeactivatedEventHandler(this.OnWorldDeactivate);
+            pMainForm.SelectEntityEvent += new SelectEntityEventHandler(this.OnSelectEntity);
+            pMainForm.UnselectEntityEvent += new UnselectEntityEventHandler(this.OnDeselectEntity);
+            pMainForm.ClearSelectionEvent += new ClearSelectionEventHandler(this.OnClearSelection);
+            this.SetInventory(null);
+        }
+
+        /// <summary>
+        /// Shows the entity's inventory; an entity without one (or none) empties and disables the
+        /// panel.
+        /// </summary>
+        public unsafe void SetInventory(eCEntity* a_pEntity)
+        {
+            this.m_pEntity = a_pEntity;
+            this.m_pInventory = (a_pEntity == null) ? null : (gCInventory_PS*)eCPropertySetValues.GetPropertySet(a_pEntity, "gCInventory_PS");
+            this.m_stackList.Items.Clear();
+            this.m_slotList.Items.Clear();
+            this.SetDialogFromInventory();
+            this.m_gbStack.Enabled = this.m_pInventory != null;
+            this.m_gbSlots.Enabled = this.m_pInventory != null;
+        }
+
+        /// <summary>
+        /// One row per stack: item template, quality, amount, slot.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.I1)]
+        private unsafe bool InventoryToStackList()
+        {
+            if (this.m_pInventory == null)
+            {
+                return false;
+            }
+            this.m_stackList.Items.Clear();
+            foreach (string strStack in eCPropertySetValues.GetValues((eCEntityPropertySet*)this.m_pInventory, "Stack"))
+            {
+                string[] arrFields = (strStack + ";0;1;").Split(';');
+                this.m_stackList.Items.Add(new ListViewItem(new string[] { arrFields[0], arrFields[1], arrFields[2], arrFields[3] }));
+            }
+            return true;
+        }
+
+        [return: MarshalAs(UnmanagedType.I1)]
+        private unsafe bool StackListToInventory()
+        {
+            if (this.m_pInventory == null)
+            {
+                return false;
+            }
+            string[] arrStacks = new string[this.m_stackList.Items.Count];
+            for (int i = 0; i < arrStacks.Length; i++)
+            {
+                ListViewItem pItem = this.m_stackList.Items[i];
+                arrStacks[i] = pItem.Text + ";" + pItem.SubItems[1].Text + ";" + pItem.SubItems[2].Text + ";" + pItem.SubItems[3].Text;
+            }
+            eCPropertySetValues.SetValues((eCEntityPropertySet*)this.m_pInventory, "Stack", arrStacks);
+            return true;
+        }
+
+        /// <summary>
+        /// One row per slot with its default item, read from the inventory's "Slot" entries.
+        /// </summary>
+        private unsafe void FillSlotList()
+        {
+            List<string> arrSlots = eCPropertySetValues.GetValues((eCEntityPropertySet*)this.m_pInventory, "Slot");
+            foreach (string strSlot in eCPropertySetValues.s_arrSlots)
+            {
+                string strDefItem = "";
+                foreach (string strEntry in arrSlots)
+                {
+                    if (strEntry.StartsWith(strSlot + ";"))
+                    {
+                        strDefItem = strEntry.Substring(strSlot.Length + 1);
+                    }
+                }
+                this.m_slotList.Items.Add(new ListViewItem(new string[] { strSlot, strDefItem }));
+            }
+        }
+
+        /// <summary>
+        /// Fills the combo with the world's item templates; m_parrItemTemplateIDs holds their ids
+        /// in the same order. a_bNone puts an empty entry first (a slot without a default item).
+        /// </summary>
+        private unsafe void InitItemComboBox(ComboBox a_pComboBox, bool a_bNone)
+        {
+            if (this.m_parrItemTemplateIDs == null)
+            {
+                this.m_parrItemTemplateIDs = (rq*)Module1.@new(12);
+            }
+            Module1.gjf(this.m_parrItemTemplateIDs);
+            ((int*)this.m_parrItemTemplateIDs)[1] = 0;
+            ((int*)this.m_parrItemTemplateIDs)[2] = 0;
+            a_pComboBox.Items.Clear();
+            if (a_bNone)
+            {
+                a_pComboBox.Items.Add("");
+            }
+            gCWorld* pWorld = Externals.GetCurrentWorld();
+            for (int i = 0; pWorld != null && i < pWorld->m_iEntityCount; i++)
+            {
+                eCEntity* pEntity = pWorld->GetEntityAt(i);
+                if (eCPropertySetValues.GetPropertySet(pEntity, "gCItem_PS") != null)
+                {
+                    a_pComboBox.Items.Add(new string(Module1.GetText(&pEntity->m_strName)));
+                    gCWorld.Append((int*)this.m_parrItemTemplateIDs, (int)pEntity);
+                }
+            }
+        }
+
+        private void InitSlotComboBox(ComboBox a_pComboBox)
+        {
+            a_pComboBox.Items.Clear();
+            a_pComboBox.Items.AddRange(eCPropertySetValues.s_arrSlots);
+        }
+
+        /// <summary>
+        /// Adds a stack of the chosen item; without a chosen item nothing is added.
+        /// </summary>
+        private void OnStackAdd(object sender, EventArgs e)
+        {
+            if (this.m_stackItem.SelectedIndex < 0)
+            {
+                return;
+            }
+            this.m_stackList.Items.Add(new ListViewItem(new string[] { this.m_stackItem.Text, this.m_stackQ.Value.ToString(), this.m_stackAmount.Value.ToString(), this.m_stackSlot.Text }));
+            this.SetInventoryFromDialog();
+        }
+
+        private void OnStackRemove(object sender, EventArgs e)
+        {
+            this.RemoveSelectedItems(this.m_stackList);
+            this.SetInventoryFromDialog();
+        }
+
+        /// <summary>
+        /// Shows the selected stack in the edit controls below the list.
+        /// </summary>
+        private void OnStackListSelChanged(object sender, EventArgs e)
+        {
+            if (this.m_stackList.SelectedItems.Count == 0)
+            {
+                return;
+            }
+            ListViewItem pItem = this.m_stackList.SelectedItems[0];
+            this.InitItemComboBox(this.m_stackItem, false);
+            this.m_stackItem.SelectedIndex = this.m_stackItem.Items.IndexOf(pItem.Text);
+            this.m_stackQ.Value = decimal.Parse(pItem.SubItems[1].Text);
+            this.m_stackAmount.Value = decimal.Parse(pItem.SubItems[2].Text);
+            this.InitSlotComboBox(this.m_stackSlot);
+            this.m_stackSlot.SelectedIndex = this.m_stackSlot.Items.IndexOf(pItem.SubItems[3].Text);
+        }
+
+        private void OnSlotListSelChange(object sender, EventArgs e)
+        {
+            if (this.m_slotList.SelectedItems.Count == 0)
+            {
+                return;
+            }
+            this.InitItemComboBox(this.m_slotDefItem, true);
+            this.m_slotDefItem.SelectedIndex = this.m_slotDefItem.Items.IndexOf(this.m_slotList.SelectedItems[0].SubItems[1].Text);
+        }
+
+        /// <summary>
+        /// The chosen default item becomes the selected slot's default item in the inventory.
+        /// </summary>
+        private unsafe void OnSlotDefItemSelChangeCommitted(object sender, EventArgs e)
+        {
+            if (this.m_pInventory == null || this.m_slotList.SelectedItems.Count == 0)
+            {
+                return;
+            }
+            this.m_slotList.SelectedItems[0].SubItems[1].Text = this.m_slotDefItem.Text;
+            List<string> arrSlots = new List<string>();
+            foreach (ListViewItem pItem in this.m_slotList.Items)
+            {
+                if (pItem.SubItems[1].Text != "")
+                {
+                    arrSlots.Add(pItem.Text + ";" + pItem.SubItems[1].Text);
+                }
+            }
+            eCPropertySetValues.SetValues((eCEntityPropertySet*)this.m_pInventory, "Slot", arrSlots);
         }
 
         /// <summary>

@@ -486,6 +486,35 @@ namespace Genome
 			Dispose();
 		}
 
+		/// <summary>
+		/// Creates the tool windows once the native app holds this form, since their constructors
+		/// reach the form there.
+		/// </summary>
+		public void Create()
+		{
+			m_pFormInventory = new aCFormInventory();
+		}
+
+		/// <summary>
+		/// Shows a tool window as an owned top-level window; closing it only hides it.
+		/// </summary>
+		private void ShowToolWindow(Form a_pForm)
+		{
+			if (a_pForm.Owner == null)
+			{
+				a_pForm.Owner = this;
+				a_pForm.FormClosing += delegate(object a_pSender, FormClosingEventArgs a_pArgs)
+				{
+					if (a_pArgs.CloseReason == CloseReason.UserClosing)
+					{
+						a_pArgs.Cancel = true;
+						a_pForm.Hide();
+					}
+				};
+			}
+			a_pForm.Show();
+		}
+
 		public unsafe void OpenWorld(string a_strFileName)
 		{
 			CloseWorld();
@@ -656,8 +685,19 @@ namespace Genome
 		{
 		}
 
+		private aCFormInventory m_pFormInventory;
+
+		public aCFormInventory FormInventory
+		{
+			get
+			{
+				return m_pFormInventory;
+			}
+		}
+
 		private void OnViewInventoryEditor(object sender, System.EventArgs e)
 		{
+			ShowToolWindow(m_pFormInventory);
 		}
 
 		private void OnNewSectorFolder(object sender, System.EventArgs e)
