@@ -750,8 +750,37 @@ namespace Genome
 		{
 		}
 
+		private aCFormShaderMaterialEditor m_pFormShaderMaterialEditor;
+
+		public aCFormShaderMaterialEditor FormShaderMaterialEditor
+		{
+			get { return m_pFormShaderMaterialEditor; }
+		}
+
+		/// <summary>
+		/// One editor is kept: closing it hides it with its materials.
+		/// </summary>
 		private void OnShaderMaterialEditor(object sender, System.EventArgs e)
 		{
+			if (m_pFormShaderMaterialEditor == null)
+			{
+				m_pFormShaderMaterialEditor = new aCFormShaderMaterialEditor();
+				m_pFormShaderMaterialEditor.FormClosing += new FormClosingEventHandler(OnShaderMaterialEditorClosing);
+			}
+			if (!m_pFormShaderMaterialEditor.Visible)
+			{
+				m_pFormShaderMaterialEditor.Show(this);
+			}
+			m_pFormShaderMaterialEditor.Activate();
+		}
+
+		private void OnShaderMaterialEditorClosing(object sender, FormClosingEventArgs e)
+		{
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				m_pFormShaderMaterialEditor.Hide();
+			}
 		}
 
 		private void OnGUIEditor(object sender, System.EventArgs e)

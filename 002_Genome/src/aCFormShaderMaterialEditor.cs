@@ -160,6 +160,7 @@ namespace Genome {
 			// 
 			this.contextMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																						 this.menuItem1});
+			this.contextMenu1.Popup += new System.EventHandler(this.contextMenu1_Popup);
 			// 
 			// menuItem1
 			// 
@@ -417,6 +418,7 @@ namespace Genome {
 			this.m_cbMaterial.Name = "m_cbMaterial";
 			this.m_cbMaterial.Size = new System.Drawing.Size(680, 21);
 			this.m_cbMaterial.TabIndex = 14;
+			this.m_cbMaterial.SelectedIndexChanged += new System.EventHandler(this.m_cbMaterial_SelectedIndexChanged);
 			// 
 			// aCFormShaderMaterialEditor
 			// 
@@ -635,6 +637,345 @@ namespace Genome {
 				}
 			}
 			m_paShaderEllements.Invalidate();
+		}
+		// the materials that are new or loaded, in the order of m_cbMaterial
+		protected System.Collections.Generic.List<int>		m_arrMaterials = new System.Collections.Generic.List<int>();
+		// where the context menu was opened: a new element's node goes there
+		protected System.Drawing.Point						m_ptNewEllement;
+
+		private unsafe void m_buNew_Click(object sender, System.EventArgs e)
+		{
+			AddMaterial(eCResourceShaderMaterial_PS.Create());
+		}
+
+		private void m_buLoad_Click(object sender, System.EventArgs e)
+		{
+			if (openFileDialog1.ShowDialog(this) == DialogResult.OK) {
+				LoadMaterial(openFileDialog1.FileName);
+			}
+		}
+
+		private unsafe void m_buSave_Click(object sender, System.EventArgs e)
+		{
+			if (null != m_pMaterialResource) {
+				saveFileDialog1.FileName = m_pMaterialResource->GetFileName();
+				if (saveFileDialog1.ShowDialog(this) == DialogResult.OK) {
+					SaveMaterial(saveFileDialog1.FileName);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A file that is no material is reported and changes nothing.
+		/// </summary>
+		public unsafe bool LoadMaterial(string a_strFileName) {
+			eCResourceShaderMaterial_PS*	pMaterial = eCResourceShaderMaterial_PS.Load(a_strFileName);
+			if (null == pMaterial) {
+				MessageBox.Show(this, a_strFileName + " is no shader material.", "Open Material", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return(false);
+			}
+			AddMaterial(pMaterial);
+			return(true);
+		}
+
+		public unsafe void SaveMaterial(string a_strFileName) {
+			m_pMaterialResource->Save(a_strFileName);
+			m_cbMaterial.Items[m_cbMaterial.SelectedIndex] = a_strFileName;
+		}
+
+		/// <summary>
+		/// Adds the material to the combo and selects it, which shows its shader.
+		/// </summary>
+		protected unsafe void AddMaterial(eCResourceShaderMaterial_PS* a_pMaterial) {
+			m_arrMaterials.Add((int)a_pMaterial);
+			m_cbMaterial.Items.Add(a_pMaterial->GetFileName() != "" ? a_pMaterial->GetFileName() : "(new)");
+			m_cbMaterial.SelectedIndex = m_cbMaterial.Items.Count - 1;
+		}
+
+		private unsafe void m_cbMaterial_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if (m_cbMaterial.SelectedIndex >= 0 && m_pMaterialResource != (eCResourceShaderMaterial_PS*)m_arrMaterials[m_cbMaterial.SelectedIndex]) {
+				m_pMaterialResource = (eCResourceShaderMaterial_PS*)m_arrMaterials[m_cbMaterial.SelectedIndex];
+				SetShader(m_pMaterialResource->GetShader());
+				m_paMain.Enabled = true;
+			}
+		}
+
+		/// <summary>
+		/// The material's shader is replaced by a new one of the class; it takes over the end
+		/// modules of the old one.
+		/// </summary>
+		protected unsafe void NewShader(string a_strClassName) {
+			eCShaderBase*	pShader = eCShaderBase.Create(a_strClassName);
+			pShader->TakeEndModules(m_pShader);
+			m_pMaterialResource->SetShader(pShader);
+			SetShader(pShader);
+		}
+
+		/// <summary>
+		/// Adds a new element of the class to the shader; its node goes where the panel was
+		/// right-clicked and is selected.
+		/// </summary>
+		protected unsafe void NewShaderEllement(string a_strClassName) {
+			aCFormShaderNode	pFormShaderNode = new aCFormShaderNode(this);
+			pFormShaderNode.SetShaderEllement(m_pShader->AddEndModule(a_strClassName));
+			pFormShaderNode.Location = m_ptNewEllement;
+			OnShaderMoved(pFormShaderNode);
+			m_paShaderEllements.Controls.Add(pFormShaderNode);
+			SetSelectedShaderNode(pFormShaderNode);
+		}
+
+		private void menuItem3_Click(object sender, System.EventArgs e)
+		{
+			NewShader("eCShaderDefault");
+		}
+
+		private void menuItem24_Click(object sender, System.EventArgs e)
+		{
+			NewShader("eCShaderWater");
+		}
+
+		private void menuItem22_Click(object sender, System.EventArgs e)
+		{
+			NewShader("eCShaderParticle");
+		}
+
+		private void menuItemShaderSkin_Click(object sender, System.EventArgs e)
+		{
+			NewShader("eCShaderSkin");
+		}
+
+		private void menuItemShaderLeaf_Click(object sender, System.EventArgs e)
+		{
+			NewShader("eCShaderLeaf");
+		}
+
+		private void menuItem5_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCColorSrcTextureMap");
+		}
+
+		private void menuItem8_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCColorSrcConstantColor");
+		}
+
+		private void menuItem6_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCColorSrcCombiner");
+		}
+
+		private void menuItem7_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCColorSrcBlend");
+		}
+
+		private void menuItem13_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCColorSrcMask");
+		}
+
+		private void menuItem14_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCColorSrcVertexColor");
+		}
+
+		private void menuItem15_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCColorSrcEnvironmentMap");
+		}
+
+		private void menuItem21_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCColorSrcSkydomeMap");
+		}
+
+		private void menuItem17_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCTexCoordSrcScale");
+		}
+
+		private void menuItem10_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCTexCoordSrcBumpOffset");
+		}
+
+		private void menuItem12_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCTexCoordSrcUVColor");
+		}
+
+		private void menuItem11_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCTexCoordSrcScroller");
+		}
+
+		private void menuItem18_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCTexCoordSrcRotator");
+		}
+
+		private void menuItem19_Click(object sender, System.EventArgs e)
+		{
+			NewShaderEllement("eCTexCoordSrcOscillator");
+		}
+
+		/// <summary>
+		/// Reload Images: the images are read from their files again and every preview redrawn.
+		/// </summary>
+		private unsafe void button6_Click(object sender, System.EventArgs e)
+		{
+			eCShaderEllementBase.ReloadImages();
+			int	i;
+			for (i=0; i<m_paShaderEllements.Controls.Count; i++) {
+				aCFormShaderNode	pShaderNodeForm = m_paShaderEllements.Controls[i] as aCFormShaderNode;
+				if (null != pShaderNodeForm) {
+					pShaderNodeForm.GetShaderEllement()->SetPreviewDirty(true);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Draws a line from each linked source's output to the input it feeds, and while a
+		/// connection is dragged, one from the dragged input to the cursor.
+		/// </summary>
+		private unsafe void m_paShaderEllements_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		{
+			int	i, j;
+			for (i=0; i<m_paShaderEllements.Controls.Count; i++) {
+				aCFormShaderNode	pShaderNodeForm = m_paShaderEllements.Controls[i] as aCFormShaderNode;
+				if (null != pShaderNodeForm) {
+					eCShaderEllementBase*	pShaderEllement = pShaderNodeForm.GetShaderEllement();
+					for (j=0; j<pShaderEllement->GetNumInputs(); j++) {
+						aCFormShaderNode	pSourceNodeForm = FindShaderNodeOf(pShaderEllement->GetInput(j));
+						if (null != pSourceNodeForm) {
+							e.Graphics.DrawLine(SystemPens.ControlText, pSourceNodeForm.GetOutputPoint(), pShaderNodeForm.GetInputPoint(j));
+						}
+					}
+				}
+			}
+			if (IsInDrag()) {
+				e.Graphics.DrawLine(Pens.Red, m_pDragShaderNodeForm.GetInputPoint(m_iDragProxyIndex), m_paShaderEllements.PointToClient(Control.MousePosition));
+			}
+		}
+
+		/// <summary>
+		/// The end of a connection drag links the dragged input to the element under the cursor,
+		/// or unlinks it over the empty panel; a link the element refuses is dropped.
+		/// </summary>
+		private unsafe void m_paShaderEllements_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if (IsInDrag()) {
+				aCFormShaderNode		pTargetNodeForm = m_paShaderEllements.GetChildAtPoint(e.Location) as aCFormShaderNode;
+				eCShaderEllementBase*	pShaderEllement = m_pDragShaderNodeForm.GetShaderEllement();
+				if (pShaderEllement->SetInput(m_iDragProxyIndex, null != pTargetNodeForm ? pTargetNodeForm.GetShaderEllement() : null)) {
+					SetPreviewDirtyRecurse(pShaderEllement);
+				}
+				EndDrag();
+			}
+		}
+
+		/// <summary>
+		/// Keeps the point where the panel was right-clicked for the next new element.
+		/// </summary>
+		private void contextMenu1_Popup(object sender, System.EventArgs e)
+		{
+			m_ptNewEllement = m_paShaderEllements.PointToClient(Control.MousePosition);
+		}
+
+		/// <summary>
+		/// Animated elements and those fed by them get a new preview on every tick; otherwise only
+		/// dirty previews are drawn again, and nothing while the window is hidden.
+		/// </summary>
+		private unsafe void OnRunTimer_Tick(object sender, EventArgs e)
+		{
+			if (this.Visible) {
+				float	fTime = (Environment.TickCount & 0xFFFFFF) / 1000.0f;
+				int		i;
+				for (i=0; i<m_paShaderEllements.Controls.Count; i++) {
+					aCFormShaderNode	pShaderNodeForm = m_paShaderEllements.Controls[i] as aCFormShaderNode;
+					if (null != pShaderNodeForm && pShaderNodeForm.GetShaderEllement()->IsAnimated()) {
+						SetPreviewDirtyRecurse(pShaderNodeForm.GetShaderEllement());
+					}
+				}
+				for (i=0; i<m_paShaderEllements.Controls.Count; i++) {
+					aCFormShaderNode	pShaderNodeForm = m_paShaderEllements.Controls[i] as aCFormShaderNode;
+					if (null != pShaderNodeForm && pShaderNodeForm.GetShaderEllement()->IsPreviewDirty()) {
+						pShaderNodeForm.UpdatePreview(fTime);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Marks the element's preview dirty and those of all elements it feeds, up to the shader.
+		/// </summary>
+		private unsafe void SetPreviewDirtyRecurse(eCShaderEllementBase* a_pShaderEllement)
+		{
+			a_pShaderEllement->SetPreviewDirty(true);
+			int	i, j;
+			for (i=0; i<m_paShaderEllements.Controls.Count; i++) {
+				aCFormShaderNode	pShaderNodeForm = m_paShaderEllements.Controls[i] as aCFormShaderNode;
+				if (null != pShaderNodeForm) {
+					eCShaderEllementBase*	pShaderEllement = pShaderNodeForm.GetShaderEllement();
+					for (j=0; j<pShaderEllement->GetNumInputs(); j++) {
+						if (pShaderEllement->GetInput(j) == a_pShaderEllement) {
+							SetPreviewDirtyRecurse(pShaderEllement);
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Lays the elements out in columns by their distance from the shader along the links,
+		/// the shader in the rightmost column and its sources to the left of it; elements that feed
+		/// nothing get a column of their own at the left. Each keeps its size.
+		/// </summary>
+		private unsafe void ArrangeShaderEllementTreeO(eCShaderBase* a_pShader)
+		{
+			System.Collections.Generic.Dictionary<int, int>	mapColumns = new System.Collections.Generic.Dictionary<int, int>();
+			void SetColumn(eCShaderEllementBase* a_pShaderEllement, int a_iColumn) {
+				int	iColumn;
+				if (!mapColumns.TryGetValue((int)a_pShaderEllement, out iColumn) || iColumn < a_iColumn) {
+					mapColumns[(int)a_pShaderEllement] = a_iColumn;
+					for (int k=0; k<a_pShaderEllement->GetNumInputs(); k++) {
+						if (null != a_pShaderEllement->GetInput(k)) {
+							SetColumn(a_pShaderEllement->GetInput(k), a_iColumn + 1);
+						}
+					}
+				}
+			}
+			SetColumn(&a_pShader->m_Ellement, 0);
+			int	iUnlinkedColumn = System.Linq.Enumerable.Max(mapColumns.Values) + 1;
+			int	iColumnWidth = a_pShader->m_Ellement.GetViewportRect().Width;
+			int	i;
+			for (i=0; i<a_pShader->GetNumEndModules(); i++) {
+				if (!mapColumns.ContainsKey((int)a_pShader->GetEndModule(i))) {
+					mapColumns[(int)a_pShader->GetEndModule(i)] = iUnlinkedColumn;
+				}
+				iColumnWidth = Math.Max(iColumnWidth, a_pShader->GetEndModule(i)->GetViewportRect().Width);
+			}
+			int	iLastColumn = System.Linq.Enumerable.Max(mapColumns.Values);
+			int[]	arrColumnTops = new int[iLastColumn + 1];
+			foreach (System.Collections.Generic.KeyValuePair<int, int> pColumn in mapColumns) {
+				eCShaderEllementBase*	pShaderEllement = (eCShaderEllementBase*)pColumn.Key;
+				System.Drawing.Rectangle	rcEllement = pShaderEllement->GetViewportRect();
+				int	iLeft = 8 + (iLastColumn - pColumn.Value) * (iColumnWidth + 40);
+				int	iTop = 8 + arrColumnTops[pColumn.Value];
+				pShaderEllement->SetViewportRect(iLeft, iTop, iLeft + rcEllement.Width, iTop + rcEllement.Height);
+				arrColumnTops[pColumn.Value] += rcEllement.Height + 8;
+			}
+		}
+
+		/// <summary>
+		/// Places the node where its element's rectangle says, in the scrolled panel.
+		/// </summary>
+		internal unsafe void SetShaderNodeLayoutFromEllement(aCFormShaderNode a_pShaderNode)
+		{
+			System.Drawing.Point	asp_ofs = m_paShaderEllements.AutoScrollPosition;
+			eCShaderEllementBase*	pShaderEllement = a_pShaderNode.GetShaderEllement();
+			a_pShaderNode.Location = new System.Drawing.Point(pShaderEllement->m_iLeft + asp_ofs.X, pShaderEllement->m_iTop + asp_ofs.Y);
 		}
 	}
 }
