@@ -638,6 +638,7 @@ namespace Genome {
 			}
 			m_paShaderEllements.Invalidate();
 		}
+
 		// the materials that are new or loaded, in the order of m_cbMaterial
 		protected System.Collections.Generic.List<int>		m_arrMaterials = new System.Collections.Generic.List<int>();
 		// where the context menu was opened: a new element's node goes there
