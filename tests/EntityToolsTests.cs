@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Genome.Tests
@@ -24,6 +27,116 @@ namespace Genome.Tests
 			m_pForm.SelectEntityEvent += (s, e) => arrEvents.Add("select " + new string(Module1.GetText(&e.m_pSelectedEntity->m_strName)));
 			m_pForm.UnselectEntityEvent += (s, e) => arrEvents.Add("unselect " + new string(Module1.GetText(&e.m_pSelectedEntity->m_strName)));
 			return arrEvents;
+		}
+
+		private static T Field<T>(object a_pObject, string a_strName)
+		{
+			return (T)a_pObject.GetType().GetField(a_strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a_pObject);
+		}
+
+		private static void Call(object a_pObject, string a_strName, params object[] a_arrArgs)
+		{
+			a_pObject.GetType().GetMethod(a_strName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(a_pObject, a_arrArgs);
+		}
+
+		private static List<string> Items(ComboBox a_pComboBox)
+		{
+			List<string> arrItems = new List<string>();
+			foreach (object pItem in a_pComboBox.Items)
+				arrItems.Add(pItem.ToString());
+			return arrItems;
+		}
+
+		[Fact]
+		public void FindListsTheTemplatesWithEveryCheckedPropertySetAndTheText()
+		{
+			aCFormDialogTemplateEntitySelector pDialog = new aCFormDialogTemplateEntitySelector();
+			Call(pDialog, "aCFormDialogTemplateEntitySelector_Load", pDialog, EventArgs.Empty);
+			CheckedListBox pPropertySets = Field<CheckedListBox>(pDialog, "m_pCheckedListBoxPropertySets");
+			ComboBox pTemplates = Field<ComboBox>(pDialog, "m_pComboBoxTemplateEntity");
+			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
+			Assert.Equal(new[] { "Tpl_Barrel", "Tpl_Guard" }, Items(pTemplates));
+			pTemplates.Text = "Barrel";
+			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
+			Assert.Equal(new[] { "Tpl_Barrel" }, Items(pTemplates));
+			pTemplates.Text = "";
+			pPropertySets.SetItemChecked(pPropertySets.Items.IndexOf(pPropertySets.Items.Cast<object>().First(o => o.ToString() == "eCAnimation_PS")), true);
+			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
+			Assert.Equal(new[] { "Tpl_Guard" }, Items(pTemplates));
+			pTemplates.SelectedIndex = 0;
+			Call(pDialog, "m_pButtonOK_Click", null, EventArgs.Empty);
+			Assert.Equal("Tpl_Guard", pDialog.GetSelectedObject().ToString());
+		}
+
+		private static string Tree(TreeNodeCollection a_pNodes)
+		{
+			List<string> arrNodes = new List<string>();
+			foreach (TreeNode pNode in a_pNodes)
+				arrNodes.Add(pNode.Text + (pNode.Nodes.Count > 0 ? "(" + Tree(pNode.Nodes) + ")" : ""));
+			return string.Join(" ", arrNodes);
+		}
+
+		private static TreeView FindTree(Control a_pControl)
+		{
+			foreach (Control pChild in a_pControl.Controls)
+				if ((pChild as TreeView ?? FindTree(pChild)) is TreeView pTree)
+					return pTree;
+			return null;
+		}
+
+		[Fact]
+		public void TheProjectExplorerFollowsTheWorldAndGoesWithTheWindow()
+		{
+			TreeView pTree = FindTree(m_pForm);
+			Assert.Equal("Sample.world(Village(Smith It_Sword It_Apple Well) Tpl_Barrel Tpl_Guard Chest Gate(Gate_Joint_Wing Gate_Joint_Post))", Tree(pTree.Nodes));
+			m_pForm.CloseWorld();
+			Assert.Equal(0, pTree.Nodes.Count);
+			m_pForm.OpenWorld("Sample.world");
+			pTree.ContextMenu.MenuItems[0].PerformClick();
+			Assert.Equal(1, pTree.Nodes.Count);
+			m_pForm.Destroy();
+			Assert.Null(FindTree(m_pForm));
+		}
+
+		[Fact]
+		public void TheEntityListShowsTheWorldsTreeAndSearchSelectsTheNextMatch()
+		{
+			aCFormDialogEntityList pList = new aCFormDialogEntityList();
+			m_pForm.OpenWorld("Sample.world");
+			TreeView pTree = Field<TreeView>(pList, "m_tv");
+			Assert.Equal("Village(Smith It_Sword It_Apple Well) Tpl_Barrel Tpl_Guard Chest Gate(Gate_Joint_Wing Gate_Joint_Post)", Tree(pTree.Nodes));
+
+			pList.Show();
+			List<string> arrEvents = Events();
+			Field<TextBox>(pList, "m_search").Text = "It_";
+			Call(pList, "OnSearchKeyDown", null, new KeyEventArgs(Keys.Enter));
+			Call(pList, "OnSearchKeyDown", null, new KeyEventArgs(Keys.Enter));
+			Call(pList, "OnSearchKeyDown", null, new KeyEventArgs(Keys.Enter));
+			Assert.Equal(new[] { "clear", "select It_Sword", "clear", "select It_Apple", "clear", "select It_Sword" }, arrEvents);
+
+			pList.Hide();
+			m_pForm.CloseWorld();
+			Assert.Equal(0, pTree.Nodes.Count);
+		}
+
+		[Fact]
+		public void SelectEntityListsTheFilteredEntitiesAndReturnsTheDoubleClickedOne()
+		{
+			aCFormDialogEntitySelector pDialog = new aCFormDialogEntitySelector();
+			ListBox pList = Field<ListBox>(pDialog, "m_listEntities");
+			pDialog.m_filterNPCs.Checked = true;
+			pDialog.UpdateListBox();
+			Assert.Equal(new object[] { "Smith" }, pList.Items.Cast<object>());
+			pDialog.m_filterStaticEntities.Checked = true;
+			pDialog.m_filterTemplates.Checked = true;
+			pDialog.UpdateListBox();
+			Assert.Equal(new object[] { "Smith", "Tpl_Barrel", "Tpl_Guard", "Chest" }, pList.Items.Cast<object>());
+
+			pList.SelectedIndex = 3;
+			Call(pDialog, "OnListDoubleClick", null, EventArgs.Empty);
+			Assert.Equal(DialogResult.OK, pDialog.DialogResult);
+			Assert.True(pDialog.m_pCurrentEntity == Entity("Chest"));
+			pDialog.Destroy();
 		}
 
 		[Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using System.Runtime.InteropServices;
 
 namespace Genome
 {
@@ -46,6 +47,7 @@ namespace Genome
 		private System.Windows.Forms.MenuItem m_miQuest;
 		private System.Windows.Forms.MenuItem m_miNPCEditor;
 		private System.Windows.Forms.MenuItem m_miInventoryEditor;
+		private System.Windows.Forms.MenuItem m_miPhysicsAdmin;
 		private System.Windows.Forms.MenuItem m_miWorld;
 		private System.Windows.Forms.MenuItem m_miNewSectorFolder;
 		private System.Windows.Forms.MenuItem m_miNewSoundSample;
@@ -80,6 +82,8 @@ namespace Genome
 		public aCFormMainApp()
 		{
 			InitializeComponent();
+			m_pFormViewAdmin.CurrentRenderWindow.Create(this);
+			CreateProjectExplorer();
 		}
 
 		protected override void Dispose( bool disposing )
@@ -122,6 +126,7 @@ namespace Genome
 			this.m_miQuest = new System.Windows.Forms.MenuItem();
 			this.m_miNPCEditor = new System.Windows.Forms.MenuItem();
 			this.m_miInventoryEditor = new System.Windows.Forms.MenuItem();
+			this.m_miPhysicsAdmin = new System.Windows.Forms.MenuItem();
 			this.m_miWorld = new System.Windows.Forms.MenuItem();
 			this.m_miNewSectorFolder = new System.Windows.Forms.MenuItem();
 			this.m_miNewSoundSample = new System.Windows.Forms.MenuItem();
@@ -245,7 +250,8 @@ namespace Genome
 																					 this.m_miQuestList,
 																					 this.m_miQuest,
 																					 this.m_miNPCEditor,
-																					 this.m_miInventoryEditor});
+																					 this.m_miInventoryEditor,
+																					 this.m_miPhysicsAdmin});
 			this.m_miView.Text = "&View";
 			// 
 			// m_miEntityList
@@ -313,6 +319,12 @@ namespace Genome
 			this.m_miInventoryEditor.Index = 10;
 			this.m_miInventoryEditor.Text = "In&ventory Editor";
 			this.m_miInventoryEditor.Click += new System.EventHandler(this.OnViewInventoryEditor);
+			// 
+			// m_miPhysicsAdmin
+			// 
+			this.m_miPhysicsAdmin.Index = 11;
+			this.m_miPhysicsAdmin.Text = "P&hysics Admin";
+			this.m_miPhysicsAdmin.Click += new System.EventHandler(this.OnViewPhysicsAdmin);
 			// 
 			// m_miWorld
 			// 
@@ -476,6 +488,8 @@ namespace Genome
 		public void Destroy()
 		{
 			CloseWorld();
+			m_pGroupManager.Destroy();
+			DestroyProjectExplorer();
 		}
 
 		/// <summary>
@@ -551,6 +565,7 @@ namespace Genome
 			}
 			m_arrSelectedEntities.Clear();
 			gCWorld.Close();
+			Module1.ProjectExplorerRefresh(m_pProjectExplorer);
 			m_statusBar.Text = "No world";
 			this.Text = "Genome";
 		}
@@ -566,6 +581,15 @@ namespace Genome
 		/// </summary>
 		public unsafe void DoSelectEntity(eCEntity* a_pEntity, bool a_bIsMultiSelection)
 		{
+			// While the shape mode is active, a pick goes to it instead of the selection.
+			if (m_pFormViewAdmin.CurrentRenderWindow.InsertMode is aCShapeInsertMode)
+			{
+				if (SelectDummyEntityEvent != null)
+				{
+					SelectDummyEntityEvent(this, new aCSelectEntityEventArgs(a_pEntity));
+				}
+				return;
+			}
 			if (!a_bIsMultiSelection)
 			{
 				DoClearSelection();
@@ -643,12 +667,34 @@ namespace Genome
 		{
 			new aCFormGUIToolboxPreview().Show(this);
 		}
-		private void OnSelectEntityDialog(object sender, System.EventArgs e)
+		/// <summary>
+		/// The chosen entity becomes the selection.
+		/// </summary>
+		private unsafe void OnSelectEntityDialog(object sender, System.EventArgs e)
 		{
+			aCFormDialogEntitySelector pDialog = new aCFormDialogEntitySelector();
+			pDialog.m_filterStaticEntities.Checked = true;
+			pDialog.m_filterDynamicEntities.Checked = true;
+			pDialog.UpdateListBox();
+			if (pDialog.ShowDialog(this) == DialogResult.OK && pDialog.m_pCurrentEntity != null)
+			{
+				DoSelectEntity(pDialog.m_pCurrentEntity, false);
+			}
+			pDialog.Destroy();
+			pDialog.Dispose();
 		}
 
-		private void OnSelectTemplate(object sender, System.EventArgs e)
+		/// <summary>
+		/// The chosen template becomes the selection.
+		/// </summary>
+		private unsafe void OnSelectTemplate(object sender, System.EventArgs e)
 		{
+			aCFormDialogTemplateEntitySelector pDialog = new aCFormDialogTemplateEntitySelector();
+			if (pDialog.ShowDialog(this) == DialogResult.OK && pDialog.GetSelectedObject() != null && pDialog.GetSelectedObject().m_pTemplateEntity != null)
+			{
+				DoSelectEntity((eCEntity*)pDialog.GetSelectedObject().m_pTemplateEntity, false);
+			}
+			pDialog.Dispose();
 		}
 
 		private void OnNewTemplate(object sender, System.EventArgs e)
@@ -663,16 +709,72 @@ namespace Genome
 		{
 		}
 
+		private aCGroupManager m_pGroupManager = new aCGroupManager();
+
+		public aCGroupManager GroupManager
+		{
+			get
+			{
+				return m_pGroupManager;
+			}
+		}
+
 		private void OnGroupSelection(object sender, System.EventArgs e)
 		{
+			m_pGroupManager.GroupSelection();
 		}
 
 		private void OnSelectGroup(object sender, System.EventArgs e)
 		{
+			m_pGroupManager.SelectGroup();
 		}
 
+		private unsafe aCProjectExplorer* m_pProjectExplorer;
+
+		/// <summary>
+		/// The project explorer, in a panel docked at the left; every slot of it holds a GCHandle
+		/// before it is created. It shows the world that is activated, and none once it is closed.
+		/// </summary>
+		private unsafe void CreateProjectExplorer()
+		{
+			Panel pPanel = new Panel();
+			pPanel.Dock = DockStyle.Left;
+			pPanel.Width = 170;
+			this.Controls.Add(pPanel);
+			m_pProjectExplorer = (aCProjectExplorer*)Module1.@new((uint)sizeof(aCProjectExplorer));
+			for (int iSlot = 4; iSlot <= 24; iSlot += 4)
+			{
+				*(int*)((byte*)m_pProjectExplorer + iSlot) = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt32();
+			}
+			Module1.ProjectExplorerCreate(m_pProjectExplorer, pPanel);
+			WorldActivateEvent += delegate { Module1.ProjectExplorerRefresh(m_pProjectExplorer); };
+		}
+
+		private unsafe void DestroyProjectExplorer()
+		{
+			Module1.ProjectExplorerDestroy(m_pProjectExplorer);
+			Module1.FreeImageListRoot((fs*)((byte*)m_pProjectExplorer + 4));
+			Module1.FreeSecondRoot((ft*)((byte*)m_pProjectExplorer + 8));
+			Module1.FreeMenuFunctorRoot((fu*)((byte*)m_pProjectExplorer + 12));
+			Module1.FreeTreeItemRoot((fv*)((byte*)m_pProjectExplorer + 16));
+			Module1.FreePanelRoot((fw*)((byte*)m_pProjectExplorer + 20));
+			Module1.FreeParentRoot((fx*)((byte*)m_pProjectExplorer + 24));
+			Module1.delete(m_pProjectExplorer);
+		}
+
+		private aCFormDialogEntityList m_pFormEntityList;
+
+		/// <summary>
+		/// The entity list is made once, showing the open world, and hidden when closed.
+		/// </summary>
 		private void OnViewEntityList(object sender, System.EventArgs e)
 		{
+			if (m_pFormEntityList == null)
+			{
+				m_pFormEntityList = new aCFormDialogEntityList();
+				m_pFormEntityList.OnWorldActivate(this, EventArgs.Empty);
+			}
+			m_pFormEntityList.Show(this);
 		}
 
 		private void OnViewPropertySets(object sender, System.EventArgs e)
@@ -734,16 +836,58 @@ namespace Genome
 		{
 		}
 
+		private aCCircleInsertMode m_pCircleInsertMode;
+		private aCShapeInsertMode m_pShapeInsertMode;
+		private aCFormPhysicsAdmin m_pFormPhysicsAdmin;
+
+		public aCFormPhysicsAdmin FormPhysicsAdmin
+		{
+			get
+			{
+				if (m_pFormPhysicsAdmin == null)
+				{
+					m_pFormPhysicsAdmin = new aCFormPhysicsAdmin();
+				}
+				return m_pFormPhysicsAdmin;
+			}
+		}
+
+		private void OnViewPhysicsAdmin(object sender, System.EventArgs e)
+		{
+			FormPhysicsAdmin.InitListViewCurrentEntity();
+			FormPhysicsAdmin.Show(this);
+		}
+
+		private void SetInsertMode(aCInsertModeBase a_pInsertMode, System.Windows.Forms.MenuItem a_miMode)
+		{
+			m_pFormViewAdmin.CurrentRenderWindow.InsertMode = a_pInsertMode;
+			foreach (System.Windows.Forms.MenuItem miMode in m_miMode.MenuItems)
+			{
+				miMode.Checked = (miMode == a_miMode);
+			}
+		}
+
 		private void OnModeDefault(object sender, System.EventArgs e)
 		{
+			SetInsertMode(m_pFormViewAdmin.CurrentRenderWindow.DefaultInsertMode, m_miModeDefault);
 		}
 
 		private void OnModeCircle(object sender, System.EventArgs e)
 		{
+			if (m_pCircleInsertMode == null)
+			{
+				m_pCircleInsertMode = new aCCircleInsertMode();
+			}
+			SetInsertMode(m_pCircleInsertMode, m_miModeCircle);
 		}
 
 		private void OnModeShape(object sender, System.EventArgs e)
 		{
+			if (m_pShapeInsertMode == null)
+			{
+				m_pShapeInsertMode = new aCShapeInsertMode();
+			}
+			SetInsertMode(m_pShapeInsertMode, m_miModeShape);
 		}
 
 		private void OnStringTable(object sender, System.EventArgs e)
