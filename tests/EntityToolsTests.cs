@@ -88,7 +88,7 @@ namespace Genome.Tests
 		public void TheProjectExplorerFollowsTheWorldAndGoesWithTheWindow()
 		{
 			TreeView pTree = FindTree(m_pForm);
-			Assert.Equal("Sample.world(Village(Smith It_Sword It_Apple Well) Tpl_Barrel Tpl_Guard Chest Gate(Gate_Joint_Wing Gate_Joint_Post))", Tree(pTree.Nodes));
+			Assert.Equal("Sample.world(Village(Smith It_Sword It_Apple Well) Tpl_Barrel Tpl_Guard Chest Gate(Gate_Joint_Wing Gate_Joint_Post) Camp(Bed Anvil Bench GuardPost Guard))", Tree(pTree.Nodes));
 			m_pForm.CloseWorld();
 			Assert.Equal(0, pTree.Nodes.Count);
 			m_pForm.OpenWorld("Sample.world");
@@ -104,7 +104,7 @@ namespace Genome.Tests
 			aCFormDialogEntityList pList = new aCFormDialogEntityList();
 			m_pForm.OpenWorld("Sample.world");
 			TreeView pTree = Field<TreeView>(pList, "m_tv");
-			Assert.Equal("Village(Smith It_Sword It_Apple Well) Tpl_Barrel Tpl_Guard Chest Gate(Gate_Joint_Wing Gate_Joint_Post)", Tree(pTree.Nodes));
+			Assert.Equal("Village(Smith It_Sword It_Apple Well) Tpl_Barrel Tpl_Guard Chest Gate(Gate_Joint_Wing Gate_Joint_Post) Camp(Bed Anvil Bench GuardPost Guard)", Tree(pTree.Nodes));
 
 			pList.Show();
 			List<string> arrEvents = Events();
@@ -126,11 +126,11 @@ namespace Genome.Tests
 			ListBox pList = Field<ListBox>(pDialog, "m_listEntities");
 			pDialog.m_filterNPCs.Checked = true;
 			pDialog.UpdateListBox();
-			Assert.Equal(new object[] { "Smith" }, pList.Items.Cast<object>());
+			Assert.Equal(new object[] { "Smith", "Guard" }, pList.Items.Cast<object>());
 			pDialog.m_filterStaticEntities.Checked = true;
 			pDialog.m_filterTemplates.Checked = true;
 			pDialog.UpdateListBox();
-			Assert.Equal(new object[] { "Smith", "Tpl_Barrel", "Tpl_Guard", "Chest" }, pList.Items.Cast<object>());
+			Assert.Equal(new object[] { "Smith", "Tpl_Barrel", "Tpl_Guard", "Chest", "Guard" }, pList.Items.Cast<object>());
 
 			pList.SelectedIndex = 3;
 			Call(pDialog, "OnListDoubleClick", null, EventArgs.Empty);

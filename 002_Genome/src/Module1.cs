@@ -283,7 +283,7 @@ internal partial class Module1
 }
 
 [StructLayout(LayoutKind.Sequential, Size=4), DebugInfoInPDB, MiscellaneousBits(64), NativeCppClass]
-public struct bCString
+public partial struct bCString
 {
     [SpecialName]
     public static unsafe void kbo(bCString* a, bCString* b)

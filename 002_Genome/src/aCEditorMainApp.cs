@@ -71,7 +71,7 @@ internal unsafe partial class Module1
 	}
 }
 
-public static unsafe class NativeModule
+public static unsafe partial class NativeModule
 {
 	public static aCEditorMainApp* GetEditorMainApp()
 	{
@@ -79,7 +79,7 @@ public static unsafe class NativeModule
 	}
 }
 
-public static unsafe class NativeGlobals
+public static unsafe partial class NativeGlobals
 {
 	public static aCEditorMainApp* getMainApp()
 	{

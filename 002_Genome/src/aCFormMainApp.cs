@@ -507,6 +507,8 @@ namespace Genome
 		public void Create()
 		{
 			m_pFormInventory = new aCFormInventory();
+			m_pFormPropertySetAdmin = new aCFormPropertySetAdmin();
+			m_pFormPropertySetAdmin.OnEngineCreated();
 		}
 
 		/// <summary>
@@ -777,16 +779,60 @@ namespace Genome
 			m_pFormEntityList.Show(this);
 		}
 
+		private aCFormPropertySetAdmin m_pFormPropertySetAdmin;
+		private aCFormDialogPropertySetEditor m_pFormPropertySetEditor;
+		private Form m_pFormShapeInspector;
+		private aCShapeInspector m_pShapeInspector;
+
+		public aCFormPropertySetAdmin FormPropertySetAdmin
+		{
+			get
+			{
+				return m_pFormPropertySetAdmin;
+			}
+		}
+
 		private void OnViewPropertySets(object sender, System.EventArgs e)
 		{
+			ShowToolWindow(m_pFormPropertySetAdmin);
 		}
 
-		private void OnViewPropertySetEditor(object sender, System.EventArgs e)
+		/// <summary>
+		/// The PropertySet Editor shows the property sets of the entity the property-set panel shows.
+		/// </summary>
+		private unsafe void OnViewPropertySetEditor(object sender, System.EventArgs e)
 		{
+			if (m_pFormPropertySetEditor == null)
+			{
+				m_pFormPropertySetEditor = new aCFormDialogPropertySetEditor();
+				m_pFormPropertySetEditor.Create();
+			}
+			if (m_pFormPropertySetAdmin.SelectedEntity != null)
+			{
+				m_pFormPropertySetEditor.m_pPropertyInspector.SelectEntityPropertySets(m_pFormPropertySetAdmin.SelectedEntity);
+			}
+			else
+			{
+				m_pFormPropertySetEditor.m_pPropertyInspector.ClearEditor();
+			}
+			ShowToolWindow(m_pFormPropertySetEditor);
 		}
 
-		private void OnViewShapeInspector(object sender, System.EventArgs e)
+		/// <summary>
+		/// The shape inspector shows the collision shapes of the entity the property-set panel shows.
+		/// </summary>
+		private unsafe void OnViewShapeInspector(object sender, System.EventArgs e)
 		{
+			if (m_pFormShapeInspector == null)
+			{
+				m_pFormShapeInspector = new Form();
+				m_pFormShapeInspector.Text = "Shape Inspector";
+				m_pFormShapeInspector.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+				m_pShapeInspector = new aCShapeInspector();
+				m_pShapeInspector.AttachControl(m_pFormShapeInspector);
+			}
+			m_pShapeInspector.SetEntity(m_pFormPropertySetAdmin.SelectedEntity);
+			ShowToolWindow(m_pFormShapeInspector);
 		}
 
 		private void OnViewItemEditor(object sender, System.EventArgs e)

@@ -406,7 +406,7 @@ namespace Genome
 		{
 			// Selection is followed only in the default mouse mode; in other insert modes the
 			// panel keeps what it shows.
-			if( bCEMouseMode.bEM_DEFAULTMOUSE == 
+			if( aCInsertModeBase.aEClipboardMode.aEClipboardMode_None == 
 				((aCEditorMainApp*)aCEditorMainApp.Instance())->GetFormMainApp().FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.ClipboardMode )
 			{
 				if( null != a_pArgs )
@@ -448,10 +448,11 @@ namespace Genome
 		{
 		}
 
-		private void OnWorldDeactivate( object a_pSender, System.EventArgs a_pArgs )
+		private unsafe void OnWorldDeactivate( object a_pSender, System.EventArgs a_pArgs )
 		{
-			// While no world is active, the panel stays read-only until the next single selection
-			// in default mode turns editing back on.
+			// While no world is active, the panel stays empty and read-only until the next single
+			// selection in default mode turns editing back on.
+			SetEntity(null);
 			SetReadOnly(true);
 		}
 

@@ -14,6 +14,7 @@ namespace Genome
 			// picked under the previous entity; call SetShape after SetEntity.
 			eCEntityProxy.sm_RefEntity( m_pentSelectedEntity, a_pEntity );
 			m_pSelectedShape = null;
+			ShowShapes();
 		}
 		
 		/// <summary>
@@ -22,6 +23,40 @@ namespace Genome
 		unsafe public void SetShape( eCCollisionShape* a_pShape )
 		{
 			m_pSelectedShape = a_pShape;
+			ShowShapes();
+		}
+
+		/// <summary>
+		/// Shows the selected shape, or every collision shape of the entity while none is selected.
+		/// </summary>
+		unsafe private void ShowShapes()
+		{
+			aCPropertyObjectView pView = new aCPropertyObjectView();
+			eCEntity* pEntity = Module1.kim( m_pentSelectedEntity );
+			eCCollisionShape* pShape;
+			for( int i = 0; null != pEntity && null != ( pShape = eCPropertySetClasses.GetCollisionShape( pEntity, i ) ); ++i )
+			{
+				if( null == m_pSelectedShape || pShape == m_pSelectedShape )
+				{
+					pView.AddPropertyObject( pShape, "Shape " + ( i + 1 ) );
+				}
+			}
+			SelectView( pView );
+		}
+
+		/// <summary>
+		/// The entity proxy lives as long as the inspector.
+		/// </summary>
+		unsafe protected override void Create()
+		{
+			m_pentSelectedEntity = (eCEntityProxy*)bCMemoryAdmin.Alloc( (uint)sizeof( eCEntityProxy ) );
+		}
+
+		unsafe protected override void Destroy()
+		{
+			base.Destroy();
+			bCMemoryAdmin.Free( m_pentSelectedEntity );
+			m_pentSelectedEntity = null;
 		}
 
 		/// <summary>

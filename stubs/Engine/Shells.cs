@@ -24,7 +24,7 @@ public struct bCObjectBase
 /// A reference to an entity: the entity pointer at +0.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 28)]
-public struct eCEntityProxy
+public partial struct eCEntityProxy
 {
 	[FieldOffset(0)] public int m_pEntity;
 }

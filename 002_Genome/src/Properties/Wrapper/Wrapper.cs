@@ -19,6 +19,14 @@ namespace Genome.Properties.Wrapper
 
         protected string m_pstrPropertyName;
 
+        /// <summary>
+        /// Binds the wrapper to the native value it shows.
+        /// </summary>
+        unsafe public aCProperty_Enum(UInt32* a_pu32Object)
+        {
+            m_pu32Object = a_pu32Object;
+        }
+
         unsafe public override System.Type GetType()
         {
             aCFormMainApp pFormMainApp = null;
@@ -62,6 +70,7 @@ namespace Genome.Properties.Wrapper
             {
                 if (pResult != null)
                 {
+                    *m_pu32Temp = *m_pu32Object;
                     UInt32* pTemp = NativeValue;
                     *pResult = *pTemp;
 
@@ -131,7 +140,7 @@ namespace Genome.Properties.Wrapper
     }
     
     /// <summary>
-    /// Exposes a native signed 8-bit value, reported to the panel as System.Byte.
+    /// Exposes a native signed 8-bit value, reported to the panel as System.SByte.
     /// </summary>
     public class aCProperty_I8 : aCPropertyBase
     {
@@ -139,9 +148,14 @@ namespace Genome.Properties.Wrapper
         unsafe protected SByte* m_pi8Object;
         unsafe protected SByte* m_pi8Temp;
 
+        unsafe public aCProperty_I8(SByte* a_pi8Object)
+        {
+            m_pi8Object = a_pi8Object;
+        }
+
         public override System.Type GetType()
         {
-            return System.Type.GetType("System.Byte");
+            return System.Type.GetType("System.SByte");
         }
 
         unsafe public override object GetValue()
@@ -152,18 +166,19 @@ namespace Genome.Properties.Wrapper
                 return null;
             }
 
-            Byte* pResult = (Byte*)NativeGlobals.New(1u);
+            SByte* pResult = (SByte*)NativeGlobals.New(1u);
             try
             {
                 if (pResult != null)
                 {
+                    *m_pi8Temp = *m_pi8Object;
                     SByte* pTemp = NativeValue;
-                    *pResult = (Byte)(*pTemp);
+                    *pResult = *pTemp;
 
                     return *pResult;
                 }
 
-                return *((Byte*)0);
+                return *((SByte*)0);
             }
             finally
             {
@@ -223,6 +238,11 @@ namespace Genome.Properties.Wrapper
         unsafe protected Byte* m_pu8Object;
         unsafe protected Byte* m_pu8Temp;
 
+        unsafe public aCProperty_U8(Byte* a_pu8Object)
+        {
+            m_pu8Object = a_pu8Object;
+        }
+
         public override System.Type GetType()
         {
             return System.Type.GetType("System.Byte");
@@ -236,20 +256,19 @@ namespace Genome.Properties.Wrapper
                 return null;
             }
 
-            // The byte is widened into a 2-byte scratch value, so the boxed result is a UInt16
-            // holding the same number. For example, 200 is boxed as (ushort)200.
-            UInt16* pResult = (UInt16*)NativeGlobals.New(2u);
+            Byte* pResult = (Byte*)NativeGlobals.New(1u);
             try
             {
                 if (pResult != null)
                 {
+                    *m_pu8Temp = *m_pu8Object;
                     Byte* pTemp = NativeValue;
                     *pResult = *pTemp;
 
                     return *pResult;
                 }
 
-                return *((UInt16*)0);
+                return *((Byte*)0);
             }
             finally
             {
@@ -308,6 +327,11 @@ namespace Genome.Properties.Wrapper
         unsafe protected Int64* m_pi64Object;
         unsafe protected Int64* m_pi64Temp;
 
+        unsafe public aCProperty_I64(Int64* a_pi64Object)
+        {
+            m_pi64Object = a_pi64Object;
+        }
+
         public override System.Type GetType()
         {
             return System.Type.GetType("System.Int64");
@@ -328,6 +352,7 @@ namespace Genome.Properties.Wrapper
             {
                 if (pResult != null)
                 {
+                    *m_pi64Temp = *m_pi64Object;
                     Int64* pTemp = NativeValue;
                     *pResult = *pTemp;
 
@@ -392,6 +417,11 @@ namespace Genome.Properties.Wrapper
         unsafe protected UInt64* m_pu64Object;
         unsafe protected UInt64* m_pu64Temp;
 
+        unsafe public aCProperty_U64(UInt64* a_pu64Object)
+        {
+            m_pu64Object = a_pu64Object;
+        }
+
         public override System.Type GetType()
         {
             return System.Type.GetType("System.UInt64");
@@ -412,6 +442,7 @@ namespace Genome.Properties.Wrapper
             {
                 if (pResult != null)
                 {
+                    *m_pu64Temp = *m_pu64Object;
                     UInt64* pTemp = NativeValue; 
                     *pResult = *pTemp;
 

@@ -13,6 +13,11 @@ namespace Genome.Properties.Wrapper {
 		protected unsafe short* m_pi16Object;
 		protected unsafe short* m_pi16Temp;
 
+		public unsafe aCProperty_I16(short* a_pi16Object)
+		{
+			m_pi16Object = a_pi16Object;
+		}
+
         public override unsafe Type GetType() {
 			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
 			object formMainApp;
@@ -50,6 +55,7 @@ namespace Genome.Properties.Wrapper {
 			short* pi16Result;
 			try {
 				if (pi16Copy != null) {
+					*m_pi16Temp = *m_pi16Object;
 					*pi16Copy = *m_pi16Temp;
 					pi16Result = pi16Copy;
 				} else {

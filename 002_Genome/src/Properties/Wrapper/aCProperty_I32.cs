@@ -14,6 +14,11 @@ namespace Genome.Properties.Wrapper
 		protected unsafe int* m_pi32Object;
 		protected unsafe int* m_pi32Temp;
 
+		public unsafe aCProperty_I32(int* a_pi32Object)
+		{
+			m_pi32Object = a_pi32Object;
+		}
+
 		public override unsafe Type GetType()
 		{
 			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
@@ -58,6 +63,7 @@ namespace Genome.Properties.Wrapper
 			{
 				if (pi32Copy != null)
 				{
+					*m_pi32Temp = *m_pi32Object;
 					*pi32Copy = *m_pi32Temp;
 					pi32Result = pi32Copy;
 				}

@@ -15,6 +15,11 @@ namespace Genome.Properties.Wrapper
 		protected unsafe ushort* m_pu16Object;
 		protected unsafe ushort* m_pu16Temp;
 
+		public unsafe aCProperty_U16(ushort* a_pu16Object)
+		{
+			m_pu16Object = a_pu16Object;
+		}
+
 		public override unsafe Type GetType()
 		{
 			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
@@ -61,6 +66,7 @@ namespace Genome.Properties.Wrapper
 			{
 				if (pu16Copy != null)
 				{
+					*m_pu16Temp = *m_pu16Object;
 					*pu16Copy = *m_pu16Temp;
 					pu16Result = pu16Copy;
 				}

@@ -14,6 +14,15 @@ namespace Genome.Properties.Wrapper {
         protected unsafe uint* m_pu32Object;
         protected unsafe uint* m_pu32Temp;
 
+        /// <summary>
+        /// Binds the wrapper to the accessor it reads the value through; the wrapper owns it.
+        /// </summary>
+        public unsafe aCProperty_U32(PropertyAccessorU32* a_pAccessorObject)
+        {
+            m_pAccessorObject = a_pAccessorObject;
+            m_pu32Object = NativeModule.GetAccessorValue(a_pAccessorObject);
+        }
+
 
         public override unsafe Type GetType()
         {
