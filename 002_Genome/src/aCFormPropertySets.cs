@@ -85,7 +85,7 @@ namespace Genome
 		/// </summary>
 		public void Create()
 		{
-			m_arrClassNames = eCPropertySetClasses.GetClassNames();
+			m_arrClassNames = Module1.s_arrPropertySetClasses;
 		}
 
 		private aCFormPropertySetAdmin FormPropertySetAdmin
@@ -106,15 +106,12 @@ namespace Genome
 			{
 				m_pListBoxPropertySets.Items.Clear();
 				eCEntity* pEntity = FormPropertySetAdmin.SelectedEntity;
-				bCString strClassName = new bCString();
 				for( int i = 0; null != pEntity && i < m_arrClassNames.Length; ++i )
 				{
-					Module1.SetText( &strClassName, m_arrClassNames[i] );
-					if( null == Module1.kip( pEntity, &strClassName ) )
+					if( !Module1.HasPropertySet( pEntity, m_arrClassNames[i] ) )
 					{
 						m_pListBoxPropertySets.Items.Add( m_arrClassNames[i] );
 					}
-					Module1.hho( &strClassName );
 				}
 			}
 		}
@@ -124,7 +121,8 @@ namespace Genome
 			if( null != m_pListBoxPropertySets.SelectedItem )
 			{
 				eCEntity* pEntity = FormPropertySetAdmin.SelectedEntity;
-				eCPropertySetClasses.AddPropertySet( pEntity, (string)m_pListBoxPropertySets.SelectedItem );
+				string strClassName = (string)m_pListBoxPropertySets.SelectedItem;
+				Module1.AddPropertySet( pEntity, strClassName, eCPropertySetClasses.GetDefaults( strClassName ) );
 				FormPropertySetAdmin.SetEntity( pEntity );
 			}
 			Hide();

@@ -61,6 +61,7 @@ namespace Genome
 			this.m_pButtonTitle.Name = "m_pButtonTitle";
 			this.m_pButtonTitle.TabIndex = 0;
 			this.m_pButtonTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.m_pButtonTitle.UseMnemonic = false;
 			this.m_pButtonTitle.Click += new System.EventHandler(this.OnTitleClick);
 			this.m_pButtonRemove.Dock = System.Windows.Forms.DockStyle.Right;
 			this.m_pButtonRemove.FlatStyle = System.Windows.Forms.FlatStyle.Flat;

@@ -93,27 +93,19 @@ public static unsafe partial class NativeModule
 }
 
 /// <summary>
-/// The property-set classes with their declared properties: name, type (String, Enum, I8, U8,
-/// I16, U16, I32, U32, I64, U64) and default value.
+/// The declared properties of property-set classes (the classes themselves are in
+/// eCTemplateEntity.cs): name, type (String, Enum, I8, U8, I16, U16, I32, U32, I64, U64) and default
+/// value.
 /// </summary>
 public static unsafe class eCPropertySetClasses
 {
 	private static readonly string[][] s_arrClasses = {
 		new[] { "gCSector_PS", "Folder", "String", "", "Guid", "U64", "0", "LastSaved", "I64", "0" },
 		new[] { "gCNPC_PS", "Gender", "String", "Male", "Level", "I32", "1" },
-		new[] { "gCInventory_PS" },
 		new[] { "gCItem_PS", "Category", "String", "", "GoldValue", "I32", "0" },
 		new[] { "gCDamage_PS", "DamageType", "Enum", "0", "DamageAmount", "I16", "0", "Modifier", "I8", "0", "Hits", "U8", "0" },
 		new[] { "eCCollisionShape_PS", "ShapeType", "Enum", "0", "Height", "U16", "0", "Material", "U32", "0" },
 	};
-
-	public static string[] GetClassNames()
-	{
-		string[] arrNames = new string[s_arrClasses.Length];
-		for (int i = 0; i < s_arrClasses.Length; i++)
-			arrNames[i] = s_arrClasses[i][0];
-		return arrNames;
-	}
 
 	private static string[] FindClass(string a_strClassName)
 	{
@@ -136,23 +128,18 @@ public static unsafe class eCPropertySetClasses
 	}
 
 	/// <summary>
-	/// Adds a property set of the class, holding the class's properties at their defaults, to the
-	/// entity.
+	/// The names and default values of the class's declared properties, one after the other.
 	/// </summary>
-	public static eCEntityPropertySet* AddPropertySet(eCEntity* a_pEntity, string a_strClassName)
+	public static string[] GetDefaults(string a_strClassName)
 	{
-		eCEntityPropertySet* pSet = (eCEntityPropertySet*)bCMemoryAdmin.Alloc((uint)sizeof(eCEntityPropertySet));
-		Module1.SetText(&pSet->m_strClassName, a_strClassName);
 		string[] arrClass = FindClass(a_strClassName);
+		string[] arrDefaults = new string[arrClass.Length / 3 * 2];
 		for (int i = 1; i < arrClass.Length; i += 3)
 		{
-			bCString* pPair = (bCString*)bCMemoryAdmin.Alloc(8);
-			Module1.SetText(pPair, arrClass[i]);
-			Module1.SetText(pPair + 1, arrClass[i + 2]);
-			gCWorld.Append(&pSet->m_pProperties, (int)pPair);
+			arrDefaults[i / 3 * 2] = arrClass[i];
+			arrDefaults[i / 3 * 2 + 1] = arrClass[i + 2];
 		}
-		gCWorld.Append(&a_pEntity->m_pPropertySets, (int)pSet);
-		return pSet;
+		return arrDefaults;
 	}
 
 	/// <summary>

@@ -32,7 +32,7 @@ internal unsafe partial class Module1
 		"eCMesh_PS", "eCAnimation_PS", "eCParticle_PS", "gCSector_PS", "gCNPC_PS", "gCInventory_PS",
 		"gCItem_PS", "gCInteraction_PS", "gCEnclave_PS", "gCTreasureSet_PS",
 		"gCFreePoint_PS", "gCLabel_PS", "gCPlayerStart_PS", "gCSpawnpoint_PS",
-		"gCCollisionCircle_PS", "gCDynamicCollisionCircle_PS", "gCPath_PS", "gCNavZone_PS", "gCNegZone_PS", "gCPrefPath_PS", "eCJoint_PS" };
+		"gCCollisionCircle_PS", "gCDynamicCollisionCircle_PS", "gCPath_PS", "gCNavZone_PS", "gCNegZone_PS", "gCPrefPath_PS", "eCJoint_PS", "gCDamage_PS", "eCCollisionShape_PS" };
 
 	internal static int GetEntityType(eCEntity* a_pEntity)
 	{
