@@ -66,7 +66,9 @@ namespace Genome.Tests
 
 			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Smith"), true);
 			Assert.Equal("It_Sword", Field<Label>(m_pForm.FormPropertySetAdmin, "m_pLabelEntityInfo").Text);
-			m_pForm.DoClearSelection();
+			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Smith"), true);
+			Assert.Equal(3, Elements().Length);
+			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("It_Sword"), true);
 			Assert.Empty(Elements());
 
 			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("It_Sword"), false);
@@ -117,6 +119,23 @@ namespace Genome.Tests
 			PropertyDescriptor pHits = Property("gCDamage_PS", "Hits", out pView);
 			Assert.Equal(typeof(byte), pHits.PropertyType);
 			Assert.Equal((byte)200, pHits.GetValue(pView));
+		}
+
+		[Fact]
+		public void AReleasedWrapperGivesNoValue()
+		{
+			int* pi32Value = (int*)NativeGlobals.New(4u);
+			sbyte* pi8Value = (sbyte*)pi32Value;
+			*pi32Value = 7;
+			Genome.Properties.Wrapper.aCProperty_I32 pI32 = new Genome.Properties.Wrapper.aCProperty_I32(pi32Value);
+			Genome.Properties.Wrapper.aCProperty_I8 pI8 = new Genome.Properties.Wrapper.aCProperty_I8(pi8Value);
+			Assert.Equal(7, pI32.GetValue());
+			Assert.Equal((sbyte)7, pI8.GetValue());
+			pI32.Release();
+			pI8.Release();
+			Assert.Null(pI32.GetValue());
+			Assert.Null(pI8.GetValue());
+			NativeGlobals.Delete(pi32Value);
 		}
 
 		[Fact]
