@@ -404,8 +404,8 @@ namespace Genome
 
 		private unsafe void OnSelectedEntity( object a_pSender, aCSelectEntityEventArgs a_pArgs )
 		{
-			// Selection is followed only in the default mouse mode; in other insert modes the
-			// panel keeps what it shows.
+			// Selection is followed only while the default insert mode has no clipboard operation;
+			// otherwise the panel keeps what it shows.
 			if( aCInsertModeBase.aEClipboardMode.aEClipboardMode_None == 
 				((aCEditorMainApp*)aCEditorMainApp.Instance())->GetFormMainApp().FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.ClipboardMode )
 			{
