@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Genome.Tests
@@ -24,6 +27,209 @@ namespace Genome.Tests
 			m_pForm.SelectEntityEvent += (s, e) => arrEvents.Add("select " + new string(Module1.GetText(&e.m_pSelectedEntity->m_strName)));
 			m_pForm.UnselectEntityEvent += (s, e) => arrEvents.Add("unselect " + new string(Module1.GetText(&e.m_pSelectedEntity->m_strName)));
 			return arrEvents;
+		}
+
+		private static T Field<T>(object a_pObject, string a_strName)
+		{
+			return (T)a_pObject.GetType().GetField(a_strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a_pObject);
+		}
+
+		private static void Call(object a_pObject, string a_strName, params object[] a_arrArgs)
+		{
+			a_pObject.GetType().GetMethod(a_strName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(a_pObject, a_arrArgs);
+		}
+
+		private static List<string> Items(ComboBox a_pComboBox)
+		{
+			List<string> arrItems = new List<string>();
+			foreach (object pItem in a_pComboBox.Items)
+				arrItems.Add(pItem.ToString());
+			return arrItems;
+		}
+
+		[Fact]
+		public void FindListsTheTemplatesWithEveryCheckedPropertySetAndTheText()
+		{
+			aCFormDialogTemplateEntitySelector pDialog = new aCFormDialogTemplateEntitySelector();
+			Call(pDialog, "aCFormDialogTemplateEntitySelector_Load", pDialog, EventArgs.Empty);
+			CheckedListBox pPropertySets = Field<CheckedListBox>(pDialog, "m_pCheckedListBoxPropertySets");
+			ComboBox pTemplates = Field<ComboBox>(pDialog, "m_pComboBoxTemplateEntity");
+			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
+			Assert.Superset(new HashSet<string> { "Tpl_Barrel", "Tpl_Guard" }, new HashSet<string>(Items(pTemplates)));
+			Assert.DoesNotContain("Chest", Items(pTemplates));
+			pTemplates.Text = "Barrel";
+			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
+			Assert.Equal(new[] { "Tpl_Barrel" }, Items(pTemplates));
+			pTemplates.Text = "";
+			pPropertySets.SetItemChecked(pPropertySets.Items.IndexOf(pPropertySets.Items.Cast<object>().First(o => o.ToString() == "eCAnimation_PS")), true);
+			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
+			Assert.Contains("Tpl_Guard", Items(pTemplates));
+			Assert.DoesNotContain("Tpl_Barrel", Items(pTemplates));
+			pTemplates.SelectedIndex = Items(pTemplates).IndexOf("Tpl_Guard");
+			Call(pDialog, "m_pButtonOK_Click", null, EventArgs.Empty);
+			Assert.Equal("Tpl_Guard", pDialog.GetSelectedObject().ToString());
+		}
+
+		private static string Tree(TreeNodeCollection a_pNodes)
+		{
+			List<string> arrNodes = new List<string>();
+			foreach (TreeNode pNode in a_pNodes)
+				arrNodes.Add(pNode.Text + (pNode.Nodes.Count > 0 ? "(" + Tree(pNode.Nodes) + ")" : ""));
+			return string.Join(" ", arrNodes);
+		}
+
+		private static TreeView FindTree(Control a_pControl)
+		{
+			foreach (Control pChild in a_pControl.Controls)
+				if ((pChild as TreeView ?? FindTree(pChild)) is TreeView pTree)
+					return pTree;
+			return null;
+		}
+
+		[Fact]
+		public void TheProjectExplorerFollowsTheWorldAndGoesWithTheWindow()
+		{
+			TreeView pTree = FindTree(m_pForm);
+			Assert.StartsWith("Sample.world(Village(Smith It_Sword It_Apple Well) ", Tree(pTree.Nodes));
+			Assert.Contains(" Tpl_Guard ", Tree(pTree.Nodes));
+			m_pForm.CloseWorld();
+			Assert.Equal(0, pTree.Nodes.Count);
+			m_pForm.OpenWorld("Sample.world");
+			pTree.ContextMenu.MenuItems[0].PerformClick();
+			Assert.Equal(1, pTree.Nodes.Count);
+			m_pForm.Destroy();
+			Assert.Null(FindTree(m_pForm));
+		}
+
+		[Fact]
+		public void TheEntityListShowsTheWorldsTreeAndSearchSelectsTheNextMatch()
+		{
+			aCFormDialogEntityList pList = new aCFormDialogEntityList();
+			m_pForm.OpenWorld("Sample.world");
+			TreeView pTree = Field<TreeView>(pList, "m_tv");
+			Assert.StartsWith("Village(Smith It_Sword It_Apple Well) ", Tree(pTree.Nodes));
+			Assert.Contains(" Tpl_Guard ", Tree(pTree.Nodes));
+
+			pList.Show();
+			List<string> arrEvents = Events();
+			Field<TextBox>(pList, "m_search").Text = "It_";
+			Call(pList, "OnSearchKeyDown", null, new KeyEventArgs(Keys.Enter));
+			Call(pList, "OnSearchKeyDown", null, new KeyEventArgs(Keys.Enter));
+			Call(pList, "OnSearchKeyDown", null, new KeyEventArgs(Keys.Enter));
+			Assert.Equal(new[] { "clear", "select It_Sword", "clear", "select It_Apple", "clear", "select It_Sword" }, arrEvents);
+
+			pList.Hide();
+			m_pForm.CloseWorld();
+			Assert.Equal(0, pTree.Nodes.Count);
+		}
+
+		[Fact]
+		public void SelectEntityListsTheFilteredEntitiesAndReturnsTheDoubleClickedOne()
+		{
+			aCFormDialogEntitySelector pDialog = new aCFormDialogEntitySelector();
+			ListBox pList = Field<ListBox>(pDialog, "m_listEntities");
+			pDialog.m_filterNPCs.Checked = true;
+			pDialog.UpdateListBox();
+			Assert.Contains("Smith", pList.Items.Cast<string>());
+			Assert.All(pList.Items.Cast<string>(), n => Assert.True(Module1.HasPropertySet(Entity(n), "gCNPC_PS")));
+			pDialog.m_filterStaticEntities.Checked = true;
+			pDialog.m_filterTemplates.Checked = true;
+			pDialog.UpdateListBox();
+			Assert.Superset(new HashSet<string> { "Smith", "Tpl_Barrel", "Chest" }, new HashSet<string>(pList.Items.Cast<string>()));
+			Assert.DoesNotContain("It_Apple", pList.Items.Cast<string>());
+
+			pList.SelectedIndex = pList.Items.IndexOf("Chest");
+			Call(pDialog, "OnListDoubleClick", null, EventArgs.Empty);
+			Assert.Equal(DialogResult.OK, pDialog.DialogResult);
+			Assert.True(pDialog.m_pCurrentEntity == Entity("Chest"));
+			pDialog.Destroy();
+		}
+
+		/// <summary>
+		/// Runs the main window's menu handler; the modal dialog it shows is handled by a_pDialog.
+		/// </summary>
+		private void RunWithDialog(string a_strHandler, Action<Form> a_pDialog)
+		{
+			System.Windows.Forms.Timer pTimer = new System.Windows.Forms.Timer { Interval = 50 };
+			pTimer.Tick += delegate
+			{
+				foreach (Form pOpen in Application.OpenForms)
+					if (pOpen.Modal)
+					{
+						pTimer.Stop();
+						a_pDialog(pOpen);
+						return;
+					}
+			};
+			pTimer.Start();
+			Call(m_pForm, a_strHandler, null, EventArgs.Empty);
+			pTimer.Stop();
+		}
+
+		[Fact]
+		public void SelectInRangeSelectsOnlyTheEntitiesInRangeOfTheCameraPosition()
+		{
+			*(bCVector*)((float*)&Entity("Smith")->m_matWorld + 12) = new bCVector { x = 1000, y = 0, z = 0 };
+			*(bCVector*)((float*)&Entity("Well")->m_matWorld + 12) = new bCVector { x = 1000, y = 60, z = 0 };
+			m_pForm.FormViewAdmin.CurrentRenderWindow.CameraPosition = new bCVector { x = 1000, y = 0, z = 30 };
+			List<string> arrEvents = Events();
+			float[] arrWritten = null;
+			RunWithDialog("OnSelectInRange", pDialog =>
+			{
+				float* pCond = (float*)((aCFormDialogLEC_IsInRange)pDialog).m_pCond;
+				Call(pDialog, "OnGetCamPos", null, EventArgs.Empty);
+				Field<TextBox>(pDialog, "m_range").Text = "50.5";
+				Field<Button>(pDialog, "m_btOK").PerformClick();
+				arrWritten = new[] { pCond[2], pCond[3], pCond[4], pCond[5] };
+			});
+			Assert.Equal(new[] { 1000f, 0f, 30f, 50.5f }, arrWritten);
+			Assert.Equal(new[] { "clear", "select Smith" }, arrEvents);
+		}
+
+		[Fact]
+		public void SelectByEntityTypeSelectsTheTemplates()
+		{
+			List<string> arrEvents = Events();
+			RunWithDialog("OnSelectByEntityType", pDialog =>
+			{
+				Field<ComboBox>(pDialog, "m_type").SelectedIndex = 2;
+				Field<Button>(pDialog, "m_btOK").PerformClick();
+			});
+			Assert.Contains("select Tpl_Guard", arrEvents);
+			Assert.DoesNotContain("select Chest", arrEvents);
+		}
+
+		private static aCFormNewTemplate NewTemplate(string a_strName, string a_strTab)
+		{
+			aCFormNewTemplate pForm = new aCFormNewTemplate();
+			Field<TextBox>(pForm, "m_pTextBoxTemplateName").Text = a_strName;
+			TabControl pTabs = Field<TabControl>(pForm, "m_pTabControlComponents");
+			pTabs.SelectedTab = pTabs.TabPages.Cast<TabPage>().First(t => t.Text == a_strTab);
+			return pForm;
+		}
+
+		[Fact]
+		public void ANewTemplateIsListedBySelectTemplateAndSurvivesSaveAndOpen()
+		{
+			aCFormNewTemplate pForm = NewTemplate("Tpl_Empty", "Empty");
+			Assert.Contains("PlayerStart", Items(Field<ComboBox>(pForm, "m_pComboBoxInsertTypes")));
+			pForm.m_pButtonCreateNewTemplate_Click(null, EventArgs.Empty);
+			aCFormDialogTemplateEntitySelector pDialog = new aCFormDialogTemplateEntitySelector();
+			Field<ComboBox>(pDialog, "m_pComboBoxTemplateEntity").Text = "Empty";
+			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
+			Assert.Equal(new[] { "Tpl_Empty" }, Items(Field<ComboBox>(pDialog, "m_pComboBoxTemplateEntity")));
+
+			pForm = NewTemplate("Tpl_Spawn", "Labels");
+			CheckedListBox pLabels = Field<CheckedListBox>(pForm, "m_pCheckedListBoxLabel");
+			pLabels.SetItemChecked(pLabels.Items.IndexOf("PlayerStart"), true);
+			pForm.m_pButtonCreateNewTemplate_Click(null, EventArgs.Empty);
+			string strFile = System.IO.Path.GetTempFileName();
+			gCWorld.Save(Externals.GetCurrentWorld(), strFile);
+			m_pForm.OpenWorld(strFile);
+			Assert.Equal(Module1.EntityType_Template, Module1.GetEntityType(Entity("Tpl_Spawn")));
+			Assert.True(Module1.HasPropertySet(Entity("Tpl_Spawn"), "gCPlayerStart_PS"));
+			Assert.Equal(0, Entity("Tpl_Empty")->m_iPropertySetCount);
+			System.IO.File.Delete(strFile);
 		}
 
 		[Fact]
