@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using System.Runtime.InteropServices;
 
 namespace Genome
 {
@@ -81,6 +82,7 @@ namespace Genome
 		public aCFormMainApp()
 		{
 			InitializeComponent();
+			CreateProjectExplorer();
 			m_pFormViewAdmin.CurrentRenderWindow.Create(this);
 		}
 
@@ -486,6 +488,7 @@ namespace Genome
 		public void Destroy()
 		{
 			CloseWorld();
+			DestroyProjectExplorer();
 			m_pGroupManager.Destroy();
 		}
 
@@ -562,6 +565,7 @@ namespace Genome
 			}
 			m_arrSelectedEntities.Clear();
 			gCWorld.Close();
+			Module1.ProjectExplorerRefresh(m_pProjectExplorer);
 			m_statusBar.Text = "No world";
 			this.Text = "Genome";
 		}
@@ -678,8 +682,21 @@ namespace Genome
 		{
 			new aCFormGUIToolboxPreview().Show(this);
 		}
-		private void OnSelectEntityDialog(object sender, System.EventArgs e)
+		/// <summary>
+		/// The chosen entity becomes the selection.
+		/// </summary>
+		private unsafe void OnSelectEntityDialog(object sender, System.EventArgs e)
 		{
+			aCFormDialogEntitySelector pDialog = new aCFormDialogEntitySelector();
+			pDialog.m_filterStaticEntities.Checked = true;
+			pDialog.m_filterDynamicEntities.Checked = true;
+			pDialog.UpdateListBox();
+			if (pDialog.ShowDialog(this) == DialogResult.OK && pDialog.m_pCurrentEntity != null)
+			{
+				DoSelectEntity(pDialog.m_pCurrentEntity, false);
+			}
+			pDialog.Destroy();
+			pDialog.Dispose();
 		}
 
 		/// <summary>
@@ -727,8 +744,52 @@ namespace Genome
 			m_pGroupManager.SelectGroup();
 		}
 
+		private unsafe aCProjectExplorer* m_pProjectExplorer;
+
+		/// <summary>
+		/// The project explorer, in a panel docked at the left; every slot of it holds a GCHandle
+		/// before it is created. It shows the world that is activated, and none once it is closed.
+		/// </summary>
+		private unsafe void CreateProjectExplorer()
+		{
+			Panel pPanel = new Panel();
+			pPanel.Dock = DockStyle.Left;
+			pPanel.Width = 170;
+			this.Controls.Add(pPanel);
+			m_pProjectExplorer = (aCProjectExplorer*)Module1.@new((uint)sizeof(aCProjectExplorer));
+			for (int iSlot = 4; iSlot <= 24; iSlot += 4)
+			{
+				*(int*)((byte*)m_pProjectExplorer + iSlot) = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt32();
+			}
+			Module1.ProjectExplorerCreate(m_pProjectExplorer, pPanel);
+			WorldActivateEvent += delegate { Module1.ProjectExplorerRefresh(m_pProjectExplorer); };
+		}
+
+		private unsafe void DestroyProjectExplorer()
+		{
+			Module1.ProjectExplorerDestroy(m_pProjectExplorer);
+			Module1.FreeImageListRoot((fs*)((byte*)m_pProjectExplorer + 4));
+			Module1.FreeSecondRoot((ft*)((byte*)m_pProjectExplorer + 8));
+			Module1.FreeMenuFunctorRoot((fu*)((byte*)m_pProjectExplorer + 12));
+			Module1.FreeTreeItemRoot((fv*)((byte*)m_pProjectExplorer + 16));
+			Module1.FreePanelRoot((fw*)((byte*)m_pProjectExplorer + 20));
+			Module1.FreeParentRoot((fx*)((byte*)m_pProjectExplorer + 24));
+			Module1.delete(m_pProjectExplorer);
+		}
+
+		private aCFormDialogEntityList m_pFormEntityList;
+
+		/// <summary>
+		/// The entity list is made once, showing the open world, and hidden when closed.
+		/// </summary>
 		private void OnViewEntityList(object sender, System.EventArgs e)
 		{
+			if (m_pFormEntityList == null)
+			{
+				m_pFormEntityList = new aCFormDialogEntityList();
+				m_pFormEntityList.OnWorldActivate(this, EventArgs.Empty);
+			}
+			m_pFormEntityList.Show(this);
 		}
 
 		private void OnViewPropertySets(object sender, System.EventArgs e)
