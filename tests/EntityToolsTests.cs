@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -36,7 +37,7 @@ namespace Genome.Tests
 
 		private static void Call(object a_pObject, string a_strName, params object[] a_arrArgs)
 		{
-			a_pObject.GetType().GetMethod(a_strName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(a_pObject, a_arrArgs);
+			a_pObject.GetType().GetMethod(a_strName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Invoke(a_pObject, a_arrArgs);
 		}
 
 		private static List<string> Items(ComboBox a_pComboBox)
@@ -142,6 +143,9 @@ namespace Genome.Tests
 			Call(pDialog, "OnListDoubleClick", null, EventArgs.Empty);
 			Assert.Equal(DialogResult.OK, pDialog.DialogResult);
 			Assert.True(pDialog.m_pCurrentEntity == Entity("Chest"));
+			pDialog.DialogResult = DialogResult.Cancel;
+			Call(pDialog, "OnClosing", null, new CancelEventArgs());
+			Assert.True(pDialog.m_pCurrentEntity == null);
 			pDialog.Destroy();
 		}
 
@@ -230,6 +234,16 @@ namespace Genome.Tests
 			Assert.True(Module1.HasPropertySet(Entity("Tpl_Spawn"), "gCPlayerStart_PS"));
 			Assert.Equal(0, Entity("Tpl_Empty")->m_iPropertySetCount);
 			System.IO.File.Delete(strFile);
+		}
+
+		[Fact]
+		public void WithoutAWorldTheToolsThatChangeItShowNoDialog()
+		{
+			m_pForm.CloseWorld();
+			List<string> arrShown = new List<string>();
+			foreach (string strHandler in new[] { "OnNewTemplate", "OnSelectByEntityType", "OnSelectInRange" })
+				RunWithDialog(strHandler, pDialog => { arrShown.Add(pDialog.Text); pDialog.Close(); });
+			Assert.Empty(arrShown);
 		}
 
 		[Fact]
