@@ -82,8 +82,8 @@ namespace Genome
 		public aCFormMainApp()
 		{
 			InitializeComponent();
-			CreateProjectExplorer();
 			m_pFormViewAdmin.CurrentRenderWindow.Create(this);
+			CreateProjectExplorer();
 		}
 
 		protected override void Dispose( bool disposing )
@@ -488,8 +488,8 @@ namespace Genome
 		public void Destroy()
 		{
 			CloseWorld();
-			DestroyProjectExplorer();
 			m_pGroupManager.Destroy();
+			DestroyProjectExplorer();
 		}
 
 		/// <summary>
@@ -864,6 +864,7 @@ namespace Genome
 				if (m_pFormPhysicsAdmin == null)
 				{
 					m_pFormPhysicsAdmin = new aCFormPhysicsAdmin();
+					SelectEntityEvent += delegate { m_pFormPhysicsAdmin.InitListViewCurrentEntity(); };
 				}
 				return m_pFormPhysicsAdmin;
 			}
