@@ -82,8 +82,8 @@ namespace Genome
 		public aCFormMainApp()
 		{
 			InitializeComponent();
-			m_pFormViewAdmin.CurrentRenderWindow.Create(this);
 			CreateProjectExplorer();
+			m_pFormViewAdmin.CurrentRenderWindow.Create(this);
 		}
 
 		protected override void Dispose( bool disposing )
@@ -488,8 +488,8 @@ namespace Genome
 		public void Destroy()
 		{
 			CloseWorld();
-			m_pGroupManager.Destroy();
 			DestroyProjectExplorer();
+			m_pGroupManager.Destroy();
 		}
 
 		/// <summary>
