@@ -507,6 +507,8 @@ namespace Genome
 		public void Create()
 		{
 			m_pFormInventory = new aCFormInventory();
+			m_pFormPropertySetAdmin = new aCFormPropertySetAdmin();
+			m_pFormPropertySetAdmin.OnEngineCreated();
 		}
 
 		/// <summary>
@@ -712,16 +714,73 @@ namespace Genome
 			pDialog.Dispose();
 		}
 
-		private void OnNewTemplate(object sender, System.EventArgs e)
+		/// <summary>
+		/// The new template goes into the open world.
+		/// </summary>
+		private unsafe void OnNewTemplate(object sender, System.EventArgs e)
 		{
+			if (Externals.GetCurrentWorld() == null)
+			{
+				return;
+			}
+			aCFormNewTemplate pFormNewTemplate = new aCFormNewTemplate();
+			pFormNewTemplate.ShowDialog(this);
+			pFormNewTemplate.Dispose();
 		}
 
-		private void OnSelectByEntityType(object sender, System.EventArgs e)
+		private unsafe delegate bool aCEntityTest(eCEntity* a_pEntity);
+
+		/// <summary>
+		/// The selection becomes the world's entities that pass the test, each selected through the
+		/// logical editor's Select operation.
+		/// </summary>
+		private unsafe void SelectWhere(aCEntityTest a_pTest)
 		{
+			gCWorld* pWorld = Externals.GetCurrentWorld();
+			aCLEOperation_Select* pSelect = (aCLEOperation_Select*)Module1.@new((uint)sizeof(aCLEOperation_Select));
+			DoClearSelection();
+			for (int i = 0; i < pWorld->m_iEntityCount; i++)
+			{
+				if (a_pTest(pWorld->GetEntityAt(i)))
+				{
+					Module1.her(pSelect, pWorld->GetEntityAt(i));
+				}
+			}
+			Module1.delete(pSelect);
 		}
 
-		private void OnSelectInRange(object sender, System.EventArgs e)
+		private unsafe void OnSelectByEntityType(object sender, System.EventArgs e)
 		{
+			if (Externals.GetCurrentWorld() == null)
+			{
+				return;
+			}
+			aCLECondition_IsEntityType* pCond = Module1.Construct((aCLECondition_IsEntityType*)Module1.@new((uint)sizeof(aCLECondition_IsEntityType)));
+			aCFormDialogLEC_IsEntityType pDialog = new aCFormDialogLEC_IsEntityType();
+			pDialog.m_pCond = pCond;
+			if (pDialog.ShowDialog(this) == DialogResult.OK)
+			{
+				SelectWhere(delegate(eCEntity* a_pEntity) { return Module1.Test(pCond, a_pEntity); });
+			}
+			pDialog.Dispose();
+			Module1.delete(pCond);
+		}
+
+		private unsafe void OnSelectInRange(object sender, System.EventArgs e)
+		{
+			if (Externals.GetCurrentWorld() == null)
+			{
+				return;
+			}
+			aCLECondition_IsInRange* pCond = Module1.Construct((aCLECondition_IsInRange*)Module1.@new((uint)sizeof(aCLECondition_IsInRange)));
+			aCFormDialogLEC_IsInRange pDialog = new aCFormDialogLEC_IsInRange();
+			pDialog.m_pCond = pCond;
+			if (pDialog.ShowDialog(this) == DialogResult.OK)
+			{
+				SelectWhere(delegate(eCEntity* a_pEntity) { return Module1.Test(pCond, a_pEntity); });
+			}
+			pDialog.Dispose();
+			Module1.delete(pCond);
 		}
 
 		private aCGroupManager m_pGroupManager = new aCGroupManager();
@@ -792,16 +851,60 @@ namespace Genome
 			m_pFormEntityList.Show(this);
 		}
 
+		private aCFormPropertySetAdmin m_pFormPropertySetAdmin;
+		private aCFormDialogPropertySetEditor m_pFormPropertySetEditor;
+		private Form m_pFormShapeInspector;
+		private aCShapeInspector m_pShapeInspector;
+
+		public aCFormPropertySetAdmin FormPropertySetAdmin
+		{
+			get
+			{
+				return m_pFormPropertySetAdmin;
+			}
+		}
+
 		private void OnViewPropertySets(object sender, System.EventArgs e)
 		{
+			ShowToolWindow(m_pFormPropertySetAdmin);
 		}
 
-		private void OnViewPropertySetEditor(object sender, System.EventArgs e)
+		/// <summary>
+		/// The PropertySet Editor shows the property sets of the entity the property-set panel shows.
+		/// </summary>
+		private unsafe void OnViewPropertySetEditor(object sender, System.EventArgs e)
 		{
+			if (m_pFormPropertySetEditor == null)
+			{
+				m_pFormPropertySetEditor = new aCFormDialogPropertySetEditor();
+				m_pFormPropertySetEditor.Create();
+			}
+			if (m_pFormPropertySetAdmin.SelectedEntity != null)
+			{
+				m_pFormPropertySetEditor.m_pPropertyInspector.SelectEntityPropertySets(m_pFormPropertySetAdmin.SelectedEntity);
+			}
+			else
+			{
+				m_pFormPropertySetEditor.m_pPropertyInspector.ClearEditor();
+			}
+			ShowToolWindow(m_pFormPropertySetEditor);
 		}
 
-		private void OnViewShapeInspector(object sender, System.EventArgs e)
+		/// <summary>
+		/// The shape inspector shows the collision shapes of the entity the property-set panel shows.
+		/// </summary>
+		private unsafe void OnViewShapeInspector(object sender, System.EventArgs e)
 		{
+			if (m_pFormShapeInspector == null)
+			{
+				m_pFormShapeInspector = new Form();
+				m_pFormShapeInspector.Text = "Shape Inspector";
+				m_pFormShapeInspector.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+				m_pShapeInspector = new aCShapeInspector();
+				m_pShapeInspector.AttachControl(m_pFormShapeInspector);
+			}
+			m_pShapeInspector.SetEntity(m_pFormPropertySetAdmin.SelectedEntity);
+			ShowToolWindow(m_pFormShapeInspector);
 		}
 
 		private void OnViewItemEditor(object sender, System.EventArgs e)
@@ -862,6 +965,7 @@ namespace Genome
 				if (m_pFormPhysicsAdmin == null)
 				{
 					m_pFormPhysicsAdmin = new aCFormPhysicsAdmin();
+					SelectEntityEvent += delegate { m_pFormPhysicsAdmin.InitListViewCurrentEntity(); };
 				}
 				return m_pFormPhysicsAdmin;
 			}
@@ -913,12 +1017,31 @@ namespace Genome
 		{
 		}
 
+		private aCFormGUIEditor m_pFormGUIEditor;
+
+		public aCFormGUIEditor FormGUIEditor
+		{
+			get
+			{
+				if (m_pFormGUIEditor == null)
+					m_pFormGUIEditor = new aCFormGUIEditor();
+				return m_pFormGUIEditor;
+			}
+		}
+
+		public aCFormGUIToolboxProperties FormGUIProperties
+		{
+			get { return FormGUIEditor.FormProperties; }
+		}
+
 		private void OnGUIEditor(object sender, System.EventArgs e)
 		{
+			FormGUIEditor.Show(this);
 		}
 
 		private void OnGUIProperties(object sender, System.EventArgs e)
 		{
+			FormGUIProperties.Show(this);
 		}
 	}
 }
