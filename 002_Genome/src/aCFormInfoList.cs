@@ -56,8 +56,7 @@ namespace Genome
 			aCFormMainApp MainForm = aCApplication.MainForm;
 			MainForm.WorldActivateEvent += new WorldActivatedEventHandler(OnWorldActivate);
 			MainForm.WorldDeactivateEvent += new WorldDeactivatedEventHandler(OnWorldDeactivate);
-			// Selecting the first filter kind here; OnFilterChanged is not hooked to this combo
-			// box, so changing the kind does not refresh on its own.
+			// Selecting the first filter kind here; OnFilterChanged refreshes when the kind changes.
 			m_cbFilter.SelectedIndex = 0;
 			return true;
 		}
@@ -236,7 +235,7 @@ namespace Genome
 			// m_ilTreeView
 			// 
 			this.m_ilTreeView.ImageSize = new System.Drawing.Size(16, 16);
-			this.m_ilTreeView.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("m_ilTreeView.ImageStream")));
+			this.m_ilTreeView.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
 			this.m_ilTreeView.TransparentColor = System.Drawing.Color.Transparent;
 			// 
 			// m_sortNPC
@@ -320,6 +319,7 @@ namespace Genome
 			this.m_cbFilter.Name = "m_cbFilter";
 			this.m_cbFilter.Size = new System.Drawing.Size(144, 21);
 			this.m_cbFilter.TabIndex = 5;
+			this.m_cbFilter.SelectedIndexChanged += new System.EventHandler(this.OnFilterChanged);
 			// 
 			// label2
 			// 
@@ -768,6 +768,332 @@ namespace Genome
 		unsafe private void OnInvertFilter(object sender, System.EventArgs e)
 		{
 			RefreshList();
+		}
+
+		//
+		// Info manager
+		//
+		unsafe public gCInfoManager* GetInfoManager()
+		{
+			return gCInfoManager.GetInstance();
+		}
+
+		/// <summary>
+		/// Rebuilds the tree from the info manager: the infos that pass the filter, sorted by NPC or
+		/// quest (manager order within equal keys), under folder nodes built from their paths. The
+		/// selected info stays selected.
+		/// </summary>
+		unsafe public void RefreshList()
+		{
+			gCInfo_PS* pInfoSelected = this.GetInfoForNode(m_treeView.SelectedNode);
+			m_treeView.BeginUpdate();
+			m_treeView.Nodes.Clear();
+			gCInfoManager* pManager = this.GetInfoManager();
+			if (null != pManager)
+			{
+				no* pInfos = (no*) &pManager->m_pInfos;
+				System.Collections.Generic.List<int> arrInfos = new System.Collections.Generic.List<int>();
+				for (int iInfo = 0; iInfo < Module1.fxp(pInfos); ++iInfo)
+				{
+					// The slots are 4 bytes wide, so they are read as ints.
+					int pInfo = *(int*) Module1.fxq(pInfos, iInfo);
+					if (this.IsInfoInFilter((gCInfo_PS*) pInfo))
+					{
+						arrInfos.Add(pInfo);
+					}
+				}
+				foreach (int pInfo in System.Linq.Enumerable.OrderBy(arrInfos, p => this.GetSortKey((gCInfo_PS*) p), StringComparer.OrdinalIgnoreCase))
+				{
+					TreeNodeCollection pCollection = this.GetFolderNode(new string(Module1.GetText(Externals.GetInfoPathBuffer((gCInfo_PS*) pInfo))), true);
+					TreeNode pNode = new TreeNode(this.GetTextForInfo((gCInfo_PS*) pInfo), 1, 1);
+					this.SetInfoForNode(pNode, (gCInfo_PS*) pInfo);
+					pCollection.Add(pNode);
+				}
+			}
+			m_treeView.ExpandAll();
+			m_treeView.SelectedNode = this.GetNodeForInfo(pInfoSelected, m_treeView.Nodes);
+			m_treeView.EndUpdate();
+		}
+
+		unsafe private string GetSortKey(gCInfo_PS* a_pInfo)
+		{
+			return new string(Module1.GetText(m_sortQuest.Checked ? &a_pInfo->m_strQuest : &a_pInfo->mOwner));
+		}
+
+		unsafe private string GetTextForInfo(gCInfo_PS* a_pInfo)
+		{
+			string strKey = this.GetSortKey(a_pInfo);
+			string strName = new string(Module1.GetText(&a_pInfo->m_strName));
+			return strKey.Length > 0 ? strKey + ": " + strName : strName;
+		}
+
+		/// <summary>
+		/// The nodes below the folder of the given path ("a/b"), made on the way when a_bCreate.
+		/// </summary>
+		private TreeNodeCollection GetFolderNode(string a_strPath, bool a_bCreate)
+		{
+			TreeNodeCollection pCollection = m_treeView.Nodes;
+			foreach (string strFolder in a_strPath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				TreeNode pFolder = null;
+				foreach (TreeNode pNode in pCollection)
+				{
+					if (null == pNode.Tag && pNode.Text == strFolder)
+					{
+						pFolder = pNode;
+					}
+				}
+				if (null == pFolder)
+				{
+					pFolder = new TreeNode(strFolder, 0, 0);
+					pCollection.Add(pFolder);
+				}
+				pCollection = pFolder.Nodes;
+			}
+			return pCollection;
+		}
+
+		/// <summary>
+		/// True when a field of the filter kind contains the filter text ("-" or empty: every info),
+		/// the other way round when Invert Filter is checked.
+		/// </summary>
+		unsafe private bool IsInfoInFilter(gCInfo_PS* a_pInfo)
+		{
+			string strFilter = m_filter.Text;
+			if (strFilter.Length == 0 || strFilter == "-")
+			{
+				return true;
+			}
+			System.Collections.Generic.List<string> arrFields = new System.Collections.Generic.List<string>();
+			switch (m_cbFilter.SelectedIndex)
+			{
+				case 0: arrFields.Add(new string(Module1.GetText(&a_pInfo->mOwner))); break;
+				case 1: arrFields.Add(new string(Module1.GetText(&a_pInfo->m_strQuest))); break;
+				case 3: arrFields.Add(new string(Module1.GetText(&a_pInfo->m_strText))); break;
+				case 9: arrFields.Add(new string(Module1.GetText(&a_pInfo->m_strInfoType))); break;
+				case 2:
+				case 10:
+					for (int i = 0; i < a_pInfo->m_iConditionCount; ++i)
+					{
+						bCString* pCondition = gCInfoManager.GetConditionAt(a_pInfo, i);
+						if (m_cbFilter.SelectedIndex == 10)
+						{
+							arrFields.Add(new string(Module1.GetText(pCondition)));
+						}
+						else if (new string(Module1.GetText(pCondition)) == "PlayerKnows")
+						{
+							arrFields.Add(new string(Module1.GetText(pCondition + 1)));
+						}
+					}
+					break;
+				default:
+					// Command, Entity 1, Entity 2, ID 1, ID 2: the fields of the script lines
+					for (int i = 0; i < a_pInfo->m_iScriptCount; ++i)
+					{
+						arrFields.Add(new string(Module1.GetText(gCInfoManager.GetScriptLineAt(a_pInfo, i) + m_cbFilter.SelectedIndex - 4)));
+					}
+					break;
+			}
+			bool bMatch = arrFields.Exists(str => str.IndexOf(strFilter, StringComparison.OrdinalIgnoreCase) >= 0);
+			return bMatch != m_invertFilter.Checked;
+		}
+
+		/// <summary>
+		/// A new info in the info manager. When a_bSelect, it goes into the selected folder and is
+		/// shown selected in the list and in the info form.
+		/// </summary>
+		unsafe public gCInfo_PS* AddInfo(bool a_bSelect)
+		{
+			gCInfoManager* pManager = this.GetInfoManager();
+			if (null == pManager)
+			{
+				return (null);
+			}
+			gCInfo_PS* pInfo = gCInfoManager.AddInfo(pManager);
+			Module1.SetText(&pInfo->m_strName, "NewInfo" + pManager->m_iInfoCount);
+			if (a_bSelect)
+			{
+				TreeNode pFolder = m_treeView.SelectedNode;
+				if (null != pFolder && null != pFolder.Tag)
+				{
+					pFolder = pFolder.Parent;
+				}
+				TreeNode pNode = new TreeNode();
+				this.SetInfoForNode(pNode, pInfo);
+				(null == pFolder ? m_treeView.Nodes : pFolder.Nodes).Add(pNode);
+				this.UpdateInfoPaths(pNode);
+				this.RefreshList();
+				this.SelectInfo(pInfo);
+			}
+			return (pInfo);
+		}
+
+		unsafe public void SaveInfo(gCInfo_PS* a_pInfo)
+		{
+			TreeNode pNode = this.GetNodeForInfo(a_pInfo, m_treeView.Nodes);
+			if (null != pNode)
+			{
+				pNode.Text = this.GetTextForInfo(a_pInfo);
+			}
+		}
+
+		/// <summary>
+		/// Moves the node into the folder node it was dropped on (no node: the top level) and
+		/// rewrites the paths of the infos it holds.
+		/// </summary>
+		private void MoveNode(TreeNode a_pNode, TreeNode a_pTarget)
+		{
+			if (null == a_pNode || a_pNode == a_pTarget || a_pNode.Parent == a_pTarget || IsTreeNodeReadOnly(a_pNode))
+			{
+				return;
+			}
+			for (TreeNode pParent = a_pTarget; null != pParent; pParent = pParent.Parent)
+			{
+				if (null != pParent.Tag || pParent == a_pNode)
+				{
+					return;
+				}
+			}
+			a_pNode.Remove();
+			(null == a_pTarget ? m_treeView.Nodes : a_pTarget.Nodes).Add(a_pNode);
+			this.UpdateInfoPaths(a_pNode);
+		}
+
+		/// <summary>
+		/// No node, a read-only info, or a folder that holds one.
+		/// </summary>
+		unsafe private bool IsTreeNodeReadOnly(TreeNode a_pNode)
+		{
+			if (null == a_pNode)
+			{
+				return true;
+			}
+			gCInfo_PS* pInfo = this.GetInfoForNode(a_pNode);
+			if (null != pInfo)
+			{
+				return pInfo->m_bReadOnly != 0;
+			}
+			foreach (TreeNode pChild in a_pNode.Nodes)
+			{
+				if (IsTreeNodeReadOnly(pChild))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// The info being left by a user's selection is saved.
+		/// </summary>
+		unsafe private void OnTVBeforeSelect(object sender, TreeViewCancelEventArgs e)
+		{
+			gCInfo_PS* pInfo = this.GetInfoForNode(m_treeView.SelectedNode);
+			if (null != pInfo && (e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard))
+			{
+				this.SaveInfo(pInfo);
+			}
+		}
+
+		unsafe private void OnMIRemove(object sender, System.EventArgs e)
+		{
+			gCInfo_PS* pInfo = this.GetInfoForNode(m_pContextMenuTreeNode);
+			if (null != pInfo && !IsTreeNodeReadOnly(m_pContextMenuTreeNode))
+			{
+				aCApplication.MainForm.FormInfo.SetInfo(null);
+				this.RemoveInfo(pInfo);
+				gCInfoManager.RemoveInfo(this.GetInfoManager(), pInfo);
+			}
+		}
+
+		unsafe private void OnMICheckOut(object sender, System.EventArgs e)
+		{
+			gCInfo_PS* pInfo = this.GetInfoForNode(m_pContextMenuTreeNode);
+			if (null != pInfo)
+			{
+				pInfo->m_bReadOnly = 0;
+				this.SaveInfo(pInfo);
+				aCApplication.MainForm.FormInfo.SetDialogFromInfo();
+			}
+		}
+
+		/// <summary>
+		/// Adds the entered folder (slashes make sub folders) below the folder of the node the menu
+		/// was opened on; it keeps no info until one is dragged onto it.
+		/// </summary>
+		private void OnMICreateFolder(object sender, System.EventArgs e)
+		{
+			aCFormDialogSectorAdminCreateFolder aForm = new aCFormDialogSectorAdminCreateFolder();
+			if (aForm.ShowDialog(this) == DialogResult.OK && null != aForm.strResult)
+			{
+				TreeNode pFolder = m_pContextMenuTreeNode;
+				if (null != pFolder && null != pFolder.Tag)
+				{
+					pFolder = pFolder.Parent;
+				}
+				TreeNodeCollection pCollection = null == pFolder ? m_treeView.Nodes : pFolder.Nodes;
+				foreach (string strFolder in aForm.strResult.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					TreeNode pNode = new TreeNode(strFolder, 0, 0);
+					pCollection.Add(pNode);
+					pNode.EnsureVisible();
+					pCollection = pNode.Nodes;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Lists the infos whose owner is no entity of the world, or whose quest or PlayerKnows game
+		/// event the world does not hold.
+		/// </summary>
+		unsafe private void OnMIValidate(object sender, System.EventArgs e)
+		{
+			gCInfoManager* pManager = this.GetInfoManager();
+			gCWorld* pWorld = Externals.GetCurrentWorld();
+			if (null == pManager || null == pWorld)
+			{
+				return;
+			}
+			System.Collections.Generic.List<string> arrKnown = new System.Collections.Generic.List<string>();
+			for (int i = 0; i < pWorld->m_iEntityCount; ++i)
+			{
+				arrKnown.Add("NPC " + new string(Module1.GetText(&pWorld->GetEntityAt(i)->m_strName)));
+			}
+			for (int i = 0; i < pManager->m_iQuestCount; ++i)
+			{
+				arrKnown.Add("Quest " + new string(Module1.GetText(&pManager->GetQuestAt(i)->m_strName)));
+			}
+			for (int i = 0; i < pManager->m_iGameEventCount; ++i)
+			{
+				arrKnown.Add("Game Event " + new string(Module1.GetText(pManager->GetGameEventAt(i))));
+			}
+			string strReport = "";
+			for (int i = 0; i < pManager->m_iInfoCount; ++i)
+			{
+				gCInfo_PS* pInfo = pManager->GetInfoAt(i);
+				System.Collections.Generic.List<string> arrNeeded = new System.Collections.Generic.List<string>();
+				arrNeeded.Add("NPC " + new string(Module1.GetText(&pInfo->mOwner)));
+				if (!Module1.hks(&pInfo->m_strQuest))
+				{
+					arrNeeded.Add("Quest " + new string(Module1.GetText(&pInfo->m_strQuest)));
+				}
+				for (int j = 0; j < pInfo->m_iConditionCount; ++j)
+				{
+					bCString* pCondition = gCInfoManager.GetConditionAt(pInfo, j);
+					if (new string(Module1.GetText(pCondition)) == "PlayerKnows")
+					{
+						arrNeeded.Add("Game Event " + new string(Module1.GetText(pCondition + 1)));
+					}
+				}
+				foreach (string strNeeded in arrNeeded)
+				{
+					if (!arrKnown.Contains(strNeeded))
+					{
+						strReport += new string(Module1.GetText(&pInfo->m_strName)) + ": unknown " + strNeeded + "\n";
+					}
+				}
+			}
+			MessageBox.Show(this, strReport.Length > 0 ? strReport : "All infos are valid.", "Validate");
 		}
 
 	}

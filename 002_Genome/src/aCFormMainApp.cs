@@ -636,20 +636,112 @@ namespace Genome
 		{
 		}
 
+		private aCFormInfoList m_pFormInfoList;
+		private aCFormInfo m_pFormInfo;
+		private aCFormQuestList m_pFormQuestList;
+		private aCFormQuest m_pFormQuest;
+
+		/// <summary>
+		/// The info list, made on first use (filled from the open world then) and hidden, not
+		/// disposed, when closed.
+		/// </summary>
+		public aCFormInfoList FormInfoList
+		{
+			get
+			{
+				if (m_pFormInfoList == null)
+				{
+					m_pFormInfoList = new aCFormInfoList();
+					m_pFormInfoList.FormClosing += new FormClosingEventHandler(OnInfoToolWindowClosing);
+					m_pFormInfoList.RefreshList();
+				}
+				return m_pFormInfoList;
+			}
+		}
+
+		public aCFormInfo FormInfo
+		{
+			get
+			{
+				if (m_pFormInfo == null)
+				{
+					m_pFormInfo = new aCFormInfo();
+					m_pFormInfo.FormClosing += new FormClosingEventHandler(OnInfoToolWindowClosing);
+				}
+				return m_pFormInfo;
+			}
+		}
+
+		public aCFormQuestList FormQuestList
+		{
+			get
+			{
+				if (m_pFormQuestList == null)
+				{
+					m_pFormQuestList = new aCFormQuestList();
+					m_pFormQuestList.FormClosing += new FormClosingEventHandler(OnInfoToolWindowClosing);
+					m_pFormQuestList.RefreshList();
+				}
+				return m_pFormQuestList;
+			}
+		}
+
+		public aCFormQuest FormQuest
+		{
+			get
+			{
+				if (m_pFormQuest == null)
+				{
+					m_pFormQuest = new aCFormQuest();
+					m_pFormQuest.FormClosing += new FormClosingEventHandler(OnInfoToolWindowClosing);
+				}
+				return m_pFormQuest;
+			}
+		}
+
+		private void OnInfoToolWindowClosing(object sender, FormClosingEventArgs e)
+		{
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				((Form)sender).Hide();
+			}
+		}
+
 		private void OnViewInfoList(object sender, System.EventArgs e)
 		{
+			if (!FormInfoList.Visible)
+			{
+				FormInfoList.Show(this);
+			}
+			FormInfoList.Activate();
 		}
 
 		private void OnViewInfoEditor(object sender, System.EventArgs e)
 		{
+			if (!FormInfo.Visible)
+			{
+				FormInfo.Show(this);
+			}
+			FormInfo.Activate();
 		}
 
 		private void OnViewQuestList(object sender, System.EventArgs e)
 		{
+			if (!FormQuestList.Visible)
+			{
+				FormQuestList.Show(this);
+			}
+			FormQuestList.Activate();
 		}
 
 		private void OnViewQuest(object sender, System.EventArgs e)
 		{
+			if (!FormQuest.Visible)
+			{
+				FormQuest.Show(this);
+			}
+			FormQuest.Activate();
 		}
 
 		private void OnViewNPCEditor(object sender, System.EventArgs e)

@@ -910,7 +910,7 @@ namespace Genome
 					{
 					}
 					
-					if(aCFormInfoList.GetInfoManager() != null)
+					if(aCApplication.MainForm.FormInfoList.GetInfoManager() != null)
 					{ 
 						// AddInfo may return null; in that case no owner is set and the list is
 						// not refreshed.

@@ -63,7 +63,6 @@ internal unsafe partial class Module1
 [StructLayout(LayoutKind.Sequential, Size = 4)] public struct eCConfigFile { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] public struct gCSector { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] public struct gCAttribute { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] public struct gCInfo_PS { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] public struct gCInfoScript_PS { }
 /// <summary>
 /// An ambient sound: its sound name is the bCString at +12.

@@ -78,6 +78,7 @@ public unsafe struct gCWorld
 		Module1.SetText(&pWorld->m_strFileName, a_strFileName);
 		foreach (XmlNode xmlNode in xmlWorld.DocumentElement.SelectNodes("Entity"))
 			LoadEntity(pWorld, (XmlElement)xmlNode, null);
+		gCInfoManager.Load(xmlWorld.DocumentElement);
 		return s_pCurrent = pWorld;
 	}
 
@@ -116,6 +117,7 @@ public unsafe struct gCWorld
 		for (int i = 0; i < a_pWorld->m_iEntityCount; i++)
 			if (a_pWorld->GetEntityAt(i)->m_pParent == 0)
 				SaveEntity(xmlWorld.DocumentElement, a_pWorld->GetEntityAt(i));
+		gCInfoManager.Save(xmlWorld.DocumentElement);
 		xmlWorld.Save(a_strFileName);
 		Module1.SetText(&a_pWorld->m_strFileName, a_strFileName);
 	}
@@ -198,7 +200,7 @@ public unsafe struct gCWorld
 	}
 }
 
-public static unsafe class Externals
+public static unsafe partial class Externals
 {
 	public static gCWorld* GetCurrentWorld()
 	{
