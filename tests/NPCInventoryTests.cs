@@ -19,6 +19,27 @@ namespace Genome.Tests
 		}
 
 		[Fact]
+		public void SelectingAnNPCFillsTheEditorAndAPickWritesTheGuardPoint()
+		{
+			aCFormMainApp pForm = Program.Start(new[] { "Sample.world" });
+			aCFormNPC pNPC = pForm.FormNPC;
+			pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Smith"), false);
+			Assert.Equal("Voice_Smith", Field<TextBox>(pNPC, "m_voiceName").Text);
+			Assert.Equal("Warrior", Field<ComboBox>(pNPC, "m_class").Text);
+			Assert.Equal("Work", Field<ListBox>(pNPC, "m_listRoutines").Items[0]);
+
+			int iSelected = 0;
+			pForm.SelectEntityEvent += delegate { iSelected++; };
+			Call(pNPC, "OnPickGuardPoint");
+			pForm.DoSelectEntity(eCPropertySetValues.FindEntity("GuardPost"), false);
+			Assert.Equal(0, iSelected);
+			Assert.Equal("GuardPost", Field<TextBox>(pNPC, "m_textGuardPoint").Text);
+			eCEntityPropertySet* pSet = eCPropertySetValues.GetPropertySet(eCPropertySetValues.FindEntity("Smith"), "gCNPC_PS");
+			Assert.Equal("GuardPost", eCPropertySetValues.GetValue(pSet, "GuardPoint"));
+			pForm.CloseWorld();
+		}
+
+		[Fact]
 		public void AStackAddedToTheSelectedNPCsInventoryIsThereAfterSaveAndReopen()
 		{
 			string strFile = Path.GetTempFileName();

@@ -509,6 +509,7 @@ namespace Genome
 			m_pFormInventory = new aCFormInventory();
 			m_pFormPropertySetAdmin = new aCFormPropertySetAdmin();
 			m_pFormPropertySetAdmin.OnEngineCreated();
+			m_pFormNPC = new aCFormNPC();
 		}
 
 		/// <summary>
@@ -1019,8 +1020,19 @@ namespace Genome
 			FormQuest.Activate();
 		}
 
+		private aCFormNPC m_pFormNPC;
+
+		public aCFormNPC FormNPC
+		{
+			get
+			{
+				return m_pFormNPC;
+			}
+		}
+
 		private void OnViewNPCEditor(object sender, System.EventArgs e)
 		{
+			ShowToolWindow(m_pFormNPC);
 		}
 
 		private aCFormInventory m_pFormInventory;

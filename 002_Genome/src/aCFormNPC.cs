@@ -555,6 +555,7 @@ namespace Genome
 			this.m_listAttribs.View = System.Windows.Forms.View.Details;
 			this.m_listAttribs.SubItemClicked += new ListViewEx.SubItemEventHandler(this.OnListSubItemClicked);
 			this.m_listAttribs.KeyDown += new KeyEventHandler(OnListKeyDown );
+			this.m_listAttribs.SubItemEndEditing += new ListViewEx.SubItemEndEditingEventHandler(this.OnListSubItemEndEditing);
 			// 
 			// columnHeader1
 			// 
@@ -577,6 +578,7 @@ namespace Genome
 			this.m_listTraits.View = System.Windows.Forms.View.Details;
 			this.m_listTraits.SubItemClicked += new ListViewEx.SubItemEventHandler(this.OnListSubItemClicked);
 			this.m_listTraits.KeyDown += new KeyEventHandler(OnListKeyDown );
+			this.m_listTraits.SubItemEndEditing += new ListViewEx.SubItemEndEditingEventHandler(this.OnListSubItemEndEditing);
 			// 
 			// columnHeader2
 			// 
@@ -953,6 +955,338 @@ namespace Genome
 		}
 
 		/// <summary>
+		/// Shows the NPC's property set in the fields; null empties and disables the panel.
+		/// </summary>
+		public void SetNPC(eCEntity* a_pEntity)
+		{
+			m_pNPC = a_pEntity;
+			InitComboBox(m_gender, eCPropertySetValues.s_arrGenders, "Gender");
+			InitComboBox(m_tradeCategory, eCPropertySetValues.s_arrTradeCategories, "TradeCategory");
+			InitComboBox(m_race, eCPropertySetValues.s_arrSpecies, "Species");
+			InitComboBox(m_type, eCPropertySetValues.s_arrTypes, "Type");
+			InitComboBox(m_class, eCPropertySetValues.s_arrClasses, "Class");
+			InitComboBox(m_politicalAlignment, eCPropertySetValues.s_arrPoliticalAlignments, "PoliticalAlignment");
+			m_entityName.Text = (a_pEntity == null) ? "" : new string(Module1.GetText(&a_pEntity->m_strName));
+			m_focusName.Text = GetNPCValue("FocusName");
+			m_voiceName.Text = GetNPCValue("VoiceName");
+			m_roleDescription.Text = GetNPCValue("RoleDescription");
+			m_partyArea.Text = GetNPCValue("PartyArea");
+			m_textGuardPoint.Text = GetNPCValue("GuardPoint");
+			m_level.Text = GetNPCValue("Level");
+			m_levelMax.Text = GetNPCValue("LevelMax");
+			m_routine.Text = GetNPCValue("Routine");
+			m_enclave.Text = GetNPCValue("Enclave");
+			FillList(m_listAttribs, "TeachAttribute");
+			FillList(m_listTraits, "TeachPerk");
+			m_arrRoutines.Clear();
+			m_listRoutines.Items.Clear();
+			if (m_pNPC != null)
+			{
+				foreach (string strRoutine in eCPropertySetValues.GetValues(GetNPCPropertySet(), "DailyRoutine"))
+				{
+					m_arrRoutines.Add((strRoutine + ";;;").Split(';'));
+					m_listRoutines.Items.Add(m_arrRoutines[m_arrRoutines.Count - 1][0]);
+				}
+			}
+			m_routineName.Text = m_textSleepPoint.Text = m_textWorkPoint.Text = m_textRelaxPoint.Text = "";
+			foreach (Control pControl in Controls)
+			{
+				pControl.Enabled = m_pNPC != null;
+			}
+		}
+
+		private eCEntityPropertySet* GetNPCPropertySet()
+		{
+			return eCPropertySetValues.GetPropertySet(m_pNPC, "gCNPC_PS");
+		}
+
+		private string GetNPCValue(string a_strName)
+		{
+			return (m_pNPC == null) ? "" : eCPropertySetValues.GetValue(GetNPCPropertySet(), a_strName);
+		}
+
+		private void InitComboBox(ComboBox a_pComboBox, string[] a_arrValues, string a_strName)
+		{
+			a_pComboBox.Items.Clear();
+			a_pComboBox.Items.AddRange(a_arrValues);
+			a_pComboBox.SelectedIndex = a_pComboBox.Items.IndexOf(GetNPCValue(a_strName));
+		}
+
+		private void FillList(ListView a_pList, string a_strName)
+		{
+			a_pList.Items.Clear();
+			if (m_pNPC != null)
+			{
+				foreach (string strValue in eCPropertySetValues.GetValues(GetNPCPropertySet(), a_strName))
+				{
+					a_pList.Items.Add(strValue);
+				}
+			}
+		}
+
+		private static string[] GetListTexts(ListView a_pList)
+		{
+			string[] arrTexts = new string[a_pList.Items.Count];
+			for (int i = 0; i < arrTexts.Length; i++)
+			{
+				arrTexts[i] = a_pList.Items[i].Text;
+			}
+			return arrTexts;
+		}
+
+		/// <summary>
+		/// Writes the fields, lists and routines back into the NPC's property set.
+		/// </summary>
+		private void SetNPCFromDialog()
+		{
+			if (m_pNPC == null)
+			{
+				return;
+			}
+			eCEntityPropertySet* pNPC = GetNPCPropertySet();
+			Module1.SetText(&m_pNPC->m_strName, m_entityName.Text);
+			eCPropertySetValues.SetValue(pNPC, "FocusName", m_focusName.Text);
+			eCPropertySetValues.SetValue(pNPC, "VoiceName", m_voiceName.Text);
+			eCPropertySetValues.SetValue(pNPC, "RoleDescription", m_roleDescription.Text);
+			eCPropertySetValues.SetValue(pNPC, "Gender", m_gender.Text);
+			eCPropertySetValues.SetValue(pNPC, "TradeCategory", m_tradeCategory.Text);
+			eCPropertySetValues.SetValue(pNPC, "Species", m_race.Text);
+			eCPropertySetValues.SetValue(pNPC, "PartyArea", m_partyArea.Text);
+			eCPropertySetValues.SetValue(pNPC, "GuardPoint", m_textGuardPoint.Text);
+			eCPropertySetValues.SetValue(pNPC, "Level", m_level.Text);
+			eCPropertySetValues.SetValue(pNPC, "LevelMax", m_levelMax.Text);
+			eCPropertySetValues.SetValue(pNPC, "Routine", m_routine.Text);
+			eCPropertySetValues.SetValue(pNPC, "Enclave", m_enclave.Text);
+			eCPropertySetValues.SetValue(pNPC, "Type", m_type.Text);
+			eCPropertySetValues.SetValue(pNPC, "Class", m_class.Text);
+			eCPropertySetValues.SetValue(pNPC, "PoliticalAlignment", m_politicalAlignment.Text);
+			eCPropertySetValues.SetValues(pNPC, "TeachAttribute", GetListTexts(m_listAttribs));
+			eCPropertySetValues.SetValues(pNPC, "TeachPerk", GetListTexts(m_listTraits));
+			eCPropertySetValues.SetValues(pNPC, "DailyRoutine", m_arrRoutines.ConvertAll(arrRoutine => string.Join(";", arrRoutine, 0, 4)));
+		}
+
+		/// <summary>
+		/// Only a selected NPC is shown; selecting anything else leaves the panel as it is.
+		/// </summary>
+		protected void OnSelectEntity(Object a_pSender, aCSelectEntityEventArgs a_pArgs)
+		{
+			if (a_pArgs.m_pSelectedEntity != null && eCPropertySetValues.GetPropertySet(a_pArgs.m_pSelectedEntity, "gCNPC_PS") != null)
+			{
+				SetNPC(a_pArgs.m_pSelectedEntity);
+			}
+		}
+
+		/// <summary>
+		/// Writes the picked entity into the field whose Pick button started the pick.
+		/// </summary>
+		protected void OnPickingCompleted(Object a_pSender, aCPickingCompletedEventArgs a_pArgs)
+		{
+			int iPickMode = *m_pEnuPickMode;
+			*m_pEnuPickMode = ePK_NONE;
+			if (m_pNPC == null || iPickMode == ePK_NONE || a_pArgs.m_parrPickedEntities == null || ((int*)a_pArgs.m_parrPickedEntities)[1] == 0)
+			{
+				return;
+			}
+			eCEntity* pPicked = (eCEntity*)((int*)((int*)a_pArgs.m_parrPickedEntities)[0])[0];
+			string strName = new string(Module1.GetText(&pPicked->m_strName));
+			switch (iPickMode)
+			{
+				case ePK_EDIT_NPC_SLEEP:
+					m_textSleepPoint.Text = strName;
+					SetRoutinePoint(1, strName);
+					break;
+				case ePK_EDIT_NPC_WORK:
+					m_textWorkPoint.Text = strName;
+					SetRoutinePoint(2, strName);
+					break;
+				case ePK_EDIT_NPC_RELAX:
+					m_textRelaxPoint.Text = strName;
+					SetRoutinePoint(3, strName);
+					break;
+				case ePK_EDIT_NPC_GUARD:
+					m_textGuardPoint.Text = strName;
+					break;
+			}
+			SetNPCFromDialog();
+		}
+
+		private void SetRoutinePoint(int a_iField, string a_strName)
+		{
+			if (m_listRoutines.SelectedIndex >= 0)
+			{
+				m_arrRoutines[m_listRoutines.SelectedIndex][a_iField] = a_strName;
+			}
+		}
+
+		/// <summary>
+		/// Replaces the NPC's values with those of the panel.
+		/// </summary>
+		private void OnReplace(object sender, System.EventArgs e)
+		{
+			SetNPCFromDialog();
+		}
+
+		/// <summary>
+		/// The enclave is chosen among the world's enclaves through the entity selector.
+		/// </summary>
+		private void OnEditDoubleClick(object sender, System.EventArgs e)
+		{
+			aCFormDialogEntitySelector pDialog = new aCFormDialogEntitySelector();
+			foreach (CheckBox pFilter in new CheckBox[] { pDialog.m_filterTemplates, pDialog.m_filterStaticEntities, pDialog.m_filterDynamicEntities, pDialog.m_filterNPCs, pDialog.m_filterItems, pDialog.m_filterInteractObjects, pDialog.m_filterParticles, pDialog.m_filterTreasureSets })
+			{
+				pFilter.Checked = false;
+			}
+			pDialog.m_filterEnclaves.Checked = true;
+			pDialog.EnableFilters(false);
+			if (pDialog.ShowDialog(this) == DialogResult.OK && pDialog.m_pCurrentEntity != null)
+			{
+				m_enclave.Text = new string(Module1.GetText(&pDialog.m_pCurrentEntity->m_strName));
+			}
+			pDialog.Destroy();
+		}
+
+		/// <summary>
+		/// A double-clicked point selects its entity in the world.
+		/// </summary>
+		private void SelectPointEntity(TextBox a_pText)
+		{
+			eCEntity* pEntity = eCPropertySetValues.FindEntity(a_pText.Text);
+			if (pEntity != null)
+			{
+				aCApplication.MainForm.DoSelectEntity(pEntity, false);
+			}
+		}
+
+		private void OnTextSleepPointDoubleClick(object sender, System.EventArgs e)
+		{
+			SelectPointEntity(m_textSleepPoint);
+		}
+
+		private void OnTextWorkPointDoubleClick(object sender, System.EventArgs e)
+		{
+			SelectPointEntity(m_textWorkPoint);
+		}
+
+		private void OnTextRelaxPointDoubleClick(object sender, System.EventArgs e)
+		{
+			SelectPointEntity(m_textRelaxPoint);
+		}
+
+		private void OnTextGuardPointDoubleClick(object sender, System.EventArgs e)
+		{
+			SelectPointEntity(m_textGuardPoint);
+		}
+
+		/// <summary>
+		/// Delete removes the selected entries of a teach list.
+		/// </summary>
+		private void OnListKeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Delete)
+			{
+				RemoveSelectedItems((ListView)sender);
+			}
+		}
+
+		private void RemoveSelectedItems(ListView a_pList)
+		{
+			while (a_pList.SelectedItems.Count > 0)
+			{
+				a_pList.Items.Remove(a_pList.SelectedItems[0]);
+			}
+			SetNPCFromDialog();
+		}
+
+		private void OnListSubItemEndEditing(object sender, ListViewEx.SubItemEndEditingEventArgs e)
+		{
+			e.Item.SubItems[e.SubItem].Text = e.DisplayText;
+			SetNPCFromDialog();
+		}
+
+		private void AddTeachItem(ListViewEx.ListViewEx a_pList)
+		{
+			if (m_pNPC != null)
+			{
+				ListViewItem pItem = a_pList.Items.Add("");
+				a_pList.StartEditing(m_editText, pItem, 0);
+			}
+		}
+
+		private void m_teachAttribAdd_Click(object sender, System.EventArgs e)
+		{
+			AddTeachItem(m_listAttribs);
+		}
+
+		private void m_teachPerkAdd_Click(object sender, System.EventArgs e)
+		{
+			AddTeachItem(m_listTraits);
+		}
+
+		private void m_teachAttribRem_Click(object sender, System.EventArgs e)
+		{
+			RemoveSelectedItems(m_listAttribs);
+		}
+
+		private void m_teachPerkRem_Click(object sender, System.EventArgs e)
+		{
+			RemoveSelectedItems(m_listTraits);
+		}
+
+		/// <summary>
+		/// Shows the selected routine's name and points.
+		/// </summary>
+		private void OnListRoutinesSelChanged(object sender, System.EventArgs e)
+		{
+			if (m_listRoutines.SelectedIndex >= 0)
+			{
+				string[] arrRoutine = m_arrRoutines[m_listRoutines.SelectedIndex];
+				m_routineName.Text = arrRoutine[0];
+				m_textSleepPoint.Text = arrRoutine[1];
+				m_textWorkPoint.Text = arrRoutine[2];
+				m_textRelaxPoint.Text = arrRoutine[3];
+			}
+		}
+
+		/// <summary>
+		/// Typing a name renames the selected routine.
+		/// </summary>
+		private void OnRoutineNameTextChanged(object sender, System.EventArgs e)
+		{
+			int iRoutine = m_listRoutines.SelectedIndex;
+			if (iRoutine >= 0 && m_arrRoutines[iRoutine][0] != m_routineName.Text)
+			{
+				m_arrRoutines[iRoutine][0] = m_routineName.Text;
+				m_listRoutines.Items[iRoutine] = m_routineName.Text;
+				SetNPCFromDialog();
+			}
+		}
+
+		/// <summary>
+		/// Adds a routine with the typed name and the shown points.
+		/// </summary>
+		private void OnRoutineAdd(object sender, System.EventArgs e)
+		{
+			if (m_pNPC == null || m_routineName.Text == "")
+			{
+				return;
+			}
+			m_arrRoutines.Add(new string[] { m_routineName.Text, m_textSleepPoint.Text, m_textWorkPoint.Text, m_textRelaxPoint.Text });
+			m_listRoutines.SelectedIndex = m_listRoutines.Items.Add(m_routineName.Text);
+			SetNPCFromDialog();
+		}
+
+		private void OnRoutineRemove(object sender, System.EventArgs e)
+		{
+			int iRoutine = m_listRoutines.SelectedIndex;
+			if (iRoutine >= 0)
+			{
+				m_arrRoutines.RemoveAt(iRoutine);
+				m_listRoutines.Items.RemoveAt(iRoutine);
+				SetNPCFromDialog();
+			}
+		}
+
+		/// <summary>
 		/// Values stored in m_pEnuPickMode; ePK_NONE means no pick is pending. Handlers compare
 		/// against these numbers, so the values must stay distinct.
 		/// </summary>
@@ -1033,5 +1367,9 @@ namespace Genome
 		/// </summary>
 		protected eCEntity* m_pNPC;
 		protected int* m_pEnuPickMode;
+		/// <summary>
+		/// The shown NPC's routines: name, sleep, work and relax point.
+		/// </summary>
+		private System.Collections.Generic.List<string[]> m_arrRoutines = new System.Collections.Generic.List<string[]>();
 	}
 }

@@ -26,6 +26,20 @@ public unsafe struct eCEntity
 	{
 		return (eCEntity*)m_pParent;
 	}
+
+	/// <summary>
+	/// The key of the entity's template: a new string holding the entity's name.
+	/// </summary>
+	public bCString m_hTemplateKey
+	{
+		get
+		{
+			bCString strKey;
+			fixed (bCString* pName = &m_strName)
+				Module1.hhx(&strKey, pName);
+			return strKey;
+		}
+	}
 }
 
 /// <summary>
