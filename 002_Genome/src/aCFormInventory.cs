@@ -398,8 +398,10 @@ namespace Genome
         private unsafe void FillSlotList()
         {
             List<string> arrSlots = eCPropertySetValues.GetValues((eCEntityPropertySet*)this.m_pInventory, "Slot");
-            foreach (string strSlot in eCPropertySetValues.s_arrSlots)
+            // The first slot type, "None", is no slot.
+            for (int i = 1; i < eCPropertySetValues.s_arrSlots.Length; i++)
             {
+                string strSlot = eCPropertySetValues.s_arrSlots[i];
                 string strDefItem = "";
                 foreach (string strEntry in arrSlots)
                 {
