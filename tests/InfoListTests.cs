@@ -106,6 +106,20 @@ namespace Genome.Tests
 		}
 
 		[Fact]
+		public void RemoveTakesAWritableInfoOutOfItsFolderAndTheManagerButKeepsAReadOnlyOne()
+		{
+			aCFormInfoList pList = Program.Start(new[] { "Sample.world" }).FormInfoList;
+			foreach (string strPath in new[] { "Village/Smith/Smith: Smith_Hello", "Village/Places/Well: Well_Look" })
+			{
+				pList.GetType().GetField("m_pContextMenuTreeNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pList, Find(pList, strPath));
+				Call(pList, "OnMIRemove", null, EventArgs.Empty);
+			}
+			Assert.Equal(2, pList.GetInfoManager()->m_iInfoCount);
+			Assert.Equal(new[] { "Village", "Village/Smith", "Village/Smith/Smith: Smith_Sword", "Village/Places", "Village/Places/Well: Well_Look" },
+				Lines(Tree(pList).Nodes));
+		}
+
+		[Fact]
 		public void DraggingOntoAFolderMovesOnlyWritableNodesAndNeverIntoThemselves()
 		{
 			aCFormInfoList pList = Program.Start(new[] { "Sample.world" }).FormInfoList;

@@ -463,7 +463,7 @@ namespace Genome
 			{
 				return false;
 			}
-			m_treeView.Nodes.Remove(pTreeNode);
+			pTreeNode.Remove();
 			return true;
 		}
 
