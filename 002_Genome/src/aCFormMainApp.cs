@@ -519,17 +519,22 @@ namespace Genome
 		{
 			if (a_pForm.Owner == null)
 			{
-				a_pForm.Owner = this;
-				a_pForm.FormClosing += delegate(object a_pSender, FormClosingEventArgs a_pArgs)
-				{
-					if (a_pArgs.CloseReason == CloseReason.UserClosing)
-					{
-						a_pArgs.Cancel = true;
-						a_pForm.Hide();
-					}
-				};
+				a_pForm.FormClosing += new FormClosingEventHandler(OnToolWindowClosing);
 			}
-			a_pForm.Show();
+			if (!a_pForm.Visible)
+			{
+				a_pForm.Show(this);
+			}
+			a_pForm.Activate();
+		}
+
+		private void OnToolWindowClosing(object sender, FormClosingEventArgs e)
+		{
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				((Form)sender).Hide();
+			}
 		}
 
 		public unsafe void OpenWorld(string a_strFileName)
@@ -928,7 +933,6 @@ namespace Genome
 				if (m_pFormInfoList == null)
 				{
 					m_pFormInfoList = new aCFormInfoList();
-					m_pFormInfoList.FormClosing += new FormClosingEventHandler(OnInfoToolWindowClosing);
 					m_pFormInfoList.RefreshList();
 				}
 				return m_pFormInfoList;
@@ -942,7 +946,6 @@ namespace Genome
 				if (m_pFormInfo == null)
 				{
 					m_pFormInfo = new aCFormInfo();
-					m_pFormInfo.FormClosing += new FormClosingEventHandler(OnInfoToolWindowClosing);
 				}
 				return m_pFormInfo;
 			}
@@ -955,7 +958,6 @@ namespace Genome
 				if (m_pFormQuestList == null)
 				{
 					m_pFormQuestList = new aCFormQuestList();
-					m_pFormQuestList.FormClosing += new FormClosingEventHandler(OnInfoToolWindowClosing);
 					m_pFormQuestList.RefreshList();
 				}
 				return m_pFormQuestList;
@@ -969,55 +971,29 @@ namespace Genome
 				if (m_pFormQuest == null)
 				{
 					m_pFormQuest = new aCFormQuest();
-					m_pFormQuest.FormClosing += new FormClosingEventHandler(OnInfoToolWindowClosing);
 				}
 				return m_pFormQuest;
 			}
 		}
 
-		private void OnInfoToolWindowClosing(object sender, FormClosingEventArgs e)
-		{
-			if (e.CloseReason == CloseReason.UserClosing)
-			{
-				e.Cancel = true;
-				((Form)sender).Hide();
-			}
-		}
-
 		private void OnViewInfoList(object sender, System.EventArgs e)
 		{
-			if (!FormInfoList.Visible)
-			{
-				FormInfoList.Show(this);
-			}
-			FormInfoList.Activate();
+			ShowToolWindow(FormInfoList);
 		}
 
 		private void OnViewInfoEditor(object sender, System.EventArgs e)
 		{
-			if (!FormInfo.Visible)
-			{
-				FormInfo.Show(this);
-			}
-			FormInfo.Activate();
+			ShowToolWindow(FormInfo);
 		}
 
 		private void OnViewQuestList(object sender, System.EventArgs e)
 		{
-			if (!FormQuestList.Visible)
-			{
-				FormQuestList.Show(this);
-			}
-			FormQuestList.Activate();
+			ShowToolWindow(FormQuestList);
 		}
 
 		private void OnViewQuest(object sender, System.EventArgs e)
 		{
-			if (!FormQuest.Visible)
-			{
-				FormQuest.Show(this);
-			}
-			FormQuest.Activate();
+			ShowToolWindow(FormQuest);
 		}
 
 		private aCFormNPC m_pFormNPC;
@@ -1132,22 +1108,8 @@ namespace Genome
 			if (m_pFormShaderMaterialEditor == null)
 			{
 				m_pFormShaderMaterialEditor = new aCFormShaderMaterialEditor();
-				m_pFormShaderMaterialEditor.FormClosing += new FormClosingEventHandler(OnShaderMaterialEditorClosing);
 			}
-			if (!m_pFormShaderMaterialEditor.Visible)
-			{
-				m_pFormShaderMaterialEditor.Show(this);
-			}
-			m_pFormShaderMaterialEditor.Activate();
-		}
-
-		private void OnShaderMaterialEditorClosing(object sender, FormClosingEventArgs e)
-		{
-			if (e.CloseReason == CloseReason.UserClosing)
-			{
-				e.Cancel = true;
-				m_pFormShaderMaterialEditor.Hide();
-			}
+			ShowToolWindow(m_pFormShaderMaterialEditor);
 		}
 
 		private aCFormGUIEditor m_pFormGUIEditor;
