@@ -213,6 +213,11 @@ namespace Genome
 			GetMainForm().SelectEntityEvent += new SelectEntityEventHandler(OnSelectEntity);
 			GetMainForm().UnselectEntityEvent += new UnselectEntityEventHandler(OnDeselectEntity);
 			GetMainForm().ClearSelectionEvent += new ClearSelectionEventHandler(OnClearSelection);
+
+			// The engine's lists of categories, use types and damage types.
+			m_category.Items.AddRange(gCItem_PS.Categories);
+			m_useType.Items.AddRange(gCItem_PS.UseTypes);
+			m_damageType.Items.AddRange(gCItem_PS.DamageTypes);
 			
 			// The form stays disabled until an item is loaded.
 			this.Enabled = false;
@@ -1253,6 +1258,7 @@ namespace Genome
       this.m_letterHeader.Size = new System.Drawing.Size(456, 20);
       this.m_letterHeader.TabIndex = 10;
       this.m_letterHeader.Text = "";
+      this.m_letterHeader.TextChanged += new System.EventHandler(this.OnEditTextChanged);
       this.m_letterHeader.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnEditKeyDown);
       // 
       // tabPage2
@@ -2185,8 +2191,10 @@ namespace Genome
 		{
 		}
 		
-		protected void OnWorldDeactivate(Object a_pSender, EventArgs a_pArgs)
+		protected unsafe void OnWorldDeactivate(Object a_pSender, EventArgs a_pArgs)
 		{
+      // The world's items go with it.
+      SetItem(null);
     }
 
     protected unsafe void OnSelectEntity(Object a_pSender, aCSelectEntityEventArgs a_pArgs)
@@ -2382,6 +2390,7 @@ namespace Genome
         for(;m_listScript.SelectedItems.Count>0;)
           m_listScript.Items.Remove(m_listScript.SelectedItems[0]);
       }
+      ListToItem(m_listScript);
     }
   }
 }

@@ -658,8 +658,40 @@ namespace Genome
 		{
 		}
 
+		private aCFormItem m_pFormItem;
+
+		/// <summary>
+		/// The Item Editor, made on first use: an owned window that closing only hides.
+		/// </summary>
+		public unsafe aCFormItem FormItem
+		{
+			get
+			{
+				if (m_pFormItem == null)
+				{
+					m_pFormItem = new aCFormItem();
+					if (m_arrSelectedEntities.Count > 0)
+					{
+						m_pFormItem.SetItem((eCEntity*)m_arrSelectedEntities[m_arrSelectedEntities.Count - 1]);
+					}
+					m_pFormItem.Owner = this;
+					m_pFormItem.FormClosing += delegate(object a_pSender, FormClosingEventArgs a_pArgs)
+					{
+						if (a_pArgs.CloseReason == CloseReason.UserClosing)
+						{
+							a_pArgs.Cancel = true;
+							m_pFormItem.Hide();
+						}
+					};
+				}
+				return m_pFormItem;
+			}
+		}
+
 		private void OnViewItemEditor(object sender, System.EventArgs e)
 		{
+			FormItem.Show();
+			FormItem.Activate();
 		}
 
 		private void OnViewInfoList(object sender, System.EventArgs e)

@@ -78,6 +78,7 @@ public unsafe struct gCWorld
 		Module1.SetText(&pWorld->m_strFileName, a_strFileName);
 		foreach (XmlNode xmlNode in xmlWorld.DocumentElement.SelectNodes("Entity"))
 			LoadEntity(pWorld, (XmlElement)xmlNode, null);
+		gCItem_PS.LoadItems(pWorld);
 		return s_pCurrent = pWorld;
 	}
 
