@@ -240,6 +240,14 @@ namespace Genome
 			TextBox pEdit = (TextBox)sender;
 			if (pEdit == m_worldItem || pEdit == m_inventoryItem || pEdit == m_spell || pEdit == m_armorSet)
 			{
+				// Clear gives a template without entity, whose name is empty.
+				aCFormDialogTemplateEntitySelector pDialog = new aCFormDialogTemplateEntitySelector();
+				if (pDialog.ShowDialog(this) == DialogResult.OK && pDialog.GetSelectedObject() != null)
+				{
+					pEdit.Text = pDialog.GetSelectedObject().ToString();
+					EditToItem(pEdit);
+				}
+				pDialog.Dispose();
 			}
 			else
 			{
