@@ -302,9 +302,21 @@ namespace Genome
 			ListToItem(m_listScript);
 		}
 
-		private void OnScriptEditTextBoxDoubleClick(object sender, System.EventArgs e)
+		/// <summary>
+		/// In an entity column the edit box takes the name of an entity chosen through Select Entity.
+		/// </summary>
+		private unsafe void OnScriptEditTextBoxDoubleClick(object sender, System.EventArgs e)
 		{
 			if (!m_scriptEditTextBoxAllowSelectEntity) return;
+
+			aCFormDialogEntitySelector pDialog = new aCFormDialogEntitySelector();
+			pDialog.m_filterStaticEntities.Checked = true;
+			pDialog.m_filterDynamicEntities.Checked = true;
+			pDialog.UpdateListBox();
+			if (pDialog.ShowDialog(this) == DialogResult.OK && pDialog.m_pCurrentEntity != null)
+				m_scriptEditTextBox.Text = new string(Module1.GetText(&pDialog.m_pCurrentEntity->m_strName));
+			pDialog.Destroy();
+			pDialog.Dispose();
 		}
 
 		/// <summary>
