@@ -144,7 +144,8 @@ public unsafe struct gCItem_PS
 	private static readonly Dictionary<int, int> s_mapItems = new Dictionary<int, int>();
 
 	/// <summary>
-	/// The item property set of the entity, or null when it has none.
+	/// The item property set of the entity, or null when it has none. A set that came into the
+	/// world after it was loaded is built from its pairs on first use.
 	/// </summary>
 	public static gCItem_PS* GetItem(eCEntity* a_pEntity)
 	{
@@ -153,8 +154,12 @@ public unsafe struct gCItem_PS
 		Module1.SetText(&strClass, "gCItem_PS");
 		eCEntityPropertySet* pSet = Module1.kip(a_pEntity, &strClass);
 		Module1.hho(&strClass);
+		if (pSet == null)
+			return null;
 		int pItem;
-		return pSet != null && s_mapItems.TryGetValue((int)pSet, out pItem) ? (gCItem_PS*)pItem : null;
+		if (!s_mapItems.TryGetValue((int)pSet, out pItem))
+			s_mapItems[(int)pSet] = pItem = (int)NewItem(pSet);
+		return (gCItem_PS*)pItem;
 	}
 
 	/// <summary>
@@ -167,30 +172,19 @@ public unsafe struct gCItem_PS
 			Free((gCItem_PS*)pItem);
 		s_mapItems.Clear();
 		for (int i = 0; i < a_pWorld->m_iEntityCount; i++)
-		{
-			gCItem_PS* pItem = GetItemSet(a_pWorld->GetEntityAt(i));
-			if (pItem != null)
-				s_mapItems[(int)pItem->m_pPropertySet] = (int)pItem;
-		}
+			GetItem(a_pWorld->GetEntityAt(i));
 	}
 
-	private static gCItem_PS* GetItemSet(eCEntity* a_pEntity)
+	private static gCItem_PS* NewItem(eCEntityPropertySet* a_pSet)
 	{
-		for (int i = 0; i < a_pEntity->m_iPropertySetCount; i++)
+		gCItem_PS* pItem = (gCItem_PS*)bCMemoryAdmin.Alloc((uint)sizeof(gCItem_PS));
+		pItem->m_pPropertySet = a_pSet;
+		for (int j = 0; j < a_pSet->m_iPropertyCount; j++)
 		{
-			eCEntityPropertySet* pSet = (eCEntityPropertySet*)((int*)a_pEntity->m_pPropertySets)[i];
-			if (new string(Module1.GetText(&pSet->m_strClassName)) != "gCItem_PS")
-				continue;
-			gCItem_PS* pItem = (gCItem_PS*)bCMemoryAdmin.Alloc((uint)sizeof(gCItem_PS));
-			pItem->m_pPropertySet = pSet;
-			for (int j = 0; j < pSet->m_iPropertyCount; j++)
-			{
-				bCString* pPair = (bCString*)((int*)pSet->m_pProperties)[j];
-				pItem->SetProperty(new string(Module1.GetText(pPair)), new string(Module1.GetText(pPair + 1)));
-			}
-			return pItem;
+			bCString* pPair = (bCString*)((int*)a_pSet->m_pProperties)[j];
+			pItem->SetProperty(new string(Module1.GetText(pPair)), new string(Module1.GetText(pPair + 1)));
 		}
-		return null;
+		return pItem;
 	}
 
 	private void SetProperty(string a_strName, string a_strValue)
