@@ -93,6 +93,7 @@ public unsafe struct gCWorld
 		foreach (XmlNode xmlNode in xmlWorld.DocumentElement.SelectNodes("Entity"))
 			LoadEntity(pWorld, (XmlElement)xmlNode, null);
 		gCInfoManager.Load(xmlWorld.DocumentElement);
+		gCItem_PS.LoadItems(pWorld);
 		return s_pCurrent = pWorld;
 	}
 
