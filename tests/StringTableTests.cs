@@ -70,9 +70,9 @@ namespace Genome.Tests
 			StartOnCopy(out _);
 			aCFormDialogLocAdmin pForm = new aCFormDialogLocAdmin();
 			pForm.Init();
-			Assert.Equal(new[] { "Food", "It_Apple", "It_Sword" }, Column(pForm, 0));
+			Assert.Equal(new[] { "Food", "SMITH_HELLO_00", "SMITH_SWORD_00" }, Column(pForm, 0));
 			Assert.Equal(new[] { "1", "1", "1" }, Column(pForm, 1));
-			Assert.Equal(new[] { "Nahrung", "Apfel", "Schwert" }, Column(pForm, 3));
+			Assert.Equal(new[] { "Nahrung", "Hallo, Fremder.", "Hast du mein Schwert gesehen?" }, Column(pForm, 3));
 			Assert.Equal("german", List(pForm).Columns[3].Text);
 		}
 
@@ -83,9 +83,9 @@ namespace Genome.Tests
 			aCFormDialogLocAdmin pForm = new aCFormDialogLocAdmin();
 			pForm.Init();
 			Call(pForm, "OnListColumnClick", List(pForm), new ColumnClickEventArgs(3));
-			Assert.Equal(new[] { "Apfel", "Nahrung", "Schwert" }, Column(pForm, 3));
+			Assert.Equal(new[] { "Hallo, Fremder.", "Hast du mein Schwert gesehen?", "Nahrung" }, Column(pForm, 3));
 			Call(pForm, "OnListColumnClick", List(pForm), new ColumnClickEventArgs(3));
-			Assert.Equal(new[] { "Schwert", "Nahrung", "Apfel" }, Column(pForm, 3));
+			Assert.Equal(new[] { "Nahrung", "Hast du mein Schwert gesehen?", "Hallo, Fremder." }, Column(pForm, 3));
 		}
 
 		[Fact]
@@ -95,11 +95,11 @@ namespace Genome.Tests
 			aCFormDialogLocAdmin pForm = new aCFormDialogLocAdmin();
 			pForm.Init();
 			ListViewItem item = List(pForm).Items[1];
-			Call(pForm, "OnListItemEndEditing", List(pForm), new ListViewEx.SubItemEndEditingEventArgs(item, 0, "It_RedApple", false));
-			Call(pForm, "OnListItemEndEditing", List(pForm), new ListViewEx.SubItemEndEditingEventArgs(item, 3, "Roter Apfel", false));
-			Assert.Equal(-1, eCLocAdmin.FindID(EditorGlobals.GetLocAdmin(), "It_Apple"));
-			Assert.Equal("Roter Apfel", Text("It_RedApple", 2));
-			Assert.Equal("Apple", Text("It_RedApple", 1));
+			Call(pForm, "OnListItemEndEditing", List(pForm), new ListViewEx.SubItemEndEditingEventArgs(item, 0, "SMITH_HELLO_01", false));
+			Call(pForm, "OnListItemEndEditing", List(pForm), new ListViewEx.SubItemEndEditingEventArgs(item, 3, "Sei gegruesst.", false));
+			Assert.Equal(-1, eCLocAdmin.FindID(EditorGlobals.GetLocAdmin(), "SMITH_HELLO_00"));
+			Assert.Equal("Sei gegruesst.", Text("SMITH_HELLO_01", 2));
+			Assert.Equal("Hello, stranger.", Text("SMITH_HELLO_01", 1));
 		}
 
 		[Fact]
@@ -111,7 +111,7 @@ namespace Genome.Tests
 			AnswerPrompt("french");
 			Call(pForm, "m_miAddLanguage_Click", null, null);
 			Assert.Equal("french", List(pForm).Columns[4].Text);
-			Assert.Equal("", Text("It_Apple", 3));
+			Assert.Equal("", Text("Food", 3));
 
 			// x = 600 lies in the german column (ID 186, RefCount 60, english 267 wide).
 			Call(pForm, "OnListMouseDown", List(pForm), new MouseEventArgs(MouseButtons.Right, 1, 600, 10, 0));
@@ -119,7 +119,7 @@ namespace Genome.Tests
 			eCLocAdmin* pLocAdmin = EditorGlobals.GetLocAdmin();
 			Assert.Equal(new[] { "english", "french" }, new[] { eCLocAdmin.GetLanguage(pLocAdmin, 0), eCLocAdmin.GetLanguage(pLocAdmin, 1) });
 			Assert.Equal(2, pLocAdmin->m_iLanguageCount);
-			Assert.Equal(new[] { "Apple", "" }, new[] { Text("It_Apple", 1), Text("It_Apple", 2) });
+			Assert.Equal(new[] { "Food", "" }, new[] { Text("Food", 1), Text("Food", 2) });
 		}
 
 		[Fact]

@@ -500,6 +500,43 @@ namespace Genome
 			Dispose();
 		}
 
+		/// <summary>
+		/// Creates the tool windows once the native app holds this form, since their constructors
+		/// reach the form there.
+		/// </summary>
+		public void Create()
+		{
+			m_pFormInventory = new aCFormInventory();
+			m_pFormPropertySetAdmin = new aCFormPropertySetAdmin();
+			m_pFormPropertySetAdmin.OnEngineCreated();
+			m_pFormNPC = new aCFormNPC();
+		}
+
+		/// <summary>
+		/// Shows a tool window as an owned top-level window; closing it only hides it.
+		/// </summary>
+		private void ShowToolWindow(Form a_pForm)
+		{
+			if (a_pForm.Owner == null)
+			{
+				a_pForm.FormClosing += new FormClosingEventHandler(OnToolWindowClosing);
+			}
+			if (!a_pForm.Visible)
+			{
+				a_pForm.Show(this);
+			}
+			a_pForm.Activate();
+		}
+
+		private void OnToolWindowClosing(object sender, FormClosingEventArgs e)
+		{
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				((Form)sender).Hide();
+			}
+		}
+
 		public unsafe void OpenWorld(string a_strFileName)
 		{
 			CloseWorld();
@@ -559,6 +596,21 @@ namespace Genome
 				{
 					SelectDummyEntityEvent(this, new aCSelectEntityEventArgs(a_pEntity));
 				}
+				return;
+			}
+			// While a tool waits for a pick, the picked entity goes to it instead of the selection.
+			if (m_pFormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect)
+			{
+				m_pFormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect = false;
+				aCPickingCompletedEventArgs pArgs = new aCPickingCompletedEventArgs();
+				pArgs.m_parrPickedEntities = (fk*)bCMemoryAdmin.Alloc(12);
+				gCWorld.Append((int*)pArgs.m_parrPickedEntities, (int)a_pEntity);
+				if (PickingCompletedEvent != null)
+				{
+					PickingCompletedEvent(this, pArgs);
+				}
+				bCMemoryAdmin.Free((void*)*(int*)pArgs.m_parrPickedEntities);
+				bCMemoryAdmin.Free(pArgs.m_parrPickedEntities);
 				return;
 			}
 			if (!a_bIsMultiSelection)
@@ -805,44 +857,205 @@ namespace Genome
 			m_pFormEntityList.Show(this);
 		}
 
+		private aCFormPropertySetAdmin m_pFormPropertySetAdmin;
+		private aCFormDialogPropertySetEditor m_pFormPropertySetEditor;
+		private Form m_pFormShapeInspector;
+		private aCShapeInspector m_pShapeInspector;
+
+		public aCFormPropertySetAdmin FormPropertySetAdmin
+		{
+			get
+			{
+				return m_pFormPropertySetAdmin;
+			}
+		}
+
 		private void OnViewPropertySets(object sender, System.EventArgs e)
 		{
+			ShowToolWindow(m_pFormPropertySetAdmin);
 		}
 
-		private void OnViewPropertySetEditor(object sender, System.EventArgs e)
+		/// <summary>
+		/// The PropertySet Editor shows the property sets of the entity the property-set panel shows.
+		/// </summary>
+		private unsafe void OnViewPropertySetEditor(object sender, System.EventArgs e)
 		{
+			if (m_pFormPropertySetEditor == null)
+			{
+				m_pFormPropertySetEditor = new aCFormDialogPropertySetEditor();
+				m_pFormPropertySetEditor.Create();
+			}
+			if (m_pFormPropertySetAdmin.SelectedEntity != null)
+			{
+				m_pFormPropertySetEditor.m_pPropertyInspector.SelectEntityPropertySets(m_pFormPropertySetAdmin.SelectedEntity);
+			}
+			else
+			{
+				m_pFormPropertySetEditor.m_pPropertyInspector.ClearEditor();
+			}
+			ShowToolWindow(m_pFormPropertySetEditor);
 		}
 
-		private void OnViewShapeInspector(object sender, System.EventArgs e)
+		/// <summary>
+		/// The shape inspector shows the collision shapes of the entity the property-set panel shows.
+		/// </summary>
+		private unsafe void OnViewShapeInspector(object sender, System.EventArgs e)
 		{
+			if (m_pFormShapeInspector == null)
+			{
+				m_pFormShapeInspector = new Form();
+				m_pFormShapeInspector.Text = "Shape Inspector";
+				m_pFormShapeInspector.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+				m_pShapeInspector = new aCShapeInspector();
+				m_pShapeInspector.AttachControl(m_pFormShapeInspector);
+			}
+			m_pShapeInspector.SetEntity(m_pFormPropertySetAdmin.SelectedEntity);
+			ShowToolWindow(m_pFormShapeInspector);
+		}
+
+		private aCFormItem m_pFormItem;
+
+		/// <summary>
+		/// The Item Editor, made on first use: an owned window that closing only hides.
+		/// </summary>
+		public unsafe aCFormItem FormItem
+		{
+			get
+			{
+				if (m_pFormItem == null)
+				{
+					m_pFormItem = new aCFormItem();
+					if (m_arrSelectedEntities.Count > 0)
+					{
+						m_pFormItem.SetItem((eCEntity*)m_arrSelectedEntities[m_arrSelectedEntities.Count - 1]);
+					}
+					m_pFormItem.Owner = this;
+					m_pFormItem.FormClosing += delegate(object a_pSender, FormClosingEventArgs a_pArgs)
+					{
+						if (a_pArgs.CloseReason == CloseReason.UserClosing)
+						{
+							a_pArgs.Cancel = true;
+							m_pFormItem.Hide();
+						}
+					};
+				}
+				return m_pFormItem;
+			}
 		}
 
 		private void OnViewItemEditor(object sender, System.EventArgs e)
 		{
+			FormItem.Show();
+			FormItem.Activate();
+		}
+
+		private aCFormInfoList m_pFormInfoList;
+		private aCFormInfo m_pFormInfo;
+		private aCFormQuestList m_pFormQuestList;
+		private aCFormQuest m_pFormQuest;
+
+		/// <summary>
+		/// The info list, made on first use (filled from the open world then) and hidden, not
+		/// disposed, when closed.
+		/// </summary>
+		public aCFormInfoList FormInfoList
+		{
+			get
+			{
+				if (m_pFormInfoList == null)
+				{
+					m_pFormInfoList = new aCFormInfoList();
+					m_pFormInfoList.RefreshList();
+				}
+				return m_pFormInfoList;
+			}
+		}
+
+		public aCFormInfo FormInfo
+		{
+			get
+			{
+				if (m_pFormInfo == null)
+				{
+					m_pFormInfo = new aCFormInfo();
+				}
+				return m_pFormInfo;
+			}
+		}
+
+		public aCFormQuestList FormQuestList
+		{
+			get
+			{
+				if (m_pFormQuestList == null)
+				{
+					m_pFormQuestList = new aCFormQuestList();
+					m_pFormQuestList.RefreshList();
+				}
+				return m_pFormQuestList;
+			}
+		}
+
+		public aCFormQuest FormQuest
+		{
+			get
+			{
+				if (m_pFormQuest == null)
+				{
+					m_pFormQuest = new aCFormQuest();
+				}
+				return m_pFormQuest;
+			}
 		}
 
 		private void OnViewInfoList(object sender, System.EventArgs e)
 		{
+			ShowToolWindow(FormInfoList);
 		}
 
 		private void OnViewInfoEditor(object sender, System.EventArgs e)
 		{
+			ShowToolWindow(FormInfo);
 		}
 
 		private void OnViewQuestList(object sender, System.EventArgs e)
 		{
+			ShowToolWindow(FormQuestList);
 		}
 
 		private void OnViewQuest(object sender, System.EventArgs e)
 		{
+			ShowToolWindow(FormQuest);
+		}
+
+		private aCFormNPC m_pFormNPC;
+
+		public aCFormNPC FormNPC
+		{
+			get
+			{
+				return m_pFormNPC;
+			}
 		}
 
 		private void OnViewNPCEditor(object sender, System.EventArgs e)
 		{
+			ShowToolWindow(m_pFormNPC);
+		}
+
+		private aCFormInventory m_pFormInventory;
+
+		public aCFormInventory FormInventory
+		{
+			get
+			{
+				return m_pFormInventory;
+			}
 		}
 
 		private void OnViewInventoryEditor(object sender, System.EventArgs e)
 		{
+			ShowToolWindow(m_pFormInventory);
 		}
 
 		/// <summary>
@@ -946,8 +1159,23 @@ namespace Genome
 			m_pFormLocAdmin.Show(this);
 		}
 
+		private aCFormShaderMaterialEditor m_pFormShaderMaterialEditor;
+
+		public aCFormShaderMaterialEditor FormShaderMaterialEditor
+		{
+			get { return m_pFormShaderMaterialEditor; }
+		}
+
+		/// <summary>
+		/// One editor is kept: closing it hides it with its materials.
+		/// </summary>
 		private void OnShaderMaterialEditor(object sender, System.EventArgs e)
 		{
+			if (m_pFormShaderMaterialEditor == null)
+			{
+				m_pFormShaderMaterialEditor = new aCFormShaderMaterialEditor();
+			}
+			ShowToolWindow(m_pFormShaderMaterialEditor);
 		}
 
 		private aCFormGUIEditor m_pFormGUIEditor;

@@ -128,7 +128,8 @@ public unsafe struct eCLocAdmin
 	}
 
 	/// <summary>
-	/// How often the current world uses the ID: the property values that equal it.
+	/// How often the current world uses the ID: the property values and the IDs of the infos'
+	/// script lines that equal it.
 	/// </summary>
 	public static int GetRefCount(eCLocAdmin* a_pLocAdmin, int a_iEntry)
 	{
@@ -146,6 +147,12 @@ public unsafe struct eCLocAdmin
 						iRefCount++;
 			}
 		}
+		gCInfoManager* pInfos = gCInfoManager.GetInstance();
+		for (int i = 0; pInfos != null && i < pInfos->m_iInfoCount; i++)
+			for (int j = 0; j < pInfos->GetInfoAt(i)->m_iScriptCount; j++)
+				for (int k = 3; k < 5; k++)
+					if (new string(Module1.GetText(gCInfoManager.GetScriptLineAt(pInfos->GetInfoAt(i), j) + k)) == strID)
+						iRefCount++;
 		return iRefCount;
 	}
 

@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Genome.Tests
+{
+	public unsafe class NPCInventoryTests
+	{
+		private static T Field<T>(object a_pForm, string a_strName)
+		{
+			return (T)a_pForm.GetType().GetField(a_strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a_pForm);
+		}
+
+		private static void Call(object a_pForm, string a_strName, object a_pSender = null)
+		{
+			a_pForm.GetType().GetMethod(a_strName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(a_pForm, new object[] { a_pSender, EventArgs.Empty });
+		}
+
+		[Fact]
+		public void SelectingAnNPCFillsTheEditorAndAPickWritesTheGuardPoint()
+		{
+			aCFormMainApp pForm = Program.Start(new[] { "Sample.world" });
+			aCFormNPC pNPC = pForm.FormNPC;
+			pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Smith"), false);
+			Assert.Equal("Voice_Smith", Field<TextBox>(pNPC, "m_voiceName").Text);
+			Assert.Equal("Warrior", Field<ComboBox>(pNPC, "m_class").Text);
+			Assert.Equal("Work", Field<ListBox>(pNPC, "m_listRoutines").Items[0]);
+
+			int iSelected = 0;
+			pForm.SelectEntityEvent += delegate { iSelected++; };
+			Call(pNPC, "OnPickGuardPoint");
+			pForm.DoSelectEntity(eCPropertySetValues.FindEntity("GuardPost"), false);
+			Assert.Equal(0, iSelected);
+			Assert.Equal("GuardPost", Field<TextBox>(pNPC, "m_textGuardPoint").Text);
+			eCEntityPropertySet* pSet = eCPropertySetValues.GetPropertySet(eCPropertySetValues.FindEntity("Smith"), "gCNPC_PS");
+			Assert.Equal("GuardPost", eCPropertySetValues.GetValue(pSet, "GuardPoint"));
+			pForm.CloseWorld();
+		}
+
+		[Fact]
+		public void AStackAddedToTheSelectedNPCsInventoryIsThereAfterSaveAndReopen()
+		{
+			string strFile = Path.GetTempFileName();
+			File.Copy("Sample.world", strFile, true);
+			aCFormMainApp pForm = Program.Start(new[] { strFile });
+			aCFormInventory pInventory = pForm.FormInventory;
+			pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Smith"), false);
+			ListView pStacks = Field<ListView>(pInventory, "m_stackList");
+			Assert.Equal("Weapon", pStacks.Items[0].SubItems[3].Text);
+
+			Call(pInventory, "OnStackAdd");
+			Assert.Equal(2, pStacks.Items.Count);
+
+			ComboBox pItem = Field<ComboBox>(pInventory, "m_stackItem");
+			Call(pInventory, "OnStackItemDropDown", pItem);
+			pItem.SelectedIndex = pItem.Items.IndexOf("It_Apple");
+			Field<NumericUpDown>(pInventory, "m_stackAmount").Value = 7;
+			Call(pInventory, "OnStackAdd");
+			pForm.SaveWorld();
+			pForm.OpenWorld(strFile);
+			eCEntityPropertySet* pSet = eCPropertySetValues.GetPropertySet(eCPropertySetValues.FindEntity("Smith"), "gCInventory_PS");
+			Assert.Equal("It_Apple;0;7;", eCPropertySetValues.GetValues(pSet, "Stack")[2]);
+			pForm.CloseWorld();
+		}
+	}
+}
