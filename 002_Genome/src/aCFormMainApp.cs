@@ -916,7 +916,7 @@ namespace Genome
 		private aCFormItem m_pFormItem;
 
 		/// <summary>
-		/// The Item Editor, made on first use: an owned window that closing only hides.
+		/// The Item Editor, made on first use, showing the last selected entity.
 		/// </summary>
 		public unsafe aCFormItem FormItem
 		{
@@ -929,15 +929,6 @@ namespace Genome
 					{
 						m_pFormItem.SetItem((eCEntity*)m_arrSelectedEntities[m_arrSelectedEntities.Count - 1]);
 					}
-					m_pFormItem.Owner = this;
-					m_pFormItem.FormClosing += delegate(object a_pSender, FormClosingEventArgs a_pArgs)
-					{
-						if (a_pArgs.CloseReason == CloseReason.UserClosing)
-						{
-							a_pArgs.Cancel = true;
-							m_pFormItem.Hide();
-						}
-					};
 				}
 				return m_pFormItem;
 			}
@@ -945,8 +936,7 @@ namespace Genome
 
 		private void OnViewItemEditor(object sender, System.EventArgs e)
 		{
-			FormItem.Show();
-			FormItem.Activate();
+			ShowToolWindow(FormItem);
 		}
 
 		private aCFormInfoList m_pFormInfoList;
