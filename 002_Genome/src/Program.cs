@@ -24,7 +24,6 @@ namespace Genome
 			aCFormMainApp pFormMainApp = new aCFormMainApp();
 			aCEditorMainApp.Instance()->m_hFormMainApp = GCHandle.ToIntPtr(GCHandle.Alloc(pFormMainApp)).ToInt32();
 			pFormMainApp.Create();
-			pFormMainApp.GroupManager.Create();
 			if (a_arrArgs.Length > 0)
 			{
 				pFormMainApp.OpenWorld(a_arrArgs[0]);

@@ -510,6 +510,7 @@ namespace Genome
 			m_pFormPropertySetAdmin = new aCFormPropertySetAdmin();
 			m_pFormPropertySetAdmin.OnEngineCreated();
 			m_pFormNPC = new aCFormNPC();
+			m_pGroupManager.Create();
 		}
 
 		/// <summary>
