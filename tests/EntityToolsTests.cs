@@ -12,15 +12,6 @@ namespace Genome.Tests
 	{
 		private readonly aCFormMainApp m_pForm = Program.Start(new[] { "Sample.world" });
 
-		private static eCEntity* Entity(string a_strName)
-		{
-			gCWorld* pWorld = Externals.GetCurrentWorld();
-			for (int i = 0; i < pWorld->m_iEntityCount; i++)
-				if (new string(Module1.GetText(&pWorld->GetEntityAt(i)->m_strName)) == a_strName)
-					return pWorld->GetEntityAt(i);
-			return null;
-		}
-
 		private List<string> Events()
 		{
 			List<string> arrEvents = new List<string>();
@@ -132,7 +123,7 @@ namespace Genome.Tests
 			pDialog.m_filterNPCs.Checked = true;
 			pDialog.UpdateListBox();
 			Assert.Contains("Smith", pList.Items.Cast<string>());
-			Assert.All(pList.Items.Cast<string>(), n => Assert.True(Module1.HasPropertySet(Entity(n), "gCNPC_PS")));
+			Assert.All(pList.Items.Cast<string>(), n => Assert.True(Module1.HasPropertySet(eCPropertySetValues.FindEntity(n), "gCNPC_PS")));
 			pDialog.m_filterStaticEntities.Checked = true;
 			pDialog.m_filterTemplates.Checked = true;
 			pDialog.UpdateListBox();
@@ -142,7 +133,7 @@ namespace Genome.Tests
 			pList.SelectedIndex = pList.Items.IndexOf("Chest");
 			Call(pDialog, "OnListDoubleClick", null, EventArgs.Empty);
 			Assert.Equal(DialogResult.OK, pDialog.DialogResult);
-			Assert.True(pDialog.m_pCurrentEntity == Entity("Chest"));
+			Assert.True(pDialog.m_pCurrentEntity == eCPropertySetValues.FindEntity("Chest"));
 			pDialog.DialogResult = DialogResult.Cancel;
 			Call(pDialog, "OnClosing", null, new CancelEventArgs());
 			Assert.True(pDialog.m_pCurrentEntity == null);
@@ -173,8 +164,8 @@ namespace Genome.Tests
 		[Fact]
 		public void SelectInRangeSelectsOnlyTheEntitiesInRangeOfTheCameraPosition()
 		{
-			*(bCVector*)((float*)&Entity("Smith")->m_matWorld + 12) = new bCVector { x = 1000, y = 0, z = 0 };
-			*(bCVector*)((float*)&Entity("Well")->m_matWorld + 12) = new bCVector { x = 1000, y = 60, z = 0 };
+			*(bCVector*)((float*)&eCPropertySetValues.FindEntity("Smith")->m_matWorld + 12) = new bCVector { x = 1000, y = 0, z = 0 };
+			*(bCVector*)((float*)&eCPropertySetValues.FindEntity("Well")->m_matWorld + 12) = new bCVector { x = 1000, y = 60, z = 0 };
 			m_pForm.FormViewAdmin.CurrentRenderWindow.CameraPosition = new bCVector { x = 1000, y = 0, z = 30 };
 			List<string> arrEvents = Events();
 			float[] arrWritten = null;
@@ -230,9 +221,9 @@ namespace Genome.Tests
 			string strFile = System.IO.Path.GetTempFileName();
 			gCWorld.Save(Externals.GetCurrentWorld(), strFile);
 			m_pForm.OpenWorld(strFile);
-			Assert.Equal(Module1.EntityType_Template, Module1.GetEntityType(Entity("Tpl_Spawn")));
-			Assert.True(Module1.HasPropertySet(Entity("Tpl_Spawn"), "gCPlayerStart_PS"));
-			Assert.Equal(0, Entity("Tpl_Empty")->m_iPropertySetCount);
+			Assert.Equal(Module1.EntityType_Template, Module1.GetEntityType(eCPropertySetValues.FindEntity("Tpl_Spawn")));
+			Assert.True(Module1.HasPropertySet(eCPropertySetValues.FindEntity("Tpl_Spawn"), "gCPlayerStart_PS"));
+			Assert.Equal(0, eCPropertySetValues.FindEntity("Tpl_Empty")->m_iPropertySetCount);
 			System.IO.File.Delete(strFile);
 		}
 
@@ -250,10 +241,10 @@ namespace Genome.Tests
 		public void AMultiSelectionOfASelectedEntityTakesItOut()
 		{
 			List<string> arrEvents = Events();
-			m_pForm.DoSelectEntity(Entity("Smith"), false);
-			m_pForm.DoSelectEntity(Entity("Well"), true);
-			m_pForm.DoSelectEntity(Entity("Smith"), true);
-			m_pForm.DoSelectEntity(Entity("Smith"), true);
+			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Smith"), false);
+			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Well"), true);
+			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Smith"), true);
+			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Smith"), true);
 			Assert.Equal(new[] { "clear", "select Smith", "select Well", "unselect Smith", "select Smith" }, arrEvents);
 		}
 	}

@@ -8,15 +8,6 @@ namespace Genome.Tests
 {
 	public unsafe class ItemEditorTests
 	{
-		private static eCEntity* Entity(string a_strName)
-		{
-			gCWorld* pWorld = Externals.GetCurrentWorld();
-			for (int i = 0; i < pWorld->m_iEntityCount; i++)
-				if (new string(Module1.GetText(&pWorld->GetEntityAt(i)->m_strName)) == a_strName)
-					return pWorld->GetEntityAt(i);
-			return null;
-		}
-
 		private static T Field<T>(aCFormItem a_pForm, string a_strName)
 		{
 			return (T)typeof(aCFormItem).GetField(a_strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a_pForm);
@@ -32,7 +23,7 @@ namespace Genome.Tests
 		{
 			aCFormMainApp pMain = Program.Start(new[] { "Sample.world" });
 			aCFormItem pForm = pMain.FormItem;
-			pMain.DoSelectEntity(Entity("It_Sword"), false);
+			pMain.DoSelectEntity(eCPropertySetValues.FindEntity("It_Sword"), false);
 			Assert.True(pForm.Enabled);
 			Assert.Equal("Sword", Field<TextBox>(pForm, "m_name").Text);
 			Assert.Equal("Weapon", Field<ComboBox>(pForm, "m_category").Text);
@@ -47,13 +38,13 @@ namespace Genome.Tests
 		{
 			aCFormMainApp pMain = Program.Start(new[] { "Sample.world" });
 			aCFormItem pForm = pMain.FormItem;
-			pMain.DoSelectEntity(Entity("It_Apple"), false);
+			pMain.DoSelectEntity(eCPropertySetValues.FindEntity("It_Apple"), false);
 			ListViewEx.ListViewEx pList = Field<ListViewEx.ListViewEx>(pForm, "m_listScript");
 			Call(pForm, "OnMIScriptListAdd", pList, EventArgs.Empty);
 			pList.Items[1].SubItems[2].Text = "Smith";
 			Call(pForm, "OnScriptSubItemEndEditing", pList, new ListViewEx.SubItemEndEditingEventArgs(pList.Items[1], 2, "Smith", false));
 
-			gCItem_PS* pItem = gCItem_PS.GetItem(Entity("It_Apple"));
+			gCItem_PS* pItem = gCItem_PS.GetItem(eCPropertySetValues.FindEntity("It_Apple"));
 			Assert.Equal(2, pItem->m_Script.m_Size);
 			Assert.Equal("HealEntity", new string(Module1.GetText(&pItem->m_Script.m_pData[0].sCommand)));
 			Assert.Equal("Smith", new string(Module1.GetText(&pItem->m_Script.m_pData[1].sEntityName2)));
@@ -66,7 +57,7 @@ namespace Genome.Tests
 			File.Copy("Sample.world", strFile, true);
 			aCFormMainApp pMain = Program.Start(new[] { strFile });
 			aCFormItem pForm = pMain.FormItem;
-			pMain.DoSelectEntity(Entity("It_Sword"), false);
+			pMain.DoSelectEntity(eCPropertySetValues.FindEntity("It_Sword"), false);
 			Field<TextBox>(pForm, "m_name").Text = "Old Sword";
 			Field<CheckBox>(pForm, "m_sharp").Checked = false;
 			Call(pForm, "OnButtonClicked", Field<CheckBox>(pForm, "m_sharp"), EventArgs.Empty);
@@ -75,7 +66,7 @@ namespace Genome.Tests
 			pMain.SaveWorld();
 			pMain.OpenWorld(strFile);
 
-			pMain.DoSelectEntity(Entity("It_Sword"), false);
+			pMain.DoSelectEntity(eCPropertySetValues.FindEntity("It_Sword"), false);
 			Assert.Equal("Old Sword", Field<TextBox>(pForm, "m_name").Text);
 			Assert.False(Field<CheckBox>(pForm, "m_sharp").Checked);
 			Assert.True(Field<CheckBox>(pForm, "m_forged").Checked);
@@ -87,8 +78,8 @@ namespace Genome.Tests
 		{
 			aCFormMainApp pMain = Program.Start(new[] { "Sample.world" });
 			aCFormItem pForm = pMain.FormItem;
-			pMain.DoSelectEntity(Entity("It_Sword"), false);
-			pMain.DoSelectEntity(Entity("Well"), true);
+			pMain.DoSelectEntity(eCPropertySetValues.FindEntity("It_Sword"), false);
+			pMain.DoSelectEntity(eCPropertySetValues.FindEntity("Well"), true);
 			Assert.False(pForm.Enabled);
 			Assert.Equal("", Field<TextBox>(pForm, "m_name").Text);
 			Assert.Equal(0, Field<ListView>(pForm, "m_listScript").Items.Count);

@@ -9,15 +9,6 @@ namespace Genome.Tests
 	{
 		private readonly aCFormMainApp m_pForm = Program.Start(new[] { "Sample.world" });
 
-		private static eCEntity* Entity(string a_strName)
-		{
-			gCWorld* pWorld = Externals.GetCurrentWorld();
-			for (int i = 0; i < pWorld->m_iEntityCount; i++)
-				if (new string(Module1.GetText(&pWorld->GetEntityAt(i)->m_strName)) == a_strName)
-					return pWorld->GetEntityAt(i);
-			return null;
-		}
-
 		/// <summary>
 		/// A ContainsPS condition: mode at +8, the property set names at +12.
 		/// </summary>
@@ -35,12 +26,12 @@ namespace Genome.Tests
 		[Fact]
 		public void ConditionsTestTheEntity()
 		{
-			Assert.True(Module1.Test(ContainsPS(0, "gCNPC_PS", "gCInventory_PS"), Entity("Smith")));
-			Assert.False(Module1.Test(ContainsPS(0, "gCNPC_PS", "gCItem_PS"), Entity("Smith")));
-			Assert.True(Module1.Test(ContainsPS(1, "gCItem_PS"), Entity("Smith")));
-			Assert.False(Module1.Test(ContainsPS(1, "gCItem_PS"), Entity("It_Apple")));
-			Assert.True(Module1.Test((aCLECondition_HasChildren*)bCMemoryAdmin.Alloc(8), Entity("Village")));
-			Assert.False(Module1.Test((aCLECondition_HasChildren*)bCMemoryAdmin.Alloc(8), Entity("Well")));
+			Assert.True(Module1.Test(ContainsPS(0, "gCNPC_PS", "gCInventory_PS"), eCPropertySetValues.FindEntity("Smith")));
+			Assert.False(Module1.Test(ContainsPS(0, "gCNPC_PS", "gCItem_PS"), eCPropertySetValues.FindEntity("Smith")));
+			Assert.True(Module1.Test(ContainsPS(1, "gCItem_PS"), eCPropertySetValues.FindEntity("Smith")));
+			Assert.False(Module1.Test(ContainsPS(1, "gCItem_PS"), eCPropertySetValues.FindEntity("It_Apple")));
+			Assert.True(Module1.Test((aCLECondition_HasChildren*)bCMemoryAdmin.Alloc(8), eCPropertySetValues.FindEntity("Village")));
+			Assert.False(Module1.Test((aCLECondition_HasChildren*)bCMemoryAdmin.Alloc(8), eCPropertySetValues.FindEntity("Well")));
 		}
 
 		[Fact]
@@ -69,7 +60,7 @@ namespace Genome.Tests
 			int[] arrModes = { 1, 0, 2, 2, 1, 2, 2, 1 };
 			for (int i = 0; i < 8; i++)
 				pModes[i] = arrModes[i];
-			eCEntity* pWell = Entity("Well");
+			eCEntity* pWell = eCPropertySetValues.FindEntity("Well");
 			pWell->m_enuFlags = 1 << 27 | 1 << 4;
 			Module1.Test((aCLEOperation_ModifyEntityFlags*)(pModes - 2), pWell);
 			Assert.Equal(1 << 28 | 1 << 27 | 1 << 13 | 1 << 4 | 1 << 3 | 1 << 2, pWell->m_enuFlags);
@@ -77,9 +68,9 @@ namespace Genome.Tests
 			List<string> arrEvents = new List<string>();
 			m_pForm.SelectEntityEvent += (s, e) => arrEvents.Add("select " + new string(Module1.GetText(&e.m_pSelectedEntity->m_strName)));
 			m_pForm.DeleteEntityEvent += (s, e) => arrEvents.Add("delete " + new string(Module1.GetText(&e.m_pDeletedEntity->m_strName)));
-			Assert.True(Module1.her((aCLEOperation_Select*)bCMemoryAdmin.Alloc(8), Entity("It_Apple")));
+			Assert.True(Module1.her((aCLEOperation_Select*)bCMemoryAdmin.Alloc(8), eCPropertySetValues.FindEntity("It_Apple")));
 			int iCount = Externals.GetCurrentWorld()->m_iEntityCount;
-			Assert.True(Module1.Test((aCLEOperation_Delete*)bCMemoryAdmin.Alloc(8), Entity("Village")));
+			Assert.True(Module1.Test((aCLEOperation_Delete*)bCMemoryAdmin.Alloc(8), eCPropertySetValues.FindEntity("Village")));
 			Assert.Equal(new[] { "select It_Apple", "delete Village" }, arrEvents);
 			Assert.Equal(iCount - 5, Externals.GetCurrentWorld()->m_iEntityCount);
 		}
