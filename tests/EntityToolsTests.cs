@@ -162,23 +162,40 @@ namespace Genome.Tests
 		}
 
 		[Fact]
-		public void SelectInRangeSelectsOnlyTheEntitiesInRangeOfTheCameraPosition()
+		public void SelectInRangeSelectsTheEntitiesInRangeOfTheCameraByTheirSavedPositionsAndRefusesARangeThatIsNoNumber()
 		{
-			*(bCVector*)((float*)&eCPropertySetValues.FindEntity("Smith")->m_matWorld + 12) = new bCVector { x = 1000, y = 0, z = 0 };
-			*(bCVector*)((float*)&eCPropertySetValues.FindEntity("Well")->m_matWorld + 12) = new bCVector { x = 1000, y = 60, z = 0 };
-			m_pForm.FormViewAdmin.CurrentRenderWindow.CameraPosition = new bCVector { x = 1000, y = 0, z = 30 };
+			string strFile = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(strFile, "<World><Entity Name=\"A\" Position=\"0 0 0\" /><Entity Name=\"B\" Position=\"5000 0 0\" /></World>");
+			m_pForm.OpenWorld(strFile);
+			m_pForm.SaveWorld();
+			m_pForm.OpenWorld(strFile);
+			m_pForm.FormViewAdmin.CurrentRenderWindow.CameraPosition = new bCVector { x = 5000, y = 0, z = 0 };
 			List<string> arrEvents = Events();
-			float[] arrWritten = null;
+			List<string> arrRefused = new List<string>();
 			RunWithDialog("OnSelectInRange", pDialog =>
 			{
-				float* pCond = (float*)((aCFormDialogLEC_IsInRange)pDialog).m_pCond;
 				Call(pDialog, "OnGetCamPos", null, EventArgs.Empty);
-				Field<TextBox>(pDialog, "m_range").Text = "50.5";
+				Field<TextBox>(pDialog, "m_range").Text = "";
+				System.Windows.Forms.Timer pTimer = new System.Windows.Forms.Timer { Interval = 50 };
+				pTimer.Tick += delegate
+				{
+					foreach (Form pOpen in Application.OpenForms)
+						if (pOpen.Modal && pOpen != pDialog)
+						{
+							pTimer.Stop();
+							pOpen.Close();
+							return;
+						}
+				};
+				pTimer.Start();
 				Field<Button>(pDialog, "m_btOK").PerformClick();
-				arrWritten = new[] { pCond[2], pCond[3], pCond[4], pCond[5] };
+				arrRefused.Add(pTimer.Enabled + " " + pDialog.DialogResult + " " + pDialog.Visible);
+				Field<TextBox>(pDialog, "m_range").Text = "10";
+				Field<Button>(pDialog, "m_btOK").PerformClick();
 			});
-			Assert.Equal(new[] { 1000f, 0f, 30f, 50.5f }, arrWritten);
-			Assert.Equal(new[] { "clear", "select Smith" }, arrEvents);
+			Assert.Equal(new[] { "False None True" }, arrRefused);
+			Assert.Equal(new[] { "clear", "select B" }, arrEvents);
+			System.IO.File.Delete(strFile);
 		}
 
 		[Fact]
@@ -204,7 +221,7 @@ namespace Genome.Tests
 		}
 
 		[Fact]
-		public void ANewTemplateIsListedBySelectTemplateAndSurvivesSaveAndOpen()
+		public void ANewTemplateIsListedAndKeepsItsInsertTypeThroughSaveAndOpen()
 		{
 			aCFormNewTemplate pForm = NewTemplate("Tpl_Empty", "Empty");
 			Assert.Contains("PlayerStart", Items(Field<ComboBox>(pForm, "m_pComboBoxInsertTypes")));
@@ -214,14 +231,25 @@ namespace Genome.Tests
 			Call(pDialog, "m_pButtonApplyPropertySetFilters_Click", null, EventArgs.Empty);
 			Assert.Equal(new[] { "Tpl_Empty" }, Items(Field<ComboBox>(pDialog, "m_pComboBoxTemplateEntity")));
 
-			pForm = NewTemplate("Tpl_Spawn", "Labels");
-			CheckedListBox pLabels = Field<CheckedListBox>(pForm, "m_pCheckedListBoxLabel");
-			pLabels.SetItemChecked(pLabels.Items.IndexOf("PlayerStart"), true);
-			pForm.m_pButtonCreateNewTemplate_Click(null, EventArgs.Empty);
 			string strFile = System.IO.Path.GetTempFileName();
 			gCWorld.Save(Externals.GetCurrentWorld(), strFile);
 			m_pForm.OpenWorld(strFile);
+			RunWithDialog("OnNewTemplate", pDialog =>
+			{
+				Field<TextBox>(pDialog, "m_pTextBoxTemplateName").Text = "Tpl_Spawn";
+				TabControl pTabs = Field<TabControl>(pDialog, "m_pTabControlComponents");
+				pTabs.SelectedTab = pTabs.TabPages.Cast<TabPage>().First(t => t.Text == "Labels");
+				CheckedListBox pLabels = Field<CheckedListBox>(pDialog, "m_pCheckedListBoxLabel");
+				pLabels.SetItemChecked(pLabels.Items.IndexOf("PlayerStart"), true);
+				Field<ComboBox>(pDialog, "m_pComboBoxInsertTypes").SelectedItem = "PlayerStart";
+				((aCFormNewTemplate)pDialog).m_pButtonCreateNewTemplate_Click(null, EventArgs.Empty);
+			});
+			Assert.Contains(" Tpl_Spawn", Tree(FindTree(m_pForm).Nodes));
+			Assert.EndsWith(": " + Externals.GetCurrentWorld()->m_iEntityCount + " entities", Field<StatusBar>(m_pForm, "m_statusBar").Text);
+			m_pForm.SaveWorld();
+			m_pForm.OpenWorld(strFile);
 			Assert.Equal(Module1.EntityType_Template, Module1.GetEntityType(eCPropertySetValues.FindEntity("Tpl_Spawn")));
+			Assert.Equal((int)aCInsertModeBase.aEInsertType.aEInsertType_PlayerStart, eCPropertySetValues.FindEntity("Tpl_Spawn")->m_enuInsertType);
 			Assert.True(Module1.HasPropertySet(eCPropertySetValues.FindEntity("Tpl_Spawn"), "gCPlayerStart_PS"));
 			Assert.Equal(0, eCPropertySetValues.FindEntity("Tpl_Empty")->m_iPropertySetCount);
 			System.IO.File.Delete(strFile);

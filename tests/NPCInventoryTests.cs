@@ -40,6 +40,21 @@ namespace Genome.Tests
 		}
 
 		[Fact]
+		public void AfterCloseWorldTheNPCEditorHoldsNoEntityAndReplaceWritesNothing()
+		{
+			aCFormMainApp pForm = Program.Start(new[] { "Sample.world" });
+			aCFormNPC pNPC = pForm.FormNPC;
+			pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Smith"), false);
+			pForm.CloseWorld();
+			Assert.True(Pointer.Unbox(Field<Pointer>(pNPC, "m_pNPC")) == null);
+			Assert.Equal("", Field<TextBox>(pNPC, "m_entityName").Text);
+			pForm.OpenWorld("Sample.world");
+			Call(pNPC, "OnReplace");
+			Assert.True(eCPropertySetValues.FindEntity("Smith") != null);
+			pForm.CloseWorld();
+		}
+
+		[Fact]
 		public void AStackAddedToTheSelectedNPCsInventoryIsThereAfterSaveAndReopen()
 		{
 			string strFile = Path.GetTempFileName();

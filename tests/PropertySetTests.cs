@@ -161,7 +161,7 @@ namespace Genome.Tests
 		}
 
 		[Fact]
-		public void TheShapeInspectorAndThePropertySetEditorShowTheSelectedEntity()
+		public void TheShapeInspectorAndThePropertySetEditorShowTheSelectedEntityUntilTheWorldCloses()
 		{
 			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Well"), false);
 			Call(m_pForm, "OnViewShapeInspector");
@@ -173,6 +173,9 @@ namespace Genome.Tests
 			Call(m_pForm, "OnViewPropertySetEditor");
 			object pSets = Field<aCFormDialogPropertySetEditor>(m_pForm, "m_pFormPropertySetEditor").m_pPropertyInspector.GetAccessToPropertyGrid().SelectedObject;
 			Assert.Equal((ushort)250, TypeDescriptor.GetProperties(pSets)["Height"].GetValue(pSets));
+			m_pForm.CloseWorld();
+			Assert.Null(Field<aCFormDialogPropertySetEditor>(m_pForm, "m_pFormPropertySetEditor").m_pPropertyInspector.GetAccessToPropertyGrid().SelectedObject);
+			Assert.Empty(TypeDescriptor.GetProperties(Field<aCShapeInspector>(m_pForm, "m_pShapeInspector").GetAccessToPropertyGrid().SelectedObject));
 		}
 	}
 }

@@ -175,12 +175,27 @@ namespace Genome
 			m_range.Text	= (*(float*)((byte*)m_pCond+20)).ToString();
 		}
 
+		/// <summary>
+		/// Writes the position and range into the condition; a field that is not a number is
+		/// named and the dialog stays open.
+		/// </summary>
 		unsafe private void OnOK(object sender, System.EventArgs e)
 		{
-			*(float*)((byte*)m_pCond+8)	= float.Parse(m_posX.Text);
-			*(float*)((byte*)m_pCond+12)	= float.Parse(m_posY.Text);
-			*(float*)((byte*)m_pCond+16)	= float.Parse(m_posZ.Text);
-			*(float*)((byte*)m_pCond+20)	= float.Parse(m_range.Text);
+			TextBox[] arrFields	= { m_posX, m_posY, m_posZ, m_range };
+			float[] arrValues	= new float[4];
+			for (int i = 0; i < 4; i++)
+			{
+				if (!float.TryParse(arrFields[i].Text, out arrValues[i]))
+				{
+					MessageBox.Show(this, "\"" + arrFields[i].Text + "\" is not a number.", this.Text);
+					this.DialogResult	= DialogResult.None;
+					return;
+				}
+			}
+			for (int i = 0; i < 4; i++)
+			{
+				*(float*)((byte*)m_pCond+8+i*4)	= arrValues[i];
+			}
 		}
 
 		/// <summary>

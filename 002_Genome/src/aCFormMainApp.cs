@@ -541,17 +541,16 @@ namespace Genome
 		public unsafe void OpenWorld(string a_strFileName)
 		{
 			CloseWorld();
-			gCWorld* pWorld;
 			try
 			{
-				pWorld = gCWorld.Open(a_strFileName);
+				gCWorld.Open(a_strFileName);
 			}
 			catch (Exception pException)
 			{
 				MessageBox.Show(this, a_strFileName + " could not be opened: " + pException.Message, "Open World");
 				return;
 			}
-			m_statusBar.Text = a_strFileName + ": " + pWorld->m_iEntityCount + " entities";
+			ShowWorldStatus();
 			this.Text = "Genome - " + System.IO.Path.GetFileName(a_strFileName);
 			if (WorldActivateEvent != null)
 			{
@@ -560,7 +559,8 @@ namespace Genome
 		}
 
 		/// <summary>
-		/// The tools hear of the close while the world still exists, then the engine frees it.
+		/// The tools hear of the close while the world still exists (the selection is cleared and
+		/// no sector stays active), then the engine frees it.
 		/// </summary>
 		public unsafe void CloseWorld()
 		{
@@ -572,7 +572,11 @@ namespace Genome
 			{
 				WorldDeactivateEvent(this, EventArgs.Empty);
 			}
-			m_arrSelectedEntities.Clear();
+			DoClearSelection();
+			if (ActiveSectorChangedEvent != null)
+			{
+				ActiveSectorChangedEvent(this, new aCActiveSectorChangedEventArgs());
+			}
 			gCWorld.Close();
 			Module1.ProjectExplorerRefresh(m_pProjectExplorer);
 			m_statusBar.Text = "No world";
@@ -722,7 +726,7 @@ namespace Genome
 		}
 
 		/// <summary>
-		/// The new template goes into the open world.
+		/// The new template goes into the open world, and shows in the explorer and the status bar.
 		/// </summary>
 		private unsafe void OnNewTemplate(object sender, System.EventArgs e)
 		{
@@ -733,6 +737,14 @@ namespace Genome
 			aCFormNewTemplate pFormNewTemplate = new aCFormNewTemplate();
 			pFormNewTemplate.ShowDialog(this);
 			pFormNewTemplate.Dispose();
+			Module1.ProjectExplorerRefresh(m_pProjectExplorer);
+			ShowWorldStatus();
+		}
+
+		private unsafe void ShowWorldStatus()
+		{
+			gCWorld* pWorld = Externals.GetCurrentWorld();
+			m_statusBar.Text = new string(Module1.GetText(&pWorld->m_strFileName)) + ": " + pWorld->m_iEntityCount + " entities";
 		}
 
 		private unsafe delegate bool aCEntityTest(eCEntity* a_pEntity);
@@ -885,6 +897,7 @@ namespace Genome
 			{
 				m_pFormPropertySetEditor = new aCFormDialogPropertySetEditor();
 				m_pFormPropertySetEditor.Create();
+				WorldDeactivateEvent += delegate { m_pFormPropertySetEditor.m_pPropertyInspector.ClearEditor(); };
 			}
 			if (m_pFormPropertySetAdmin.SelectedEntity != null)
 			{
@@ -909,6 +922,7 @@ namespace Genome
 				m_pFormShapeInspector.FormBorderStyle = FormBorderStyle.SizableToolWindow;
 				m_pShapeInspector = new aCShapeInspector();
 				m_pShapeInspector.AttachControl(m_pFormShapeInspector);
+				WorldDeactivateEvent += delegate { m_pShapeInspector.SetEntity(null); };
 			}
 			m_pShapeInspector.SetEntity(m_pFormPropertySetAdmin.SelectedEntity);
 			ShowToolWindow(m_pFormShapeInspector);

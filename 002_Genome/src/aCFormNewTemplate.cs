@@ -507,11 +507,14 @@ namespace Genome
         }
         
         /// <summary>
-        ///A template entity with the given name in the world, without property sets yet.
+        ///A template entity with the given name and the chosen insert type (the combo lists the
+        ///insert types in order) in the world, without property sets yet.
         ///</summary>
         private unsafe eCEntity* CreateTemplate()
         {
-            return Module1.CreateEntity(m_pTextBoxTemplateName.Text, Module1.EntityType_Template);
+            eCEntity* pTemplate = Module1.CreateEntity(m_pTextBoxTemplateName.Text, Module1.EntityType_Template);
+            pTemplate->m_enuInsertType = m_pComboBoxInsertTypes.SelectedIndex;
+            return pTemplate;
         }
         
         private unsafe void CreateMesh()

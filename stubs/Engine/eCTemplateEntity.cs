@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// A template entity: a stand-in entity of type 2, in the world with the other entities.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 100)] public struct eCTemplateEntity { }
+[StructLayout(LayoutKind.Sequential, Size = 104)] public struct eCTemplateEntity { }
 
 /// <summary>
 /// {data, count, capacity} of 4-byte entity pointers.

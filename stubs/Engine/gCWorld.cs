@@ -1,15 +1,16 @@
 // Stand-in for the engine's world, entities and property sets (gCWorld, eCEntity,
 // eCEntityPropertySet), which are not rebuilt. A world is read from and written back to one plain
-// XML file: nested <Entity Name Flags> elements with <PropertySet Class> children holding
+// XML file: nested <Entity Name Flags Position InsertType> elements with <PropertySet Class> children holding
 // <Property Name Value> pairs. All objects live in the native arena; pointers are kept as ints.
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Xml;
 
 /// <summary>
-/// An entity: its name, parent, children, property sets, flags word (see eCEntity.cs) and world
-/// matrix.
+/// An entity: its name, parent, children, property sets, flags word (see eCEntity.cs), world
+/// matrix and, for a template, the insert type it was made with.
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 100)]
+[StructLayout(LayoutKind.Explicit, Size = 104)]
 public unsafe struct eCEntity
 {
 	[FieldOffset(0)] public bCString m_strName;
@@ -21,6 +22,7 @@ public unsafe struct eCEntity
 	[FieldOffset(24)] public int m_iPropertySetCount;
 	[FieldOffset(32)] public int m_enuFlags;
 	[FieldOffset(36)] public bCMatrix m_matWorld;
+	[FieldOffset(100)] public int m_enuInsertType;
 
 	public eCEntity* ParentEntity()
 	{
@@ -103,9 +105,14 @@ public unsafe struct gCWorld
 		eCEntity* pEntity = (eCEntity*)bCMemoryAdmin.Alloc((uint)sizeof(eCEntity));
 		Module1.SetText(&pEntity->m_strName, a_xmlEntity.GetAttribute("Name"));
 		pEntity->m_enuFlags = a_xmlEntity.HasAttribute("Flags") ? int.Parse(a_xmlEntity.GetAttribute("Flags")) : 0;
+		pEntity->m_enuInsertType = a_xmlEntity.HasAttribute("InsertType") ? int.Parse(a_xmlEntity.GetAttribute("InsertType")) : 0;
 		pEntity->m_pParent = (int)a_pParent;
 		for (int i = 0; i < 4; i++)
 			((float*)&pEntity->m_matWorld)[i * 5] = 1.0f;
+		// the position "x y z" is the translation of the world matrix
+		string[] arrPosition = a_xmlEntity.GetAttribute("Position").Split(new char[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+		for (int i = 0; i < arrPosition.Length; i++)
+			((float*)&pEntity->m_matWorld)[12 + i] = float.Parse(arrPosition[i], CultureInfo.InvariantCulture);
 		Append(&a_pWorld->m_pEntities, (int)pEntity);
 		if (a_pParent != null)
 			Append(&a_pParent->m_pChildren, (int)pEntity);
@@ -145,6 +152,11 @@ public unsafe struct gCWorld
 		xmlEntity.SetAttribute("Name", new string(Module1.GetText(&a_pEntity->m_strName)));
 		if (a_pEntity->m_enuFlags != 0)
 			xmlEntity.SetAttribute("Flags", a_pEntity->m_enuFlags.ToString());
+		float* pPosition = (float*)&a_pEntity->m_matWorld + 12;
+		if (pPosition[0] != 0 || pPosition[1] != 0 || pPosition[2] != 0)
+			xmlEntity.SetAttribute("Position", string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", pPosition[0], pPosition[1], pPosition[2]));
+		if (a_pEntity->m_enuInsertType != 0)
+			xmlEntity.SetAttribute("InsertType", a_pEntity->m_enuInsertType.ToString());
 		for (int i = 0; i < a_pEntity->m_iPropertySetCount; i++)
 		{
 			eCEntityPropertySet* pSet = (eCEntityPropertySet*)((int*)a_pEntity->m_pPropertySets)[i];
