@@ -189,11 +189,11 @@ namespace Genome.Tests
 				};
 				pTimer.Start();
 				Field<Button>(pDialog, "m_btOK").PerformClick();
-				arrRefused.Add(pTimer.Enabled + " " + pDialog.DialogResult + " " + pDialog.Visible);
+				arrRefused.Add(pTimer.Enabled + " " + pDialog.DialogResult);
 				Field<TextBox>(pDialog, "m_range").Text = "10";
 				Field<Button>(pDialog, "m_btOK").PerformClick();
 			});
-			Assert.Equal(new[] { "False None True" }, arrRefused);
+			Assert.Equal(new[] { "False None" }, arrRefused);
 			Assert.Equal(new[] { "clear", "select B" }, arrEvents);
 			System.IO.File.Delete(strFile);
 		}

@@ -111,7 +111,6 @@ namespace Genome
 			// 
 			// m_btOK
 			// 
-			this.m_btOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.m_btOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.m_btOK.Location = new System.Drawing.Point(424, 48);
 			this.m_btOK.Name = "m_btOK";
@@ -176,8 +175,8 @@ namespace Genome
 		}
 
 		/// <summary>
-		/// Writes the position and range into the condition; a field that is not a number is
-		/// named and the dialog stays open.
+		/// Writes the position and range into the condition and closes with OK; a field that is
+		/// not a number is named and the dialog stays open.
 		/// </summary>
 		unsafe private void OnOK(object sender, System.EventArgs e)
 		{
@@ -188,7 +187,6 @@ namespace Genome
 				if (!float.TryParse(arrFields[i].Text, out arrValues[i]))
 				{
 					MessageBox.Show(this, "\"" + arrFields[i].Text + "\" is not a number.", this.Text);
-					this.DialogResult	= DialogResult.None;
 					return;
 				}
 			}
@@ -196,6 +194,7 @@ namespace Genome
 			{
 				*(float*)((byte*)m_pCond+8+i*4)	= arrValues[i];
 			}
+			this.DialogResult	= DialogResult.OK;
 		}
 
 		/// <summary>
