@@ -109,6 +109,23 @@ namespace Genome.Tests
 		}
 
 		[Fact]
+		public void EachOfTwoSameNamedRowsShowsAndEditsItsOwnEntry()
+		{
+			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("It_Sword"), false);
+			PropertyGrid pGrid = Elements().First(e => e.Text == "gCItem_PS").AccessPropertyInspector().GetAccessToPropertyGrid();
+			GridItem pRoot = pGrid.SelectedGridItem;
+			while (pRoot.Parent != null)
+				pRoot = pRoot.Parent;
+			GridItem[] arrScripts = pRoot.GridItems["gCItem_PS"].GridItems.Cast<GridItem>().Where(i => i.Label == "Script").ToArray();
+			Assert.Equal(new object[] { "PlaySound|Self||Sword_Draw|", "GiveXP|Player|||10" }, arrScripts.Select(i => i.Value));
+			arrScripts[1].PropertyDescriptor.SetValue(pGrid.SelectedObject, "GiveXP|Player|||20");
+
+			m_pForm.SaveWorld();
+			m_pForm.OpenWorld(m_strFile);
+			Assert.Equal(new[] { "PlaySound|Self||Sword_Draw|", "GiveXP|Player|||20" }, eCPropertySetValues.GetValues(eCPropertySetValues.GetPropertySet(eCPropertySetValues.FindEntity("It_Sword"), "gCItem_PS"), "Script"));
+		}
+
+		[Fact]
 		public void I8AndU8PropertiesShowSignedAndUnsignedBytes()
 		{
 			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("It_Sword"), false);

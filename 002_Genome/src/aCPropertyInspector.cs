@@ -192,7 +192,9 @@ namespace Genome
 			{
 				m_arrWrappers.Add( a_pWrapper );
 			}
-			m_pProperties.Add( new aCPropertyDescriptor( a_strName, a_strCategory, a_pText, a_pWrapper, a_pValue ) );
+			// the grid finds a row's descriptor by its name, so a repeated name gets its own
+			string strKey = null == m_pProperties[a_strName] ? a_strName : a_strName + "#" + m_pProperties.Count;
+			m_pProperties.Add( new aCPropertyDescriptor( strKey, a_strName, a_strCategory, a_pText, a_pWrapper, a_pValue ) );
 		}
 
 		private static unsafe aCPropertyBase CreateWrapper( string a_strType, void* a_pValue )
@@ -253,8 +255,8 @@ namespace Genome
 		private aCPropertyBase m_pWrapper;
 		private void* m_pValue;
 
-		public aCPropertyDescriptor( string a_strName, string a_strCategory, bCString* a_pText, aCPropertyBase a_pWrapper, void* a_pValue )
-			: base( a_strName, new Attribute[] { new CategoryAttribute( a_strCategory ) } )
+		public aCPropertyDescriptor( string a_strKey, string a_strName, string a_strCategory, bCString* a_pText, aCPropertyBase a_pWrapper, void* a_pValue )
+			: base( a_strKey, new Attribute[] { new CategoryAttribute( a_strCategory ), new DisplayNameAttribute( a_strName ) } )
 		{
 			m_pText = a_pText;
 			m_pWrapper = a_pWrapper;
