@@ -168,7 +168,7 @@ namespace Genome.Tests
 			PropertyGrid pGrid = ((aCPropertyInspector)typeof(aCFormShaderMaterialEditor).GetField("m_pPropertyInspector", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pEditor)).GetAccessToPropertyGrid();
 			TypeDescriptor.GetProperties(pGrid.SelectedObject)["SpeedU"].SetValue(pGrid.SelectedObject, "2");
 			Call(pEditor, "OnPropertyChangedValue", pGrid, null);
-			Assert.Equal(2.0f, arrEllements[1]->GetProperty(0));
+			Assert.Equal("2", arrEllements[1]->GetPropertyText(0));
 			Assert.Equal(new[] { true, true, true, false }, Array.ConvertAll(new[] { 0, 1, 2, 3 }, i => arrEllements[i]->IsPreviewDirty()));
 		}
 

@@ -822,11 +822,10 @@ namespace Genome {
 		}
 
 		/// <summary>
-		/// Reload Images: the images are read from their files again and every preview redrawn.
+		/// Reload Images: every preview is drawn again.
 		/// </summary>
 		private unsafe void button6_Click(object sender, System.EventArgs e)
 		{
-			eCShaderEllementBase.ReloadImages();
 			int	i;
 			for (i=0; i<m_paShaderEllements.Controls.Count; i++) {
 				aCFormShaderNode	pShaderNodeForm = m_paShaderEllements.Controls[i] as aCFormShaderNode;

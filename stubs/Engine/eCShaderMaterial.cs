@@ -1,6 +1,6 @@
 // Stand-in for the engine's shader materials (eCResourceShaderMaterial_PS, eCShaderBase with its end
 // modules, eCShaderEllementBase with its typed properties) and for the renderer's preview of one
-// element, which are not rebuilt: no GPU, the preview is computed per pixel on the CPU. An element is
+// element, which are not rebuilt: the preview is a blank bitmap. An element is
 // a property object laid out as a property set (class name, then (name, value text) pairs), so the
 // property inspector shows and edits it; its class gives each property a type. A material
 // file (*.xshmat) is plain XML: <ShaderMaterial> with one <Ellement Class Rect> per element, the
@@ -93,8 +93,6 @@ public unsafe struct eCShaderEllementBase
 	[FieldOffset(32)] public int m_bPreviewDirty;
 	[FieldOffset(36)] public int m_iClass;
 	[FieldOffset(40)] public fixed int m_arrInputs[5];
-
-	private static readonly Dictionary<string, Bitmap> s_mapImages = new Dictionary<string, Bitmap>();
 
 	internal eCShaderEllementClass GetClass()
 	{
@@ -226,195 +224,19 @@ public unsafe struct eCShaderEllementBase
 		Module1.SetText(GetPropertyPair(a_iProperty) + 1, a_strText);
 	}
 
-	/// <summary>
-	/// The value of the property's type that its text reads as; a text that does not read as one
-	/// gives the class's default.
-	/// </summary>
-	public object GetProperty(int a_iProperty)
-	{
-		object pDefault = GetClass().m_arrDefaults[a_iProperty];
-		try
-		{
-			return TypeDescriptor.GetConverter(pDefault.GetType()).ConvertFromInvariantString(GetPropertyText(a_iProperty));
-		}
-		catch (Exception)
-		{
-			return pDefault;
-		}
-	}
-
 	public void SetProperty(int a_iProperty, object a_pValue)
 	{
 		SetPropertyText(a_iProperty, TypeDescriptor.GetConverter(a_pValue.GetType()).ConvertToInvariantString(a_pValue));
 	}
 
 	/// <summary>
-	/// Drops the loaded images; the next preview reads them from their files again.
-	/// </summary>
-	public static void ReloadImages()
-	{
-		foreach (Bitmap pImage in s_mapImages.Values)
-			pImage.Dispose();
-		s_mapImages.Clear();
-	}
-
-	/// <summary>
-	/// Draws what the element puts out over the tex coords 0..1 of the bitmap at the time in seconds:
-	/// a color, tex coords as red and green, or a shader's Diffuse input. The property values of the
-	/// elements are read once for the whole bitmap.
+	/// Stands in for the renderer's preview of the element, which is not rebuilt: the bitmap is
+	/// left a plain blank.
 	/// </summary>
 	public void RenderPreview(Bitmap a_pBitmap, float a_fTime)
 	{
-		fixed (eCShaderEllementBase* pThis = &this)
-		{
-			Dictionary<int, object[]> mapValues = new Dictionary<int, object[]>();
-			ReadProperties(pThis, mapValues);
-			for (int y = 0; y < a_pBitmap.Height; y++)
-				for (int x = 0; x < a_pBitmap.Width; x++)
-				{
-					PointF ptUV = new PointF((x + 0.5f) / a_pBitmap.Width, (y + 0.5f) / a_pBitmap.Height);
-					if (GetClass().m_iOutput == 2)
-					{
-						ptUV = GetTexCoord(pThis, ptUV, a_fTime, mapValues);
-						a_pBitmap.SetPixel(x, y, Color.FromArgb(Clamp(Frac(ptUV.X) * 255), Clamp(Frac(ptUV.Y) * 255), 0));
-					}
-					else
-					{
-						a_pBitmap.SetPixel(x, y, GetColor(GetClass().m_iOutput == 0 ? GetInput(0) : pThis, ptUV, a_fTime, mapValues));
-					}
-				}
-		}
-	}
-
-	private static void ReadProperties(eCShaderEllementBase* a_pEllement, Dictionary<int, object[]> a_mapValues)
-	{
-		if (a_pEllement == null || a_mapValues.ContainsKey((int)a_pEllement))
-			return;
-		object[] arrValues = new object[a_pEllement->m_iPropertyCount];
-		for (int i = 0; i < arrValues.Length; i++)
-			arrValues[i] = a_pEllement->GetProperty(i);
-		a_mapValues[(int)a_pEllement] = arrValues;
-		for (int i = 0; i < a_pEllement->GetNumInputs(); i++)
-			ReadProperties(a_pEllement->GetInput(i), a_mapValues);
-	}
-
-	private static float Frac(float a_fValue)
-	{
-		return a_fValue - (float)Math.Floor(a_fValue);
-	}
-
-	private static int Clamp(float a_fValue)
-	{
-		return Math.Max(0, Math.Min(255, (int)a_fValue));
-	}
-
-	private static Color Luminance(Color a_Color)
-	{
-		int iLuminance = (a_Color.R * 3 + a_Color.G * 6 + a_Color.B) / 10;
-		return Color.FromArgb(iLuminance, iLuminance, iLuminance);
-	}
-
-	/// <summary>
-	/// An unlinked color input is black; an unlinked tex coord input gives the pixel's own.
-	/// </summary>
-	private static Color GetColor(eCShaderEllementBase* a_pEllement, PointF a_ptUV, float a_fTime, Dictionary<int, object[]> a_mapValues)
-	{
-		if (a_pEllement == null)
-			return Color.Black;
-		object[] arrValues = a_mapValues[(int)a_pEllement];
-		switch (a_pEllement->GetClassName())
-		{
-			case "eCColorSrcTextureMap":
-				return Sample((string)arrValues[0], GetTexCoord(a_pEllement->GetInput(0), a_ptUV, a_fTime, a_mapValues));
-			case "eCColorSrcEnvironmentMap":
-			case "eCColorSrcSkydomeMap":
-				return Sample((string)arrValues[0], a_ptUV);
-			case "eCColorSrcConstantColor":
-				return (Color)arrValues[0];
-			case "eCColorSrcVertexColor":
-				return Color.White;
-		}
-		Color c1 = GetColor(a_pEllement->GetInput(0), a_ptUV, a_fTime, a_mapValues);
-		Color c2 = GetColor(a_pEllement->GetInput(1), a_ptUV, a_fTime, a_mapValues);
-		switch (a_pEllement->GetClassName())
-		{
-			case "eCColorSrcCombiner":
-				Func<int, int, int> funcCombine;
-				switch ((eEColorSrcCombineType)arrValues[0])
-				{
-					case eEColorSrcCombineType.Add: funcCombine = (a, b) => Math.Min(255, a + b); break;
-					case eEColorSrcCombineType.Subtract: funcCombine = (a, b) => Math.Max(0, a - b); break;
-					case eEColorSrcCombineType.Min: funcCombine = Math.Min; break;
-					case eEColorSrcCombineType.Max: funcCombine = Math.Max; break;
-					default: funcCombine = (a, b) => a * b / 255; break;
-				}
-				return Color.FromArgb(funcCombine(c1.A, c2.A), funcCombine(c1.R, c2.R), funcCombine(c1.G, c2.G), funcCombine(c1.B, c2.B));
-			case "eCColorSrcBlend":
-				float fFactor = (float)arrValues[0];
-				return Color.FromArgb(Clamp(c1.A + (c2.A - c1.A) * fFactor), Clamp(c1.R + (c2.R - c1.R) * fFactor), Clamp(c1.G + (c2.G - c1.G) * fFactor), Clamp(c1.B + (c2.B - c1.B) * fFactor));
-			default:
-				int iMask = Luminance(c2).R;
-				if ((bool)arrValues[0])
-					iMask = 255 - iMask;
-				return Color.FromArgb(c1.A * iMask / 255, c1.R * iMask / 255, c1.G * iMask / 255, c1.B * iMask / 255);
-		}
-	}
-
-	private static PointF GetTexCoord(eCShaderEllementBase* a_pEllement, PointF a_ptUV, float a_fTime, Dictionary<int, object[]> a_mapValues)
-	{
-		if (a_pEllement == null)
-			return a_ptUV;
-		object[] arrValues = a_mapValues[(int)a_pEllement];
-		if (a_pEllement->GetClassName() == "eCTexCoordSrcUVColor")
-		{
-			Color pColor = GetColor(a_pEllement->GetInput(0), a_ptUV, a_fTime, a_mapValues);
-			return new PointF(pColor.R / 255.0f, pColor.G / 255.0f);
-		}
-		PointF ptUV = GetTexCoord(a_pEllement->GetInput(0), a_ptUV, a_fTime, a_mapValues);
-		float f0 = arrValues.Length > 0 ? (float)arrValues[0] : 0;
-		float f1 = arrValues.Length > 1 ? (float)arrValues[1] : 0;
-		switch (a_pEllement->GetClassName())
-		{
-			case "eCTexCoordSrcScale":
-				return new PointF(ptUV.X * f0, ptUV.Y * f1);
-			case "eCTexCoordSrcBumpOffset":
-				float fOffset = (Luminance(GetColor(a_pEllement->GetInput(1), a_ptUV, a_fTime, a_mapValues)).R / 255.0f - 0.5f) * f0;
-				return new PointF(ptUV.X + fOffset, ptUV.Y + fOffset);
-			case "eCTexCoordSrcScroller":
-				return new PointF(ptUV.X + f0 * a_fTime, ptUV.Y + f1 * a_fTime);
-			case "eCTexCoordSrcRotator":
-				// Speed in turns per second around (CenterU, CenterV)
-				double dAngle = 2 * Math.PI * f0 * a_fTime;
-				float fCenterV = (float)arrValues[2];
-				float fU = ptUV.X - f1, fV = ptUV.Y - fCenterV;
-				return new PointF(f1 + (float)(fU * Math.Cos(dAngle) - fV * Math.Sin(dAngle)), fCenterV + (float)(fU * Math.Sin(dAngle) + fV * Math.Cos(dAngle)));
-			default:
-				float fWave = (float)Math.Sin(2 * Math.PI * (float)arrValues[2] * a_fTime);
-				return new PointF(ptUV.X + f0 * fWave, ptUV.Y + f1 * fWave);
-		}
-	}
-
-	/// <summary>
-	/// A pixel of the image file, wrapped; an image that cannot be read shows as a gray checker.
-	/// </summary>
-	private static Color Sample(string a_strImageFilePath, PointF a_ptUV)
-	{
-		Bitmap pImage;
-		if (!s_mapImages.TryGetValue(a_strImageFilePath, out pImage))
-		{
-			try
-			{
-				pImage = new Bitmap(a_strImageFilePath);
-			}
-			catch (ArgumentException)
-			{
-				pImage = null;
-			}
-			s_mapImages[a_strImageFilePath] = pImage;
-		}
-		if (pImage == null)
-			return ((int)Math.Floor(a_ptUV.X * 4) + (int)Math.Floor(a_ptUV.Y * 4)) % 2 == 0 ? Color.Gray : Color.Silver;
-		return pImage.GetPixel((int)(Frac(a_ptUV.X) * pImage.Width) % pImage.Width, (int)(Frac(a_ptUV.Y) * pImage.Height) % pImage.Height);
+		using (Graphics pGraphics = Graphics.FromImage(a_pBitmap))
+			pGraphics.Clear(Color.White);
 	}
 }
 
