@@ -40,6 +40,41 @@ namespace Genome.Tests
 		}
 
 		[Fact]
+		public void AnEnclaveDoubleClickedInTheSelectorIsTheNPCsEnclaveAfterSaveAndReopen()
+		{
+			string strFile = Path.GetTempFileName();
+			File.Copy("Sample.world", strFile, true);
+			aCFormMainApp pForm = Program.Start(new[] { strFile });
+			aCFormNPC pNPC = pForm.FormNPC;
+			pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Smith"), false);
+			object[] arrListed = null;
+			Timer pTimer = new Timer { Interval = 100 };
+			pTimer.Tick += delegate
+			{
+				foreach (Form pOpen in Application.OpenForms)
+					if (pOpen is aCFormDialogEntitySelector)
+					{
+						pTimer.Stop();
+						ListBox pList = Field<ListBox>(pOpen, "m_listEntities");
+						arrListed = new object[pList.Items.Count];
+						pList.Items.CopyTo(arrListed, 0);
+						pList.SelectedIndex = 0;
+						Call(pOpen, "OnListDoubleClick");
+						return;
+					}
+			};
+			pTimer.Start();
+			Call(pNPC, "OnEditDoubleClick");
+			Assert.Equal(new object[] { "Enclave_Village" }, arrListed);
+			Call(pNPC, "OnReplace");
+			pForm.SaveWorld();
+			pForm.OpenWorld(strFile);
+			eCEntityPropertySet* pSet = eCPropertySetValues.GetPropertySet(eCPropertySetValues.FindEntity("Smith"), "gCNPC_PS");
+			Assert.Equal("Enclave_Village", eCPropertySetValues.GetValue(pSet, "Enclave"));
+			pForm.CloseWorld();
+		}
+
+		[Fact]
 		public void AStackAddedToTheSelectedNPCsInventoryIsThereAfterSaveAndReopen()
 		{
 			string strFile = Path.GetTempFileName();

@@ -1138,6 +1138,7 @@ namespace Genome
 			}
 			pDialog.m_filterEnclaves.Checked = true;
 			pDialog.EnableFilters(false);
+			pDialog.UpdateListBox();
 			if (pDialog.ShowDialog(this) == DialogResult.OK && pDialog.m_pCurrentEntity != null)
 			{
 				m_enclave.Text = new string(Module1.GetText(&pDialog.m_pCurrentEntity->m_strName));
