@@ -32,6 +32,28 @@ namespace Genome.Tests
 		}
 
 		[Fact]
+		public void ACirclePlacedInTheDynamicCircleModeIsADynamicCircleAfterSaveAndReopen()
+		{
+			string strFile = System.IO.Path.GetTempFileName();
+			System.IO.File.Copy("Sample.world", strFile, true);
+			aCFormMainApp pForm = Program.Start(new[] { strFile });
+			MenuItem pDynamic = pForm.Menu.MenuItems[4].MenuItems[2];
+			Assert.Equal("D&ynamic Collision Circle", pDynamic.Text);
+			pDynamic.PerformClick();
+			aCInsertModeBase pCircle = pForm.FormViewAdmin.CurrentRenderWindow.InsertMode;
+			pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Well"), false);
+			pCircle.OnMouseDown(this, Left(10, 10));
+			pCircle.OnMouseMove(this, Left(40, 50));
+			pCircle.OnMouseDown(this, Left(40, 50));
+			pForm.SaveWorld();
+			pForm.OpenWorld(strFile);
+			eCPhysicsSystem pDynamicCircles = MW.GetInstanceEditor().GetPhysicsSystem(System.Array.IndexOf(Module1.s_arrPropertySetClasses, "gCDynamicCollisionCircle_PS"));
+			Assert.Equal(50.0f, pDynamicCircles.GetCircleRadius(eCPropertySetValues.FindEntity("Well"), 0));
+			Assert.Equal(0, Shapes().GetShapeCount(eCPropertySetValues.FindEntity("Well")));
+			pForm.CloseWorld();
+		}
+
+		[Fact]
 		public void EscapeWhileScalingRemovesTheNewCircleOnly()
 		{
 			aCFormMainApp pForm = Program.Start(new[] { "Sample.world" });

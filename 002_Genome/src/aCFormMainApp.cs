@@ -54,6 +54,7 @@ namespace Genome
 		private System.Windows.Forms.MenuItem m_miMode;
 		private System.Windows.Forms.MenuItem m_miModeDefault;
 		private System.Windows.Forms.MenuItem m_miModeCircle;
+		private System.Windows.Forms.MenuItem m_miModeDynamicCircle;
 		private System.Windows.Forms.MenuItem m_miModeShape;
 		private System.Windows.Forms.MenuItem m_miStringTable;
 		private System.Windows.Forms.MenuItem m_miShaderMaterialEditor;
@@ -133,6 +134,7 @@ namespace Genome
 			this.m_miMode = new System.Windows.Forms.MenuItem();
 			this.m_miModeDefault = new System.Windows.Forms.MenuItem();
 			this.m_miModeCircle = new System.Windows.Forms.MenuItem();
+			this.m_miModeDynamicCircle = new System.Windows.Forms.MenuItem();
 			this.m_miModeShape = new System.Windows.Forms.MenuItem();
 			this.m_miStringTable = new System.Windows.Forms.MenuItem();
 			this.m_miShaderMaterialEditor = new System.Windows.Forms.MenuItem();
@@ -352,6 +354,7 @@ namespace Genome
 			this.m_miMode.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					 this.m_miModeDefault,
 																					 this.m_miModeCircle,
+																					 this.m_miModeDynamicCircle,
 																					 this.m_miModeShape});
 			this.m_miMode.Text = "&Mode";
 			// 
@@ -367,9 +370,15 @@ namespace Genome
 			this.m_miModeCircle.Text = "&Collision Circle";
 			this.m_miModeCircle.Click += new System.EventHandler(this.OnModeCircle);
 			// 
+			// m_miModeDynamicCircle
+			// 
+			this.m_miModeDynamicCircle.Index = 2;
+			this.m_miModeDynamicCircle.Text = "D&ynamic Collision Circle";
+			this.m_miModeDynamicCircle.Click += new System.EventHandler(this.OnModeCircle);
+			// 
 			// m_miModeShape
 			// 
-			this.m_miModeShape.Index = 2;
+			this.m_miModeShape.Index = 3;
 			this.m_miModeShape.Text = "&Shape";
 			this.m_miModeShape.Click += new System.EventHandler(this.OnModeShape);
 			// 
@@ -1124,7 +1133,8 @@ namespace Genome
 			{
 				m_pCircleInsertMode = new aCCircleInsertMode();
 			}
-			SetInsertMode(m_pCircleInsertMode, m_miModeCircle);
+			m_pCircleInsertMode.InsertType = (int)(sender == m_miModeDynamicCircle ? aCInsertModeBase.aEInsertType.aEInsertType_DynamicCollisionCircle : aCInsertModeBase.aEInsertType.aEInsertType_CollisionCircle);
+			SetInsertMode(m_pCircleInsertMode, (System.Windows.Forms.MenuItem)sender);
 		}
 
 		private void OnModeShape(object sender, System.EventArgs e)
