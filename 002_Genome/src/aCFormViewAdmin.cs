@@ -114,13 +114,12 @@ namespace Genome
 		}
 
 		/// <summary>
-		/// The view edits the selected entity's properties; nothing is selected when no world is.
+		/// The view edits the selected entity's properties; closing the world clears the selection.
 		/// </summary>
 		public void Create(aCFormMainApp a_pFormMainApp)
 		{
 			a_pFormMainApp.SelectEntityEvent += new SelectEntityEventHandler(OnSelectEntity);
 			a_pFormMainApp.ClearSelectionEvent += new ClearSelectionEventHandler(OnClearSelection);
-			a_pFormMainApp.WorldDeactivateEvent += new WorldDeactivatedEventHandler(OnClearSelection);
 		}
 
 		private unsafe void OnSelectEntity(object a_pSender, aCSelectEntityEventArgs a_pArgs)
