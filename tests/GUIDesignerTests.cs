@@ -24,6 +24,12 @@ namespace Genome.Tests
 			pButton.TextAlign = ContentAlignment.BottomCenter;
 			Assert.Equal(0x0B00, pButton.Style);
 			Assert.Equal(ContentAlignment.BottomCenter, pButton.TextAlign);
+
+			GUIStatic pStatic = new GUIStatic();
+			pStatic.MultiLine = false;
+			pStatic.TextAlign = ContentAlignment.MiddleRight;
+			Assert.False(pStatic.MultiLine);
+			Assert.Equal(ContentAlignment.MiddleRight, pStatic.TextAlign);
 		}
 
 		[Fact]

@@ -27,7 +27,7 @@ namespace Genome.Tests
 		}
 
 		[Fact]
-		public void ArrayAppendReservesAnEighthAtLeastEightAndSetsUpTheNewSlots()
+		public void ArrayAppendReservesAnEighthAtLeastEightAndSetsUpTheNewAndTheDroppedSlots()
 		{
 			ak* pStrings = Module1.StringArrayConstruct((ak*)bCMemoryAdmin.Alloc(12));
 			bCString strText;
@@ -51,6 +51,9 @@ namespace Genome.Tests
 			Assert.Equal(new[] { 3, 9 }, new[] { *(int*)((byte*)pTypes + 4), *(int*)((byte*)pTypes + 8) });
 			int* pData = (int*)*(int*)pTypes;
 			Assert.Equal(new[] { 7, 7, 7, 1 }, new[] { pData[9], pData[17 + 9], pData[34 + 9], pData[51 + 9] });
+			pData[34 + 4] = 5;
+			Module1.fkk(pTypes, 2, 0);
+			Assert.Equal(new[] { 2, 0, 1 }, new[] { *(int*)((byte*)pTypes + 4), pData[34 + 4], pData[34 + 9] });
 		}
 
 		[Fact]

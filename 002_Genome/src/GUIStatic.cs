@@ -41,9 +41,8 @@ namespace Genome
 					case ContentAlignment.BottomRight: i32Match = 10; break;
 				}
 
-				// The match is always passed together with the fixed value 0x2F as the second
-				// argument.
-				ModifyStyle( i32Match,0x2F );
+				// The match replaces the alignment bits 0x0F only, so MultiLine's 0x0020 stays.
+				ModifyStyle( i32Match,0x0F );
 			}
 		}
 

@@ -9,6 +9,7 @@ internal unsafe partial class Module1
         his(((bCString*)((nint)a + 4)));
         *(int*)((nint)a + 8) = 0;
         *(int*)((nint)a + 12) = 0;
+        *(int*)((nint)a + 16) = 0;
         *(int*)((nint)a + 20) = 0;
         *(float*)((nint)a + 24) = 0.0f;
         *(float*)((nint)a + 28) = 0.0f;
