@@ -55,6 +55,20 @@ namespace Genome.Tests
 			return TypeDescriptor.GetProperties(a_pView)[a_strName];
 		}
 
+		/// <summary>
+		/// Whether a read of the property gives its native copy back: the block freed just before
+		/// the read is the next one handed out.
+		/// </summary>
+		private static bool ReadFreesItsCopy(PropertyDescriptor a_pProperty, object a_pView)
+		{
+			void* pBlock = NativeModule.New(4u);
+			NativeModule.Delete(pBlock);
+			a_pProperty.GetValue(a_pView);
+			void* pNext = NativeModule.New(4u);
+			NativeModule.Delete(pNext);
+			return pNext == pBlock;
+		}
+
 		[Fact]
 		public void SelectingAnEntityShowsItsSetsAndClearAndWorldCloseEmptyThePanel()
 		{
@@ -72,7 +86,9 @@ namespace Genome.Tests
 			Assert.Empty(Elements());
 
 			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("It_Sword"), false);
+			aCPanelPropertySetElement[] arrShown = Elements();
 			m_pForm.CloseWorld();
+			Assert.All(arrShown, e => Assert.True(e.IsDisposed));
 			Assert.Empty(ComboItems());
 			Assert.True(m_pForm.FormPropertySetAdmin.IsReadOnly());
 		}
@@ -98,6 +114,7 @@ namespace Genome.Tests
 			pGoldValue.SetValue(pView, 150);
 			Assert.Equal(150, pGoldValue.GetValue(pView));
 			Assert.IsType<Genome.Properties.Wrapper.aCProperty_I32>(m_pForm.FormPropertySetAdmin.GetCurrentEditedProperty());
+			Assert.True(ReadFreesItsCopy(pGoldValue, pView));
 
 			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("Smith"), false);
 			m_pForm.DoSelectEntity(eCPropertySetValues.FindEntity("It_Sword"), false);
@@ -136,6 +153,7 @@ namespace Genome.Tests
 			PropertyDescriptor pHits = Property("gCDamage_PS", "Hits", out pView);
 			Assert.Equal(typeof(byte), pHits.PropertyType);
 			Assert.Equal((byte)200, pHits.GetValue(pView));
+			Assert.True(ReadFreesItsCopy(Property("gCDamage_PS", "DamageAmount", out pView), pView));
 		}
 
 		[Fact]
@@ -186,10 +204,12 @@ namespace Genome.Tests
 			PropertyDescriptor pMaterial = TypeDescriptor.GetProperties(pShapes)["Material"];
 			Assert.Equal("Shape 1", pMaterial.Category);
 			Assert.Equal(3000000000u, pMaterial.GetValue(pShapes));
+			Assert.True(ReadFreesItsCopy(pMaterial, pShapes));
 
 			Call(m_pForm, "OnViewPropertySetEditor");
 			object pSets = Field<aCFormDialogPropertySetEditor>(m_pForm, "m_pFormPropertySetEditor").m_pPropertyInspector.GetAccessToPropertyGrid().SelectedObject;
 			Assert.Equal((ushort)250, TypeDescriptor.GetProperties(pSets)["Height"].GetValue(pSets));
+			Assert.True(ReadFreesItsCopy(TypeDescriptor.GetProperties(pSets)["Height"], pSets));
 			m_pForm.CloseWorld();
 			Assert.Null(Field<aCFormDialogPropertySetEditor>(m_pForm, "m_pFormPropertySetEditor").m_pPropertyInspector.GetAccessToPropertyGrid().SelectedObject);
 			Assert.Empty(TypeDescriptor.GetProperties(Field<aCShapeInspector>(m_pForm, "m_pShapeInspector").GetAccessToPropertyGrid().SelectedObject));

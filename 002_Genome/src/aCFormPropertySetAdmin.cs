@@ -273,7 +273,11 @@ namespace Genome
 
 		protected void RemovePropertySets()
 		{
-			m_pScrollablePanelList.Controls.Clear();
+			// Disposing a panel also takes it off the list.
+			while( m_pScrollablePanelList.Controls.Count > 0 )
+			{
+				m_pScrollablePanelList.Controls[0].Dispose();
+			}
 			m_pLabelEntityInfo.Text = "";
 			m_pComboBoxPreferences.Items.Clear();
 			m_pScrollablePanelList.Invalidate();

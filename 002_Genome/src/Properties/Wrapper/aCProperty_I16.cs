@@ -49,8 +49,7 @@ namespace Genome.Properties.Wrapper {
 				formMainApp = GCHandle.FromIntPtr(handle).Target;
 			}
 			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
-			// A fresh 2-byte native copy is made for each read and is never freed here, so each
-			// call leaves 2 bytes allocated.
+			// A fresh 2-byte native copy is made for each read and freed once the value is read.
 			short* pi16Copy = (short*)NativeModule.New(2u);
 			short* pi16Result;
 			try {
@@ -66,7 +65,9 @@ namespace Genome.Properties.Wrapper {
 				throw;
 			}
 			// If New returned null, pi16Result is null and this dereference faults.
-			return *pi16Result;
+			short i16Result = *pi16Result;
+			NativeModule.Delete(pi16Copy);
+			return i16Result;
         }
 
         /// <summary>

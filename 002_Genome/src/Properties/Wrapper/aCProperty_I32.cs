@@ -56,7 +56,7 @@ namespace Genome.Properties.Wrapper
 				formMainApp = GCHandle.FromIntPtr(handle).Target;
 			}
 			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
-			// Another 4-byte native copy per read, left allocated after the value is boxed.
+			// Another 4-byte native copy per read, freed once the value is read.
 			int* pi32Copy = (int*)NativeModule.New(4u);
 			int* pi32Result;
 			try
@@ -77,7 +77,9 @@ namespace Genome.Properties.Wrapper
 				NativeModule.Delete(pi32Copy);
 				throw;
 			}
-			return *pi32Result;
+			int i32Result = *pi32Result;
+			NativeModule.Delete(pi32Copy);
+			return i32Result;
 		}
 
         /// <summary>

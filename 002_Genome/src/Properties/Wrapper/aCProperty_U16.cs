@@ -59,7 +59,7 @@ namespace Genome.Properties.Wrapper
 				formMainApp = GCHandle.FromIntPtr(handle).Target;
 			}
 			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
-			// Each read allocates another 2-byte native copy that nothing here deletes.
+			// Each read allocates another 2-byte native copy, deleted once the value is read.
 			ushort* pu16Copy = (ushort*)NativeModule.New(2u);
 			ushort* pu16Result;
 			try
@@ -82,7 +82,9 @@ namespace Genome.Properties.Wrapper
 			}
 			// Dereferences null when the allocation failed, since the else branch leaves
 			// pu16Result null.
-			return *pu16Result;
+			ushort u16Result = *pu16Result;
+			NativeModule.Delete(pu16Copy);
+			return u16Result;
 		}
 
         protected override unsafe void Destroy()

@@ -62,7 +62,7 @@ namespace Genome.Properties.Wrapper {
                 formMainApp = GCHandle.FromIntPtr(handle).Target;
             }
             ((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
-            // A 4-byte native copy is allocated per read and is not released afterwards.
+            // A 4-byte native copy is allocated per read and released once the value is read.
             uint* pu32Copy = (uint*)NativeModule.New(4u);
             uint* pu32Result;
             try
@@ -86,7 +86,9 @@ namespace Genome.Properties.Wrapper {
                 throw;
             }
             // Faults when New returned null, because pu32Result is then null.
-            return *pu32Result;
+            uint u32Result = *pu32Result;
+            NativeModule.Delete(pu32Copy);
+            return u32Result;
         }
 
         /// <summary>
