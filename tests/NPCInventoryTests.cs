@@ -27,6 +27,8 @@ namespace Genome.Tests
 			Assert.Equal("Voice_Smith", Field<TextBox>(pNPC, "m_voiceName").Text);
 			Assert.Equal("Warrior", Field<ComboBox>(pNPC, "m_class").Text);
 			Assert.Equal("Work", Field<ListBox>(pNPC, "m_listRoutines").Items[0]);
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pNPC, new object[] { EventArgs.Empty });
+			Assert.False(pForm.FormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect);
 
 			int iSelected = 0;
 			pForm.SelectEntityEvent += delegate { iSelected++; };

@@ -567,16 +567,19 @@ namespace Genome
 				{
 					m_treeView.SelectedNode = pDragDropNode;
 					// DoDragDrop blocks until the drop or cancel, so the move below runs after the
-					// drag ends, at the node under the cursor then; the panel has no DragDrop
-					// handler.
-					DoDragDrop(m_pDragDropTreeNode, DragDropEffects.Move);
+					// drag ends, at the node under the cursor then, and only when the drop took the
+					// Move effect that OnTVDragOver gives; the panel has no DragDrop handler.
+					DragDropEffects enuEffect = DoDragDrop(m_pDragDropTreeNode, DragDropEffects.Move);
 				
 					Point MousePosClient = new Point(Control.MousePosition.X, Control.MousePosition.Y);
 					Point MousePosTreeView = m_treeView.PointToClient(MousePosClient);
 					TreeNode pTreeNodeOver = m_treeView.GetNodeAt(MousePosTreeView);
 
 					gCInfo_PS* pInfo = this.GetInfoForNode(m_pDragDropTreeNode);
-					this.MoveNode(m_pDragDropTreeNode, pTreeNodeOver);
+					if (DragDropEffects.Move == enuEffect)
+					{
+						this.MoveNode(m_pDragDropTreeNode, pTreeNodeOver);
+					}
 
 					// MoveNode may rebuild or re-parent nodes, so the moved entry is found again
 					// by its info pointer rather than reusing the old TreeNode.

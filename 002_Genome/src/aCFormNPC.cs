@@ -773,7 +773,6 @@ namespace Genome
 			this.Controls.Add(this.m_listTraits);
 			this.Name = "aCFormNPC";
 			this.Text = "NPC Editor";
-			this.Click += new System.EventHandler(this.OnPickSleepPoint);
 			this.Routines.ResumeLayout(false);
 			this.Routines.PerformLayout();
 			this.ResumeLayout(false);
