@@ -137,16 +137,19 @@ namespace Genome.Tests
 		}
 
 		[Fact]
-		public void ANewSectorFolderAndItsParentAreInTheWorldAfterSaveWorldAndReopen()
+		public void ANewSectorFolderWithItsParentAndANewSoundSampleAreInTheWorldAfterSaveWorldAndReopen()
 		{
 			string strFile;
 			aCFormMainApp pForm = StartOnCopy(out strFile);
 			AnswerPrompt("Valley/Farm");
 			Call(pForm, "OnNewSectorFolder", null, null);
+			AnswerPrompt("Sounds/Anvil.wav");
+			Call(pForm, "OnNewSoundSample", null, null);
 			pForm.SaveWorld();
 			pForm.OpenWorld(strFile);
 			Assert.Equal(new[] { "Valley", "Valley/Farm" }, new[] { gCWorldResources.GetAt(gCWorldResources.s_pSectorFolders, 0), gCWorldResources.GetAt(gCWorldResources.s_pSectorFolders, 1) });
 			Assert.Equal(2, gCWorldResources.s_pSectorFolders[1]);
+			Assert.Equal("Sounds/Anvil.wav", gCWorldResources.GetAt(gCWorldResources.s_pSoundSamples, 0));
 			Assert.Equal(4, EditorGlobals.GetLocAdmin()->m_iEntryCount);
 		}
 	}
