@@ -112,7 +112,7 @@ namespace Genome
 			} else {
 				TreeNode hNewNode;
 
-				hNewNode	= new TreeNode(new string(Module1.GetText(&a_pEntity->m_strName)));
+				hNode = hNewNode	= new TreeNode(new string(Module1.GetText(&a_pEntity->m_strName)));
 				this.SetEntityForTreeNode(hNewNode, a_pEntity);
 
 				// A child is only attached if its parent is already in the tree, so parents must
@@ -130,8 +130,7 @@ namespace Genome
 				}
 			}
 			
-			// Always returns null, even when a node was found or created.
-			return null;
+			return hNode;
 		}
 
 		/// <summary>

@@ -77,7 +77,7 @@ namespace Genome
                 Module1.hjt(Module1.hhu(), (void*)this.m_parrItemTemplateIDs);
             }
             this.Close();
-            this.Invalidate();
+            this._Invalidate();
         }
 
         public void _Invalidate()

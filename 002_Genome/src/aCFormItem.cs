@@ -235,7 +235,7 @@ namespace Genome
 
 			// Unsubscribes before closing, so a closed form no longer receives selection events.
 			this.Close();
-			this.Invalidate();
+			this._Invalidate();
 		}
 
     public void _Invalidate()

@@ -90,6 +90,10 @@ namespace Genome {
 				{
 					components.Dispose();
 				}
+				if (m_pRunTimer != null)
+				{
+					m_pRunTimer.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}
@@ -490,10 +494,10 @@ namespace Genome {
 		public unsafe void SetShader(eCShaderBase* a_pShaderEllement) {
 			// clear old
 			if (m_paShaderEllements.Controls.Count > 0) {
-				// Removes controls one at a time from the front until none are left; removed
-				// controls are not disposed here.
+				// Disposes controls one at a time from the front until none are left; disposing
+				// also removes each from the panel.
 				do {
-					m_paShaderEllements.Controls.RemoveAt(0);
+					m_paShaderEllements.Controls[0].Dispose();
 				} while (m_paShaderEllements.Controls.Count > 0);
 			}
 			m_pPropertyInspector.ClearEditor();
