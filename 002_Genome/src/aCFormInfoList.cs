@@ -69,7 +69,7 @@ namespace Genome
 			MainForm.WorldActivateEvent -= new WorldActivatedEventHandler(OnWorldActivate);
 			MainForm.WorldDeactivateEvent -= new WorldDeactivatedEventHandler(OnWorldDeactivate);
 			this.Close();
-			this.Invalidate();
+			this._Invalidate();
 		}
 
 		public void _Invalidate()

@@ -55,12 +55,12 @@ namespace Genome
 			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).ActiveSectorChangedEvent -= new ActiveSectorChangedEventHandler(OnActiveSectorChanged);
 			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).PickingCompletedEvent -= new PickingCompletedEventHandler(OnPickingCompleted);
 			
-			// After this the pointer dangles; nothing may write the pick mode once Destroy has
-			// run, so the event handlers are detached first.
+			// _Invalidate clears the freed pointer below; nothing may write the pick mode once
+			// Destroy has run, so the event handlers are detached first.
 			Marshal.FreeHGlobal((IntPtr)m_pEnuPickMode);
 			this.Close();
 
-			this.Invalidate();
+			this._Invalidate();
 		}
 			
 		/// <summary>
