@@ -273,11 +273,11 @@ namespace Genome
 
 		protected void RemovePropertySets()
 		{
-			// Disposing a panel also takes it off the list.
-			while( m_pScrollablePanelList.Controls.Count > 0 )
+			foreach( Control pPanel in new System.Collections.ArrayList( m_pScrollablePanelList.Controls ) )
 			{
-				m_pScrollablePanelList.Controls[0].Dispose();
+				pPanel.Dispose();
 			}
+			m_pScrollablePanelList.Controls.Clear();
 			m_pLabelEntityInfo.Text = "";
 			m_pComboBoxPreferences.Items.Clear();
 			m_pScrollablePanelList.Invalidate();
