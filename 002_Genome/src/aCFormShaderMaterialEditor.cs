@@ -494,10 +494,12 @@ namespace Genome {
 		public unsafe void SetShader(eCShaderBase* a_pShaderEllement) {
 			// clear old
 			if (m_paShaderEllements.Controls.Count > 0) {
-				// Disposes controls one at a time from the front until none are left; disposing
-				// also removes each from the panel.
+				// Removes controls one at a time from the front until none are left, and
+				// disposes each removed control.
 				do {
-					m_paShaderEllements.Controls[0].Dispose();
+					Control pNode = m_paShaderEllements.Controls[0];
+					m_paShaderEllements.Controls.RemoveAt(0);
+					pNode.Dispose();
 				} while (m_paShaderEllements.Controls.Count > 0);
 			}
 			m_pPropertyInspector.ClearEditor();
