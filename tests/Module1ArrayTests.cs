@@ -4,7 +4,7 @@ using Xunit;
 namespace Genome.Tests
 {
 	/// <summary>
-	/// The growth and remove rules of the native arrays in Module1.2.cs and module1.2.2.cs.
+	/// The growth and remove rules of the native arrays in Module1.ProjectExplorerAndStringArrays.cs and Module1.EditorAdminAndArrays.cs.
 	/// </summary>
 	public unsafe class Module1ArrayTests
 	{

@@ -1,5 +1,5 @@
 // Stand-in shells for the engine's container templates and gcroot slots under the short names that
-// Module1.2.cs and module1.2.2.cs give them, which are not rebuilt. Arrays are {data, count,
+// Module1.ProjectExplorerAndStringArrays.cs and Module1.EditorAdminAndArrays.cs give them, which are not rebuilt. Arrays are {data, count,
 // capacity} (12 bytes), small arrays {ushort capacity, ushort count, data} (8 bytes), a gcroot is
 // the int of a GCHandle (4 bytes).
 using System.Runtime.InteropServices;

@@ -2,7 +2,7 @@
 // sector folders and sound samples, which are not rebuilt. The world file carries them after its
 // entities: <StringTable Revision CurrentLanguage> with <Language Name> and <String ID> elements
 // (one <Text Value> per language), <SectorFolder Name> and <SoundSample Path>. The table's rows are kept
-// in the native arena through the string-table row helpers of Module1.3.cs, and sorted with the
+// in the native arena through the string-table row helpers of Module1.GizmosAndContainers.cs, and sorted with the
 // C runtime's qsort, which stands in here too.
 using System;
 using System.Collections.Generic;
