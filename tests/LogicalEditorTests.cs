@@ -68,7 +68,7 @@ namespace Genome.Tests
 			List<string> arrEvents = new List<string>();
 			m_pForm.SelectEntityEvent += (s, e) => arrEvents.Add("select " + new string(Module1.GetText(&e.m_pSelectedEntity->m_strName)));
 			m_pForm.DeleteEntityEvent += (s, e) => arrEvents.Add("delete " + new string(Module1.GetText(&e.m_pDeletedEntity->m_strName)));
-			Assert.True(Module1.her((aCLEOperation_Select*)bCMemoryAdmin.Alloc(8), eCPropertySetValues.FindEntity("It_Apple")));
+			Assert.True(Module1.Test((aCLEOperation_Select*)bCMemoryAdmin.Alloc(8), eCPropertySetValues.FindEntity("It_Apple")));
 			int iCount = Externals.GetCurrentWorld()->m_iEntityCount;
 			Assert.True(Module1.Test((aCLEOperation_Delete*)bCMemoryAdmin.Alloc(8), eCPropertySetValues.FindEntity("Village")));
 			Assert.Equal(new[] { "select It_Apple", "delete Village" }, arrEvents);

@@ -11,13 +11,13 @@ namespace Genome.Tests
 		[Fact]
 		public void SmallArrayAppendGrowsByFourThenSixteenThenAQuarterAndKeepsTheItems()
 		{
-			lv* pArray = (lv*)bCMemoryAdmin.Alloc(8);
+			FoundPickElementSmallArray* pArray = (FoundPickElementSmallArray*)bCMemoryAdmin.Alloc(8);
 			byte* pItem = stackalloc byte[32];
 			List<int> arrCapacities = new List<int>();
 			for (int i = 0; i < 100; i++)
 			{
 				*(int*)(pItem + 28) = i;
-				Assert.Equal(i, Module1.fhb(pArray, (aCPickingSupporter.aSFoundPickElement*)pItem));
+				Assert.Equal(i, Module1.AddFoundPickElement(pArray, (aCPickingSupporter.aSFoundPickElement*)pItem));
 				if (arrCapacities.Count == 0 || arrCapacities[arrCapacities.Count - 1] != *(ushort*)pArray)
 					arrCapacities.Add(*(ushort*)pArray);
 			}
@@ -29,37 +29,37 @@ namespace Genome.Tests
 		[Fact]
 		public void ArrayAppendReservesAnEighthAtLeastEightAndSetsUpTheNewAndTheDroppedSlots()
 		{
-			ak* pStrings = Module1.StringArrayConstruct((ak*)bCMemoryAdmin.Alloc(12));
+			StringArray* pStrings = Module1.StringArrayConstruct((StringArray*)bCMemoryAdmin.Alloc(12));
 			bCString strText;
 			for (int i = 0; i < 10; i++)
 			{
-				Module1.his(&strText);
+				Module1.StringConstruct(&strText);
 				Module1.SetText(&strText, "s" + i);
 				Module1.StringArrayAdd(pStrings, &strText);
 				Assert.Equal(i < 9 ? 9 : 18, *(int*)((byte*)pStrings + 8));
 			}
 			for (int i = 0; i < 10; i++)
-				Assert.Equal("s" + i, new string(Module1.GetText(Module1.StringListAt((aq*)pStrings, i))));
+				Assert.Equal("s" + i, new string(Module1.GetText(Module1.StringListAt((StringList*)pStrings, i))));
 			Module1.StringArraySetCount(pStrings, 2, 0);
-			Assert.Equal(new[] { 2, 0 }, new[] { *(int*)((byte*)pStrings + 4), *(int*)Module1.StringListAt((aq*)pStrings, 2) });
+			Assert.Equal(new[] { 2, 0 }, new[] { *(int*)((byte*)pStrings + 4), *(int*)Module1.StringListAt((StringList*)pStrings, 2) });
 			Module1.StringArrayReserve(pStrings, 40, 5);
 			Assert.Equal(45, *(int*)((byte*)pStrings + 8));
 
-			ih* pTypes = (ih*)bCMemoryAdmin.Alloc(12);
+			InsertTypeArray* pTypes = (InsertTypeArray*)bCMemoryAdmin.Alloc(12);
 			for (int i = 0; i < 3; i++)
-				*(int*)((byte*)Module1.fju(pTypes) + 36) = 7;
+				*(int*)((byte*)Module1.InsertTypeArrayAdd(pTypes) + 36) = 7;
 			Assert.Equal(new[] { 3, 9 }, new[] { *(int*)((byte*)pTypes + 4), *(int*)((byte*)pTypes + 8) });
 			int* pData = (int*)*(int*)pTypes;
 			Assert.Equal(new[] { 7, 7, 7, 1 }, new[] { pData[9], pData[17 + 9], pData[34 + 9], pData[51 + 9] });
 			pData[34 + 4] = 5;
-			Module1.fkk(pTypes, 2, 0);
+			Module1.InsertTypeArraySetCount(pTypes, 2, 0);
 			Assert.Equal(new[] { 2, 0, 1 }, new[] { *(int*)((byte*)pTypes + 4), pData[34 + 4], pData[34 + 9] });
 		}
 
 		[Fact]
 		public void RemoveAtShiftsTheTailDownOneSlot()
 		{
-			gn* pList = (gn*)bCMemoryAdmin.Alloc(12);
+			UntypedList* pList = (UntypedList*)bCMemoryAdmin.Alloc(12);
 			int* pData = (int*)bCMemoryAdmin.Alloc(16);
 			for (int i = 0; i < 4; i++)
 				pData[i] = 10 * (i + 1);
@@ -70,15 +70,15 @@ namespace Genome.Tests
 			Module1.ListRemoveAt(pList, -1);
 			Assert.Equal(new[] { 3, 10, 30, 40 }, new[] { *(int*)((byte*)pList + 4), pData[0], pData[1], pData[2] });
 
-			hn* pSmall = (hn*)bCMemoryAdmin.Alloc(8);
+			EntityPointerSmallArray* pSmall = (EntityPointerSmallArray*)bCMemoryAdmin.Alloc(8);
 			for (ushort i = 0; i < 5; i++)
 			{
-				Module1.fkb(pSmall);
-				*(int*)Module1.fjk(pSmall, i) = i + 1;
+				Module1.SmallArrayGrow(pSmall);
+				*(int*)Module1.GetEntityAt(pSmall, i) = i + 1;
 				*((ushort*)pSmall + 1) = (ushort)(i + 1);
 			}
-			Module1.fjj(pSmall, 1);
-			Assert.Equal(new[] { 4, 1, 3, 4, 5 }, new[] { (int)Module1.fjg(pSmall), *(int*)Module1.fjk(pSmall, 0), *(int*)Module1.fjk(pSmall, 1), *(int*)Module1.fjk(pSmall, 2), *(int*)Module1.fjk(pSmall, 3) });
+			Module1.SmallArrayRemoveAt(pSmall, 1);
+			Assert.Equal(new[] { 4, 1, 3, 4, 5 }, new[] { (int)Module1.SmallArrayCount(pSmall), *(int*)Module1.GetEntityAt(pSmall, 0), *(int*)Module1.GetEntityAt(pSmall, 1), *(int*)Module1.GetEntityAt(pSmall, 2), *(int*)Module1.GetEntityAt(pSmall, 3) });
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace Genome.Tests
 		{
 			bCString strName;
 			Module1.SetText(&strName, "LEVEL_START.point one\tb");
-			Module1.hgi(&strName);
+			Module1.CapitalizeWordsRemoveUnderscores(&strName);
 			Assert.Equal("LevelStart.Point One\tB", new string(Module1.GetText(&strName)));
 		}
 
@@ -32,10 +32,10 @@ namespace Genome.Tests
 			pArray[1] = 2;
 			pArray[2] = 10;
 			((int*)pArray[0])[1] = 7;
-			Module1.CompactArray4((ma*)pArray);
+			Module1.CompactArray4((EntityPointerArray*)pArray);
 			Assert.Equal(new[] { 2, 2, 7 }, new[] { pArray[1], pArray[2], ((int*)pArray[0])[1] });
 			pArray[1] = 0;
-			Module1.CompactArray4((ma*)pArray);
+			Module1.CompactArray4((EntityPointerArray*)pArray);
 			Assert.Equal(new[] { 0, 0, 0 }, new[] { pArray[0], pArray[1], pArray[2] });
 		}
 	}

@@ -23,7 +23,7 @@ namespace Genome.Tests
 		public void StartOpensTheWorldThatTheMainFormInTheAppBlockAnnouncesAndCloses()
 		{
 			aCFormMainApp pForm = Program.Start(new[] { "Sample.world" });
-			Assert.Same(pForm, GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)Module1.hyl() + 4416))).Target);
+			Assert.Same(pForm, GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)Module1.GetEditorMainApp() + 4416))).Target);
 			Assert.Contains("Smith", EntityNames(Externals.GetCurrentWorld()));
 
 			int iActivated = 0, iDeactivated = 0;

@@ -28,7 +28,7 @@ namespace Genome
 	[Editor( typeof(GUITypeEditorVideo),typeof(UITypeEditor) )] 
 	public class GUIVideo : GUIBitmap
 	{
-		public void kfw()
+		public void Release()
 		{
 			System.GC.SuppressFinalize(this);
 			Finalize();

@@ -9,14 +9,14 @@ internal partial class Module1
     /// Frees the buffer held at +0 and zeroes the three words of the header. A null header or an
     /// empty buffer is left as it is.
     /// </summary>
-    internal static unsafe void exo(ku* a)
+    internal static unsafe void ReleaseArray(ku* a)
     {
         if (!(0 == (nint)a))
         {
             uint buffer = (uint)(*(int*)a);
             if (0u != buffer)
             {
-                hht(hhu(), buffer);
+                FreeMemory(GetMemoryAdmin(), buffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -24,68 +24,63 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void eyd(ky* a, bCOStream* a_Stream)
+    internal static unsafe void Write(ky* a, bCOStream* a_Stream)
     {
-        hvq(a_Stream, *(int*)((nint)a + 8));
+        StreamWriteEntityProxy(a_Stream, *(int*)((nint)a + 8));
     }
 
-    internal static unsafe bCObjectRefBase* eyf(kz* a)
+    internal static unsafe bCObjectRefBase* GetObjectRef(kz* a)
     {
         return (bCObjectRefBase*)*(int*)((nint)a + 8);
     }
 
     internal static unsafe bCString* eyg(kz* a)
     {
-        return ezb();
+        return GetTemplateClassName();
     }
 
     internal static unsafe bCString* eyh(kz* a)
     {
-        return elc();
+        return GetTemplateClassName();
     }
 
-    internal static unsafe bCPropertyObjectTypeBase* eyi(kz* a)
+    internal static unsafe bCPropertyObjectTypeBase* GetPropertyObjectType(kz* a)
     {
         return (bCPropertyObjectTypeBase*)*(int*)((nint)a + 12);
     }
 
-    internal static unsafe bCString* eyj(kz* a)
+    internal static unsafe bCString* GetTypeClassName(kz* a)
     {
-        return hvo(*(int*)((nint)a + 12));
+        return PropertyObjectTypeGetClassName(*(int*)((nint)a + 12));
     }
 
     internal static unsafe void eyl(kz* a)
     {
     }
 
-    internal static unsafe void eyz(aCMyDummyClass* a)
+    internal static unsafe void DestroyMyDummyClass(aCMyDummyClass* a)
     {
-        hju((bCObjectRefBase*)a);
+        ObjectRefBaseDestruct((bCObjectRefBase*)a);
     }
 
     internal static unsafe bCString* ezc(la* a)
     {
-        return ezb();
+        return GetTemplateClassName();
     }
 
     internal static unsafe bCString* ezd(la* a)
     {
-        return elc();
+        return GetTemplateClassName();
     }
 
-    internal static unsafe bCPropertyObjectFactory* eze(la* a)
+    internal static unsafe bCPropertyObjectFactory* GetFactory(la* a)
     {
         return (bCPropertyObjectFactory*)((nint)a + 24);
     }
 
-    internal static unsafe bCPropertyObjectFactory* kid(la* a)
+    internal static unsafe bCString* GetClassName(lb* a)
     {
-        return (bCPropertyObjectFactory*)((nint)a + 24);
-    }
-
-    internal static unsafe bCString* ezl(lb* a)
-    {
-        return eld();
+        return GetTemplateClassName();
     }
 
     internal static unsafe void* ezm(lb* a)
@@ -93,7 +88,7 @@ internal partial class Module1
         return (void*)*(int*)((nint)a + 28);
     }
 
-    internal static unsafe bCPropertyObjectTypeBase* ezn(lb* a)
+    internal static unsafe bCPropertyObjectTypeBase* GetPropertyObjectType(lb* a)
     {
         return (bCPropertyObjectTypeBase*)*(int*)((nint)a + 24);
     }
@@ -125,30 +120,30 @@ internal partial class Module1
     /// Cleans up the base property type, then passes the value at +24 together with this type to
     /// the release step.
     /// </summary>
-    internal static unsafe void fab(lb* a)
+    internal static unsafe void DestroyPropertyType(lb* a)
     {
-        hwi((bCPropertyTypeBase*)a);
-        hwh(*(int*)((nint)a + 24), (bCPropertyTypeBase*)a);
+        PropertyTypeBaseDestruct((bCPropertyTypeBase*)a);
+        PropertyObjectTypeReleasePropertyType(*(int*)((nint)a + 24), (bCPropertyTypeBase*)a);
     }
 
-    internal static unsafe ushort fai(lb* a, bCIStream* a_Stream)
+    internal static unsafe ushort Read(lb* a, bCIStream* a_Stream)
     {
-        return hvu((bCPropertyTypeBase*)a, a_Stream);
+        return Read((bCPropertyTypeBase*)a, a_Stream);
     }
 
-    internal static unsafe void faj(lb* a, bCOStream* a_Stream)
+    internal static unsafe void Write(lb* a, bCOStream* a_Stream)
     {
-        hvt((bCPropertyTypeBase*)a, a_Stream);
+        Write((bCPropertyTypeBase*)a, a_Stream);
     }
 
-    internal static unsafe void fas(au* a)
+    internal static unsafe void ReleaseArray(au* a)
     {
         if (!(0 == (nint)a))
         {
             uint buffer = (uint)(*(int*)a);
             if (0u != buffer)
             {
-                hht(hhu(), buffer);
+                FreeMemory(GetMemoryAdmin(), buffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -159,37 +154,37 @@ internal partial class Module1
     // the class words that new object bases start with; the engine's values, zero here
     internal static int ave, avd, avc;
 
-    internal static unsafe int fbb(jq* a)
+    internal static unsafe int InitClassWord(jq* a)
     {
         *(int*)((nint)a + 4) = ave;
         return 1;
     }
 
-    internal static unsafe int fbc(jq* a, bCObjectBase* a_Source)
+    internal static unsafe int CopyFrom(jq* a, bCObjectBase* a_Source)
     {
         *(int*)((nint)a + 4) = *(int*)((nint)a_Source + 4);
         return 1;
     }
 
-    internal static unsafe int fbg(jr* a)
+    internal static unsafe int InitClassWord(jr* a)
     {
         *(int*)((nint)a + 4) = avd;
         return 1;
     }
 
-    internal static unsafe int fbh(jr* a, bCObjectBase* a_Source)
+    internal static unsafe int CopyFrom(jr* a, bCObjectBase* a_Source)
     {
         *(int*)((nint)a + 4) = *(int*)((nint)a_Source + 4);
         return 1;
     }
 
-    internal static unsafe int fbl(lh* a)
+    internal static unsafe int InitClassWord(lh* a)
     {
         *(int*)((nint)a + 4) = avc;
         return 1;
     }
 
-    internal static unsafe int fbm(lh* a, bCObjectBase* a_Source)
+    internal static unsafe int CopyFrom(lh* a, bCObjectBase* a_Source)
     {
         *(int*)((nint)a + 4) = *(int*)((nint)a_Source + 4);
         return 1;
@@ -199,7 +194,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe int fcf(eCEditorAdmin* a, bCObjectBase* a_Source)
+    internal static unsafe int CopyFrom(eCEditorAdmin* a, bCObjectBase* a_Source)
     {
         return 1;
     }
@@ -208,20 +203,20 @@ internal partial class Module1
     /// Forwards the render callback to the main form only while the flag at +20 is 1; the shutdown
     /// handler clears that flag first, so no render reaches a destroyed form.
     /// </summary>
-    internal static unsafe void fcg(eCEditorAdmin* a)
+    internal static unsafe void EditorAdminRenderViews(eCEditorAdmin* a)
     {
         if (1 == *(byte*)((nint)a + 20))
         {
-            nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)hyl() + 4416));
+            nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)GetEditorMainApp() + 4416));
             ((aCFormMainApp)GCHandle.FromIntPtr(target).Target).DoRenderViewsEvent();
         }
     }
 
-    internal static unsafe void fch(eCEditorAdmin* a)
+    internal static unsafe void EditorAdminRenderAlphaViews(eCEditorAdmin* a)
     {
         if (1 == *(byte*)((nint)a + 20))
         {
-            nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)hyl() + 4416));
+            nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)GetEditorMainApp() + 4416));
             ((aCFormMainApp)GCHandle.FromIntPtr(target).Target).DoRenderAlphaViewsEvent();
         }
     }
@@ -230,25 +225,25 @@ internal partial class Module1
     /// The flag is cleared before the base shutdown runs so any render callback from then on is
     /// ignored.
     /// </summary>
-    internal static unsafe void fci(eCEditorAdmin* a)
+    internal static unsafe void EditorAdminShutdown(eCEditorAdmin* a)
     {
         *(sbyte*)((nint)a + 20) = 0;
-        hyk((eCEngineComponentBase*)a);
+        EngineComponentShutdown((eCEngineComponentBase*)a);
     }
 
-    internal static unsafe int fcj(eCEditorAdmin* a)
+    internal static unsafe int EditorAdminInitialize(eCEditorAdmin* a)
     {
-        hyj((eCEngineComponentBase*)a);
+        EngineComponentInitialize((eCEngineComponentBase*)a);
         return 1;
     }
 
-    internal static unsafe void fcm(eCEditorAdmin* a)
+    internal static unsafe void EditorAdminAppInitialized(eCEditorAdmin* a)
     {
-        nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)hyl() + 4416));
+        nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)GetEditorMainApp() + 4416));
         ((aCFormMainApp)GCHandle.FromIntPtr(target).Target).DoAppInitializedEvent();
     }
 
-    internal static unsafe ushort fcp(eCEditorAdmin* a)
+    internal static unsafe ushort GetVersion(eCEditorAdmin* a)
     {
         return 1;
     }
@@ -256,40 +251,40 @@ internal partial class Module1
     /// <summary>
     /// Writes version 1 to the stream and reports success.
     /// </summary>
-    internal static unsafe int fcr(eCEditorAdmin* a, bCOStream* a_Stream)
+    internal static unsafe int Write(eCEditorAdmin* a, bCOStream* a_Stream)
     {
-        hvc(a_Stream, (ushort)1);
+        StreamWrite(a_Stream, (ushort)1);
         return 1;
     }
 
-    internal static unsafe void fcx(lk* a, bCOStream* a_Stream)
+    internal static unsafe void Write(lk* a, bCOStream* a_Stream)
     {
-        hvq(a_Stream, *(int*)((nint)a + 8));
+        StreamWriteEntityProxy(a_Stream, *(int*)((nint)a + 8));
     }
 
-    internal static unsafe bCObjectRefBase* fcz(ll* a)
+    internal static unsafe bCObjectRefBase* GetObjectRef(ll* a)
     {
         return (bCObjectRefBase*)*(int*)((nint)a + 8);
     }
 
     internal static unsafe bCString* fda(ll* a)
     {
-        return fds();
+        return GetTemplateClassName();
     }
 
     internal static unsafe bCString* fdb(ll* a)
     {
-        return elf();
+        return GetTemplateClassName();
     }
 
-    internal static unsafe bCPropertyObjectTypeBase* fdc(ll* a)
+    internal static unsafe bCPropertyObjectTypeBase* GetPropertyObjectType(ll* a)
     {
         return (bCPropertyObjectTypeBase*)*(int*)((nint)a + 12);
     }
 
-    internal static unsafe bCString* fdd(ll* a)
+    internal static unsafe bCString* GetTypeClassName(ll* a)
     {
-        return hvo(*(int*)((nint)a + 12));
+        return PropertyObjectTypeGetClassName(*(int*)((nint)a + 12));
     }
 
     internal static unsafe void fdf(ll* a)
@@ -298,27 +293,22 @@ internal partial class Module1
 
     internal static unsafe bCString* fdt(lm* a)
     {
-        return fds();
+        return GetTemplateClassName();
     }
 
     internal static unsafe bCString* fdu(lm* a)
     {
-        return elf();
+        return GetTemplateClassName();
     }
 
-    internal static unsafe bCPropertyObjectFactory* fdv(lm* a)
+    internal static unsafe bCPropertyObjectFactory* GetFactory(lm* a)
     {
         return (bCPropertyObjectFactory*)((nint)a + 24);
     }
 
-    internal static unsafe bCPropertyObjectFactory* kie(lm* a)
+    internal static unsafe bCString* GetClassName(ln* a)
     {
-        return (bCPropertyObjectFactory*)((nint)a + 24);
-    }
-
-    internal static unsafe bCString* fec(ln* a)
-    {
-        return eld();
+        return GetTemplateClassName();
     }
 
     internal static unsafe void* fed(ln* a)
@@ -326,7 +316,7 @@ internal partial class Module1
         return (void*)*(int*)((nint)a + 28);
     }
 
-    internal static unsafe bCPropertyObjectTypeBase* fee(ln* a)
+    internal static unsafe bCPropertyObjectTypeBase* GetPropertyObjectType(ln* a)
     {
         return (bCPropertyObjectTypeBase*)*(int*)((nint)a + 24);
     }
@@ -351,20 +341,20 @@ internal partial class Module1
         return (byte)result != 0;
     }
 
-    internal static unsafe void fes(ln* a)
+    internal static unsafe void DestroyPropertyType(ln* a)
     {
-        hwi((bCPropertyTypeBase*)a);
-        hwh(*(int*)((nint)a + 24), (bCPropertyTypeBase*)a);
+        PropertyTypeBaseDestruct((bCPropertyTypeBase*)a);
+        PropertyObjectTypeReleasePropertyType(*(int*)((nint)a + 24), (bCPropertyTypeBase*)a);
     }
 
-    internal static unsafe ushort fez(ln* a, bCIStream* a_Stream)
+    internal static unsafe ushort Read(ln* a, bCIStream* a_Stream)
     {
-        return hvu((bCPropertyTypeBase*)a, a_Stream);
+        return Read((bCPropertyTypeBase*)a, a_Stream);
     }
 
-    internal static unsafe void ffa(ln* a, bCOStream* a_Stream)
+    internal static unsafe void Write(ln* a, bCOStream* a_Stream)
     {
-        hvt((bCPropertyTypeBase*)a, a_Stream);
+        Write((bCPropertyTypeBase*)a, a_Stream);
     }
 
     /// <summary>
@@ -372,7 +362,7 @@ internal partial class Module1
     /// true lets handling go on.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ffn(int a_enuErrorType, uint a_u32UserData)
+    internal static unsafe bool ReleaseCursorOnError(int a_enuErrorType, uint a_u32UserData)
     {
         ShowCursor(1);
         ClipCursor(0);
@@ -388,7 +378,7 @@ internal partial class Module1
     /// The form stored as a GCHandle at +4416 is destroyed first; then the handle is read again and
     /// the form's final method is called only when the target is still non-null.
     /// </summary>
-    internal static unsafe void ffs(aCEditorMainApp* a)
+    internal static unsafe void MainAppDestroyForm(aCEditorMainApp* a)
     {
         nint target = new IntPtr(*(int*)((nint)a + 4416));
         ((aCFormMainApp)GCHandle.FromIntPtr(target).Target).Destroy();
@@ -396,7 +386,7 @@ internal partial class Module1
         aCFormMainApp formMainApp = (aCFormMainApp)GCHandle.FromIntPtr(target2).Target;
         if (formMainApp != null)
         {
-            formMainApp.kcy();
+            formMainApp.DisposeForm();
         }
     }
 
@@ -404,7 +394,7 @@ internal partial class Module1
     /// Keeps one word from the create description at +16 and always reports success.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ffv(aCEditorMainApp* a, eCWindow.eSCreate* a_descCreate)
+    internal static unsafe bool MainAppOnCreateWindow(aCEditorMainApp* a, eCWindow.eSCreate* a_descCreate)
     {
         *(int*)((nint)a + 16) = *(int*)((nint)a_descCreate + 4);
         return true;
@@ -416,16 +406,16 @@ internal partial class Module1
     internal static unsafe void ffy(aCEditorMainApp* a)
     {
         bool expected = true;
-        if (0 != *(byte*)((nint)a + 48) || expected != ifa(hmc()))
+        if (0 != *(byte*)((nint)a + 48) || expected != ApplicationIsRunning(ApplicationGetInstance()))
         {
-            iez((eCApplication*)a);
+            ApplicationShutdown((eCApplication*)a);
         }
     }
 
     internal static unsafe void ffz(aCEditorMainApp* a)
     {
         iey((gCGameApp*)a);
-        iex(iew((gCGameApp*)a));
+        iex(GameAppGetDevice((gCGameApp*)a));
     }
 
     internal static unsafe void fgc(aCEditorMainApp* a)
@@ -438,8 +428,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void fgd(aCEditorMainApp* a)
     {
-        iep(ieu(fgn()), 7, 0u, 1f, 0u);
-        ieo((eCApplication*)a);
+        DeviceClear(ModuleGetDevice(fgn()), 7, 0u, 1f, 0u);
+        ApplicationUpdate((eCApplication*)a);
     }
 
     internal static unsafe void fge(aCEditorMainApp* a)
@@ -462,7 +452,7 @@ internal partial class Module1
     /// time.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void fgi(lq* a)
+    internal static unsafe void FreeFormMainAppRoot(FormMainAppRoot* a)
     {
         nint target = new IntPtr(*(int*)a);
         GCHandle handle = GCHandle.FromIntPtr(target);
@@ -470,14 +460,7 @@ internal partial class Module1
         *(int*)a = 0;
     }
 
-    internal static unsafe aCFormMainApp fgj(lq* a)
-    {
-        nint target = new IntPtr(*(int*)a);
-        GCHandle handle = GCHandle.FromIntPtr(target);
-        return (aCFormMainApp)handle.Target;
-    }
-
-    internal static unsafe aCFormMainApp fgk(lq* a)
+    internal static unsafe aCFormMainApp GetFormMainApp(FormMainAppRoot* a)
     {
         nint target = new IntPtr(*(int*)a);
         GCHandle handle = GCHandle.FromIntPtr(target);
@@ -488,16 +471,16 @@ internal partial class Module1
     /// Returns null when there is no main app or no form. Otherwise it returns the form's config
     /// admin.
     /// </summary>
-    internal static unsafe aCFormConfigAdmin fgu()
+    internal static unsafe aCFormConfigAdmin GetFormConfigAdmin()
     {
         aCFormMainApp formMainApp;
-        if (!(0 != (nint)hyl()))
+        if (!(0 != (nint)GetEditorMainApp()))
         {
             formMainApp = null;
         }
         else
         {
-            nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)hyl() + 4416));
+            nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)GetEditorMainApp() + 4416));
             formMainApp = (aCFormMainApp)GCHandle.FromIntPtr(target).Target;
         }
         if (null == formMainApp)
@@ -505,13 +488,13 @@ internal partial class Module1
             return null;
         }
         object target2;
-        if (!(0 != (nint)hyl()))
+        if (!(0 != (nint)GetEditorMainApp()))
         {
             target2 = null;
         }
         else
         {
-            nint handle = new IntPtr(*(int*)((nint)(aCEditorMainApp*)hyl() + 4416));
+            nint handle = new IntPtr(*(int*)((nint)(aCEditorMainApp*)GetEditorMainApp() + 4416));
             target2 = GCHandle.FromIntPtr(handle).Target;
         }
         return ((aCFormMainApp)target2).FormConfigAdmin;
@@ -520,9 +503,9 @@ internal partial class Module1
     /// <summary>
     /// Runs the cleanup, then frees the memory only when bit 0 of b is set.
     /// </summary>
-    internal static unsafe void* fgx(fn* a, uint b)
+    internal static unsafe void* DeletingDestructor(fn* a, uint b)
     {
-        fhi(a);
+        ArrayFree(a);
         if ((b & 1u) != 0u)
         {
             delete(a);
@@ -532,21 +515,16 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe eCEntity** fgy(fc* a, int a_iIndex)
-    {
-        return (eCEntity**)(*(int*)a + a_iIndex * 4);
-    }
-
     /// <summary>
     /// Frees the buffer and resets capacity and count to 0, so the array can be reused or dropped
     /// with no dangling pointer.
     /// </summary>
-    internal static unsafe void fha(lx* a)
+    internal static unsafe void SmallArrayFree(lx* a)
     {
         uint buffer = (uint)(*(int*)((nint)a + 4));
         if (0u != buffer)
         {
-            hht(hhu(), buffer);
+            FreeMemory(GetMemoryAdmin(), buffer);
         }
         *(int*)((nint)a + 4) = 0;
         *(short*)a = 0;
@@ -558,20 +536,20 @@ internal partial class Module1
     /// slot at count may lie past the current buffer; the element is copied field by field: a
     /// float, two vectors, then a 4-byte value at +28.
     /// </summary>
-    internal static unsafe ushort fhb(lv* a, aCPickingSupporter.aSFoundPickElement* a_Item)
+    internal static unsafe ushort AddFoundPickElement(FoundPickElementSmallArray* a, aCPickingSupporter.aSFoundPickElement* a_Item)
     {
-        fho(a);
+        SmallArrayGrow(a);
         aCPickingSupporter.aSFoundPickElement* ptr = (aCPickingSupporter.aSFoundPickElement*)(*(int*)((nint)a + 4) + *(ushort*)((nint)a + 2) * 32);
         *(float*)ptr = *(float*)a_Item;
-        hpi((bCVector*)((nint)ptr + 4), (bCVector*)((nint)a_Item + 4));
-        hpi((bCVector*)((nint)ptr + 16), (bCVector*)((nint)a_Item + 16));
+        VectorCopyConstruct((bCVector*)((nint)ptr + 4), (bCVector*)((nint)a_Item + 4));
+        VectorCopyConstruct((bCVector*)((nint)ptr + 16), (bCVector*)((nint)a_Item + 16));
         *(int*)((nint)ptr + 28) = *(int*)((nint)a_Item + 28);
         *(short*)((nint)a + 2) = (short)(*(ushort*)((nint)a + 2) + 1);
         // The count was just raised, so count - 1 is the slot written above.
         return (ushort)(*(ushort*)((nint)a + 2) - 1);
     }
 
-    internal static unsafe fn* fhh(fn* a)
+    internal static unsafe fn* Construct(fn* a)
     {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
@@ -579,14 +557,9 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe void fhi(fn* a)
+    internal static unsafe void ArrayFree(fn* a)
     {
-        ArrayFree((gf*)a);
-    }
-
-    internal static unsafe eCEntity** fhl(fc* a, int a_iIndex)
-    {
-        return (eCEntity**)(*(int*)a + a_iIndex * 4);
+        ArrayFree((UntypedArray*)a);
     }
 
     /// <summary>
@@ -594,7 +567,7 @@ internal partial class Module1
     /// count has reached capacity. Growth is 4 while capacity is 8 or less, 16 up to 64, then a
     /// quarter of capacity; e.g. 0-&gt;4, 8-&gt;12, 12-&gt;28, 100-&gt;125.
     /// </summary>
-    internal static unsafe void fhn(lx* a)
+    internal static unsafe void SmallArrayGrow(lx* a)
     {
         ushort capacity = *(ushort*)a;
         if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
@@ -634,7 +607,7 @@ internal partial class Module1
             if ((uint)newCapacity > (uint)(*(ushort*)a))
             {
                 *(short*)a = (short)newCapacity;
-                *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
+                *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
             }
         }
     }
@@ -643,7 +616,7 @@ internal partial class Module1
     /// Same growth rule as the 4-byte arrays, but items here are 32 bytes, so the buffer size is
     /// capacity * 32.
     /// </summary>
-    internal static unsafe void fho(lv* a)
+    internal static unsafe void SmallArrayGrow(FoundPickElementSmallArray* a)
     {
         ushort capacity = *(ushort*)a;
         if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
@@ -678,7 +651,7 @@ internal partial class Module1
             if ((uint)newCapacity > (uint)(*(ushort*)a))
             {
                 *(short*)a = (short)newCapacity;
-                *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), (uint)newCapacity * 32u);
+                *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity * 32u);
             }
         }
     }
@@ -688,7 +661,7 @@ internal partial class Module1
     /// and never shrinking. A count of 0 reserves nothing and only zeroes the count. A count of
     /// 65535 wraps the reserve to 0, so no growth happens.
     /// </summary>
-    internal static unsafe void fhp(lv* a, ushort a_u16Count)
+    internal static unsafe void SmallArraySetCount(FoundPickElementSmallArray* a, ushort a_u16Count)
     {
         int size;
         if (a_u16Count != 0)
@@ -703,19 +676,19 @@ internal partial class Module1
         if ((uint)newCapacity > (uint)(*(ushort*)a))
         {
             *(short*)a = (short)newCapacity;
-            *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), (uint)newCapacity * 32u);
+            *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity * 32u);
         }
         *(short*)((nint)a + 2) = (short)a_u16Count;
     }
 
-    internal static unsafe void fhu(ma* a)
+    internal static unsafe void ReleaseArray(EntityPointerArray* a)
     {
         if (!(0 == (nint)a))
         {
             uint buffer = (uint)(*(int*)a);
             if (0u != buffer)
             {
-                hht(hhu(), buffer);
+                FreeMemory(GetMemoryAdmin(), buffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -727,19 +700,19 @@ internal partial class Module1
     /// True when the count at +4 is zero.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fhw(fc* a)
+    internal static unsafe bool IsEntityArrayEmpty(EntityPointerList* a)
     {
         return (byte)((0 == *(int*)((nint)a + 4)) ? 1 : 0) != 0;
     }
 
-    internal static unsafe void fhz(mc* a)
+    internal static unsafe void ReleaseArray(mc* a)
     {
         if (!(0 == (nint)a))
         {
             uint buffer = (uint)(*(int*)a);
             if (0u != buffer)
             {
-                hht(hhu(), buffer);
+                FreeMemory(GetMemoryAdmin(), buffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -747,7 +720,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int fic(fc* a)
+    internal static unsafe int GetEntityCount(EntityPointerList* a)
     {
         return *(int*)((nint)a + 4);
     }
@@ -756,12 +729,12 @@ internal partial class Module1
     /// Releases the buffer and resets the header; bit 0 of b also deletes the object itself, as in
     /// a scalar deleting destructor. The pointer is returned either way.
     /// </summary>
-    internal static unsafe void* fid(hm* a, uint b)
+    internal static unsafe void* DeletingDestructor(DynamicEntityPointerSmallArray* a, uint b)
     {
         uint buffer = (uint)(*(int*)((nint)a + 4));
         if (0u != buffer)
         {
-            hht(hhu(), buffer);
+            FreeMemory(GetMemoryAdmin(), buffer);
         }
         *(int*)((nint)a + 4) = 0;
         *(short*)a = 0;
@@ -773,7 +746,7 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe hm* fig(hm* a)
+    internal static unsafe DynamicEntityPointerSmallArray* Construct(DynamicEntityPointerSmallArray* a)
     {
         *(int*)((nint)a + 4) = 0;
         *(short*)a = 0;
@@ -781,7 +754,7 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe void fih(hm* a)
+    internal static unsafe void SmallArrayGrow(DynamicEntityPointerSmallArray* a)
     {
         ushort capacity = *(ushort*)a;
         if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
@@ -816,22 +789,22 @@ internal partial class Module1
             if ((uint)newCapacity > (uint)(*(ushort*)a))
             {
                 *(short*)a = (short)newCapacity;
-                *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
+                *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
             }
         }
     }
 
-    internal static unsafe ushort fii(hm* a)
+    internal static unsafe ushort SmallArrayCount(DynamicEntityPointerSmallArray* a)
     {
         return *(ushort*)((nint)a + 2);
     }
 
-    internal static unsafe void* fik(lf* a, uint b)
+    internal static unsafe void* DeletingDestructor(IntSmallArray* a, uint b)
     {
         uint buffer = (uint)(*(int*)((nint)a + 4));
         if (0u != buffer)
         {
-            hht(hhu(), buffer);
+            FreeMemory(GetMemoryAdmin(), buffer);
         }
         *(int*)((nint)a + 4) = 0;
         *(short*)a = 0;
@@ -843,17 +816,17 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe eCCollisionShape** fil(me* a, int a_iIndex)
+    internal static unsafe eCCollisionShape** GetCollisionShapeAt(CollisionShapePointerArray* a, int a_iIndex)
     {
         return (eCCollisionShape**)(*(int*)a + a_iIndex * 4);
     }
 
-    internal static unsafe ushort fin(lf* a)
+    internal static unsafe ushort SmallArrayCount(IntSmallArray* a)
     {
         return *(ushort*)((nint)a + 2);
     }
 
-    internal static unsafe int* fio(lf* a, int a_iIndex)
+    internal static unsafe int* GetIntAt(IntSmallArray* a, int a_iIndex)
     {
         return (int*)(*(int*)((nint)a + 4) + (ushort)a_iIndex * 4);
     }
@@ -861,7 +834,7 @@ internal partial class Module1
     /// <summary>
     /// Same growth rule for 12-byte items; e.g. capacity 16 grows by 16 to 32, a 384-byte buffer.
     /// </summary>
-    internal static unsafe void fir(an* a)
+    internal static unsafe void SmallArrayGrow(VectorSmallArray* a)
     {
         ushort capacity = *(ushort*)a;
         if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
@@ -896,26 +869,26 @@ internal partial class Module1
             if ((uint)newCapacity > (uint)(*(ushort*)a))
             {
                 *(short*)a = (short)newCapacity;
-                *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), (uint)newCapacity * 12u);
+                *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity * 12u);
             }
         }
     }
 
-    internal static unsafe void fiv(an* a)
+    internal static unsafe void SmallArrayFree(VectorSmallArray* a)
     {
         uint buffer = (uint)(*(int*)((nint)a + 4));
         if (0u != buffer)
         {
-            hht(hhu(), buffer);
+            FreeMemory(GetMemoryAdmin(), buffer);
         }
         *(int*)((nint)a + 4) = 0;
         *(short*)a = 0;
         *(short*)((nint)a + 2) = 0;
     }
 
-    internal static unsafe void* fja(bCMatrix* a, uint b)
+    internal static unsafe void* DeletingDestructor(bCMatrix* a, uint b)
     {
-        hmy(a);
+        MatrixDestruct(a);
         if ((b & 1u) != 0u)
         {
             delete(a);
@@ -928,7 +901,7 @@ internal partial class Module1
     /// is nonzero except on overflow, so the grow mode passed is 0, meaning the default growth
     /// step.
     /// </summary>
-    internal static unsafe void fjc(mi* a, eCEntityProxy* a_Element)
+    internal static unsafe void EntityProxyArrayAdd(EntityProxyArray* a, eCEntityProxy* a_Element)
     {
         int count = *(int*)((nint)a + 4) + 1;
         int side = -1;
@@ -937,18 +910,18 @@ internal partial class Module1
             side = ~side;
         }
         int iSide = side;
-        fkl(a, count, iSide);
+        EntityProxyArraySetCount(a, count, iSide);
         // Uses the count after growth, which the grow call is expected to raise, so count - 1 is
         // the new slot.
-        fki(a, *(int*)((nint)a + 4) - 1, a_Element);
+        EntityProxyArraySetAt(a, *(int*)((nint)a + 4) - 1, a_Element);
     }
 
-    internal static unsafe ushort fjg(hn* a)
+    internal static unsafe ushort SmallArrayCount(EntityPointerSmallArray* a)
     {
         return *(ushort*)((nint)a + 2);
     }
 
-    internal static unsafe void fjh(hn* a)
+    internal static unsafe void SmallArrayRemoveAll(EntityPointerSmallArray* a)
     {
         *(short*)((nint)a + 2) = 0;
     }
@@ -958,7 +931,7 @@ internal partial class Module1
     /// index - 1) * 4, e.g. count 5, index 1 moves 12 bytes. The index is not checked against the
     /// count, and an empty array is left alone.
     /// </summary>
-    internal static unsafe void fjj(hn* a, ushort a_u16Ref)
+    internal static unsafe void SmallArrayRemoveAt(EntityPointerSmallArray* a, ushort a_u16Ref)
     {
         ushort count = *(ushort*)((nint)a + 2);
         if (0 != count)
@@ -970,12 +943,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe eCEntity** fjk(hn* a, int a_iIndex)
+    internal static unsafe eCEntity** GetEntityAt(EntityPointerSmallArray* a, int a_iIndex)
     {
         return (eCEntity**)(*(int*)((nint)a + 4) + (ushort)a_iIndex * 4);
     }
 
-    internal static unsafe hn* fjl(hn* a)
+    internal static unsafe EntityPointerSmallArray* Construct(EntityPointerSmallArray* a)
     {
         *(int*)((nint)a + 4) = 0;
         *(short*)a = 0;
@@ -983,12 +956,12 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe void fjm(ij* a)
+    internal static unsafe void SmallArrayRemoveAll(FloatSmallArray* a)
     {
         *(short*)((nint)a + 2) = 0;
     }
 
-    internal static unsafe void fjn(ij* a, ushort a_u16Ref)
+    internal static unsafe void SmallArrayRemoveAt(FloatSmallArray* a, ushort a_u16Ref)
     {
         ushort count = *(ushort*)((nint)a + 2);
         if (0 != count)
@@ -1000,12 +973,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe float* fjo(ij* a, int a_iIndex)
+    internal static unsafe float* GetFloatAt(FloatSmallArray* a, int a_iIndex)
     {
         return (float*)(*(int*)((nint)a + 4) + (ushort)a_iIndex * 4);
     }
 
-    internal static unsafe void fjp(ii* a, ushort a_u16Count)
+    internal static unsafe void SmallArraySetCount(MatrixPointerSmallArray* a, ushort a_u16Count)
     {
         int size;
         if (a_u16Count != 0)
@@ -1020,26 +993,26 @@ internal partial class Module1
         if ((uint)newCapacity > (uint)(*(ushort*)a))
         {
             *(short*)a = (short)newCapacity;
-            *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
+            *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
         }
         *(short*)((nint)a + 2) = (short)a_u16Count;
     }
 
-    internal static unsafe bCMatrix** fjq(ii* a, int a_iIndex)
+    internal static unsafe bCMatrix** GetMatrixAt(MatrixPointerSmallArray* a, int a_iIndex)
     {
         return (bCMatrix**)(*(int*)((nint)a + 4) + (ushort)a_iIndex * 4);
     }
 
-    internal static unsafe void fjr(mj* a)
+    internal static unsafe void DestructArray(mj* a)
     {
-        fkg(a);
+        ArrayFree(a);
     }
 
     /// <summary>
     /// Adds one 68-byte element and returns a pointer to it, the last slot after growth (count * 68
     /// - 68).
     /// </summary>
-    internal static unsafe aCInsertType* fju(ih* a)
+    internal static unsafe aCInsertType* InsertTypeArrayAdd(InsertTypeArray* a)
     {
         int count = *(int*)((nint)a + 4) + 1;
         int side = -1;
@@ -1048,26 +1021,11 @@ internal partial class Module1
             side = ~side;
         }
         int iSide = side;
-        fkk(a, count, iSide);
+        InsertTypeArraySetCount(a, count, iSide);
         return (aCInsertType*)(*(int*)a + *(int*)((nint)a + 4) * 68 - 68);
     }
 
-    internal static unsafe void fjv(mm* a)
-    {
-        if (!(0 == (nint)a))
-        {
-            uint buffer = (uint)(*(int*)a);
-            if (0u != buffer)
-            {
-                hht(hhu(), buffer);
-                *(int*)a = 0;
-                *(int*)((nint)a + 4) = 0;
-                *(int*)((nint)a + 8) = 0;
-            }
-        }
-    }
-
-    internal static unsafe eCDynamicEntity** fjx(hm* a, int a_iIndex)
+    internal static unsafe eCDynamicEntity** GetDynamicEntityAt(DynamicEntityPointerSmallArray* a, int a_iIndex)
     {
         return (eCDynamicEntity**)(*(int*)((nint)a + 4) + (ushort)a_iIndex * 4);
     }
@@ -1075,16 +1033,16 @@ internal partial class Module1
     /// <summary>
     /// Destroys the contents before handing the memory back to the allocator; null is ignored.
     /// </summary>
-    internal static unsafe void fjy(ih* a_pObject)
+    internal static unsafe void InsertTypeArrayDelete(InsertTypeArray* a_pObject)
     {
         if (!(0 == (nint)a_pObject))
         {
-            fko(a_pObject);
-            hjt(hhu(), a_pObject);
+            InsertTypeArrayDestroy(a_pObject);
+            FreeMemory(GetMemoryAdmin(), a_pObject);
         }
     }
 
-    internal static unsafe void fkb(hn* a)
+    internal static unsafe void SmallArrayGrow(EntityPointerSmallArray* a)
     {
         ushort capacity = *(ushort*)a;
         if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
@@ -1119,12 +1077,12 @@ internal partial class Module1
             if ((uint)newCapacity > (uint)(*(ushort*)a))
             {
                 *(short*)a = (short)newCapacity;
-                *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
+                *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
             }
         }
     }
 
-    internal static unsafe void fkc(hn* a, ushort a_u16Count)
+    internal static unsafe void SmallArraySetCount(EntityPointerSmallArray* a, ushort a_u16Count)
     {
         int size;
         if (a_u16Count != 0)
@@ -1139,12 +1097,12 @@ internal partial class Module1
         if ((uint)newCapacity > (uint)(*(ushort*)a))
         {
             *(short*)a = (short)newCapacity;
-            *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
+            *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
         }
         *(short*)((nint)a + 2) = (short)a_u16Count;
     }
 
-    internal static unsafe void fkd(ij* a)
+    internal static unsafe void SmallArrayGrow(FloatSmallArray* a)
     {
         ushort capacity = *(ushort*)a;
         if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
@@ -1179,12 +1137,12 @@ internal partial class Module1
             if ((uint)newCapacity > (uint)(*(ushort*)a))
             {
                 *(short*)a = (short)newCapacity;
-                *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
+                *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
             }
         }
     }
 
-    internal static unsafe void fke(ij* a, ushort a_u16Count)
+    internal static unsafe void SmallArraySetCount(FloatSmallArray* a, ushort a_u16Count)
     {
         int size;
         if (a_u16Count != 0)
@@ -1199,19 +1157,19 @@ internal partial class Module1
         if ((uint)newCapacity > (uint)(*(ushort*)a))
         {
             *(short*)a = (short)newCapacity;
-            *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
+            *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
         }
         *(short*)((nint)a + 2) = (short)a_u16Count;
     }
 
-    internal static unsafe void fkj(mo* a)
+    internal static unsafe void ReleaseArray(mo* a)
     {
         if (!(0 == (nint)a))
         {
             uint buffer = (uint)(*(int*)a);
             if (0u != buffer)
             {
-                hht(hhu(), buffer);
+                FreeMemory(GetMemoryAdmin(), buffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -1224,7 +1182,7 @@ internal partial class Module1
     /// slots; zero adds an eighth of the old capacity, held between 8 and 1024; a negative value
     /// adds none. E.g. old 100, asked 101 with grow 0 gives 12 and a new capacity of 113.
     /// </summary>
-    internal static unsafe void fkn(ih* a, int a_iCapacity, int a_iGrow)
+    internal static unsafe void InsertTypeArrayReserve(InsertTypeArray* a, int a_iCapacity, int a_iGrow)
     {
         if (0 != a_iCapacity)
         {
@@ -1252,11 +1210,11 @@ internal partial class Module1
                 }
                 int newCapacity = grow + a_iCapacity;
                 int iStart = oldCapacity;
-                void* ptr = hjs(hhu(), *(int*)a, (uint)(newCapacity * 68));
+                void* ptr = ReallocMemory(GetMemoryAdmin(), *(int*)a, (uint)(newCapacity * 68));
                 *(int*)a = (int)ptr;
                 // Only the new tail, from the old capacity up to the new one, is initialized; the
                 // elements already in place keep their contents after reallocation.
-                fkm((aCInsertType*)(*(int*)((nint)a + 8) * 68 + (nint)ptr), newCapacity - iStart);
+                ConstructInsertTypes((aCInsertType*)(*(int*)((nint)a + 8) * 68 + (nint)ptr), newCapacity - iStart);
                 *(int*)((nint)a + 8) = newCapacity;
             }
         }
@@ -1265,7 +1223,7 @@ internal partial class Module1
     /// <summary>
     /// Same capacity rule as the 68-byte array, for 28-byte elements.
     /// </summary>
-    internal static unsafe void fkp(mi* a, int a_iCapacity, int a_iGrow)
+    internal static unsafe void EntityProxyArrayReserve(EntityProxyArray* a, int a_iCapacity, int a_iGrow)
     {
         if (0 != a_iCapacity)
         {
@@ -1293,9 +1251,9 @@ internal partial class Module1
                 }
                 int newCapacity = grow + a_iCapacity;
                 int iStart = oldCapacity;
-                void* ptr = hjs(hhu(), *(int*)a, (uint)(newCapacity * 28));
+                void* ptr = ReallocMemory(GetMemoryAdmin(), *(int*)a, (uint)(newCapacity * 28));
                 *(int*)a = (int)ptr;
-                fka((eCEntityProxy*)(*(int*)((nint)a + 8) * 28 + (nint)ptr), newCapacity - iStart);
+                ConstructEntityProxies((eCEntityProxy*)(*(int*)((nint)a + 8) * 28 + (nint)ptr), newCapacity - iStart);
                 *(int*)((nint)a + 8) = newCapacity;
             }
         }
@@ -1304,7 +1262,7 @@ internal partial class Module1
     /// <summary>
     /// Constructs a_iCount empty entity proxies from a on.
     /// </summary>
-    internal static unsafe void fka(eCEntityProxy* a, int a_iCount)
+    internal static unsafe void ConstructEntityProxies(eCEntityProxy* a, int a_iCount)
     {
         for (int i = 0; i < a_iCount; i++)
         {
@@ -1312,12 +1270,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void fkg(mj* a)
+    internal static unsafe void ArrayFree(mj* a)
     {
-        ArrayFree((gf*)a);
+        ArrayFree((UntypedArray*)a);
     }
 
-    internal static unsafe void fki(mi* a, int a_iIndex, eCEntityProxy* a_Element)
+    internal static unsafe void EntityProxyArraySetAt(EntityProxyArray* a, int a_iIndex, eCEntityProxy* a_Element)
     {
         *(eCEntityProxy*)(*(int*)a + a_iIndex * 28) = *a_Element;
     }
@@ -1326,66 +1284,66 @@ internal partial class Module1
     /// Sets the count of the 68-byte array after reserving for it; when shrinking, the strings of
     /// the dropped elements are released and those slots constructed again.
     /// </summary>
-    internal static unsafe void fkk(ih* a, int a_iCount, int a_iGrow)
+    internal static unsafe void InsertTypeArraySetCount(InsertTypeArray* a, int a_iCount, int a_iGrow)
     {
-        fkn(a, a_iCount, a_iGrow);
+        InsertTypeArrayReserve(a, a_iCount, a_iGrow);
         int count = *(int*)((nint)a + 4);
         if (a_iCount < count)
         {
             for (int i = a_iCount; i < count; i++)
             {
-                hho((bCString*)(*(int*)a + i * 68 + 4));
+                StringDestruct((bCString*)(*(int*)a + i * 68 + 4));
             }
-            fkm((aCInsertType*)(*(int*)a + a_iCount * 68), count - a_iCount);
+            ConstructInsertTypes((aCInsertType*)(*(int*)a + a_iCount * 68), count - a_iCount);
         }
         *(int*)((nint)a + 4) = a_iCount;
     }
 
     /// <summary>
-    /// Same as fkk for the 28-byte proxies, which own nothing: dropped slots are only constructed
-    /// again.
+    /// Same as InsertTypeArraySetCount for the 28-byte proxies, which own nothing: dropped slots
+    /// are only constructed again.
     /// </summary>
-    internal static unsafe void fkl(mi* a, int a_iCount, int a_iGrow)
+    internal static unsafe void EntityProxyArraySetCount(EntityProxyArray* a, int a_iCount, int a_iGrow)
     {
-        fkp(a, a_iCount, a_iGrow);
+        EntityProxyArrayReserve(a, a_iCount, a_iGrow);
         int count = *(int*)((nint)a + 4);
         if (a_iCount < count)
         {
-            fka((eCEntityProxy*)(*(int*)a + a_iCount * 28), count - a_iCount);
+            ConstructEntityProxies((eCEntityProxy*)(*(int*)a + a_iCount * 28), count - a_iCount);
         }
         *(int*)((nint)a + 4) = a_iCount;
     }
 
-    internal static unsafe void fkm(aCInsertType* a, int a_iCount)
+    internal static unsafe void ConstructInsertTypes(aCInsertType* a, int a_iCount)
     {
         for (int i = 0; i < a_iCount; i++)
         {
-            fkw((aCInsertType*)((nint)a + i * 68));
+            Construct((aCInsertType*)((nint)a + i * 68));
         }
     }
 
     /// <summary>
     /// Releases the string of every slot up to the capacity, then the buffer, and empties the header.
     /// </summary>
-    internal static unsafe void fko(ih* a)
+    internal static unsafe void InsertTypeArrayDestroy(InsertTypeArray* a)
     {
         if (0 != *(int*)a)
         {
             for (int i = 0; i < *(int*)((nint)a + 8); i++)
             {
-                hho((bCString*)(*(int*)a + i * 68 + 4));
+                StringDestruct((bCString*)(*(int*)a + i * 68 + 4));
             }
-            ArrayFree((gf*)a);
+            ArrayFree((UntypedArray*)a);
         }
     }
 
     private static unsafe bCString* s_pClassName;
 
     /// <summary>
-    /// The class-name strings of the property-object templates above. The static initializers that
-    /// filled them are not part of this build, so each is the same empty bCString.
+    /// The class-name string of the property-object templates above. The static initializers that
+    /// filled their own strings are not part of this build, so they all share this empty bCString.
     /// </summary>
-    internal static unsafe bCString* ezb()
+    internal static unsafe bCString* GetTemplateClassName()
     {
         if (s_pClassName == null)
         {
@@ -1393,14 +1351,6 @@ internal partial class Module1
         }
         return s_pClassName;
     }
-
-    internal static unsafe bCString* elc() => ezb();
-
-    internal static unsafe bCString* eld() => ezb();
-
-    internal static unsafe bCString* elf() => ezb();
-
-    internal static unsafe bCString* fds() => ezb();
 
     internal static float g_fRandom(float a_fMin, float a_fMax)
     {

@@ -2,11 +2,11 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-    internal static unsafe void fkw(Genome.aCInsertType* a)
+    internal static unsafe void Construct(Genome.aCInsertType* a)
     {
         // The string at offset 4 is set up first, then the numeric defaults. The ints at 36 and 40
         // default to 1, and everything else defaults to zero.
-        his(((bCString*)((nint)a + 4)));
+        StringConstruct(((bCString*)((nint)a + 4)));
         *(int*)((nint)a + 8) = 0;
         *(int*)((nint)a + 12) = 0;
         *(int*)((nint)a + 16) = 0;
@@ -24,13 +24,11 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void fkx(Genome.aCInsertType* a) => fkw(a);
+    internal static unsafe int GetVectorCount(VectorList* a) => *(int*)((nint)a + 4);
 
-    internal static unsafe int fma(km* a) => *(int*)((nint)a + 4);
+    internal static unsafe bCVector *GetVectorAt(VectorList* a, int a_iIndex) => (bCVector*)(a_iIndex * 12 + *(int*)a);
 
-    internal static unsafe bCVector *fmb(km* a, int a_iIndex) => (bCVector*)(a_iIndex * 12 + *(int*)a);
-
-    internal static unsafe void fmc(jl* a, bCVector* a_Element)
+    internal static unsafe void VectorArrayAdd(VectorArray* a, bCVector* a_Element)
     {
         // The new count is the old count plus one. The element is copied into the last 12-byte
         // slot after the reserve.
@@ -43,21 +41,21 @@ internal unsafe partial class Module1
             num2 = ~num2;
         }
         int num3 = num2;
-        fml(a, num, (int)num3);
+        VectorArrayReserve(a, num, (int)num3);
         *(int*)((nint)a + 4) = num;
-        hpi((bCVector*)(*(int*)a + (num * 12 - 12)), a_Element);
+        VectorCopyConstruct((bCVector*)(*(int*)a + (num * 12 - 12)), a_Element);
 
         return;
     }
 
-    internal static unsafe void fmg(mm* a)
+    internal static unsafe void ReleaseArray(mm* a)
     {
         if (!((((nint)a == (nint)0))))
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
             {
-                hht(hhu(), result);
+                FreeMemory(GetMemoryAdmin(), result);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -67,14 +65,14 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void fmd(ig* a)
+    internal static unsafe void ReleaseArray(EntityOriginalInfoArray* a)
     {
         if (!((((nint)a == (nint)0))))
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
             {
-                hht(hhu(), result);
+                FreeMemory(GetMemoryAdmin(), result);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -85,15 +83,15 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Reserves room for a_iCapacity 12-byte vectors with the usual growth rule (see fwa); the new
-    /// slots are not constructed.
+    /// Reserves room for a_iCapacity 12-byte vectors with the usual growth rule (see
+    /// NestedArrayReserve); the new slots are not constructed.
     /// </summary>
-    internal static unsafe void fml(jl* a, int a_iCapacity, int a_iGrow)
+    internal static unsafe void VectorArrayReserve(VectorArray* a, int a_iCapacity, int a_iGrow)
     {
         if (0 != a_iCapacity && *(int*)((nint)a + 8) < a_iCapacity)
         {
             int num4 = GrowStep(*(int*)((nint)a + 8), a_iGrow) + a_iCapacity;
-            *(int*)a = (int)hjs(hhu(), *(int*)a, unchecked((uint)num4 * 12U));
+            *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)num4 * 12U));
             *(int*)((nint)a + 8) = num4;
         }
     }
@@ -109,30 +107,30 @@ internal unsafe partial class Module1
 
     internal static int bie;
 
-    internal static unsafe int fmm(mq* a)
+    internal static unsafe int InitClassWord(mq* a)
     {
         *(int*)((nint)a + 4) = bie;
         return 1;
     }
 
-    internal static unsafe int fmn(mq* a, bCObjectBase* a_Source)
+    internal static unsafe int CopyFrom(mq* a, bCObjectBase* a_Source)
     {
         *(int*)((nint)a + 4) = *(int*)((nint)a_Source + 4);
         return 1;
     }
 
-    internal static unsafe void fmu(aCGizmoBase* a)
+    internal static unsafe void GizmoClear(aCGizmoBase* a)
     {
         // The entity proxy is cleared before the array is freed. The int at offset 16 is then
         // reset to -1.
-        hsa((eCEntityProxy *)((nint)a + 20), null);
+        EntityProxySetEntity((eCEntityProxy *)((nint)a + 20), null);
         mr* b = (mr*)((nint)a + 4);
         if (!((((nint)b == (nint)0))))
         {
             uint result = unchecked((uint)*(int*)b);
             if (0U != result)
             {
-                hht(hhu(), result);
+                FreeMemory(GetMemoryAdmin(), result);
                 *(int*)b = 0;
                 *(int*)((nint)b + 4) = 0;
                 *(int*)((nint)b + 8) = 0;
@@ -145,11 +143,11 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Gizmo base constructor: an empty array, -1 at offset 16 and a proxy to no entity, the state
-    /// that fmu leaves behind.
+    /// that GizmoClear leaves behind.
     /// </summary>
-    internal static unsafe void fmv(aCGizmoBase* a)
+    internal static unsafe void Construct(aCGizmoBase* a)
     {
-        fxs((np*)((nint)a + 4));
+        Construct((np*)((nint)a + 4));
         *(int*)((nint)a + 16) = -1;
         ConstructRecords((void*)((nint)a + 20), 1, 28);
     }
@@ -157,36 +155,34 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool fmw(aCGizmoBase* a) => true;
 
-    internal static unsafe void fmx(aCGizmoBase* a, eCEntity* a_pEntity) => hsa((eCEntityProxy *)((nint)a + 20), a_pEntity);
+    internal static unsafe void GizmoSetEntity(aCGizmoBase* a, eCEntity* a_pEntity) => EntityProxySetEntity((eCEntityProxy *)((nint)a + 20), a_pEntity);
 
-    internal static unsafe eCEntity* fmy(aCGizmoBase* a) => kim((eCEntityProxy *)((nint)a + 20));
+    internal static unsafe eCEntity* GizmoGetEntity(aCGizmoBase* a) => EntityProxyGetEntity((eCEntityProxy *)((nint)a + 20));
 
-    internal static unsafe eCEntity* kig(aCGizmoBase* a) => htn((eCEntityProxy *)((nint)a + 20));
-
-    internal static unsafe void fmz(aCGizmoBase* a, bCMatrix* a_matWorld)
+    internal static unsafe void GizmoGetWorldMatrix(aCGizmoBase* a, bCMatrix* a_matWorld)
     {
         aCGizmoBase* a2 = (aCGizmoBase*)((nint)a + 20);
         // a_matWorld is written only when an entity is attached. Otherwise the caller's matrix is
         // left as it was.
-        if ((!((kim((eCEntityProxy *)a2) == (eCEntity*)0))))
+        if ((!((EntityProxyGetEntity((eCEntityProxy *)a2) == (eCEntity*)0))))
         {
-            ihg(a_matWorld, htp(kim((eCEntityProxy *)a2)));
+            MatrixAssign(a_matWorld, EntityGetWorldMatrix(EntityProxyGetEntity((eCEntityProxy *)a2)));
         }
 
         return;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fnb(aCGizmoBase* a, eCCameraBase* a_pCurrentCamera, bCPoint* a_pntMouseDelta, float a_fMoveScale) => false;
+    internal static unsafe bool GizmoOnMouseMove(aCGizmoBase* a, eCCameraBase* a_pCurrentCamera, bCPoint* a_pntMouseDelta, float a_fMoveScale) => false;
 
-    internal static unsafe void fne(mr* a)
+    internal static unsafe void ReleaseArray(mr* a)
     {
         if (!((((nint)a == (nint)0))))
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
             {
-                hht(hhu(), result);
+                FreeMemory(GetMemoryAdmin(), result);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -196,18 +192,18 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void foy(aCGizmoEntityTransform* a)
+    internal static unsafe void Construct(aCGizmoEntityTransform* a)
     {
         *(int*)((nint)a + 48) = 0;
         *(float*)((nint)a + 52) = 1.0f;
         // The subclass fields are set before the base gizmo part is set up, with a scale of 1.0 at
         // offset 52.
-        fmv((((aCGizmoBase*)a)));
+        Construct((((aCGizmoBase*)a)));
 
         return;
     }
 
-    internal static unsafe void fpe(an* a, ushort a_u16Count)
+    internal static unsafe void SmallArraySetCount(VectorSmallArray* a, ushort a_u16Count)
     {
         int num11;
         // A count of zero requests no storage. Any other count reserves one spare slot, so 10
@@ -226,7 +222,7 @@ internal unsafe partial class Module1
         if ((((uint)num) > ((uint)(*(ushort*)a))))
         {
             *(ushort*)a = num;
-            *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), unchecked((uint)num * 12U));
+            *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)num * 12U));
         }
 
         *(ushort*)((nint)a + 2) = a_u16Count;
@@ -237,24 +233,24 @@ internal unsafe partial class Module1
     /// <summary>
     /// The index is truncated to a ushort, so values above 65535 wrap.
     /// </summary>
-    internal static unsafe bCVector *fpf(an* a, int a_iIndex) => (bCVector*)(unchecked((ushort)a_iIndex * 12) + *(int*)((nint)a + 4));
+    internal static unsafe bCVector *GetVectorAt(VectorSmallArray* a, int a_iIndex) => (bCVector*)(unchecked((ushort)a_iIndex * 12) + *(int*)((nint)a + 4));
 
-    internal static unsafe void frt(aCGizmoEntityTransformCapsule* a)
+    internal static unsafe void Construct(aCGizmoEntityTransformCapsule* a)
     {
         *(int*)((nint)a + 48) = 0;
         *(float*)((nint)a + 52) = 1.0f;
         *(int*)((nint)a + 56) = 0;
-        fmv((((aCGizmoBase*)a)));
+        Construct((((aCGizmoBase*)a)));
 
         return;
     }
 
-    internal static unsafe void fvg(aCGizmoEntityTransformOBB* a)
+    internal static unsafe void Construct(aCGizmoEntityTransformOBB* a)
     {
         *(int*)((nint)a + 48) = 0;
         *(float*)((nint)a + 52) = 1.0f;
         *(int*)((nint)a + 56) = 0;
-        fmv((((aCGizmoBase*)a)));
+        Construct((((aCGizmoBase*)a)));
 
         return;
     }
@@ -263,7 +259,7 @@ internal unsafe partial class Module1
     /// Each element is 12 bytes. Its first int holds a buffer that is freed, and all three ints are
     /// then zeroed. Elements with a zero buffer are skipped.
     /// </summary>
-    internal static unsafe void fvs(fk* a_pArray, int a_iElements)
+    internal static unsafe void DestroyArrays(PointerArray* a_pArray, int a_iElements)
     {
         if ((a_iElements != 0))
         {
@@ -273,12 +269,12 @@ internal unsafe partial class Module1
                 uint result = unchecked((uint)*(int*)a_pArray);
                 if (0U != result)
                 {
-                    hht(hhu(), result);
+                    FreeMemory(GetMemoryAdmin(), result);
                     *(int*)a_pArray = 0;
                     *(int*)((nint)a_pArray + 4) = 0;
                     *(int*)((nint)a_pArray + 8) = 0;
                 }
-                a_pArray = (fk*)((nint)a_pArray + 12);
+                a_pArray = (PointerArray*)((nint)a_pArray + 12);
             }
             while ((a_iElements != 0));
         }
@@ -289,16 +285,16 @@ internal unsafe partial class Module1
     /// <summary>
     /// Constructs a_iElements empty 12-byte headers.
     /// </summary>
-    internal static unsafe void fvr(fk* a_pArray, int a_iElements)
+    internal static unsafe void ConstructArrays(PointerArray* a_pArray, int a_iElements)
     {
         for (; a_iElements != 0; a_iElements--)
         {
-            fxs((np*)a_pArray);
-            a_pArray = (fk*)((nint)a_pArray + 12);
+            Construct((np*)a_pArray);
+            a_pArray = (PointerArray*)((nint)a_pArray + 12);
         }
     }
 
-    internal static unsafe void fvw(mx* a, int a_iCount)
+    internal static unsafe void NestedArraySetCount(NestedArray* a, int a_iCount)
     {
         // Grow argument: 0 (default growth) for a nonzero count, -1 when the count is zero.
         int num6 = -1;
@@ -309,22 +305,22 @@ internal unsafe partial class Module1
         int num2;
         int num3;
         int num5 = num6;
-        fwa(a, a_iCount, (int)num5);
+        NestedArrayReserve(a, a_iCount, (int)num5);
         num2 = *(int*)((nint)a + 4);
         // When shrinking, the trailing elements first have their buffers freed and are then
         // re-initialised. A count equal to or above the old count touches no elements.
         if ((((a_iCount <= num2)) && ((a_iCount < num2))))
         {
             num3 = a_iCount * 12;
-            fvs((fk*)(num3 + *(int*)a), num2 - a_iCount);
-            fvr((fk*)(num3 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
+            DestroyArrays((PointerArray*)(num3 + *(int*)a), num2 - a_iCount);
+            ConstructArrays((PointerArray*)(num3 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
         }
         *(int*)((nint)a + 4) = a_iCount;
 
         return;
     }
 
-    internal static unsafe void fwa(mx* a, int a_iCapacity, int a_iGrow)
+    internal static unsafe void NestedArrayReserve(NestedArray* a, int a_iCapacity, int a_iGrow)
     {
         // A zero capacity request is a no-op. Capacity never shrinks here.
         if (0 != a_iCapacity)
@@ -362,11 +358,11 @@ internal unsafe partial class Module1
                 }
                 num4 = num6 + a_iCapacity;
                 int num11 = num8;
-                void* num12 = hjs(hhu(), *(int*)a, unchecked((uint)num4 * 12U));
+                void* num12 = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)num4 * 12U));
                 *(int*)a = (int)num12;
                 // Only the slots from the old capacity up to the new one are initialised. Existing
                 // elements are left untouched.
-                fvr((fk*)(*(int*)((nint)a + 8) * 12 + (nint)num12), (num4 - num11));
+                ConstructArrays((PointerArray*)(*(int*)((nint)a + 8) * 12 + (nint)num12), (num4 - num11));
                 *(int*)((nint)a + 8) = num4;
             }
         }
@@ -374,7 +370,7 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void fwd(fk* a)
+    internal static unsafe void CompactArray4(PointerArray* a)
     {
         // Shrink-to-fit. Nothing happens when count equals capacity. A count of zero frees the
         // buffer. Otherwise the buffer is reallocated to count*4 bytes and the capacity becomes
@@ -387,7 +383,7 @@ internal unsafe partial class Module1
                 uint result = unchecked((uint)*(int*)a);
                 if (0U != result)
                 {
-                    hht(hhu(), result);
+                    FreeMemory(GetMemoryAdmin(), result);
                     *(int*)a = 0;
                     *(int*)((nint)a + 4) = 0;
                     *(int*)((nint)a + 8) = 0;
@@ -396,7 +392,7 @@ internal unsafe partial class Module1
             else
             {
                 int num2 = num;
-                *(int*)a = (int)hjs(hhu(), (int)*(int*)a, unchecked((uint)num2 << 2));
+                *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), (int)*(int*)a, unchecked((uint)num2 << 2));
                 *(int*)((nint)a + 8) = *(int*)((nint)a + 4);
             }
         }
@@ -404,16 +400,14 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe eCEntity **fwe(fc* a, int a_iIndex) => (eCEntity**)(unchecked((a_iIndex << 2)) + *(int*)a);
-
     /// <summary>
     /// The index of the first element equal to *a_ElementSeek, or -1.
     /// </summary>
-    internal static unsafe int fhk(fc* a, eCEntity** a_ElementSeek)
+    internal static unsafe int ListIndexOf(EntityPointerList* a, eCEntity** a_ElementSeek)
     {
         for (int i = 0; i < *(int*)((nint)a + 4); i++)
         {
-            if (*(int*)fwe(a, i) == (int)*a_ElementSeek)
+            if (*(int*)GetEntityAt(a, i) == (int)*a_ElementSeek)
                 return i;
         }
         return -1;
@@ -422,15 +416,15 @@ internal unsafe partial class Module1
     /// <summary>
     /// The index is truncated to a ushort, and elements are 16 bytes.
     /// </summary>
-    internal static unsafe bCVector4 *fwg(ao* a, int a_iIndex) => (bCVector4*)(unchecked((ushort)a_iIndex * 16) + *(int*)((nint)a + 4));
+    internal static unsafe bCVector4 *GetVector4At(Vector4SmallArray* a, int a_iIndex) => (bCVector4*)(unchecked((ushort)a_iIndex * 16) + *(int*)((nint)a + 4));
 
     internal static unsafe int* fwh(lg* a) => (int*)((nint)a + 4);
 
-    internal static unsafe int* fwk(md* a, int a_iIndex) => (int*)(a_iIndex * 4 + *(int*)a);
+    internal static unsafe int* GetIntAt(PropertySetList* a, int a_iIndex) => (int*)(a_iIndex * 4 + *(int*)a);
 
-    internal static unsafe void fwl(gb* a, int* a_ElementSeek)
+    internal static unsafe void ListRemove(PropertySetArray* a, int* a_ElementSeek)
     {
-        int num = fxg(((md*)a), a_ElementSeek);
+        int num = ListIndexOf(((PropertySetList*)a), a_ElementSeek);
         int num9;
         int num8 = *(int*)((nint)a + 4);
         // Unsigned comparison, so a negative index from the lookup (not found) counts as out of
@@ -453,14 +447,14 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fwm(hn* a, ushort a_u16Index) => ((unchecked((uint)a_u16Index) < ((uint)(*(ushort*)((nint)a + 2)))) ? (byte)1 : (byte)0) != 0;
+    internal static unsafe bool IsValidArrayIndex(EntityPointerSmallArray* a, ushort a_u16Index) => ((unchecked((uint)a_u16Index) < ((uint)(*(ushort*)((nint)a + 2)))) ? (byte)1 : (byte)0) != 0;
 
-    internal static unsafe void fwp(nc* a)
+    internal static unsafe void ClearArray(nc* a)
     {
         uint result = unchecked((uint)*(int*)a);
         if (0U != result)
         {
-            hht(hhu(), result);
+            FreeMemory(GetMemoryAdmin(), result);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
@@ -469,7 +463,7 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void fwu(lf* a, ushort a_u16Ref)
+    internal static unsafe void SmallArrayRemoveAt(IntSmallArray* a, ushort a_u16Ref)
     {
         int num;
         num = *(ushort*)((nint)a + 2);
@@ -485,37 +479,37 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void fwz(nd* a, bCMatrix* a_matTransform) => inh((((bCBox*)((nint)a + 4))), a_matTransform);
+    internal static unsafe void BoxTransform(BoxVolume* a, bCMatrix* a_matTransform) => BoxTransform((((bCBox*)((nint)a + 4))), a_matTransform);
 
-    internal static unsafe void fxa(nd* a, bCVector* a_vecTranslate) => ing((((bCBox*)((nint)a + 4))), a_vecTranslate);
-
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fxb(nd* a, bCPlane* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe void BoxTranslate(BoxVolume* a, bCVector* a_vecTranslate) => BoxTranslate((((bCBox*)((nint)a + 4))), a_vecTranslate);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fxb(nd* a, bCUnitedRay* a_Other, float* a_fDistance) => inf((((bCBox*)((nint)a + 4))), a_Other, a_fDistance);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCPlane* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fxb(nd* a, bCTriangle* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCUnitedRay* a_Other, float* a_fDistance) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other, a_fDistance);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fxb(nd* a, bCBox* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCTriangle* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fxb(nd* a, bCFrustum* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCBox* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fxb(nd* a, bCSphere* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCFrustum* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fxb(nd* a, bCVector* a_Other) => inf((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCSphere* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
 
-    internal static unsafe void fxd(li* a)
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCVector* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
+
+    internal static unsafe void ClearArray(li* a)
     {
         uint result = unchecked((uint)*(int*)a);
         if (0U != result)
         {
-            hht(hhu(), result);
+            FreeMemory(GetMemoryAdmin(), result);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
@@ -527,17 +521,17 @@ internal unsafe partial class Module1
     /// <summary>
     /// The index of the first element equal to *a_ElementSeek, or -1.
     /// </summary>
-    internal static unsafe int fxg(md* a, int* a_ElementSeek)
+    internal static unsafe int ListIndexOf(PropertySetList* a, int* a_ElementSeek)
     {
         for (int i = 0; i < *(int*)((nint)a + 4); i++)
         {
-            if (*fwk(a, i) == *a_ElementSeek)
+            if (*GetIntAt(a, i) == *a_ElementSeek)
                 return i;
         }
         return -1;
     }
 
-    internal static unsafe void fxh(ma* a, int a_iIndex)
+    internal static unsafe void ListRemoveAt(EntityPointerArray* a, int a_iIndex)
     {
         int num;
         int num2 = *(int*)((nint)a + 4);
@@ -557,7 +551,7 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void fxi(lf* a)
+    internal static unsafe void SmallArrayGrow(IntSmallArray* a)
     {
         ushort num = *(ushort*)a;
         // Grows only when the count in the second ushort has reached the capacity in the first.
@@ -596,18 +590,18 @@ internal unsafe partial class Module1
             if ((((uint)num4) > ((uint)(*(ushort*)a))))
             {
                 *(ushort*)a = num4;
-                *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), unchecked((uint)num4) << 2);
+                *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)num4) << 2);
             }
         }
 
         return;
     }
 
-    internal static unsafe void fxj(lf* a, ushort a_u16Count)
+    internal static unsafe void SmallArraySetCount(IntSmallArray* a, ushort a_u16Count)
     {
         int num8;
-        // Same sizing rule as fpe but with 4-byte elements: a count of 10 reserves 11 slots (44
-        // bytes). Zero reserves nothing, and the count is always stored.
+        // Same sizing rule as SmallArraySetCount but with 4-byte elements: a count of 10 reserves
+        // 11 slots (44 bytes). Zero reserves nothing, and the count is always stored.
         if (((int)a_u16Count == 0))
         {
             num8 = 0;
@@ -620,7 +614,7 @@ internal unsafe partial class Module1
         if ((((uint)num) > ((uint)(*(ushort*)a))))
         {
             *(ushort*)a = num;
-            *(int*)((nint)a + 4) = (int)hjs(hhu(), *(int*)((nint)a + 4), unchecked((uint)num) << 2);
+            *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)num) << 2);
         }
 
         *(ushort*)((nint)a + 2) = a_u16Count;
@@ -628,13 +622,13 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe gCInfoScript_PS *fxo(ni* a) => (gCInfoScript_PS*)*(int*)((nint)a + 8);
+    internal static unsafe gCInfoScript_PS *GetInfoScript(ni* a) => (gCInfoScript_PS*)*(int*)((nint)a + 8);
 
-    internal static unsafe int fxp(no* a) => *(int*)((nint)a + 4);
+    internal static unsafe int GetInfoCount(InfoPointerArray* a) => *(int*)((nint)a + 4);
 
-    internal static unsafe gCInfo_PS **fxq(no* a, int a_iIndex) => (gCInfo_PS**)(a_iIndex * 4 + *(int*)a);
+    internal static unsafe gCInfo_PS **GetInfoAt(InfoPointerArray* a, int a_iIndex) => (gCInfo_PS**)(a_iIndex * 4 + *(int*)a);
 
-    internal static unsafe np* fxs(np* a)
+    internal static unsafe np* Construct(np* a)
     {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
@@ -642,12 +636,12 @@ internal unsafe partial class Module1
         return (np*)a;
     }
 
-    internal static unsafe void fxt(np* a)
+    internal static unsafe void ClearArray(np* a)
     {
         uint result = unchecked((uint)*(int*)a);
         if (0U != result)
         {
-            hht(hhu(), result);
+            FreeMemory(GetMemoryAdmin(), result);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
@@ -656,40 +650,33 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe bCString *kic(aq* a, int a_iIndex) => (bCString*)(a_iIndex * 4 + *(int*)a);
+    internal static unsafe nk* GetElementAt(nj* a, int a_iIndex) => (nk*)(unchecked((a_iIndex << 2)) + *(int*)a);
 
-    internal static unsafe nk* fxw(nj* a, int a_iIndex) => (nk*)(unchecked((a_iIndex << 2)) + *(int*)a);
-
-    internal static unsafe ns* fyb(ns* a)
+    internal static unsafe EntityStringMapHolder* Construct(EntityStringMapHolder* a)
     {
-        fyi((((nv*)a)));
+        MapConstruct((((EntityStringMap*)a)));
         return a;
     }
 
-    internal static unsafe nt* fyd(nt* a)
+    internal static unsafe StringMatrixMapHolder* Construct(StringMatrixMapHolder* a)
     {
-        fyk(((nw*)a));
+        MapConstruct(((StringMatrixMap*)a));
         return a;
     }
 
-    internal static unsafe nu* fyf(nu* a)
+    internal static unsafe StringStringMapHolder* Construct(StringStringMapHolder* a)
     {
-        fym(((nx*)a));
+        MapConstruct(((StringStringMap*)a));
         return a;
     }
 
-    internal static unsafe bCString *fyh(nv* a, eCEntity **a_Key) => fyo(a, a_Key);
-
-    internal static unsafe bCMatrix *fyj(nw* a, bCString* a_Key) => fyr(a, a_Key);
-
-    internal static unsafe bCString *fyl(nx* a, bCString* a_Key) => fyu(a, a_Key);
-
-    internal static unsafe void fyn(ma* a, eCEntity **a_ElementSeek)
+    internal static unsafe void ListRemove(EntityPointerArray* a, eCEntity **a_ElementSeek)
     {
-        int num = fhk((((fc*)a)), a_ElementSeek);
+        int num = ListIndexOf((((EntityPointerList*)a)), a_ElementSeek);
         int num9;
         int num8 = *(int*)((nint)a + 4);
-        // A not-found result from fhk fails the unsigned check, and the array is left unchanged.
+        // A not-found result from ListIndexOf fails the unsigned check, and the array is left
+        // unchanged.
         int num10 = ((unchecked((uint)num) < ((uint)num8)) ? 1 : 0);
         if ((0 != num10))
         {
@@ -705,14 +692,14 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void fyy(ob* a)
+    internal static unsafe void ReleaseArray(ob* a)
     {
         if (!((((nint)a == (nint)0))))
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
             {
-                hht(hhu(), result);
+                FreeMemory(GetMemoryAdmin(), result);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -722,14 +709,14 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void fza(oc* a)
+    internal static unsafe void ReleaseArray(oc* a)
     {
         if (!((((nint)a == (nint)0))))
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
             {
-                hht(hhu(), result);
+                FreeMemory(GetMemoryAdmin(), result);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -739,14 +726,14 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void fzc(od* a)
+    internal static unsafe void ReleaseArray(od* a)
     {
         if (!((((nint)a == (nint)0))))
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
             {
-                hht(hhu(), result);
+                FreeMemory(GetMemoryAdmin(), result);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -759,14 +746,14 @@ internal unsafe partial class Module1
     /// <summary>
     /// Registers fzh to run when the module exits.
     /// </summary>
-    internal static unsafe void fzl(ol* a)
+    internal static unsafe void ReleaseArray(ol* a)
     {
         if (!((((nint)a == (nint)0))))
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
             {
-                hht(hhu(), result);
+                FreeMemory(GetMemoryAdmin(), result);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -776,7 +763,7 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe gp* fzm(gp* a)
+    internal static unsafe gp* Construct(gp* a)
     {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
@@ -784,14 +771,14 @@ internal unsafe partial class Module1
         return (gp*)a;
     }
 
-    internal static unsafe void fzq(om* a)
+    internal static unsafe void ReleaseArray(om* a)
     {
         if (!((((nint)a == (nint)0))))
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
             {
-                hht(hhu(), result);
+                FreeMemory(GetMemoryAdmin(), result);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -802,12 +789,12 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fzt(eCLocTable.SEntry* a, eCLocTable.SEntry* a_entry2)
+    internal static unsafe bool LocEntriesMatch(eCLocTable.SEntry* a, eCLocTable.SEntry* a_entry2)
     {
         int num2;
-        // The entries match when itb holds for either the strings at offset 4 or the strings at
-        // offset 0.
-        if ((!(itb((((bCUnicodeString*)((nint)a + 4))), (((bCUnicodeString*)((nint)a_entry2 + 4)))))) && (!(itb((((bCUnicodeString*)a)), ((bCUnicodeString*)a_entry2)))))
+        // The entries match when UnicodeStringIsEqual holds for either the strings at offset 4 or
+        // the strings at offset 0.
+        if ((!(UnicodeStringIsEqual((((bCUnicodeString*)((nint)a + 4))), (((bCUnicodeString*)((nint)a_entry2 + 4)))))) && (!(UnicodeStringIsEqual((((bCUnicodeString*)a)), ((bCUnicodeString*)a_entry2)))))
         {
             num2 = 0;
         }
@@ -837,13 +824,13 @@ internal unsafe partial class Module1
             num2 = g_sortIdx * 4;
             bCUnicodeString* a_Element2;
             a_Element = (bCUnicodeString*)(num2 + *(int*)_obj2);
-            if (iry((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element))
+            if (UnicodeStringIsLess((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element))
             {
                 return -1;
             }
             num2 = g_sortIdx * 4;
             a_Element2 = (bCUnicodeString*)(num2 + *(int*)_obj2);
-            if (irx((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element2))
+            if (UnicodeStringIsGreater((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element2))
             {
                 return 1;
             }
@@ -854,23 +841,23 @@ internal unsafe partial class Module1
         }
         num2 = g_sortIdx * 4;
         a = (bCUnicodeString*)(num2 + *(int*)_obj2);
-        if (iry((bCUnicodeString*)(*(int*)_obj1 + num2), a))
+        if (UnicodeStringIsLess((bCUnicodeString*)(*(int*)_obj1 + num2), a))
         {
             return 1;
         }
         num2 = g_sortIdx * 4;
         a_Element = (bCUnicodeString*)(num2 + *(int*)_obj2);
-        if (irx((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element))
+        if (UnicodeStringIsGreater((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element))
         {
             return -1;
         }
         return 0;
     }
 
-    internal static unsafe gCAttribute **fzw(oy.bCConstIterator* a) => (gCAttribute**)(unchecked((int)*(int*)((nint)a + 8) + 4));
+    internal static unsafe gCAttribute **GetIteratorValue(AttributeMap.bCConstIterator* a) => (gCAttribute**)(unchecked((int)*(int*)((nint)a + 8) + 4));
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fzx(oy.bCConstIterator* a, oy.bCConstIterator* _X)
+    internal static unsafe bool IteratorNotEqual(AttributeMap.bCConstIterator* a, AttributeMap.bCConstIterator* _X)
     {
         int num2;
         // Returns true when the iterators differ in any of their three fields, so this is an
@@ -886,34 +873,34 @@ internal unsafe partial class Module1
         return ((byte)num2 == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe oy.bCConstIterator* gaa(oy* a, oy.bCConstIterator* b)
+    internal static unsafe AttributeMap.bCConstIterator* GetMapBegin(AttributeMap* a, AttributeMap.bCConstIterator* b)
     {
         *(int*)b = (int)a;
         *(int*)((nint)b + 4) = *(int*)((nint)a + 4);
         *(int*)((nint)b + 8) = 0;
-        return (oy.bCConstIterator*)b;
+        return (AttributeMap.bCConstIterator*)b;
     }
 
-    internal static unsafe bCUnicodeString *gab(pb* a, int a_iIndex) => (bCUnicodeString*)(a_iIndex * 4 + *(int*)a);
+    internal static unsafe bCUnicodeString *GetUnicodeStringAt(UnicodeStringList* a, int a_iIndex) => (bCUnicodeString*)(a_iIndex * 4 + *(int*)a);
 
-    internal static unsafe void gac(pc* a, bCUnicodeString* a_Element)
+    internal static unsafe void UnicodeStringArrayAdd(UnicodeStringArray* a, bCUnicodeString* a_Element)
     {
-        gaj(a, a_Element);
+        UnicodeStringArrayAppend(a, a_Element);
         return;
     }
 
-    internal static unsafe void gad(pc* a)
+    internal static unsafe void UnicodeStringArrayDestruct(UnicodeStringArray* a)
     {
-        gak(a);
+        UnicodeStringArrayDestroy(a);
         return;
     }
 
-    internal static unsafe void gae(pd* a)
+    internal static unsafe void ClearArray(pd* a)
     {
         uint result = unchecked((uint)*(int*)a);
         if (0U != result)
         {
-            hht(hhu(), result);
+            FreeMemory(GetMemoryAdmin(), result);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
@@ -922,24 +909,24 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe pc *gaf(pe* a, int a_iIndex) => (pc*)(unchecked((a_iIndex * 12)) + *(int*)a);
+    internal static unsafe UnicodeStringArray *GetRowAt(StringTableRowList* a, int a_iIndex) => (UnicodeStringArray*)(unchecked((a_iIndex * 12)) + *(int*)a);
 
-    internal static unsafe void gag(pf* a, pc* a_Element)
+    internal static unsafe void RowArrayAdd(StringTableRowArray* a, UnicodeStringArray* a_Element)
     {
         // Grows the count by one first, then stores the element in the new last slot.
-        gal(a, *(int*)((nint)a + 4) + 1);
-        gam(a, *(int*)((nint)a + 4) - 1, a_Element);
+        RowArraySetCount(a, *(int*)((nint)a + 4) + 1);
+        RowArraySetAt(a, *(int*)((nint)a + 4) - 1, a_Element);
         return;
     }
 
-    internal static unsafe void gah(pf* a)
+    internal static unsafe void RowArrayDestroy(StringTableRowArray* a)
     {
         uint result = unchecked((uint)*(int*)a);
         if (0U != result)
         {
             // Inner elements are destroyed up to the capacity before the outer buffer is freed.
-            gaq((pc*)result, (*(int*)((nint)a + 8)));
-            hht(hhu(), *(int*)a);
+            DestroyRows((UnicodeStringArray*)result, (*(int*)((nint)a + 8)));
+            FreeMemory(GetMemoryAdmin(), *(int*)a);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
@@ -951,20 +938,20 @@ internal unsafe partial class Module1
     /// <summary>
     /// Appends a copy of the string.
     /// </summary>
-    internal static unsafe void gaj(pc* a, bCUnicodeString* a_Element)
+    internal static unsafe void UnicodeStringArrayAppend(UnicodeStringArray* a, bCUnicodeString* a_Element)
     {
         int num = *(int*)((nint)a + 4) + 1;
-        gao(a, num, num != 0 ? 0 : -1);
-        hhv(gab((pb*)a, num - 1), a_Element);
+        UnicodeStringArraySetCount(a, num, num != 0 ? 0 : -1);
+        UnicodeStringCopyConstruct(GetUnicodeStringAt((UnicodeStringList*)a, num - 1), a_Element);
     }
 
-    internal static unsafe void gak(pc* a)
+    internal static unsafe void UnicodeStringArrayDestroy(UnicodeStringArray* a)
     {
         int num;
         uint result;
         bCUnicodeString* bCString2;
-        // All capacity slots are released with hhw, not only the used ones, so every slot must
-        // hold a valid string.
+        // All capacity slots are released with UnicodeStringDestruct, not only the used ones, so
+        // every slot must hold a valid string.
         result = unchecked((uint)*(int*)a);
         if (0U != result)
         {
@@ -975,12 +962,12 @@ internal unsafe partial class Module1
                 do
                 {
                     num = num - 1;
-                    hhw(bCString2);
+                    UnicodeStringDestruct(bCString2);
                     bCString2 = unchecked((bCUnicodeString*)((nint)bCString2 + 4));
                 }
                 while ((num != 0));
             }
-            hht(hhu(), *(int*)a);
+            FreeMemory(GetMemoryAdmin(), *(int*)a);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
@@ -989,7 +976,7 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void gal(pf* a, int a_iCount)
+    internal static unsafe void RowArraySetCount(StringTableRowArray* a, int a_iCount)
     {
         int num6 = -1;
         if ((a_iCount != 0))
@@ -999,15 +986,15 @@ internal unsafe partial class Module1
         int num2;
         int num3;
         int num5 = num6;
-        gat(a, a_iCount, (int)num5);
+        RowArrayReserve(a, a_iCount, (int)num5);
         num2 = *(int*)((nint)a + 4);
-        // When shrinking, the trailing pc elements are destroyed and then re-initialised before
+        // When shrinking, the trailing rows are destroyed and then re-initialised before
         // the count is lowered.
         if ((((a_iCount <= num2)) && ((a_iCount < num2))))
         {
             num3 = a_iCount * 12;
-            gaq((pc*)(num3 + *(int*)a), num2 - a_iCount);
-            gap((pc*)(num3 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
+            DestroyRows((UnicodeStringArray*)(num3 + *(int*)a), num2 - a_iCount);
+            ConstructRows((UnicodeStringArray*)(num3 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
         }
         *(int*)((nint)a + 4) = a_iCount;
 
@@ -1017,32 +1004,32 @@ internal unsafe partial class Module1
     /// <summary>
     /// Assigns a copy of the row a_Element to the row at a_iIndex.
     /// </summary>
-    internal static unsafe void gam(pf* a, int a_iIndex, pc* a_Element)
+    internal static unsafe void RowArraySetAt(StringTableRowArray* a, int a_iIndex, UnicodeStringArray* a_Element)
     {
-        pc* row = gaf((pe*)a, a_iIndex);
-        gak(row);
+        UnicodeStringArray* row = GetRowAt((StringTableRowList*)a, a_iIndex);
+        UnicodeStringArrayDestroy(row);
         for (int i = 0; i < *(int*)((nint)a_Element + 4); i++)
         {
-            gaj(row, gab((pb*)a_Element, i));
+            UnicodeStringArrayAppend(row, GetUnicodeStringAt((UnicodeStringList*)a_Element, i));
         }
     }
 
     /// <summary>
     /// Constructs a_iElements empty unicode strings.
     /// </summary>
-    internal static unsafe void gan(bCUnicodeString* a_pArray, int a_iElements)
+    internal static unsafe void ConstructUnicodeStrings(bCUnicodeString* a_pArray, int a_iElements)
     {
         ConstructRecords(a_pArray, a_iElements, 4);
     }
 
-    internal static unsafe void gao(pc* a, int a_iCount, int a_iGrow)
+    internal static unsafe void UnicodeStringArraySetCount(UnicodeStringArray* a, int a_iCount, int a_iGrow)
     {
-        gar(a, a_iCount, a_iGrow);
+        UnicodeStringArrayReserve(a, a_iCount, a_iGrow);
         int num2;
         bCUnicodeString* result;
         int num3 = *(int*)((nint)a + 4);
-        // When shrinking, each trailing string is released through hhw and the slots are
-        // re-initialised with gan.
+        // When shrinking, each trailing string is released through UnicodeStringDestruct and the
+        // slots are re-initialised with ConstructUnicodeStrings.
         if ((((a_iCount <= num3)) && ((a_iCount < num3))))
         {
             num2 = num3 - a_iCount;
@@ -1052,12 +1039,12 @@ internal unsafe partial class Module1
                 do
                 {
                     num2 = num2 - 1;
-                    hhw(result);
+                    UnicodeStringDestruct(result);
                     result = unchecked((bCUnicodeString*)((nint)result + 4));
                 }
                 while ((num2 != 0));
             }
-            gan((bCUnicodeString*)(a_iCount * 4 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
+            ConstructUnicodeStrings((bCUnicodeString*)(a_iCount * 4 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
         }
         *(int*)((nint)a + 4) = a_iCount;
 
@@ -1065,18 +1052,18 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Each pc element releases every string up to its capacity (the int at offset 8), not just its
-    /// count, before its buffer is freed.
-    /// </summary>
-    /// <summary>
     /// Constructs a_iElements empty rows.
     /// </summary>
-    internal static unsafe void gap(pc* a_pArray, int a_iElements)
+    internal static unsafe void ConstructRows(UnicodeStringArray* a_pArray, int a_iElements)
     {
-        fvr((fk*)a_pArray, a_iElements);
+        ConstructArrays((PointerArray*)a_pArray, a_iElements);
     }
 
-    internal static unsafe void gaq(pc* a_pArray, int a_iElements)
+    /// <summary>
+    /// Each row releases every string up to its capacity (the int at offset 8), not just its
+    /// count, before its buffer is freed.
+    /// </summary>
+    internal static unsafe void DestroyRows(UnicodeStringArray* a_pArray, int a_iElements)
     {
         int num;
         uint result;
@@ -1096,17 +1083,17 @@ internal unsafe partial class Module1
                         do
                         {
                             num = num - 1;
-                            hhw(bCString2);
+                            UnicodeStringDestruct(bCString2);
                             bCString2 = unchecked((bCUnicodeString*)((nint)bCString2 + 4));
                         }
                         while ((num != 0));
                     }
-                    hht(hhu(), *(int*)a_pArray);
+                    FreeMemory(GetMemoryAdmin(), *(int*)a_pArray);
                     *(int*)a_pArray = 0;
                     *(int*)((nint)a_pArray + 4) = 0;
                     *(int*)((nint)a_pArray + 8) = 0;
                 }
-                a_pArray = (pc*)((nint)a_pArray + 12);
+                a_pArray = (UnicodeStringArray*)((nint)a_pArray + 12);
             }
             while ((a_iElements != 0));
         }
@@ -1114,7 +1101,7 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void gar(pc* a, int a_iCapacity, int a_iGrow)
+    internal static unsafe void UnicodeStringArrayReserve(UnicodeStringArray* a, int a_iCapacity, int a_iGrow)
     {
         if (0 != a_iCapacity)
         {
@@ -1126,8 +1113,9 @@ internal unsafe partial class Module1
             {
                 int num10;
                 num6 = 0;
-                // Same growth rule as fwa for 4-byte string slots: a_iGrow > 0 is used as given, 0
-                // means capacity/8 clamped to 8..1024, and a negative value adds nothing.
+                // Same growth rule as NestedArrayReserve for 4-byte string slots: a_iGrow > 0 is
+                // used as given, 0 means capacity/8 clamped to 8..1024, and a negative value adds
+                // nothing.
                 if (a_iGrow is > 0)
                 {
                     num6 = a_iGrow;
@@ -1149,9 +1137,9 @@ internal unsafe partial class Module1
                 }
                 num4 = num6 + a_iCapacity;
                 int num11 = num8;
-                void* num12 = hjs(hhu(), *(int*)a, unchecked((uint)num4) << 2);
+                void* num12 = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)num4) << 2);
                 *(int*)a = (int)num12;
-                gan((bCUnicodeString*)(*(int*)((nint)a + 8) * 4 + (nint)num12), (num4 - num11));
+                ConstructUnicodeStrings((bCUnicodeString*)(*(int*)((nint)a + 8) * 4 + (nint)num12), (num4 - num11));
                 *(int*)((nint)a + 8) = num4;
             }
         }
@@ -1159,7 +1147,7 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void gat(pf* a, int a_iCapacity, int a_iGrow)
+    internal static unsafe void RowArrayReserve(StringTableRowArray* a, int a_iCapacity, int a_iGrow)
     {
         if (0 != a_iCapacity)
         {
@@ -1171,7 +1159,7 @@ internal unsafe partial class Module1
             {
                 int num10;
                 num6 = 0;
-                // Same growth rule as fwa for 12-byte pc elements.
+                // Same growth rule as NestedArrayReserve for 12-byte rows.
                 if (a_iGrow is > 0)
                 {
                     num6 = a_iGrow;
@@ -1193,9 +1181,9 @@ internal unsafe partial class Module1
                 }
                 num4 = num6 + a_iCapacity;
                 int num11 = num8;
-                void* num12 = hjs(hhu(), *(int*)a, unchecked((uint)(num4 * 12)));
+                void* num12 = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)(num4 * 12)));
                 *(int*)a = (int)num12;
-                gap((pc*)(*(int*)((nint)a + 8) * 12 + (nint)num12), (num4 - num11));
+                ConstructRows((UnicodeStringArray*)(*(int*)((nint)a + 8) * 12 + (nint)num12), (num4 - num11));
                 *(int*)((nint)a + 8) = num4;
             }
         }
@@ -1203,7 +1191,7 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe void gav(pc* a)
+    internal static unsafe void UnicodeStringArrayCompact(UnicodeStringArray* a)
     {
         int num2;
         int num3;
@@ -1216,7 +1204,7 @@ internal unsafe partial class Module1
         {
             if ((num3 == 0 ? (byte)1 : (byte)0) != 0)
             {
-                gak(a);
+                UnicodeStringArrayDestroy(a);
             }
             else
             {
@@ -1227,13 +1215,13 @@ internal unsafe partial class Module1
                     do
                     {
                         num2 = num2 - 1;
-                        hhw(bCString2);
+                        UnicodeStringDestruct(bCString2);
                         bCString2 = unchecked((bCUnicodeString*)((nint)bCString2 + 4));
                     }
                     while ((num2 != 0));
                 }
                 int num7 = *(int*)((nint)a + 4);
-                *(int*)a = (int)hjs(hhu(), (int)*(int*)a, unchecked((uint)num7) << 2);
+                *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), (int)*(int*)a, unchecked((uint)num7) << 2);
                 *(int*)((nint)a + 8) = *(int*)((nint)a + 4);
             }
         }
@@ -1241,9 +1229,9 @@ internal unsafe partial class Module1
         return;
     }
 
-    internal static unsafe int gbg(void* a_p1, void* a_p2) => iuu(((bCString*)a_p1), ((bCString*)a_p2));
+    internal static unsafe int CompareStrings(void* a_p1, void* a_p2) => StringCompare(((bCString*)a_p1), ((bCString*)a_p2));
 
-    internal static unsafe int gbh(void* a_p1, void* a_p2)
+    internal static unsafe int CompareQuests(void* a_p1, void* a_p2)
     {
         int i;
         gCQuest_PS* second;
@@ -1251,47 +1239,48 @@ internal unsafe partial class Module1
         second = (gCQuest_PS*)*(int*)a_p2;
         int i_1;
         int i_2 = 0;
-        aq* firstList;
-        // A quest sorts before another when its itu value appears in the other's itv list, and
-        // after it in the reverse case. Otherwise iut and iot decide, with 0 when neither holds.
-        aq* secondList = (aq*)itv(second);
-        aq* currentFirst;
+        StringList* firstList;
+        // A quest sorts before another when its QuestGetName value appears in the other's
+        // QuestGetPredecessors list, and after it in the reverse case. Otherwise StringIsLess and
+        // StringIsGreater decide, with 0 when neither holds.
+        StringList* secondList = (StringList*)QuestGetPredecessors(second);
+        StringList* currentFirst;
         if (0 < *(int*)((nint)secondList + 4))
         {
             do
             {
-                aq* currentSecond = (aq*)itv(second);
-                // itv is re-read on every pass rather than cached.
-                if ((hiq((bCString*)(unchecked((i_2 << 2)) + *(int*)currentSecond), itu(first))))
+                StringList* currentSecond = (StringList*)QuestGetPredecessors(second);
+                // QuestGetPredecessors is re-read on every pass rather than cached.
+                if ((StringIsEqual((bCString*)(unchecked((i_2 << 2)) + *(int*)currentSecond), QuestGetName(first))))
                 {
                     return -1;
                 }
                 i_2 = i_2 + 1;
-                secondList = (aq*)itv(second);
+                secondList = (StringList*)QuestGetPredecessors(second);
             }
             while ((i_2 < (*(int*)((nint)secondList + 4))));
         }
         i_1 = 0;
-        firstList = (aq*)itv(first);
+        firstList = (StringList*)QuestGetPredecessors(first);
         if (0 < *(int*)((nint)firstList + 4))
         {
             do
             {
-                currentFirst = (aq*)itv(first);
-                if ((hiq((bCString*)(unchecked((i_1 << 2)) + *(int*)currentFirst), itu(second))))
+                currentFirst = (StringList*)QuestGetPredecessors(first);
+                if ((StringIsEqual((bCString*)(unchecked((i_1 << 2)) + *(int*)currentFirst), QuestGetName(second))))
                 {
                     return 1;
                 }
                 i_1 = i_1 + 1;
-                firstList = (aq*)itv(first);
+                firstList = (StringList*)QuestGetPredecessors(first);
             }
             while ((i_1 < (*(int*)((nint)firstList + 4))));
         }
-        if ((iut(itu(first), itu(second))))
+        if ((StringIsLess(QuestGetName(first), QuestGetName(second))))
         {
             return -1;
         }
-        if ((iot(itu(first), itu(second))))
+        if ((StringIsGreater(QuestGetName(first), QuestGetName(second))))
         {
             i = 1;
         }
@@ -1303,10 +1292,10 @@ internal unsafe partial class Module1
         return i;
     }
 
-    internal static unsafe gCSVMManager.SVoice *gbr(py.bCConstIterator* a) => (gCSVMManager.SVoice*)(unchecked((int)*(int*)((nint)a + 8) + 4));
+    internal static unsafe gCSVMManager.SVoice *GetIteratorValue(SVMVoiceMap.bCConstIterator* a) => (gCSVMManager.SVoice*)(unchecked((int)*(int*)((nint)a + 8) + 4));
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool gbs(py.bCConstIterator* a, py.bCConstIterator* _X)
+    internal static unsafe bool IteratorNotEqual(SVMVoiceMap.bCConstIterator* a, SVMVoiceMap.bCConstIterator* _X)
     {
         int num2;
         if ((((*(int*)a != *(int*)_X)) || ((*(int*)((nint)a + 8) != *(int*)((nint)_X + 8)))) || ((*(int*)((nint)a + 4) != *(int*)((nint)_X + 4))))
@@ -1321,7 +1310,7 @@ internal unsafe partial class Module1
         return ((byte)num2 == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe pz.bCConstIterator* gbt(pz.bCConstIterator* a, pz.bCIterator* _X)
+    internal static unsafe pz.bCConstIterator* Construct(pz.bCConstIterator* a, pz.bCIterator* _X)
     {
         *(int*)a = *(int*)_X;
         *(int*)((nint)a + 4) = *(int*)((nint)_X + 4);
@@ -1330,7 +1319,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool gbu(pz.bCConstIterator* a, pz.bCConstIterator* _X)
+    internal static unsafe bool IteratorNotEqual(pz.bCConstIterator* a, pz.bCConstIterator* _X)
     {
         int num2;
         if ((((*(int*)a != *(int*)_X)) || ((*(int*)((nint)a + 8) != *(int*)((nint)_X + 8)))) || ((*(int*)((nint)a + 4) != *(int*)((nint)_X + 4))))
@@ -1348,27 +1337,27 @@ internal unsafe partial class Module1
     /// <summary>
     /// Destroys the string at a_iIndex and moves the rest down; an index out of range does nothing.
     /// </summary>
-    internal static unsafe void gbv(ak* a, int a_iIndex)
+    internal static unsafe void StringArrayRemoveAt(StringArray* a, int a_iIndex)
     {
         int num2 = *(int*)((nint)a + 4);
         if (unchecked((uint)a_iIndex) < ((uint)num2))
         {
             int num4 = a_iIndex * 4 + *(int*)a;
-            hho((bCString*)num4);
+            StringDestruct((bCString*)num4);
             memmove(num4, num4 + 4, unchecked((uint)(num2 - a_iIndex - 1) << 2));
             *(int*)((nint)a + 4) = num2 - 1;
         }
     }
 
-    internal static unsafe void gbw(ak* a, bCString* a_ElementSeek)
+    internal static unsafe void StringArrayRemove(StringArray* a, bCString* a_ElementSeek)
     {
-        int num = StringListIndexOf(((aq*)a), a_ElementSeek);
+        int num = StringListIndexOf(((StringList*)a), a_ElementSeek);
         // Only indices inside the count are removed. A negative lookup result fails the unsigned
         // comparison.
         int num2 = ((unchecked((uint)num) < ((uint)(*(int*)((nint)a + 4)))) ? 1 : 0);
         if ((1 == num2))
         {
-            gbv(a, num);
+            StringArrayRemoveAt(a, num);
         }
 
         return;

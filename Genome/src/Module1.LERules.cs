@@ -5,7 +5,7 @@ internal partial class Module1
 {
 	// native array helpers (layout: data, count, capacity)
 
-	internal static unsafe void CompactArray12(jl* array)
+	internal static unsafe void CompactArray12(VectorArray* array)
 	{
 		// The array layout is data pointer, then count, then capacity. The block is shrunk so
 		// capacity equals count, with 12 bytes per element.
@@ -20,7 +20,7 @@ internal partial class Module1
 				void* data = (void*)*(int*)array;
 				if (data != null)
 				{
-					hht(hhu(), data);
+					FreeMemory(GetMemoryAdmin(), data);
 					fields[0] = 0;
 					fields[1] = 0;
 					fields[2] = 0;
@@ -28,7 +28,7 @@ internal partial class Module1
 			}
 			else
 			{
-				*(int*)array = (int)hjs(hhu(), (void*)*(int*)array, (uint)(count * 12));
+				*(int*)array = (int)ReallocMemory(GetMemoryAdmin(), (void*)*(int*)array, (uint)(count * 12));
 				fields[2] = fields[1];
 			}
 		}
@@ -37,7 +37,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same as CompactArray12, but with 4-byte elements (count &lt;&lt; 2).
 	/// </summary>
-	internal static unsafe void CompactArray4(ma* array)
+	internal static unsafe void CompactArray4(EntityPointerArray* array)
 	{
 		int* fields = (int*)array;
 		int count = fields[1];
@@ -48,7 +48,7 @@ internal partial class Module1
 				void* data = (void*)*(int*)array;
 				if (data != null)
 				{
-					hht(hhu(), data);
+					FreeMemory(GetMemoryAdmin(), data);
 					fields[0] = 0;
 					fields[1] = 0;
 					fields[2] = 0;
@@ -56,7 +56,7 @@ internal partial class Module1
 			}
 			else
 			{
-				*(int*)array = (int)hjs(hhu(), (void*)*(int*)array, (uint)(count << 2));
+				*(int*)array = (int)ReallocMemory(GetMemoryAdmin(), (void*)*(int*)array, (uint)(count << 2));
 				fields[2] = fields[1];
 			}
 		}
@@ -73,7 +73,7 @@ internal partial class Module1
 			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
-				hht(hhu(), data);
+				FreeMemory(GetMemoryAdmin(), data);
 				((int*)array)[0] = 0;
 				((int*)array)[1] = 0;
 				((int*)array)[2] = 0;
@@ -88,7 +88,7 @@ internal partial class Module1
 			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
-				hht(hhu(), data);
+				FreeMemory(GetMemoryAdmin(), data);
 				((int*)array)[0] = 0;
 				((int*)array)[1] = 0;
 				((int*)array)[2] = 0;
@@ -103,7 +103,7 @@ internal partial class Module1
 			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
-				hht(hhu(), data);
+				FreeMemory(GetMemoryAdmin(), data);
 				((int*)array)[0] = 0;
 				((int*)array)[1] = 0;
 				((int*)array)[2] = 0;
@@ -118,7 +118,7 @@ internal partial class Module1
 			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
-				hht(hhu(), data);
+				FreeMemory(GetMemoryAdmin(), data);
 				((int*)array)[0] = 0;
 				((int*)array)[1] = 0;
 				((int*)array)[2] = 0;
@@ -133,7 +133,7 @@ internal partial class Module1
 			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
-				hht(hhu(), data);
+				FreeMemory(GetMemoryAdmin(), data);
 				((int*)array)[0] = 0;
 				((int*)array)[1] = 0;
 				((int*)array)[2] = 0;
@@ -148,7 +148,7 @@ internal partial class Module1
 			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
-				hht(hhu(), data);
+				FreeMemory(GetMemoryAdmin(), data);
 				((int*)array)[0] = 0;
 				((int*)array)[1] = 0;
 				((int*)array)[2] = 0;
@@ -163,7 +163,7 @@ internal partial class Module1
 			void* data = (void*)*(int*)array;
 			if (data != null)
 			{
-				hht(hhu(), data);
+				FreeMemory(GetMemoryAdmin(), data);
 				((int*)array)[0] = 0;
 				((int*)array)[1] = 0;
 				((int*)array)[2] = 0;
@@ -180,7 +180,7 @@ internal partial class Module1
 		void* data = (void*)*(int*)array;
 		if (data != null)
 		{
-			hht(hhu(), data);
+			FreeMemory(GetMemoryAdmin(), data);
 			((int*)array)[0] = 0;
 			((int*)array)[1] = 0;
 			((int*)array)[2] = 0;
@@ -192,7 +192,7 @@ internal partial class Module1
 		void* data = (void*)*(int*)array;
 		if (data != null)
 		{
-			hht(hhu(), data);
+			FreeMemory(GetMemoryAdmin(), data);
 			((int*)array)[0] = 0;
 			((int*)array)[1] = 0;
 			((int*)array)[2] = 0;
@@ -204,14 +204,14 @@ internal partial class Module1
 		void* data = (void*)*(int*)array;
 		if (data != null)
 		{
-			hht(hhu(), data);
+			FreeMemory(GetMemoryAdmin(), data);
 			((int*)array)[0] = 0;
 			((int*)array)[1] = 0;
 			((int*)array)[2] = 0;
 		}
 	}
 
-	internal static unsafe eCEntity** GetEntityAt(fc* array, int a_iIndex)
+	internal static unsafe eCEntity** GetEntityAt(EntityPointerList* array, int a_iIndex)
 	{
 		// Returns the address of slot a_iIndex. There is no bounds check, so the caller keeps the
 		// index below the count.
@@ -220,7 +220,7 @@ internal partial class Module1
 
 	// sound items of the effect command
 
-	internal static unsafe gCEffectCommandPlaySound.SItem* AddEffectSoundItem(tl* items)
+	internal static unsafe gCEffectCommandPlaySound.SItem* AddEffectSoundItem(EffectSoundItemArray* items)
 	{
 		int newCount = ((int*)items)[1] + 1;
 		int grow = -1;
@@ -235,7 +235,7 @@ internal partial class Module1
 		return (gCEffectCommandPlaySound.SItem*)((byte*)*(int*)items + ((int*)items)[1] * 8 - 8);
 	}
 
-	internal static unsafe void ResizeEffectSoundItems(tl* items, int a_iCount, int a_iGrow)
+	internal static unsafe void ResizeEffectSoundItems(EffectSoundItemArray* items, int a_iCount, int a_iGrow)
 	{
 		// Capacity is raised before the count changes, so growing never writes past the
 		// allocation.
@@ -250,17 +250,17 @@ internal partial class Module1
 			// routine runs on them. This happens only when shrinking.
 			for (int left = oldCount - a_iCount; left != 0; left--)
 			{
-				hho((bCString*)item);
+				StringDestruct((bCString*)item);
 				item = (gCEffectCommandPlaySound.SItem*)((byte*)item + 8);
 			}
 			// Uses fields[1], which still holds the old count because the new count is stored only
 			// after this block.
-			grd(first, fields[1] - a_iCount);
+			ConstructEffectSoundItems(first, fields[1] - a_iCount);
 		}
 		fields[1] = a_iCount;
 	}
 
-	internal static unsafe void ReserveEffectSoundItems(tl* items, int a_iCapacity, int a_iGrow)
+	internal static unsafe void ReserveEffectSoundItems(EffectSoundItemArray* items, int a_iCapacity, int a_iGrow)
 	{
 		if (a_iCapacity != 0)
 		{
@@ -288,12 +288,12 @@ internal partial class Module1
 				int newCapacity = extra + a_iCapacity;
 				// Size in bytes is capacity × 8, since each item is 8 bytes. The pointer from the
 				// reallocation replaces the old one.
-				void* data = hjs(hhu(), (void*)*(int*)items, (uint)(newCapacity << 3));
+				void* data = ReallocMemory(GetMemoryAdmin(), (void*)*(int*)items, (uint)(newCapacity << 3));
 				*(int*)items = (int)data;
-				// Only the new tail, from the old capacity onward, goes through grd. It must run
-				// before the capacity field is updated, because it reads fields[2] as the old
-				// capacity.
-				grd((gCEffectCommandPlaySound.SItem*)((byte*)data + fields[2] * 8), newCapacity - oldCapacity);
+				// Only the new tail, from the old capacity onward, goes through
+				// ConstructEffectSoundItems. It must run before the capacity field is updated,
+				// because it reads fields[2] as the old capacity.
+				ConstructEffectSoundItems((gCEffectCommandPlaySound.SItem*)((byte*)data + fields[2] * 8), newCapacity - oldCapacity);
 				fields[2] = newCapacity;
 			}
 		}
@@ -304,18 +304,18 @@ internal partial class Module1
 	/// <summary>
 	/// Constructs a_iElements empty sound items.
 	/// </summary>
-	internal static unsafe void grd(gCEffectCommandPlaySound.SItem* a_pFirst, int a_iElements)
+	internal static unsafe void ConstructEffectSoundItems(gCEffectCommandPlaySound.SItem* a_pFirst, int a_iElements)
 	{
 		ConstructRecords(a_pFirst, a_iElements, 8);
 	}
 
-	internal static unsafe void DestroyCommandSoundItems(jv* items)
+	internal static unsafe void DestroyCommandSoundItems(CommandSoundItemArray* items)
 	{
 		// Destroying frees every item and the block, the same as clearing.
 		ClearCommandSoundItems(items);
 	}
 
-	internal static unsafe void ResizeCommandSoundItems(jv* items, int a_iCount, int a_iGrow)
+	internal static unsafe void ResizeCommandSoundItems(CommandSoundItemArray* items, int a_iCount, int a_iGrow)
 	{
 		ReserveCommandSoundItems(items, a_iCount, a_iGrow);
 		int* fields = (int*)items;
@@ -326,15 +326,15 @@ internal partial class Module1
 			gSEffectCommand_PlaySound.SItem* item = first;
 			for (int left = oldCount - a_iCount; left != 0; left--)
 			{
-				hho((bCString*)item);
+				StringDestruct((bCString*)item);
 				item = (gSEffectCommand_PlaySound.SItem*)((byte*)item + 8);
 			}
-			grs(first, fields[1] - a_iCount);
+			ConstructCommandSoundItems(first, fields[1] - a_iCount);
 		}
 		fields[1] = a_iCount;
 	}
 
-	internal static unsafe void ClearCommandSoundItems(jv* items)
+	internal static unsafe void ClearCommandSoundItems(CommandSoundItemArray* items)
 	{
 		void* data = (void*)*(int*)items;
 		if (data != null)
@@ -344,19 +344,19 @@ internal partial class Module1
 			// including slots that were prepared but never used.
 			for (int left = ((int*)items)[2]; left != 0; left--)
 			{
-				hho((bCString*)item);
+				StringDestruct((bCString*)item);
 				item = (gSEffectCommand_PlaySound.SItem*)((byte*)item + 8);
 			}
 			// The block is freed only after its strings have been released. Then data, count and
 			// capacity are all zeroed, so a second call does nothing.
-			hht(hhu(), (void*)*(int*)items);
+			FreeMemory(GetMemoryAdmin(), (void*)*(int*)items);
 			((int*)items)[0] = 0;
 			((int*)items)[1] = 0;
 			((int*)items)[2] = 0;
 		}
 	}
 
-	internal static unsafe void ReserveCommandSoundItems(jv* items, int a_iCapacity, int a_iGrow)
+	internal static unsafe void ReserveCommandSoundItems(CommandSoundItemArray* items, int a_iCapacity, int a_iGrow)
 	{
 		if (a_iCapacity != 0)
 		{
@@ -378,9 +378,9 @@ internal partial class Module1
 						extra = 8;
 				}
 				int newCapacity = extra + a_iCapacity;
-				void* data = hjs(hhu(), (void*)*(int*)items, (uint)(newCapacity << 3));
+				void* data = ReallocMemory(GetMemoryAdmin(), (void*)*(int*)items, (uint)(newCapacity << 3));
 				*(int*)items = (int)data;
-				grs((gSEffectCommand_PlaySound.SItem*)((byte*)data + fields[2] * 8), newCapacity - oldCapacity);
+				ConstructCommandSoundItems((gSEffectCommand_PlaySound.SItem*)((byte*)data + fields[2] * 8), newCapacity - oldCapacity);
 				fields[2] = newCapacity;
 			}
 		}
@@ -388,7 +388,7 @@ internal partial class Module1
 
 	// list view rows
 
-	internal static unsafe void grs(gSEffectCommand_PlaySound.SItem* a_pFirst, int a_iElements)
+	internal static unsafe void ConstructCommandSoundItems(gSEffectCommand_PlaySound.SItem* a_pFirst, int a_iElements)
 	{
 		ConstructRecords(a_pFirst, a_iElements, 8);
 	}
@@ -436,9 +436,9 @@ internal partial class Module1
 		{
 			bCString* name = (bCString*)((byte*)*(int*)((byte*)self + 12) + i * 4);
 			// Mode 0 needs every named set, mode 1 none of them.
-			if (fields[2] == 0 && kip(a_pEntity, name) == null)
+			if (fields[2] == 0 && EntityGetPropertySet(a_pEntity, name) == null)
 				return false;
-			if (fields[2] == 1 && kip(a_pEntity, name) != null)
+			if (fields[2] == 1 && EntityGetPropertySet(a_pEntity, name) != null)
 				return false;
 		}
 		return true;
@@ -448,21 +448,21 @@ internal partial class Module1
 	{
 		// Each rule is written as a version word, its own fields, then a second word 1 and the two
 		// flag bytes at offsets 4 and 5. Loading depends on this order.
-		hvc(a_stream, (ushort)1);
-		WriteStringArray(a_stream, (ak*)((byte*)self + 12));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 8));
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, *((byte*)self + 4) != 0);
-		hvc(a_stream, *((byte*)self + 5) != 0);
+		StreamWrite(a_stream, (ushort)1);
+		WriteStringArray(a_stream, (StringArray*)((byte*)self + 12));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 8));
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, *((byte*)self + 4) != 0);
+		StreamWrite(a_stream, *((byte*)self + 5) != 0);
 	}
 
-	internal static unsafe bCOStream* WriteStringArray(bCOStream* a_Stream, ak* a_arrSource)
+	internal static unsafe bCOStream* WriteStringArray(bCOStream* a_Stream, StringArray* a_arrSource)
 	{
 		// The array is written as a version byte, the count, then each string.
-		hvc(a_Stream, (byte)1);
-		hvc(a_Stream, (uint)((int*)a_arrSource)[1]);
+		StreamWrite(a_Stream, (byte)1);
+		StreamWrite(a_Stream, (uint)((int*)a_arrSource)[1]);
 		for (int i = 0; i < ((int*)a_arrSource)[1]; i++)
-			hvr((bCString*)((byte*)*(int*)a_arrSource + i * 4), a_Stream);
+			Write((bCString*)((byte*)*(int*)a_arrSource + i * 4), a_Stream);
 		return a_Stream;
 	}
 
@@ -473,13 +473,13 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLECondition_EntityName* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (bCString*)((byte*)self + 8));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 16));
-		hvc(a_stream, *((byte*)self + 12) != 0);
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, *((byte*)self + 4) != 0);
-		hvc(a_stream, *((byte*)self + 5) != 0);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (bCString*)((byte*)self + 8));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 16));
+		StreamWrite(a_stream, *((byte*)self + 12) != 0);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, *((byte*)self + 4) != 0);
+		StreamWrite(a_stream, *((byte*)self + 5) != 0);
 	}
 
 	internal static unsafe int GetKind(aCLECondition_HasChildren* self)
@@ -489,15 +489,15 @@ internal partial class Module1
 
 	internal static unsafe bool Test(aCLECondition_HasChildren* self, eCEntity* a_pEntity)
 	{
-		return hkc((eCNode*)a_pEntity) != 0;
+		return NodeGetChildCount((eCNode*)a_pEntity) != 0;
 	}
 
 	internal static unsafe void Write(aCLECondition_HasChildren* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, *((byte*)self + 4) != 0);
-		hvc(a_stream, *((byte*)self + 5) != 0);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, *((byte*)self + 4) != 0);
+		StreamWrite(a_stream, *((byte*)self + 5) != 0);
 	}
 
 	internal static unsafe int GetKind(aCLECondition_HasCreator* self)
@@ -507,10 +507,10 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLECondition_HasCreator* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, *((byte*)self + 4) != 0);
-		hvc(a_stream, *((byte*)self + 5) != 0);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, *((byte*)self + 4) != 0);
+		StreamWrite(a_stream, *((byte*)self + 5) != 0);
 	}
 
 	internal static unsafe int GetKind(aCLECondition_HasEntityFlags* self)
@@ -521,19 +521,19 @@ internal partial class Module1
 	internal static unsafe void Write(aCLECondition_HasEntityFlags* self, bCOStream* a_stream)
 	{
 		// Version 2 of this rule stores eight int fields.
-		hvc(a_stream, (ushort)2);
-		hvc(a_stream, (uint)*(int*)((byte*)self + 8));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 12));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 16));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 20));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 24));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 28));
+		StreamWrite(a_stream, (ushort)2);
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 8));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 12));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 16));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 20));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 24));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 28));
 		// Offset 36 is written before offset 32. This order is part of the stored format.
-		hvc(a_stream, (uint)*(int*)((byte*)self + 36));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 32));
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, *((byte*)self + 4) != 0);
-		hvc(a_stream, *((byte*)self + 5) != 0);
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 36));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 32));
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, *((byte*)self + 4) != 0);
+		StreamWrite(a_stream, *((byte*)self + 5) != 0);
 	}
 
 	internal static unsafe int GetKind(aCLECondition_IsEntityType* self)
@@ -543,11 +543,11 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLECondition_IsEntityType* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (uint)*(int*)((byte*)self + 8));
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, *((byte*)self + 4) != 0);
-		hvc(a_stream, *((byte*)self + 5) != 0);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 8));
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, *((byte*)self + 4) != 0);
+		StreamWrite(a_stream, *((byte*)self + 5) != 0);
 	}
 
 	/// <summary>
@@ -586,7 +586,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe bool Test(aCLECondition_IsInRange* self, eCEntity* a_pEntity)
 	{
-		float* position = (float*)htp(a_pEntity) + 12;
+		float* position = (float*)EntityGetWorldMatrix(a_pEntity) + 12;
 		float* center = (float*)((byte*)self + 8);
 		float dx = position[0] - center[0];
 		float dy = position[1] - center[1];
@@ -602,12 +602,12 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLECondition_IsInRange* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		jyr((bCVector*)((byte*)self + 8), a_stream);
-		hvc(a_stream, *(float*)((byte*)self + 20));
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, *((byte*)self + 4) != 0);
-		hvc(a_stream, *((byte*)self + 5) != 0);
+		StreamWrite(a_stream, (ushort)1);
+		Write((bCVector*)((byte*)self + 8), a_stream);
+		StreamWrite(a_stream, *(float*)((byte*)self + 20));
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, *((byte*)self + 4) != 0);
+		StreamWrite(a_stream, *((byte*)self + 5) != 0);
 	}
 
 	internal static unsafe int GetKind(aCLECondition_IsInSector* self)
@@ -623,11 +623,11 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLECondition_IsInSector* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		WriteStringArray(a_stream, (ak*)((byte*)self + 8));
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, *((byte*)self + 4) != 0);
-		hvc(a_stream, *((byte*)self + 5) != 0);
+		StreamWrite(a_stream, (ushort)1);
+		WriteStringArray(a_stream, (StringArray*)((byte*)self + 8));
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, *((byte*)self + 4) != 0);
+		StreamWrite(a_stream, *((byte*)self + 5) != 0);
 	}
 
 	internal static unsafe int GetKind(aCLECondition_PropertyHasValue* self)
@@ -637,13 +637,13 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLECondition_PropertyHasValue* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (bCString*)((byte*)self + 8));
-		hvc(a_stream, (bCString*)((byte*)self + 12));
-		hvc(a_stream, (bCString*)((byte*)self + 16));
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, *((byte*)self + 4) != 0);
-		hvc(a_stream, *((byte*)self + 5) != 0);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (bCString*)((byte*)self + 8));
+		StreamWrite(a_stream, (bCString*)((byte*)self + 12));
+		StreamWrite(a_stream, (bCString*)((byte*)self + 16));
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, *((byte*)self + 4) != 0);
+		StreamWrite(a_stream, *((byte*)self + 5) != 0);
 	}
 
 	internal static unsafe int GetKind(aCLECondition_PropertyInRange* self)
@@ -653,14 +653,14 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLECondition_PropertyInRange* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (bCString*)((byte*)self + 8));
-		hvc(a_stream, (bCString*)((byte*)self + 12));
-		hvc(a_stream, (bCString*)((byte*)self + 16));
-		hvc(a_stream, (bCString*)((byte*)self + 20));
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, *((byte*)self + 4) != 0);
-		hvc(a_stream, *((byte*)self + 5) != 0);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (bCString*)((byte*)self + 8));
+		StreamWrite(a_stream, (bCString*)((byte*)self + 12));
+		StreamWrite(a_stream, (bCString*)((byte*)self + 16));
+		StreamWrite(a_stream, (bCString*)((byte*)self + 20));
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, *((byte*)self + 4) != 0);
+		StreamWrite(a_stream, *((byte*)self + 5) != 0);
 	}
 
 	// operations
@@ -672,8 +672,8 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLEOperation_AddChildren* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
 	}
 
 	internal static unsafe int GetKind(aCLEOperation_ConvertEntityType* self)
@@ -683,9 +683,9 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLEOperation_ConvertEntityType* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (uint)*(int*)((byte*)self + 8));
-		hvc(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 8));
+		StreamWrite(a_stream, (ushort)1);
 	}
 
 	internal static unsafe int GetKind(aCLEOperation_Delete* self)
@@ -695,14 +695,14 @@ internal partial class Module1
 
 	internal static unsafe bool Test(aCLEOperation_Delete* self, eCEntity* a_pEntity)
 	{
-		((Genome.aCFormMainApp)hyl()->GetMainApp()).DoDeleteEntity(a_pEntity);
+		((Genome.aCFormMainApp)GetEditorMainApp()->GetMainApp()).DoDeleteEntity(a_pEntity);
 		return true;
 	}
 
 	internal static unsafe void Write(aCLEOperation_Delete* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
 	}
 
 	internal static unsafe int GetKind(aCLEOperation_Hide* self)
@@ -712,15 +712,15 @@ internal partial class Module1
 
 	internal static unsafe bool Test(aCLEOperation_Hide* self, eCEntity* a_pEntity)
 	{
-		// Calls hms with false on the entity and always reports success.
-		hms(a_pEntity, false);
+		// Calls EntitySetVisible with false on the entity and always reports success.
+		EntitySetVisible(a_pEntity, false);
 		return true;
 	}
 
 	internal static unsafe void Write(aCLEOperation_Hide* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
 	}
 
 	internal static unsafe int GetKind(aCLEOperation_ModifyEntityFlags* self)
@@ -733,35 +733,35 @@ internal partial class Module1
 		// 2 leaves a flag untouched, 1 sets it, anything else clears it
 		int* modes = (int*)((byte*)self + 8);
 		if (modes[0] != 2)
-			hmi(a_pEntity, modes[0] == 1);
+			EntitySetFlagBit2(a_pEntity, modes[0] == 1);
 		if (modes[1] != 2)
-			hms(a_pEntity, modes[1] == 1);
+			EntitySetVisible(a_pEntity, modes[1] == 1);
 		if (modes[2] != 2)
-			hmt(a_pEntity, modes[2] == 1);
+			EntitySetFlagBit4(a_pEntity, modes[2] == 1);
 		if (modes[3] != 2)
-			hmm(a_pEntity, modes[3] == 1);
+			EntitySetFlagBit5(a_pEntity, modes[3] == 1);
 		if (modes[4] != 2)
 		{
 			int value = modes[4] == 1 ? 1 : 0;
-			int* flags = (int*)hnb(a_pEntity);
+			int* flags = (int*)EntityGetFlags(a_pEntity);
 			*flags = *flags ^ ((value << 13 ^ *flags) & 0x2000);
 		}
 		if (modes[5] != 2)
 		{
 			int value = modes[5] == 1 ? 1 : 0;
-			int* flags = (int*)hnb(a_pEntity);
+			int* flags = (int*)EntityGetFlags(a_pEntity);
 			*flags = *flags ^ ((value << 1 ^ *flags) & 0x2);
 		}
 		if (modes[6] != 2)
 		{
 			int value = modes[6] == 1 ? 1 : 0;
-			int* flags = (int*)hnb(a_pEntity);
+			int* flags = (int*)EntityGetFlags(a_pEntity);
 			*flags = *flags ^ ((value << 27 ^ *flags) & 0x8000000);
 		}
 		if (modes[7] != 2)
 		{
 			int value = modes[7] == 1 ? 1 : 0;
-			int* flags = (int*)hnb(a_pEntity);
+			int* flags = (int*)EntityGetFlags(a_pEntity);
 			*flags = *flags ^ ((value << 28 ^ *flags) & 0x10000000);
 		}
 		return true;
@@ -770,16 +770,16 @@ internal partial class Module1
 	internal static unsafe void Write(aCLEOperation_ModifyEntityFlags* self, bCOStream* a_stream)
 	{
 		// Version 3 stores the eight modes that are applied in Test.
-		hvc(a_stream, (ushort)3);
-		hvc(a_stream, (uint)*(int*)((byte*)self + 8));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 12));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 16));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 20));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 24));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 28));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 32));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 36));
-		hvc(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)3);
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 8));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 12));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 16));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 20));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 24));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 28));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 32));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 36));
+		StreamWrite(a_stream, (ushort)1);
 	}
 
 	internal static unsafe int GetKind(aCLEOperation_ModifyNativeEntityProperties* self)
@@ -817,15 +817,15 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLEOperation_ModifyNativeEntityProperties* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
 		// Each float is followed by its operation code: 8 with 20, 12 with 24, 16 with 28.
-		hvc(a_stream, *(float*)((byte*)self + 8));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 20));
-		hvc(a_stream, *(float*)((byte*)self + 12));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 24));
-		hvc(a_stream, *(float*)((byte*)self + 16));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 28));
-		hvc(a_stream, (ushort)1);
+		StreamWrite(a_stream, *(float*)((byte*)self + 8));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 20));
+		StreamWrite(a_stream, *(float*)((byte*)self + 12));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 24));
+		StreamWrite(a_stream, *(float*)((byte*)self + 16));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 28));
+		StreamWrite(a_stream, (ushort)1);
 	}
 
 	internal static unsafe int GetKind(aCLEOperation_ModifyProperty* self)
@@ -835,12 +835,12 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLEOperation_ModifyProperty* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (bCString*)((byte*)self + 8));
-		hvc(a_stream, (bCString*)((byte*)self + 12));
-		hvc(a_stream, (uint)*(int*)((byte*)self + 16));
-		hvc(a_stream, (bCString*)((byte*)self + 20));
-		hvc(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (bCString*)((byte*)self + 8));
+		StreamWrite(a_stream, (bCString*)((byte*)self + 12));
+		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 16));
+		StreamWrite(a_stream, (bCString*)((byte*)self + 20));
+		StreamWrite(a_stream, (ushort)1);
 	}
 
 	internal static unsafe int GetKind(aCLEOperation_PatchInstances* self)
@@ -850,10 +850,10 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLEOperation_PatchInstances* self, bCOStream* a_stream)
 	{
-		hvc(a_stream, (ushort)1);
-		hvc(a_stream, (bCString*)((byte*)self + 8));
-		hvc(a_stream, (bCString*)((byte*)self + 12));
-		hvc(a_stream, (ushort)1);
+		StreamWrite(a_stream, (ushort)1);
+		StreamWrite(a_stream, (bCString*)((byte*)self + 8));
+		StreamWrite(a_stream, (bCString*)((byte*)self + 12));
+		StreamWrite(a_stream, (ushort)1);
 	}
 
 	internal static unsafe int GetKind(aCLEOperation_RemoveChildren* self)

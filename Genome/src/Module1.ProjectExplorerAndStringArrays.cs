@@ -35,10 +35,10 @@ internal partial class Module1
 		menuFunctor.Target = null;
 		*(int*)((nint)explorer + 28) = 0;
 		*(int*)((nint)explorer + 32) = 0;
-		his((bCString*)((nint)explorer + 36));
-		his((bCString*)((nint)explorer + 40));
-		his((bCString*)((nint)explorer + 44));
-		his((bCString*)((nint)explorer + 48));
+		StringConstruct((bCString*)((nint)explorer + 36));
+		StringConstruct((bCString*)((nint)explorer + 40));
+		StringConstruct((bCString*)((nint)explorer + 44));
+		StringConstruct((bCString*)((nint)explorer + 48));
 	}
 	
 	internal static unsafe void ProjectExplorerDestroy(aCProjectExplorer* explorer)
@@ -71,9 +71,9 @@ internal partial class Module1
 		((Control)panelHandle.Target).TabIndex = 0;
 		GCHandle imageListHandle = (GCHandle)new IntPtr(*(int*)((nint)explorer + 4));
 		imageListHandle.Target = new ImageList();
-		// eng runs after the image list exists and before the tree item is created, which receives
-		// the list afterwards.
-		eng(explorer);
+		// ProjectExplorerFillImageList runs after the image list exists and before the tree item is
+		// created, which receives the list afterwards.
+		ProjectExplorerFillImageList(explorer);
 		GCHandle menuHandle = (GCHandle)new IntPtr(*(int*)((nint)explorer + 12));
 		menuHandle.Target = new aCDelegateMenuItemFunctor(explorer);
 		GCHandle treeHandle = (GCHandle)new IntPtr(*(int*)((nint)explorer + 16));
@@ -82,9 +82,9 @@ internal partial class Module1
 		((aCDelegateTreeItem)treeHandle.Target).AttachMenu((aCDelegateMenuItemFunctor)menuHandle.Target);
 		((aCDelegateTreeItem)treeHandle.Target).m_pNetTreeView.ImageList = (ImageList)imageListHandle.Target;
 		((Control)panelHandle.Target).ResumeLayout(true);
-		// enm runs last, after the tree view is attached to the panel and has its menu and image
-		// list.
-		enm(explorer);
+		// ProjectExplorerInitTree runs last, after the tree view is attached to the panel and has
+		// its menu and image list.
+		ProjectExplorerInitTree(explorer);
 		return 1;
 	}
 	
@@ -92,20 +92,20 @@ internal partial class Module1
 	{
 		GCHandle treeHandle = (GCHandle)new IntPtr(*(int*)((nint)explorer + 16));
 		TreeView treeView = ((aCDelegateTreeItem)treeHandle.Target).m_pNetTreeView;
-		eno(explorer, treeView.Nodes);
+		ProjectExplorerBuildNodes(explorer, treeView.Nodes);
 	}
 	
 	/// <summary>
 	/// Fills the explorer's image list: image 0 for the world, 1 for an entity.
 	/// </summary>
-	internal static unsafe void eng(aCProjectExplorer* explorer)
+	internal static unsafe void ProjectExplorerFillImageList(aCProjectExplorer* explorer)
 	{
-		ImageList imageList = GetImageList((fs*)((nint)explorer + 4));
+		ImageList imageList = GetImageList((ImageListRoot*)((nint)explorer + 4));
 		imageList.Images.Add(SystemIcons.Application);
 		imageList.Images.Add(SystemIcons.WinLogo);
 	}
 	
-	internal static unsafe void enm(aCProjectExplorer* explorer)
+	internal static unsafe void ProjectExplorerInitTree(aCProjectExplorer* explorer)
 	{
 		ProjectExplorerRefresh(explorer);
 	}
@@ -113,7 +113,7 @@ internal partial class Module1
 	/// <summary>
 	/// Rebuilds the nodes: the current world, and under it its entities as they nest.
 	/// </summary>
-	internal static unsafe void eno(aCProjectExplorer* explorer, TreeNodeCollection nodes)
+	internal static unsafe void ProjectExplorerBuildNodes(aCProjectExplorer* explorer, TreeNodeCollection nodes)
 	{
 		nodes.Clear();
 		gCWorld* world = Externals.GetCurrentWorld();
@@ -143,21 +143,21 @@ internal partial class Module1
 	}
 	
 	[DebuggerStepThrough]
-	internal static unsafe void FreeImageListRoot(fs* root)
+	internal static unsafe void FreeImageListRoot(ImageListRoot* root)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)root);
 		gcHandle.Free();
 		*(int*)root = 0;
 	}
 	
-	internal static unsafe ImageList GetImageList(fs* root)
+	internal static unsafe ImageList GetImageList(ImageListRoot* root)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)root);
 		return (ImageList)gcHandle.Target;
 	}
 	
 	[DebuggerStepThrough]
-	internal static unsafe void FreeSecondRoot(ft* root)
+	internal static unsafe void FreeSecondRoot(SecondRoot* root)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)root);
 		gcHandle.Free();
@@ -165,7 +165,7 @@ internal partial class Module1
 	}
 	
 	[DebuggerStepThrough]
-	internal static unsafe void FreeMenuFunctorRoot(fu* root)
+	internal static unsafe void FreeMenuFunctorRoot(MenuFunctorRoot* root)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)root);
 		gcHandle.Free();
@@ -173,7 +173,7 @@ internal partial class Module1
 	}
 	
 	[DebuggerStepThrough]
-	internal static unsafe void FreeTreeItemRoot(fv* root)
+	internal static unsafe void FreeTreeItemRoot(TreeItemRoot* root)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)root);
 		gcHandle.Free();
@@ -181,7 +181,7 @@ internal partial class Module1
 	}
 	
 	[DebuggerStepThrough]
-	internal static unsafe void FreePanelRoot(fw* root)
+	internal static unsafe void FreePanelRoot(PanelRoot* root)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)root);
 		gcHandle.Free();
@@ -189,7 +189,7 @@ internal partial class Module1
 	}
 	
 	[DebuggerStepThrough]
-	internal static unsafe void FreeParentRoot(fx* root)
+	internal static unsafe void FreeParentRoot(ParentRoot* root)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)root);
 		gcHandle.Free();
@@ -204,13 +204,13 @@ internal partial class Module1
 	internal static unsafe void TemplateColumnClear(aCTemplateColumn* column)
 	{
 		aCTemplateColumn* items = (aCTemplateColumn*)((nint)column + 12);
-		eox((gg*)items);
-		ArrayFree((gf*)items);
+		RemoveAll((TemplateColumnItemArray*)items);
+		ArrayFree((UntypedArray*)items);
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)((nint)column + 32));
 		gcHandle.Target = null;
 		*(int*)((nint)column + 36) = 0;
-		his((bCString*)((nint)column + 24));
-		his((bCString*)((nint)column + 28));
+		StringConstruct((bCString*)((nint)column + 24));
+		StringConstruct((bCString*)((nint)column + 28));
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -223,25 +223,25 @@ internal partial class Module1
 	/// <summary>
 	/// Removes all items: the count drops to 0; the items are pointers the column does not own.
 	/// </summary>
-	internal static unsafe void eox(gg* items)
+	internal static unsafe void RemoveAll(TemplateColumnItemArray* items)
 	{
 		*(int*)((nint)items + 4) = 0;
 	}
 	
 	[DebuggerStepThrough]
-	internal static unsafe void FreeTemplateColumnRoot(ge* root)
+	internal static unsafe void FreeTemplateColumnRoot(TemplateColumnRoot* root)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)root);
 		gcHandle.Free();
 		*(int*)root = 0;
 	}
 	
-	internal static unsafe void StringArrayAdd(ak* array, bCString* a_Element)
+	internal static unsafe void StringArrayAdd(StringArray* array, bCString* a_Element)
 	{
-		epa(array, a_Element);
+		StringArrayAppend(array, a_Element);
 	}
 	
-	internal static unsafe ak* StringArrayConstruct(ak* array)
+	internal static unsafe StringArray* StringArrayConstruct(StringArray* array)
 	{
 		*(int*)array = 0;
 		*(int*)((nint)array + 4) = 0;
@@ -249,16 +249,16 @@ internal partial class Module1
 		return array;
 	}
 	
-	internal static unsafe void StringArrayDestruct(ak* array)
+	internal static unsafe void StringArrayDestruct(StringArray* array)
 	{
 		StringArrayDestroy(array);
 	}
 	
 	/// <summary>
-	/// Shrinking releases each string past the new count and refills those slots through epf;
-	/// growing only reserves space first.
+	/// Shrinking releases each string past the new count and refills those slots through
+	/// ConstructStrings; growing only reserves space first.
 	/// </summary>
-	internal static unsafe void StringArraySetCount(ak* array, int a_iCount, int a_iGrow)
+	internal static unsafe void StringArraySetCount(StringArray* array, int a_iCount, int a_iGrow)
 	{
 		StringArrayReserve(array, a_iCount, a_iGrow);
 		int count = *(int*)((nint)array + 4);
@@ -269,22 +269,22 @@ internal partial class Module1
 			bCString* element = (bCString*)(a_iCount * 4 + *(int*)array);
 			for (int remaining = count - a_iCount; remaining != 0; remaining--)
 			{
-				hho(element);
+				StringDestruct(element);
 				element = (bCString*)((nint)element + 4);
 			}
-			epf((bCString*)(a_iCount * 4 + *(int*)array), *(int*)((nint)array + 4) - a_iCount);
+			ConstructStrings((bCString*)(a_iCount * 4 + *(int*)array), *(int*)((nint)array + 4) - a_iCount);
 		}
 		*(int*)((nint)array + 4) = a_iCount;
 	}
 	
-	internal static unsafe void ArrayFree(gf* array)
+	internal static unsafe void ArrayFree(UntypedArray* array)
 	{
 		if (array != null)
 		{
 			uint data = (uint)(*(int*)array);
 			if (data != 0u)
 			{
-				hht(hhu(), data);
+				FreeMemory(GetMemoryAdmin(), data);
 				*(int*)array = 0;
 				*(int*)((nint)array + 4) = 0;
 				*(int*)((nint)array + 8) = 0;
@@ -292,7 +292,7 @@ internal partial class Module1
 		}
 	}
 	
-	internal static unsafe void StringArrayReserve(ak* array, int a_iCapacity, int a_iGrow)
+	internal static unsafe void StringArrayReserve(StringArray* array, int a_iCapacity, int a_iGrow)
 	{
 		// A requested capacity of zero never reallocates, even when the array is empty.
 		if (a_iCapacity != 0)
@@ -322,17 +322,17 @@ internal partial class Module1
 					}
 				}
 				int newCapacity = grow + a_iCapacity;
-				void* data = hjs(hhu(), *(int*)array, (uint)(newCapacity << 2));
+				void* data = ReallocMemory(GetMemoryAdmin(), *(int*)array, (uint)(newCapacity << 2));
 				*(int*)array = (int)data;
-				// Only the newly added slots from the old capacity to the end are set up by epf;
-				// existing elements keep their contents.
-				epf((bCString*)(*(int*)((nint)array + 8) * 4 + (nint)data), newCapacity - capacity);
+				// Only the newly added slots from the old capacity to the end are set up by
+				// ConstructStrings; existing elements keep their contents.
+				ConstructStrings((bCString*)(*(int*)((nint)array + 8) * 4 + (nint)data), newCapacity - capacity);
 				*(int*)((nint)array + 8) = newCapacity;
 			}
 		}
 	}
 	
-	internal static unsafe void StringArrayDestroy(ak* array)
+	internal static unsafe void StringArrayDestroy(StringArray* array)
 	{
 		uint data = (uint)(*(int*)array);
 		if (data != 0u)
@@ -342,10 +342,10 @@ internal partial class Module1
 			// and shrink leave all slots set up.
 			for (int remaining = *(int*)((nint)array + 8); remaining != 0; remaining--)
 			{
-				hho(element);
+				StringDestruct(element);
 				element = (bCString*)((nint)element + 4);
 			}
-			hht(hhu(), *(int*)array);
+			FreeMemory(GetMemoryAdmin(), *(int*)array);
 			*(int*)array = 0;
 			*(int*)((nint)array + 4) = 0;
 			*(int*)((nint)array + 8) = 0;
@@ -355,37 +355,37 @@ internal partial class Module1
 	/// <summary>
 	/// Appends a copy of a_Element: the count grows by one, then the new last string is assigned.
 	/// </summary>
-	internal static unsafe void epa(ak* array, bCString* a_Element)
+	internal static unsafe void StringArrayAppend(StringArray* array, bCString* a_Element)
 	{
 		int count = *(int*)((nint)array + 4) + 1;
 		StringArraySetCount(array, count, count != 0 ? 0 : -1);
-		hiw((bCString*)(*(int*)((nint)array + 4) * 4 - 4 + *(int*)array), a_Element);
+		AssignString((bCString*)(*(int*)((nint)array + 4) * 4 - 4 + *(int*)array), a_Element);
 	}
 	
 	/// <summary>
 	/// Constructs a_iCount empty strings from element on.
 	/// </summary>
-	internal static unsafe void epf(bCString* element, int a_iCount)
+	internal static unsafe void ConstructStrings(bCString* element, int a_iCount)
 	{
 		for (int remaining = a_iCount; remaining > 0; remaining--)
 		{
-			his(element);
+			StringConstruct(element);
 			element = (bCString*)((nint)element + 4);
 		}
 	}
 	
-	internal static unsafe int StringListCount(aq* list)
+	internal static unsafe int StringListCount(StringList* list)
 	{
 		return *(int*)((nint)list + 4);
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool StringListIsEmpty(aq* list)
+	internal static unsafe bool StringListIsEmpty(StringList* list)
 	{
 		return *(int*)((nint)list + 4) == 0;
 	}
 	
-	internal static unsafe bCString* StringListData(aq* list)
+	internal static unsafe bCString* StringListData(StringList* list)
 	{
 		return (bCString*)(*(int*)list);
 	}
@@ -397,8 +397,8 @@ internal partial class Module1
 	internal static unsafe void TemplateListClear(aCTemplateList* list)
 	{
 		aCTemplateList* items = (aCTemplateList*)((nint)list + 12);
-		eqd((go*)items);
-		ListFree((gn*)items);
+		RemoveAll((TemplateListItemArray*)items);
+		ListFree((UntypedList*)items);
 		*(int*)((nint)list + 24) = 0;
 	}
 	
@@ -410,23 +410,23 @@ internal partial class Module1
 	/// <summary>
 	/// Removes all items: the count drops to 0; the items are pointers the list does not own.
 	/// </summary>
-	internal static unsafe void eqd(go* items)
+	internal static unsafe void RemoveAll(TemplateListItemArray* items)
 	{
 		*(int*)((nint)items + 4) = 0;
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool StringListContains(aq* list, bCString* a_Element)
+	internal static unsafe bool StringListContains(StringList* list, bCString* a_Element)
 	{
 		return StringListIndexOf(list, a_Element) != -1;
 	}
 	
-	internal static unsafe bCString* StringListAt(aq* list, int a_iIndex)
+	internal static unsafe bCString* StringListAt(StringList* list, int a_iIndex)
 	{
 		return (bCString*)(a_iIndex * 4 + *(int*)list);
 	}
 	
-	internal static unsafe int StringListIndexOf(aq* list, bCString* a_Element)
+	internal static unsafe int StringListIndexOf(StringList* list, bCString* a_Element)
 	{
 		// Scans from the last element back to the first, so with duplicates the highest index is
 		// returned; an empty list gives -1.
@@ -434,7 +434,7 @@ internal partial class Module1
 		while (index != 0u)
 		{
 			index--;
-			if (hiq(a_Element, (bCString*)((int)(index * 4u) + *(int*)list)))
+			if (StringIsEqual(a_Element, (bCString*)((int)(index * 4u) + *(int*)list)))
 			{
 				return (int)index;
 			}
@@ -442,14 +442,14 @@ internal partial class Module1
 		return -1;
 	}
 	
-	internal static unsafe void ListFree(gn* list)
+	internal static unsafe void ListFree(UntypedList* list)
 	{
 		if (list != null)
 		{
 			uint data = (uint)(*(int*)list);
 			if (data != 0u)
 			{
-				hht(hhu(), data);
+				FreeMemory(GetMemoryAdmin(), data);
 				*(int*)list = 0;
 				*(int*)((nint)list + 4) = 0;
 				*(int*)((nint)list + 8) = 0;
@@ -457,7 +457,7 @@ internal partial class Module1
 		}
 	}
 	
-	internal static unsafe void ListRemoveAt(gn* list, int a_iIndex)
+	internal static unsafe void ListRemoveAt(UntypedList* list, int a_iIndex)
 	{
 		int count = *(int*)((nint)list + 4);
 		// An unsigned compare rejects both negative indexes and ones past the count; out-of-range
@@ -476,22 +476,23 @@ internal partial class Module1
 		}
 	}
 	
-	internal static unsafe void DestroyAccessorCreator(hp* __pLocalObject)
+	internal static unsafe void DestroyAccessorCreator(AccessorCreator* __pLocalObject)
 	{
-		hmf((bCAccessorCreator*)(__pLocalObject));
+		AccessorCreatorDestruct((bCAccessorCreator*)(__pLocalObject));
 	}
 	
-	// bit 0 of agh, agj, agl guards the one-time store of the mask in agi, agk, agm
-	internal static uint agh, agi, agj, agk, agl, agm;
+	// bit 0 of s_uBit27MaskGuard, s_uBit28MaskGuard, s_uBit13MaskGuard guards the one-time store of
+	// the mask in s_uBit27Mask, s_uBit28Mask, s_uBit13Mask
+	internal static uint s_uBit27MaskGuard, s_uBit27Mask, s_uBit28MaskGuard, s_uBit28Mask, s_uBit13MaskGuard, s_uBit13Mask;
 	
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe  bool EntityFlagsTestBit27(eSEntityFlags* __pLocalObject)
 	{
-		// Bit 0 of agh guards a one-time initialization of the mask; if the store throws, the bit
-		// is cleared so the next call retries.
-		if ((agh & 1u) == 0u)
+		// Bit 0 of s_uBit27MaskGuard guards a one-time initialization of the mask; if the store
+		// throws, the bit is cleared so the next call retries.
+		if ((s_uBit27MaskGuard & 1u) == 0u)
 		{
-			agh |= 1u;
+			s_uBit27MaskGuard |= 1u;
 			bool fComplete;
 			
 			fComplete = false;
@@ -499,104 +500,104 @@ internal partial class Module1
 			{
 				// The mask is bit 27, matching the method name; the flag test reads only the first
 				// 32-bit word of the flags.
-				agi = 134217728;
+				s_uBit27Mask = 134217728;
 				fComplete = true;
 			}
 			finally
 			{
 				if (!fComplete)
 				{
-					agh &= 4294967294u;
+					s_uBit27MaskGuard &= 4294967294u;
 				}
 			}
 		}
-		return ((*(int*)__pLocalObject) & (int)agi) != 0;
+		return ((*(int*)__pLocalObject) & (int)s_uBit27Mask) != 0;
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe  bool EntityFlagsTestBit28(eSEntityFlags* __pLocalObject)
 	{
-		if ((agj & 1u) == 0u)
+		if ((s_uBit28MaskGuard & 1u) == 0u)
 		{
-			agj |= 1u;
+			s_uBit28MaskGuard |= 1u;
 			bool fComplete;
 			
 			fComplete = false;
 			try
 			{
 				// The mask is bit 28.
-				agk = 268435456;
+				s_uBit28Mask = 268435456;
 				fComplete = true;
 			}
 			finally
 			{
 				if (!fComplete)
 				{
-					agj &= 4294967294u;
+					s_uBit28MaskGuard &= 4294967294u;
 				}
 			}
 		}
-		return ((*(int*)__pLocalObject) & (int)agk) != 0;
+		return ((*(int*)__pLocalObject) & (int)s_uBit28Mask) != 0;
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe  bool EntityFlagsTestBit13(eSEntityFlags* __pLocalObject)
 	{
-		if ((agl & 1u) == 0u)
+		if ((s_uBit13MaskGuard & 1u) == 0u)
 		{
-			agl |= 1u;
+			s_uBit13MaskGuard |= 1u;
 			bool fComplete;
 			
 			fComplete = false;
 			try
 			{
 				// The mask is bit 13.
-				agm = 8192;
+				s_uBit13Mask = 8192;
 				fComplete = true;
 			}
 			finally
 			{
 				if (!fComplete)
 				{
-					agl &= 4294967294u;
+					s_uBit13MaskGuard &= 4294967294u;
 				}
 			}
 		}
-		return ((*(int*)__pLocalObject) & (int)agm) != 0;
+		return ((*(int*)__pLocalObject) & (int)s_uBit13Mask) != 0;
 	}
 	
 	internal static unsafe  void DestroyAnimationResourceString(bCAnimationResourceString* __pLocalObject)
 	{
-		hho((bCString*)(__pLocalObject));
+		StringDestruct((bCString*)(__pLocalObject));
 	}
 	
 	internal static unsafe  void DestroyMeshResourceString(bCMeshResourceString* __pLocalObject)
 	{
-		hho((bCString*)(__pLocalObject));
+		StringDestruct((bCString*)(__pLocalObject));
 	}
 	
 	internal static unsafe  void DestroyScriptString(bCScriptString* __pLocalObject)
 	{
-		hho((bCString*)(__pLocalObject));
+		StringDestruct((bCString*)(__pLocalObject));
 	}
 	
-	internal static unsafe  void DestroyAnimationAccessor(jh* __pLocalObject)
+	internal static unsafe  void DestroyAnimationAccessor(AnimationAccessor* __pLocalObject)
 	{
-		hrs((bCAccessorProperty*)(__pLocalObject));
+		AccessorPropertyDestruct((bCAccessorProperty*)(__pLocalObject));
 	}
 	
-	internal static unsafe  void DestroyMeshAccessor(ji* __pLocalObject)
+	internal static unsafe  void DestroyMeshAccessor(MeshAccessor* __pLocalObject)
 	{
-		hrs((bCAccessorProperty*)(__pLocalObject));
+		AccessorPropertyDestruct((bCAccessorProperty*)(__pLocalObject));
 	}
 	
-	internal static unsafe  void DestroyScriptAccessor(jj* __pLocalObject)
+	internal static unsafe  void DestroyScriptAccessor(ScriptAccessor* __pLocalObject)
 	{
-		hrs((bCAccessorProperty*)(__pLocalObject));
+		AccessorPropertyDestruct((bCAccessorProperty*)(__pLocalObject));
 	}
 	
-	internal static unsafe  void DestroyFourthAccessor(jk* __pLocalObject)
+	internal static unsafe  void DestroyFourthAccessor(FourthAccessor* __pLocalObject)
 	{
-		hrs((bCAccessorProperty*)(__pLocalObject));
+		AccessorPropertyDestruct((bCAccessorProperty*)(__pLocalObject));
 	}
 }

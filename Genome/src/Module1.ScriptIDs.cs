@@ -4,15 +4,15 @@ using System.Security;
 internal unsafe partial class Module1
 {
 	[SuppressUnmanagedCodeSecurity]
-	public static void hht(bCMemoryAdmin* p0, void* p1) { bCMemoryAdmin.Free(p1); }
+	public static void FreeMemory(bCMemoryAdmin* p0, void* p1) { bCMemoryAdmin.Free(p1); }
 	[SuppressUnmanagedCodeSecurity]
-	public static bCMemoryAdmin* hhu() { return bCMemoryAdmin.GetInstance(); }
+	public static bCMemoryAdmin* GetMemoryAdmin() { return bCMemoryAdmin.GetInstance(); }
     [SuppressUnmanagedCodeSecurity]
-    public static bCString* hiw(bCString* p0, bCString* p1) { SetText(p0, new string(GetText(p1))); return p0; }
+    public static bCString* AssignString(bCString* p0, bCString* p1) { SetText(p0, new string(GetText(p1))); return p0; }
     [SuppressUnmanagedCodeSecurity]
-    public static void* hjs(bCMemoryAdmin* p0, void* p1, uint p2) { return bCMemoryAdmin.Realloc(p1, p2); }
+    public static void* ReallocMemory(bCMemoryAdmin* p0, void* p1, uint p2) { return bCMemoryAdmin.Realloc(p1, p2); }
     [SuppressUnmanagedCodeSecurity]
-    public static bCString* hiw(bCString* p0, sbyte* p1) { SetText(p0, new string(p1)); return p0; }
+    public static bCString* AssignString(bCString* p0, sbyte* p1) { SetText(p0, new string(p1)); return p0; }
 	/// <summary>
 	/// Casting both sides to uint makes a negative index wrap to a huge value, so a single
 	/// comparison rejects both negative and too-large indices. For example, -1 becomes 4294967295.
@@ -120,7 +120,7 @@ internal unsafe partial class Module1
         if (null != pSource)
 		{
             DestroySIDInfos(pSource, a_pVector->m_iCapacity);
-			hht(hhu(), a_pVector->m_pArray);
+			FreeMemory(GetMemoryAdmin(), a_pVector->m_pArray);
             a_pVector->m_iSize = 0;
             a_pVector->m_iCapacity = 0;
             a_pVector->m_pArray = null;
@@ -144,7 +144,7 @@ internal unsafe partial class Module1
         void* pSource = a_pVector->m_pArray;
         if (null != pSource)
 		{
-            hht(hhu(), pSource);
+            FreeMemory(GetMemoryAdmin(), pSource);
             a_pVector->m_iSize = 0;
             a_pVector->m_iCapacity = 0;
             a_pVector->m_pArray = null;
@@ -171,7 +171,7 @@ internal unsafe partial class Module1
 		{
             // The full capacity is destroyed because every reserved slot was constructed.
             DestroySIDQuests(pSource, a_pVector->m_iCapacity);
-			hht(hhu(), a_pVector->m_pArray);
+			FreeMemory(GetMemoryAdmin(), a_pVector->m_pArray);
             a_pVector->m_iSize = 0;
             a_pVector->m_iCapacity = 0;
             a_pVector->m_pArray = null;
@@ -209,7 +209,7 @@ internal unsafe partial class Module1
         if (null != pSource)
 		{
             DestroySIDFocuses(pSource, a_pVector->m_iCapacity);
-			hht(hhu(), a_pVector->m_pArray);
+			FreeMemory(GetMemoryAdmin(), a_pVector->m_pArray);
             a_pVector->m_iSize = 0;
             a_pVector->m_iCapacity = 0;
             a_pVector->m_pArray = null;
@@ -244,7 +244,7 @@ internal unsafe partial class Module1
         if (null != pSource)
 		{
             DestroySIDItems(pSource, a_pVector->m_iCapacity);
-			hht(hhu(), a_pVector->m_pArray);
+			FreeMemory(GetMemoryAdmin(), a_pVector->m_pArray);
             a_pVector->m_iSize = 0;
             a_pVector->m_iCapacity = 0;
             a_pVector->m_pArray = null;
@@ -279,7 +279,7 @@ internal unsafe partial class Module1
         if (null != pSource)
 		{
             DestroySIDGameOutputs(pSource, a_pVector->m_iCapacity);
-			hht(hhu(), a_pVector->m_pArray);
+			FreeMemory(GetMemoryAdmin(), a_pVector->m_pArray);
             a_pVector->m_iSize = 0;
             a_pVector->m_iCapacity = 0;
             a_pVector->m_pArray = null;
@@ -314,7 +314,7 @@ internal unsafe partial class Module1
         if (null != pSource)
 		{
             DestroySIDFolders(pSource, a_pVector->m_iCapacity);
-			hht(hhu(), a_pVector->m_pArray);
+			FreeMemory(GetMemoryAdmin(), a_pVector->m_pArray);
             a_pVector->m_iSize = 0;
             a_pVector->m_iCapacity = 0;
             a_pVector->m_pArray = null;
@@ -349,7 +349,7 @@ internal unsafe partial class Module1
         if (null != pSource)
 		{
             DestroySIDAttribs(pSource, a_pVector->m_iCapacity);
-			hht(hhu(), a_pVector->m_pArray);
+			FreeMemory(GetMemoryAdmin(), a_pVector->m_pArray);
             a_pVector->m_iSize = 0;
             a_pVector->m_iCapacity = 0;
             a_pVector->m_pArray = null;
@@ -376,7 +376,7 @@ internal unsafe partial class Module1
         if (null != pSource)
 		{
             DestroySIDSkills(pSource, a_pVector->m_iCapacity);
-			hht(hhu(), a_pVector->m_pArray);
+			FreeMemory(GetMemoryAdmin(), a_pVector->m_pArray);
             a_pVector->m_iSize = 0;
             a_pVector->m_iCapacity = 0;
             a_pVector->m_pArray = null;
@@ -426,7 +426,7 @@ internal unsafe partial class Module1
             void* pSource = a_pVector->m_pArray;
             if (null != pSource)
             {
-                hht(hhu(), pSource);
+                FreeMemory(GetMemoryAdmin(), pSource);
                 a_pVector->m_iSize = 0;
                 a_pVector->m_iCapacity = 0;
                 a_pVector->m_pArray = null;
@@ -630,7 +630,7 @@ internal unsafe partial class Module1
 					pSvm = (SIDSVM*)((byte*)pSvm + 28);
 				} while (iCount != 0);
 			}
-			hht(hhu(), a_pVector->m_pArray);
+			FreeMemory(GetMemoryAdmin(), a_pVector->m_pArray);
             a_pVector->m_iSize = 0;
             a_pVector->m_iCapacity = 0;
             a_pVector->m_pArray = null;
@@ -638,8 +638,8 @@ internal unsafe partial class Module1
 	}
     /// <summary>
     /// Copies a_iElements records of 24 bytes in order from the first. Strings are assigned through
-    /// hiw rather than copied as raw bytes. Plain fields are copied directly. The destination slots
-    /// must already be constructed. A count of 0 copies nothing.
+    /// AssignString rather than copied as raw bytes. Plain fields are copied directly. The
+    /// destination slots must already be constructed. A count of 0 copies nothing.
     /// </summary>
     internal static void CopySIDInfos(SIDInfo* a_pDst, SIDInfo* a_pSrc, int a_iElements)
 	{
@@ -654,11 +654,11 @@ internal unsafe partial class Module1
                 a_pDst = (SIDInfo*)((byte*)a_pDst + 24);
                 // The record's first string sits at offset 0, so the record pointer itself is
                 // passed as the string.
-                hiw((bCString*)pDest, (bCString*)a_pSrc);
+                AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                hiw((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                hiw((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
+                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
                 pDest->UnknownFlag3 = a_pSrc->UnknownFlag3;
                 a_pSrc = (SIDInfo*)((byte*)a_pSrc + 24);
 
@@ -677,11 +677,11 @@ internal unsafe partial class Module1
                 a_iElements -= 1;
 				SIDQuest* pEl = a_pDst;
                 a_pDst = (SIDQuest*)((byte*)a_pDst + 20);
-                hiw((bCString*)pEl, (bCString*)a_pSrc);
+                AssignString((bCString*)pEl, (bCString*)a_pSrc);
                 pEl->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pEl->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                hiw((bCString*)&(pEl->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                hiw((bCString*)&(pEl->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString((bCString*)&(pEl->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
+                AssignString((bCString*)&(pEl->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
                 a_pSrc = (SIDQuest*)((byte*)a_pSrc + 20);
 
 			} while (0 != a_iElements);
@@ -699,11 +699,11 @@ internal unsafe partial class Module1
                 a_iElements -= 1;
                 SIDFocus* pDest = a_pDst;
 
-                hiw((bCString*)pDest, (bCString*)a_pSrc);
+                AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                hiw((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                hiw((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
+                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
                 a_pSrc = (SIDFocus*)((byte*)a_pSrc + 20);
                 a_pDst = (SIDFocus*)((byte*)a_pDst + 20);
             } while (0 != a_iElements);
@@ -718,11 +718,11 @@ internal unsafe partial class Module1
                 a_iElements -= 1;
                 SIDItem* pDest = a_pDst;
 
-                hiw((bCString*)pDest, (bCString*)a_pSrc);
+                AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                hiw((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                hiw((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
+                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
                 a_pSrc = (SIDItem*)((byte*)a_pSrc + 20);
                 a_pDst = (SIDItem*)((byte*)a_pDst + 20);
             } while (0 != a_iElements);
@@ -737,11 +737,11 @@ internal unsafe partial class Module1
                 a_iElements -= 1;
                 SIDGameOutput* pDest = a_pDst;
 
-                hiw((bCString*)pDest, (bCString*)a_pSrc);
+                AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                hiw((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                hiw((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
+                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
                 a_pSrc = (SIDGameOutput*)((byte*)a_pSrc + 20);
                 a_pDst = (SIDGameOutput*)((byte*)a_pDst + 20);
             } while (0 != a_iElements);
@@ -759,11 +759,11 @@ internal unsafe partial class Module1
                 a_iElements -= 1;
                 SIDFolder* pDest = a_pDst;
 
-                hiw((bCString*)pDest, (bCString*)a_pSrc);
+                AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownValue1 = a_pSrc->UnknownValue1;
                 pDest->UnknownValue2 = a_pSrc->UnknownValue2;
-                hiw((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                hiw((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
+                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
                 a_pSrc = (SIDFolder*)((byte*)a_pSrc + 20);
                 a_pDst = (SIDFolder*)((byte*)a_pDst + 20);
             } while (0 != a_iElements);
@@ -781,11 +781,11 @@ internal unsafe partial class Module1
                 a_iElements -= 1;
                 SIDAttrib* pDest = a_pDst;
 
-                hiw((bCString*)pDest, (bCString*)a_pSrc);
+                AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                hiw((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                hiw((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
+                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
                 pDest->UnknownFlag3 = a_pSrc->UnknownFlag3;
                 a_pSrc = (SIDAttrib*)((byte*)a_pSrc + 24);
                 a_pDst = (SIDAttrib*)((byte*)a_pDst + 24);
@@ -831,19 +831,19 @@ internal unsafe partial class Module1
 	}
     /// <summary>
     /// Assigns every field of a 28-byte record: strings at offsets 0, 12, 16, 20 and 24 go through
-    /// hiw, and VarCount and ParamSIDType2 are copied directly. It returns a_pMe so calls can be
-    /// chained.
+    /// AssignString, and VarCount and ParamSIDType2 are copied directly. It returns a_pMe so calls
+    /// can be chained.
     /// </summary>
     internal static SIDSVM* AssignSVM(SIDSVM* a_pMe, SIDSVM* a_pOther)
 	{
-        hiw((bCString*)a_pMe, (bCString*)a_pOther);
+        AssignString((bCString*)a_pMe, (bCString*)a_pOther);
 
         a_pMe->VarCount = a_pOther->VarCount;
         a_pMe->ParamSIDType2 = a_pOther->ParamSIDType2;
-		hiw((bCString*)((byte*)a_pMe + 12), (bCString*)((byte*)a_pOther + 12));
-		hiw((bCString*)((byte*)a_pMe + 16), (bCString*)((byte*)a_pOther + 16));
-		hiw((bCString*)((byte*)a_pMe + 20), (bCString*)((byte*)a_pOther + 20));
-		hiw((bCString*)((byte*)a_pMe + 24), (bCString*)((byte*)a_pOther + 24));
+		AssignString((bCString*)((byte*)a_pMe + 12), (bCString*)((byte*)a_pOther + 12));
+		AssignString((bCString*)((byte*)a_pMe + 16), (bCString*)((byte*)a_pOther + 16));
+		AssignString((bCString*)((byte*)a_pMe + 20), (bCString*)((byte*)a_pOther + 20));
+		AssignString((bCString*)((byte*)a_pMe + 24), (bCString*)((byte*)a_pOther + 24));
 		return a_pMe;
 	}
     /// <summary>
@@ -891,10 +891,10 @@ internal unsafe partial class Module1
 				}
 				iNewCapacity = iGrow + a_iCapacity;
                 int iOldCapacity = a_pVector->m_iCapacity;
-				// The block is resized through the memory admin returned by hhu, and it may come
-				// back at a new address. m_pArray is replaced before anything else touches the
-				// elements.
-				void* pNew = hjs(hhu(), a_pVector->m_pArray, (uint)(iNewCapacity * 24));
+				// The block is resized through the memory admin returned by GetMemoryAdmin, and it
+				// may come back at a new address. m_pArray is replaced before anything else touches
+				// the elements.
+				void* pNew = ReallocMemory(GetMemoryAdmin(), a_pVector->m_pArray, (uint)(iNewCapacity * 24));
                 a_pVector->m_pArray = pNew;
 				// m_iCapacity still holds the old capacity here, so only the newly added slots,
 				// old capacity up to new capacity, are constructed. The existing elements keep
@@ -948,7 +948,7 @@ internal unsafe partial class Module1
 				}
 				iNewCapacity = iGrow + a_iCapacity;
                 int iOldCapacity = a_pVector->m_iCapacity;
-				void* pNew = hjs(hhu(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
+				void* pNew = ReallocMemory(GetMemoryAdmin(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
                 a_pVector->m_pArray = pNew;
 				// Only the slots added past the old capacity are constructed, because m_iCapacity
 				// has not been updated yet.
@@ -998,7 +998,7 @@ internal unsafe partial class Module1
                 }
                 iNewCapacity = iGrow + a_iCapacity;
                 int iOldCapacity = a_pVector->m_iCapacity;
-                void* pNew = hjs(hhu(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
+                void* pNew = ReallocMemory(GetMemoryAdmin(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
                 a_pVector->m_pArray = pNew;
                 // The constructed range starts at the old capacity, so the existing focus records
                 // are left as they are.
@@ -1048,7 +1048,7 @@ internal unsafe partial class Module1
                 }
                 iNewCapacity = iGrow + a_iCapacity;
                 int iOldCapacity = a_pVector->m_iCapacity;
-                void* pNew = hjs(hhu(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
+                void* pNew = ReallocMemory(GetMemoryAdmin(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
                 a_pVector->m_pArray = pNew;
                 ConstructSIDItems((SIDItem*)((byte*)pNew + a_pVector->m_iCapacity * 20), (iNewCapacity - iOldCapacity));
                 a_pVector->m_iCapacity = iNewCapacity;
@@ -1096,7 +1096,7 @@ internal unsafe partial class Module1
                 }
                 iNewCapacity = iGrow + a_iCapacity;
                 int iOldCapacity = a_pVector->m_iCapacity;
-                void* pNew = hjs(hhu(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
+                void* pNew = ReallocMemory(GetMemoryAdmin(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
                 a_pVector->m_pArray = pNew;
                 ConstructSIDGameOutputs((SIDGameOutput*)((byte*)pNew + a_pVector->m_iCapacity * 20), (iNewCapacity - iOldCapacity));
                 a_pVector->m_iCapacity = iNewCapacity;
@@ -1145,7 +1145,7 @@ internal unsafe partial class Module1
                 iNewCapacity = iGrow + a_iCapacity;
                 int iOldCapacity = a_pVector->m_iCapacity;
                 // The size passed is in bytes: the new capacity times 20.
-                void* pNew = hjs(hhu(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
+                void* pNew = ReallocMemory(GetMemoryAdmin(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
                 a_pVector->m_pArray = pNew;
                 ConstructSIDFolders((SIDFolder*)((byte*)pNew + a_pVector->m_iCapacity * 20), (iNewCapacity - iOldCapacity));
                 a_pVector->m_iCapacity = iNewCapacity;
@@ -1161,7 +1161,7 @@ internal unsafe partial class Module1
         if (0 != a_iCapacity && a_pVector->m_iCapacity < a_iCapacity)
         {
             int iNewCapacity = GrowStep(a_pVector->m_iCapacity, a_iGrow) + a_iCapacity;
-            void* pNew = hjs(hhu(), a_pVector->m_pArray, (uint)(iNewCapacity * 24));
+            void* pNew = ReallocMemory(GetMemoryAdmin(), a_pVector->m_pArray, (uint)(iNewCapacity * 24));
             a_pVector->m_pArray = pNew;
             ConstructSIDAttribs((SIDAttrib*)((byte*)pNew + a_pVector->m_iCapacity * 24), iNewCapacity - a_pVector->m_iCapacity);
             a_pVector->m_iCapacity = iNewCapacity;
@@ -1175,7 +1175,7 @@ internal unsafe partial class Module1
         if (0 != a_iCapacity && a_pVector->m_iCapacity < a_iCapacity)
         {
             int iNewCapacity = GrowStep(a_pVector->m_iCapacity, a_iGrow) + a_iCapacity;
-            void* pNew = hjs(hhu(), a_pVector->m_pArray, (uint)(iNewCapacity * 28));
+            void* pNew = ReallocMemory(GetMemoryAdmin(), a_pVector->m_pArray, (uint)(iNewCapacity * 28));
             a_pVector->m_pArray = pNew;
             ConstructSVMs((SIDSVM*)((byte*)pNew + a_pVector->m_iCapacity * 28), iNewCapacity - a_pVector->m_iCapacity);
             a_pVector->m_iCapacity = iNewCapacity;
@@ -1204,9 +1204,9 @@ internal unsafe partial class Module1
     {
         for (byte* p = (byte*)a_pFirst; p < (byte*)a_pFirst + a_iElements * a_iSize; p += a_iSize)
         {
-            hho((bCString*)p);
-            hho((bCString*)(p + 12));
-            hho((bCString*)(p + 16));
+            StringDestruct((bCString*)p);
+            StringDestruct((bCString*)(p + 12));
+            StringDestruct((bCString*)(p + 16));
         }
     }
     internal static void ConstructSIDInfos(SIDInfo* a_pFirst, int a_iElements) { ConstructRecords(a_pFirst, a_iElements, 24); }
@@ -1230,8 +1230,8 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void DestroySVM(SIDSVM* a_pSvm)
     {
-        hho((bCString*)a_pSvm);
+        StringDestruct((bCString*)a_pSvm);
         for (int iOffset = 12; iOffset <= 24; iOffset += 4)
-            hho((bCString*)((byte*)a_pSvm + iOffset));
+            StringDestruct((bCString*)((byte*)a_pSvm + iOffset));
     }
 }

@@ -13,60 +13,60 @@ internal partial class Module1
     /// <summary>
     /// The stream gets two ushort 1 values; this type stores no fields of its own.
     /// </summary>
-    internal static unsafe void hdy(aCLEOperation_RemoveChildren* pThis, bCOStream* a_stream)
+    internal static unsafe void Write(aCLEOperation_RemoveChildren* pThis, bCOStream* a_stream)
     {
-        hvc(a_stream, (ushort)1);
-        hvc(a_stream, (ushort)1);
+        StreamWrite(a_stream, (ushort)1);
+        StreamWrite(a_stream, (ushort)1);
     }
 
-    internal static unsafe int heb(aCLEOperation_RemovePropertySets* pThis)
+    internal static unsafe int GetKind(aCLEOperation_RemovePropertySets* pThis)
     {
         // Each operation type returns a fixed number that differs from every other type shown
         // here, so these values should not be reused or changed.
         return 4;
     }
 
-    internal static unsafe void hef(aCLEOperation_RemovePropertySets* pThis, bCOStream* a_stream)
+    internal static unsafe void Write(aCLEOperation_RemovePropertySets* pThis, bCOStream* a_stream)
     {
-        hvc(a_stream, (ushort)1);
+        StreamWrite(a_stream, (ushort)1);
         // Layout: a version word, then the data at offset 8, then a closing word. A reader must
         // take them in this same order.
-        WriteStringArray(a_stream, (ak*)((byte*)pThis + 8));
-        hvc(a_stream, (ushort)1);
+        WriteStringArray(a_stream, (StringArray*)((byte*)pThis + 8));
+        StreamWrite(a_stream, (ushort)1);
     }
 
-    internal static unsafe int hei(aCLEOperation_ReplacePropertySets* pThis)
+    internal static unsafe int GetKind(aCLEOperation_ReplacePropertySets* pThis)
     {
         return 2;
     }
 
-    internal static unsafe void hem(aCLEOperation_ReplacePropertySets* pThis, bCOStream* a_stream)
+    internal static unsafe void Write(aCLEOperation_ReplacePropertySets* pThis, bCOStream* a_stream)
     {
-        hvc(a_stream, (ushort)1);
+        StreamWrite(a_stream, (ushort)1);
         // The bytes at offsets 48 and 49 are written as bools before the proxy at offset 20 and
         // the data at offset 8; the read side has to follow this order.
-        hvc(a_stream, *((byte*)pThis + 48) != 0);
-        hvc(a_stream, *((byte*)pThis + 49) != 0);
-        hvq(a_stream, (eCEntityProxy*)((byte*)pThis + 20));
-        WriteStringArray(a_stream, (ak*)((byte*)pThis + 8));
-        hvc(a_stream, (ushort)1);
+        StreamWrite(a_stream, *((byte*)pThis + 48) != 0);
+        StreamWrite(a_stream, *((byte*)pThis + 49) != 0);
+        StreamWriteEntityProxy(a_stream, (eCEntityProxy*)((byte*)pThis + 20));
+        WriteStringArray(a_stream, (StringArray*)((byte*)pThis + 8));
+        StreamWrite(a_stream, (ushort)1);
     }
 
-    internal static unsafe int heo(aCLEOperation_Select* pThis)
+    internal static unsafe int GetKind(aCLEOperation_Select* pThis)
     {
         // Fixed number for the select operation, distinct from the other operation types.
         return 6;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool her(aCLEOperation_Select* pThis, eCEntity* a_pEntity)
+    internal static unsafe bool Test(aCLEOperation_Select* pThis, eCEntity* a_pEntity)
     {
         object pMainForm = null;
-        // If hyl returns null, pMainForm stays null and the cast and call below run on a null
-        // reference.
-        if (hyl() != null)
+        // If GetEditorMainApp returns null, pMainForm stays null and the cast and call below run on
+        // a null reference.
+        if (GetEditorMainApp() != null)
         {
-            aCEditorMainApp* pApp = (aCEditorMainApp*)hyl();
+            aCEditorMainApp* pApp = (aCEditorMainApp*)GetEditorMainApp();
             // The word at offset 4416 in the app object is treated as a GCHandle to the main form;
             // FromIntPtr needs it to be a live, allocated handle.
             GCHandle hForm = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)pApp + 4416)));
@@ -77,53 +77,53 @@ internal partial class Module1
         return true;
     }
 
-    internal static unsafe void hes(aCLEOperation_Select* pThis, bCOStream* a_stream)
+    internal static unsafe void Write(aCLEOperation_Select* pThis, bCOStream* a_stream)
     {
-        hvc(a_stream, (ushort)1);
-        hvc(a_stream, (ushort)1);
+        StreamWrite(a_stream, (ushort)1);
+        StreamWrite(a_stream, (ushort)1);
     }
 
-    internal static unsafe int hev(aCLEOperation_UpdateCollisionMeshes* pThis)
+    internal static unsafe int GetKind(aCLEOperation_UpdateCollisionMeshes* pThis)
     {
         // Fixed number for the collision mesh update, distinct from the other operation types.
         return 13;
     }
 
-    internal static unsafe void hfa(aCLEOperation_UpdateCollisionMeshes* pThis, bCOStream* a_stream)
+    internal static unsafe void Write(aCLEOperation_UpdateCollisionMeshes* pThis, bCOStream* a_stream)
     {
-        hvc(a_stream, (ushort)1);
-        hvc(a_stream, (ushort)1);
+        StreamWrite(a_stream, (ushort)1);
+        StreamWrite(a_stream, (ushort)1);
     }
 
-    internal static unsafe void hfj(gSAmbientSound* pThis)
+    internal static unsafe void DestroyAmbientSound(gSAmbientSound* pThis)
     {
-        // Only the bCString at offset 12 is passed to hho; nothing else in the struct is touched
-        // here.
-        hho((bCString*)((byte*)pThis + 12));
+        // Only the bCString at offset 12 is passed to StringDestruct; nothing else in the struct is
+        // touched here.
+        StringDestruct((bCString*)((byte*)pThis + 12));
     }
 
-    internal static unsafe void hfq(GESSCMChangesInfo* pThis)
+    internal static unsafe void DestroySCMChangesInfo(GESSCMChangesInfo* pThis)
     {
         // A zero data word means there is nothing to release, so a second call is harmless.
         uint uData = (uint)(*(int*)pThis);
         if (uData != 0u)
         {
             int* pCount = (int*)((byte*)pThis + 8);
-            // hge receives the data and the count from offset 8 before hht frees the block; the
-            // block must still be valid while hge runs.
-            hge(uData, *pCount);
+            // DestroyStrings receives the data and the count from offset 8 before FreeMemory frees
+            // the block; the block must still be valid while DestroyStrings runs.
+            DestroyStrings(uData, *pCount);
             // The three words are cleared only after the free, so this object never keeps a
             // pointer to freed memory.
-            hht(hhu(), (void*)(*(int*)pThis));
+            FreeMemory(GetMemoryAdmin(), (void*)(*(int*)pThis));
             *(int*)pThis = 0;
             *(int*)((byte*)pThis + 4) = 0;
             *pCount = 0;
         }
     }
 
-    internal static unsafe void hfv(GESSCMOpenedInfo* pThis)
+    internal static unsafe void DestroySCMOpenedInfo(GESSCMOpenedInfo* pThis)
     {
-        hgd((vy*)pThis);
+        DestroySCMFileOpenInfoArray((FileOpenInfoArray*)pThis);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -134,36 +134,37 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool hgb(aCSCMClient* pThis, bCString* a_strFileBase, bCString* a_strFileYours, bCString* a_strFileTheirs, bCString* a_strFileResult)
+    internal static unsafe bool SCMClientMergeFiles(aCSCMClient* pThis, bCString* a_strFileBase, bCString* a_strFileYours, bCString* a_strFileTheirs, bCString* a_strFileResult)
     {
         // Always returns true; none of the four file name strings is read.
         return true;
     }
 
-    internal static unsafe int hgc(vx* pThis)
+    internal static unsafe int GetSCMInfoCount(vx* pThis)
     {
         // Returns the word at offset 4 of the struct.
         return *(int*)((byte*)pThis + 4);
     }
 
-    internal static unsafe void hgd(vy* pThis)
+    internal static unsafe void DestroySCMFileOpenInfoArray(FileOpenInfoArray* pThis)
     {
         uint uData = (uint)(*(int*)pThis);
         if (uData != 0u)
         {
-            // Elements are 48 bytes apart, and hgf runs on each one before the whole block is
-            // freed. Example: with a count of 3, hgf sees the data, data+48 and data+96.
+            // Elements are 48 bytes apart, and DestroySCMFileOpenInfo runs on each one before the
+            // whole block is freed. Example: with a count of 3, DestroySCMFileOpenInfo sees the
+            // data, data+48 and data+96.
             int iCount = *(int*)((byte*)pThis + 8);
             GESSCMFileOpenInfo* pInfo = (GESSCMFileOpenInfo*)uData;
             while (iCount != 0)
             {
                 iCount = iCount - 1;
-                hgf(pInfo);
+                DestroySCMFileOpenInfo(pInfo);
                 pInfo = (GESSCMFileOpenInfo*)((byte*)pInfo + 48);
             }
             // After the free, the data, the word at offset 4 and the count are all zeroed; a zero
             // data word makes later calls do nothing.
-            hht(hhu(), (void*)(*(int*)pThis));
+            FreeMemory(GetMemoryAdmin(), (void*)(*(int*)pThis));
             *(int*)pThis = 0;
             *(int*)((byte*)pThis + 4) = 0;
             *(int*)((byte*)pThis + 8) = 0;
@@ -173,28 +174,28 @@ internal partial class Module1
     /// <summary>
     /// Destroys the a_iCount file names of a change list.
     /// </summary>
-    internal static unsafe void hge(uint a_pData, int a_iCount)
+    internal static unsafe void DestroyStrings(uint a_pData, int a_iCount)
     {
         for (int i = 0; i < a_iCount; i++)
-            hho((bCString*)a_pData + i);
+            StringDestruct((bCString*)a_pData + i);
     }
 
     /// <summary>
     /// Destroys the two strings of an opened-file record.
     /// </summary>
-    internal static unsafe void hgf(GESSCMFileOpenInfo* pThis)
+    internal static unsafe void DestroySCMFileOpenInfo(GESSCMFileOpenInfo* pThis)
     {
-        hho((bCString*)pThis);
-        hho((bCString*)pThis + 1);
+        StringDestruct((bCString*)pThis);
+        StringDestruct((bCString*)pThis + 1);
     }
 
-    internal static unsafe void hgi(bCString* a_strName)
+    internal static unsafe void CapitalizeWordsRemoveUnderscores(bCString* a_strName)
     {
-        if (!hks(a_strName))
+        if (!StringIsEmpty(a_strName))
         {
-            // Names already judged empty by hks are left alone; otherwise the text is rewritten in
-            // place, starting at the position hke returns.
-            sbyte* pChar = jrj(a_strName, hke(a_strName));
+            // Names already judged empty by StringIsEmpty are left alone; otherwise the text is
+            // rewritten in place, starting at the position StringGetLength returns.
+            sbyte* pChar = StringGetBuffer(a_strName, StringGetLength(a_strName));
             bool bNewWord = true;
             while (*pChar != 0)
             {
@@ -217,46 +218,15 @@ internal partial class Module1
                 }
                 pChar++;
             }
-            // After recasing, the string is passed to jri with -1 and then to jsq with an
-            // underscore; the casing pass is finished before either call runs.
-            jri(a_strName, -1);
-            jsq(a_strName, (sbyte)'_');
+            // After recasing, the string is passed to StringReleaseBuffer with -1 and then to
+            // StringRemoveChar with an underscore; the casing pass is finished before either call
+            // runs.
+            StringReleaseBuffer(a_strName, -1);
+            StringRemoveChar(a_strName, (sbyte)'_');
         }
     }
 
-    internal static unsafe void hgk(bCString* a_strName)
-    {
-        if (!hks(a_strName))
-        {
-            // This body is identical to hgi: same separators, same casing rule and the same
-            // jri/jsq calls afterwards. Change both together if they should stay in step.
-            sbyte* pChar = jrj(a_strName, hke(a_strName));
-            bool bNewWord = true;
-            while (*pChar != 0)
-            {
-                sbyte cChar = *pChar;
-                if (cChar == '_' || cChar == '.' || cChar == ' ' || cChar == '\t')
-                {
-                    bNewWord = true;
-                }
-                else if (bNewWord)
-                {
-                    *pChar = (sbyte)toupper(cChar);
-                    bNewWord = false;
-                }
-                else
-                {
-                    *pChar = (sbyte)tolower(cChar);
-                    bNewWord = false;
-                }
-                pChar++;
-            }
-            jri(a_strName, -1);
-            jsq(a_strName, (sbyte)'_');
-        }
-    }
-
-    internal static unsafe void hgp(Genome.GUIImageGroupListener* pThis, int a_iPass, int a_iPassCount, int a_iItem, int a_iItemCount)
+    internal static unsafe void ReportImageCompileProgress(Genome.GUIImageGroupListener* pThis, int a_iPass, int a_iPassCount, int a_iItem, int a_iItemCount)
     {
         // The word at offset 4 is a GCHandle to the preview form. A null target skips the progress
         // callback instead of failing.
@@ -267,18 +237,18 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int hgr(aCLEOperation_SetCreator* pThis)
+    internal static unsafe int GetKind(aCLEOperation_SetCreator* pThis)
     {
         // Fixed number for the set-creator operation, distinct from the other operation types.
         return 11;
     }
 
-    internal static unsafe void hgv(aCLEOperation_SetCreator* pThis, bCOStream* a_stream)
+    internal static unsafe void Write(aCLEOperation_SetCreator* pThis, bCOStream* a_stream)
     {
-        hvc(a_stream, (ushort)1);
+        StreamWrite(a_stream, (ushort)1);
         // The template proxy at offset 8 sits between the two version words.
-        hvq(a_stream, (eCTemplateEntityProxy*)((byte*)pThis + 8));
-        hvc(a_stream, (ushort)1);
+        StreamWriteEntityProxy(a_stream, (eCTemplateEntityProxy*)((byte*)pThis + 8));
+        StreamWrite(a_stream, (ushort)1);
     }
 }
 
@@ -286,15 +256,15 @@ internal partial class Module1
 public partial struct bCString
 {
     [SpecialName]
-    public static unsafe void kbo(bCString* a, bCString* b)
+    public static unsafe void CopyConstruct(bCString* a, bCString* b)
     {
-        Module1.hhx(a, b);
+        Module1.StringCopyConstruct(a, b);
     }
 
     [SpecialName]
-    public static unsafe void kbp(bCString* a)
+    public static unsafe void Destruct(bCString* a)
     {
-        Module1.hho(a);
+        Module1.StringDestruct(a);
     }
 
 }
@@ -303,15 +273,15 @@ public partial struct bCString
 internal struct bCQuaternion
 {
     [SpecialName]
-    public static unsafe void kbq(bCQuaternion* a, bCQuaternion* b)
+    public static unsafe void CopyConstruct(bCQuaternion* a, bCQuaternion* b)
     {
-        Module1.hhr(a, b);
+        Module1.QuaternionCopyConstruct(a, b);
     }
 
     [SpecialName]
-    public static unsafe void kbr(bCQuaternion* a)
+    public static unsafe void Destruct(bCQuaternion* a)
     {
-        Module1.hhs(a);
+        Module1.QuaternionDestruct(a);
     }
 
 }
@@ -320,15 +290,15 @@ internal struct bCQuaternion
 public struct bCUnicodeString
 {
     [SpecialName]
-    public static unsafe void kbs(bCUnicodeString* a, bCUnicodeString* b)
+    public static unsafe void CopyConstruct(bCUnicodeString* a, bCUnicodeString* b)
     {
-        Module1.hhv(a, b);
+        Module1.UnicodeStringCopyConstruct(a, b);
     }
 
     [SpecialName]
-    public static unsafe void kbt(bCUnicodeString* a)
+    public static unsafe void Destruct(bCUnicodeString* a)
     {
-        Module1.hhw(a);
+        Module1.UnicodeStringDestruct(a);
     }
 
 }
@@ -680,7 +650,7 @@ namespace Genome
     /// </summary>
     public class aCPickingCompletedEventArgs : EventArgs
     {
-        public unsafe fk* m_parrPickedEntities;
+        public unsafe PointerArray* m_parrPickedEntities;
 
         public unsafe aCPickingCompletedEventArgs()
         {

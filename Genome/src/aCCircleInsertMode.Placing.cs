@@ -13,7 +13,7 @@ namespace Genome
     {
         private Point m_pntScaleOrigin;
 
-        public override unsafe void GetPropertySetTypes(gb* a_arrPSetTypes)
+        public override unsafe void GetPropertySetTypes(PropertySetArray* a_arrPSetTypes)
         {
             gCWorld.Append((int*)a_arrPSetTypes, Array.IndexOf(Module1.s_arrPropertySetClasses, InsertType == (int)aEInsertType.aEInsertType_DynamicCollisionCircle ? "gCDynamicCollisionCircle_PS" : "gCCollisionCircle_PS"));
         }

@@ -13,14 +13,14 @@ namespace Genome
 			"Default", "CollisionCircle", "Dynamic CollisionCircle", "Path", "Nav Zone", "Neg Zone",
 			"PrefPath", "FreePoint", "Label", "PlayerStart", "Spawnpoint" };
 
-		protected unsafe ih* m_parrInsertTypes;
+		protected unsafe InsertTypeArray* m_parrInsertTypes;
 
 		public override string GetName()
 		{
 			return "InsertType: " + s_arrInsertTypeNames[InsertType];
 		}
 
-		public override unsafe void GetPropertySetTypes(gb* a_arrPSetTypes)
+		public override unsafe void GetPropertySetTypes(PropertySetArray* a_arrPSetTypes)
 		{
 		}
 
@@ -52,7 +52,7 @@ namespace Genome
 		/// <summary>
 		/// Takes the clipboard mode and insert type; the entities are not kept.
 		/// </summary>
-		public override unsafe void SetClipboardMode(aEClipboardMode a_enuMode, hm* a_parrEntities, int a_enuInsertType, bool a_bOriginalsAreInWorld)
+		public override unsafe void SetClipboardMode(aEClipboardMode a_enuMode, DynamicEntityPointerSmallArray* a_parrEntities, int a_enuInsertType, bool a_bOriginalsAreInWorld)
 		{
 			m_enumClipboardMode = a_enuMode;
 			SetInsertType(a_enuInsertType);
@@ -72,7 +72,7 @@ namespace Genome
 		{
 			if (m_parrInsertTypes != null)
 			{
-				Module1.fjy(m_parrInsertTypes);
+				Module1.InsertTypeArrayDelete(m_parrInsertTypes);
 				m_parrInsertTypes = null;
 			}
 			base.Destroy();
@@ -81,13 +81,13 @@ namespace Genome
 		public override unsafe bool Create()
 		{
 			base.Create();
-			m_parrInsertTypes = (ih*)Module1.@new(12u);
+			m_parrInsertTypes = (InsertTypeArray*)Module1.@new(12u);
 			((int*)m_parrInsertTypes)[0] = 0;
 			((int*)m_parrInsertTypes)[1] = 0;
 			((int*)m_parrInsertTypes)[2] = 0;
 			for (int i = 0; i < s_arrInsertTypeNames.Length; i++)
 			{
-				Module1.SetText((bCString*)((byte*)Module1.fju(m_parrInsertTypes) + 4), s_arrInsertTypeNames[i]);
+				Module1.SetText((bCString*)((byte*)Module1.InsertTypeArrayAdd(m_parrInsertTypes) + 4), s_arrInsertTypeNames[i]);
 			}
 			return true;
 		}

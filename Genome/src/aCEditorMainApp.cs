@@ -55,19 +55,14 @@ public unsafe struct aCEditorMainApp
 
 internal unsafe partial class Module1
 {
-	internal static aCEditorMainApp* hyl()
+	internal static aCEditorMainApp* GetEditorMainApp()
 	{
 		return aCEditorMainApp.Instance();
 	}
 
-	internal static aCEditorMainApp* GetEditorMainApp()
-	{
-		return hyl();
-	}
-
 	internal static aCEditorMainApp* pMainApp()
 	{
-		return hyl();
+		return GetEditorMainApp();
 	}
 }
 

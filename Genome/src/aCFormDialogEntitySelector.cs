@@ -84,7 +84,7 @@ namespace Genome
 				uint uiData = (uint)pHeader[0];
 				if (0 != uiData)
 				{
-					Module1.FreeMemory(Module1.GetMemoryCache(), uiData);
+					Module1.FreeMemory(Module1.GetMemoryAdmin(), uiData);
 					// Zeroing the header after freeing keeps the buffer handle from being released
 					// a second time if the header is read again.
 					pHeader[0] = 0;

@@ -38,11 +38,11 @@ namespace Genome
 			m_revision.Text = pLocAdmin->m_iRevision.ToString();
 			AdjustColumns();
 
-			pf rows = default;
+			StringTableRowArray rows = default;
 			int iStrings = 0;
 			for( i=0; i<pLocAdmin->m_iEntryCount; i++ )
 			{
-				pc* pEntry = eCLocAdmin.GetEntry(pLocAdmin, i);
+				UnicodeStringArray* pEntry = eCLocAdmin.GetEntry(pLocAdmin, i);
 				int iRefCount = eCLocAdmin.GetRefCount(pLocAdmin, i);
 				bool bMatch = m_textFilter.Text.Length == 0;
 				for( j=0; j<=pLocAdmin->m_iLanguageCount; j++ )
@@ -53,18 +53,18 @@ namespace Genome
 				}
 				if( !bMatch || (m_filterUnusedStrings.Checked && iRefCount == 0) )
 					continue;
-				pc row = default;
+				UnicodeStringArray row = default;
 				eCLocAdmin.AppendText(&row, eCLocAdmin.GetText(pEntry, 0));
 				eCLocAdmin.AppendText(&row, iRefCount.ToString());
 				for( j=1; j<=pLocAdmin->m_iLanguageCount; j++ )
 					eCLocAdmin.AppendText(&row, eCLocAdmin.GetText(pEntry, j));
-				Module1.gag(&rows, &row);
-				Module1.gak(&row);
+				Module1.RowArrayAdd(&rows, &row);
+				Module1.UnicodeStringArrayDestroy(&row);
 			}
 			Module1.qsort((void*)*(int*)&rows, (uint)*((int*)&rows + 1), 12, &Module1.g_SortStringsCbk);
 			for( i=0; i<*((int*)&rows + 1); i++ )
 			{
-				pc* pRow = Module1.gaf((pe*)&rows, i);
+				UnicodeStringArray* pRow = Module1.GetRowAt((StringTableRowList*)&rows, i);
 				ListViewItem item = new ListViewItem(eCLocAdmin.GetText(pRow, 0));
 				// The ID the row was listed under, to find its entry when a cell (the ID too) is edited.
 				item.Tag = item.Text;
@@ -72,7 +72,7 @@ namespace Genome
 					item.SubItems.Add(eCLocAdmin.GetText(pRow, j));
 				m_list.Items.Add(item);
 			}
-			Module1.gah(&rows);
+			Module1.RowArrayDestroy(&rows);
 			m_stats.Text = pLocAdmin->m_iEntryCount + " IDs - " + iStrings + " Strings - " + pLocAdmin->m_iLanguageCount + " Languages";
 			m_list.EndUpdate();
 		}
@@ -131,7 +131,7 @@ namespace Genome
 		private unsafe void OnListItemEndEditing(object sender, ListViewEx.SubItemEndEditingEventArgs e)
 		{
 			eCLocAdmin* pLocAdmin = GetLocAdmin();
-			pc* pEntry = eCLocAdmin.GetEntry(pLocAdmin, eCLocAdmin.FindID(pLocAdmin, (string)e.Item.Tag));
+			UnicodeStringArray* pEntry = eCLocAdmin.GetEntry(pLocAdmin, eCLocAdmin.FindID(pLocAdmin, (string)e.Item.Tag));
 			eCLocAdmin.SetText(pEntry, (e.SubItem == 0) ? 0 : e.SubItem - 1, e.DisplayText);
 			if( e.SubItem == 0 )
 				e.Item.Tag = e.DisplayText;

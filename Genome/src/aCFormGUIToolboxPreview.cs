@@ -726,7 +726,8 @@ namespace Genome
 		}
 
 		/// <summary>
-		/// Compiler progress (Module1.hgp): pass is the group, item the images packed so far.
+		/// Compiler progress (Module1.ReportImageCompileProgress): pass is the group, item the
+		/// images packed so far.
 		/// </summary>
 		public void OnCompile( int a_iPass, int a_iPassCount, int a_iItem, int a_iItemCount )
 		{

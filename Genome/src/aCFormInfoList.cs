@@ -794,12 +794,12 @@ namespace Genome
 			gCInfoManager* pManager = this.GetInfoManager();
 			if (null != pManager)
 			{
-				no* pInfos = (no*) &pManager->m_pInfos;
+				InfoPointerArray* pInfos = (InfoPointerArray*) &pManager->m_pInfos;
 				System.Collections.Generic.List<int> arrInfos = new System.Collections.Generic.List<int>();
-				for (int iInfo = 0; iInfo < Module1.fxp(pInfos); ++iInfo)
+				for (int iInfo = 0; iInfo < Module1.GetInfoCount(pInfos); ++iInfo)
 				{
 					// The slots are 4 bytes wide, so they are read as ints.
-					int pInfo = *(int*) Module1.fxq(pInfos, iInfo);
+					int pInfo = *(int*) Module1.GetInfoAt(pInfos, iInfo);
 					if (this.IsInfoInFilter((gCInfo_PS*) pInfo))
 					{
 						arrInfos.Add(pInfo);
@@ -1076,7 +1076,7 @@ namespace Genome
 				gCInfo_PS* pInfo = pManager->GetInfoAt(i);
 				System.Collections.Generic.List<string> arrNeeded = new System.Collections.Generic.List<string>();
 				arrNeeded.Add("NPC " + new string(Module1.GetText(&pInfo->mOwner)));
-				if (!Module1.hks(&pInfo->m_strQuest))
+				if (!Module1.StringIsEmpty(&pInfo->m_strQuest))
 				{
 					arrNeeded.Add("Quest " + new string(Module1.GetText(&pInfo->m_strQuest)));
 				}

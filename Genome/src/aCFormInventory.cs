@@ -31,7 +31,7 @@ namespace Genome
         protected Crownwood.Magic.Docking.Content m_pDockingContent;
         protected unsafe eCEntity* m_pEntity;
         protected unsafe gCInventory_PS* m_pInventory;
-        protected unsafe rq* m_parrItemTemplateIDs;
+        protected unsafe ItemTemplateIDArray* m_parrItemTemplateIDs;
 
         public aCFormInventory()
         {
@@ -45,7 +45,7 @@ namespace Genome
         {
             // Returns null when no native editor app exists; Destroy dereferences the result
             // without checking, so it must only run while the app is alive.
-            aCEditorMainApp* pMainApp = (aCEditorMainApp*)Module1.hyl();
+            aCEditorMainApp* pMainApp = (aCEditorMainApp*)Module1.GetEditorMainApp();
             if (pMainApp == null)
             {
                 return null;
@@ -69,12 +69,12 @@ namespace Genome
             pMainForm.UnselectEntityEvent -= new UnselectEntityEventHandler(this.OnDeselectEntity);
             pMainForm.ClearSelectionEvent -= new ClearSelectionEventHandler(this.OnClearSelection);
             // The template ID array is released with two calls, the second freeing its memory
-            // through the allocator returned by hhu; the null check skips both when it was never
-            // allocated.
+            // through the allocator returned by GetMemoryAdmin; the null check skips both when it
+            // was never allocated.
             if (this.m_parrItemTemplateIDs != null)
             {
-                Module1.gjf(this.m_parrItemTemplateIDs);
-                Module1.hjt(Module1.hhu(), (void*)this.m_parrItemTemplateIDs);
+                Module1.ItemTemplateIDArrayDestruct(this.m_parrItemTemplateIDs);
+                Module1.FreeMemory(Module1.GetMemoryAdmin(), (void*)this.m_parrItemTemplateIDs);
             }
             this.Close();
             this._Invalidate();
@@ -422,9 +422,9 @@ namespace Genome
         {
             if (this.m_parrItemTemplateIDs == null)
             {
-                this.m_parrItemTemplateIDs = (rq*)Module1.@new(12);
+                this.m_parrItemTemplateIDs = (ItemTemplateIDArray*)Module1.@new(12);
             }
-            Module1.gjf(this.m_parrItemTemplateIDs);
+            Module1.ItemTemplateIDArrayDestruct(this.m_parrItemTemplateIDs);
             ((int*)this.m_parrItemTemplateIDs)[1] = 0;
             ((int*)this.m_parrItemTemplateIDs)[2] = 0;
             a_pComboBox.Items.Clear();

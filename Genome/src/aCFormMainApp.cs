@@ -504,7 +504,7 @@ namespace Genome
 		/// <summary>
 		/// The final step of the app's destroy: the window is disposed.
 		/// </summary>
-		public void kcy()
+		public void DisposeForm()
 		{
 			Dispose();
 		}
@@ -617,7 +617,7 @@ namespace Genome
 			{
 				m_pFormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect = false;
 				aCPickingCompletedEventArgs pArgs = new aCPickingCompletedEventArgs();
-				pArgs.m_parrPickedEntities = (fk*)bCMemoryAdmin.Alloc(12);
+				pArgs.m_parrPickedEntities = (PointerArray*)bCMemoryAdmin.Alloc(12);
 				gCWorld.Append((int*)pArgs.m_parrPickedEntities, (int)a_pEntity);
 				if (PickingCompletedEvent != null)
 				{
@@ -771,7 +771,7 @@ namespace Genome
 			{
 				if (a_pTest(pWorld->GetEntityAt(i)))
 				{
-					Module1.her(pSelect, pWorld->GetEntityAt(i));
+					Module1.Test(pSelect, pWorld->GetEntityAt(i));
 				}
 			}
 			Module1.delete(pSelect);
@@ -855,12 +855,12 @@ namespace Genome
 		private unsafe void DestroyProjectExplorer()
 		{
 			Module1.ProjectExplorerDestroy(m_pProjectExplorer);
-			Module1.FreeImageListRoot((fs*)((byte*)m_pProjectExplorer + 4));
-			Module1.FreeSecondRoot((ft*)((byte*)m_pProjectExplorer + 8));
-			Module1.FreeMenuFunctorRoot((fu*)((byte*)m_pProjectExplorer + 12));
-			Module1.FreeTreeItemRoot((fv*)((byte*)m_pProjectExplorer + 16));
-			Module1.FreePanelRoot((fw*)((byte*)m_pProjectExplorer + 20));
-			Module1.FreeParentRoot((fx*)((byte*)m_pProjectExplorer + 24));
+			Module1.FreeImageListRoot((ImageListRoot*)((byte*)m_pProjectExplorer + 4));
+			Module1.FreeSecondRoot((SecondRoot*)((byte*)m_pProjectExplorer + 8));
+			Module1.FreeMenuFunctorRoot((MenuFunctorRoot*)((byte*)m_pProjectExplorer + 12));
+			Module1.FreeTreeItemRoot((TreeItemRoot*)((byte*)m_pProjectExplorer + 16));
+			Module1.FreePanelRoot((PanelRoot*)((byte*)m_pProjectExplorer + 20));
+			Module1.FreeParentRoot((ParentRoot*)((byte*)m_pProjectExplorer + 24));
 			Module1.delete(m_pProjectExplorer);
 		}
 

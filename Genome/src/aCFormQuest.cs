@@ -98,8 +98,8 @@ namespace Genome
 				m_name.Text = "";
 				return;
 			}
-			m_name.Text = new string(Module1.GetText(Module1.itu(m_pQuest)));
-			int* pPredecessors = (int*) Module1.itv(m_pQuest);
+			m_name.Text = new string(Module1.GetText(Module1.QuestGetName(m_pQuest)));
+			int* pPredecessors = (int*) Module1.QuestGetPredecessors(m_pQuest);
 			for (int i = 0; i < pPredecessors[1]; ++i)
 			{
 				m_predecessors.Items.Add(new string(Module1.GetText((bCString*) pPredecessors[0] + i)));

@@ -86,10 +86,10 @@ namespace Genome
 			{
 				arrQuests[i] = (int) pManager->GetQuestAt(i);
 			}
-			Array.Sort(arrQuests, (a, b) => Module1.gbh(&a, &b));
+			Array.Sort(arrQuests, (a, b) => Module1.CompareQuests(&a, &b));
 			foreach (int pQuest in arrQuests)
 			{
-				TreeNode pNode = new TreeNode(new string(Module1.GetText(Module1.itu((gCQuest_PS*) pQuest))));
+				TreeNode pNode = new TreeNode(new string(Module1.GetText(Module1.QuestGetName((gCQuest_PS*) pQuest))));
 				pNode.Tag = pQuest;
 				m_treeView.Nodes.Add(pNode);
 			}

@@ -176,7 +176,7 @@ namespace Genome
 				m_pInsertMode = value;
 				unsafe
 				{
-					gb arrPSetTypes = new gb();
+					PropertySetArray arrPSetTypes = new PropertySetArray();
 					m_pInsertMode.GetPropertySetTypes(&arrPSetTypes);
 					if (((int*)&arrPSetTypes)[1] > 0)
 					{

@@ -14,7 +14,7 @@ using System.Runtime.InteropServices;
 
 		protected unsafe eCDynamicEntity* m_pMovingEntity;
 		protected aEClipboardMode m_enumClipboardMode;
-		protected unsafe ig* m_parrEntityOriginalInfos;
+		protected unsafe EntityOriginalInfoArray* m_parrEntityOriginalInfos;
 		protected bool m_bEntityOriginalIsPickable;
 
 		protected bool m_bRotateAxisByMouse;
@@ -26,7 +26,7 @@ using System.Runtime.InteropServices;
 		protected int m_enumCurrentInsertType;
 		protected int m_enumCurrentPropertySetType;
 
-        public abstract unsafe void GetPropertySetTypes(gb* a_arrPSetTypes);
+        public abstract unsafe void GetPropertySetTypes(PropertySetArray* a_arrPSetTypes);
 		public abstract string GetName();
 		public abstract void OnChangeInsertModeExit();
 		public abstract void OnChangeInsertModeEnter();
@@ -35,15 +35,15 @@ using System.Runtime.InteropServices;
 			return null;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
-        protected virtual  unsafe  bool CloneEntitiesFromWorld(hm* a_parrEntities) {
+        protected virtual  unsafe  bool CloneEntitiesFromWorld(DynamicEntityPointerSmallArray* a_parrEntities) {
 			return false;
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
-        protected virtual  unsafe  bool CloneEntities(hm* a_parrEntitiesIn, hm* a_parrEntitiesOut)
+        protected virtual  unsafe  bool CloneEntities(DynamicEntityPointerSmallArray* a_parrEntitiesIn, DynamicEntityPointerSmallArray* a_parrEntitiesOut)
 		{
 			return false;
 		}
-        protected virtual  unsafe  eCDynamicEntity* CreateHelperParent(hm* a_parrEntities) {
+        protected virtual  unsafe  eCDynamicEntity* CreateHelperParent(DynamicEntityPointerSmallArray* a_parrEntities) {
 			return null;
 		}
 		/// <summary>
@@ -53,14 +53,14 @@ using System.Runtime.InteropServices;
 		public  unsafe void  SetClipboardMode(aEClipboardMode a_enuMode) {
 			SetClipboardMode(a_enuMode, null, 0, true);
 		}
-        public  unsafe void  SetClipboardMode(aEClipboardMode a_enuMode, hm* a_parrEntities) {
+        public  unsafe void  SetClipboardMode(aEClipboardMode a_enuMode, DynamicEntityPointerSmallArray* a_parrEntities) {
 			SetClipboardMode(a_enuMode, a_parrEntities, 0, true);
 		}
-        public  unsafe void  SetClipboardMode(aEClipboardMode a_enuMode, hm* a_parrEntities , int a_enuInsertType )
+        public  unsafe void  SetClipboardMode(aEClipboardMode a_enuMode, DynamicEntityPointerSmallArray* a_parrEntities , int a_enuInsertType )
 		{
 			SetClipboardMode(a_enuMode, a_parrEntities, a_enuInsertType, true);
 		}
-        public virtual  unsafe void  SetClipboardMode(aEClipboardMode a_enuMode, hm* a_parrEntities , int a_enuInsertType ,[MarshalAs(UnmanagedType.U1)] bool a_bOriginalsAreInWorld)
+        public virtual  unsafe void  SetClipboardMode(aEClipboardMode a_enuMode, DynamicEntityPointerSmallArray* a_parrEntities , int a_enuInsertType ,[MarshalAs(UnmanagedType.U1)] bool a_bOriginalsAreInWorld)
 		{
 		}
 		public virtual void SetInsertType(int a_enuType) {
@@ -88,10 +88,10 @@ using System.Runtime.InteropServices;
         public virtual  unsafe void Destroy() {
 			// The list is released only when non-null, and _Invalidate then nulls the pointer, so
 			// a second Destroy frees nothing twice.
-			ig* pInfos = m_parrEntityOriginalInfos;
+			EntityOriginalInfoArray* pInfos = m_parrEntityOriginalInfos;
 			if (pInfos != null)
 			{
-				Module1.fmd(pInfos);
+				Module1.ReleaseArray(pInfos);
 				Module1.delete((void*)pInfos);
 			}
             // Resets every mode flag as well as the pointer, so after Destroy the object reads as
@@ -105,7 +105,7 @@ using System.Runtime.InteropServices;
 			this.Destroy();
 			// Allocates 12 bytes as three ints and zeroes them, so a fresh list starts empty; if
 			// the allocation yields null, null is stored and Destroy later skips the release.
-			ig* pInfos = (ig*)Module1.@new(12u);
+			EntityOriginalInfoArray* pInfos = (EntityOriginalInfoArray*)Module1.@new(12u);
 			if (pInfos != null)
 			{
 				((int*)pInfos)[0] = 0;
@@ -185,7 +185,7 @@ using System.Runtime.InteropServices;
         public virtual void OnKeyUp(object sender, System.Windows.Forms.KeyEventArgs a_pEvent) { }
         public virtual void OnKeyPress(object sender, KeyPressEventArgs a_pEvent) { }
 
-        public void keb() {
+        public void SuppressFinalizer() {
 			// Callers use this to stop the finalizer from running for this instance.
 			GC.SuppressFinalize(this);
 		}

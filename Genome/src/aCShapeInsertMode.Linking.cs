@@ -9,7 +9,7 @@ namespace Genome
     /// </summary>
     public partial class aCShapeInsertMode
     {
-        public override unsafe void GetPropertySetTypes(gb* a_arrPSetTypes)
+        public override unsafe void GetPropertySetTypes(PropertySetArray* a_arrPSetTypes)
         {
             gCWorld.Append((int*)a_arrPSetTypes, Array.IndexOf(Module1.s_arrPropertySetClasses, "eCJoint_PS"));
         }

@@ -32,7 +32,7 @@ namespace Genome
 		unsafe private void ShowShapes()
 		{
 			aCPropertyObjectView pView = new aCPropertyObjectView();
-			eCEntity* pEntity = Module1.kim( m_pentSelectedEntity );
+			eCEntity* pEntity = Module1.EntityProxyGetEntity( m_pentSelectedEntity );
 			eCCollisionShape* pShape;
 			for( int i = 0; null != pEntity && null != ( pShape = eCPropertySetClasses.GetCollisionShape( pEntity, i ) ); ++i )
 			{

@@ -2,8 +2,8 @@
 // pass compiles one group: the image files of its folder, in name order, are packed row by row
 // (rows up to 2048 pixels wide) into one PNG, with a text index beside it ("file x y width height"
 // per line). Progress goes to a GUIImageGroupListener in the native arena whose +4 holds the
-// listener form's GCHandle, through Module1.hgp: (pass, passCount, 0, itemCount) as a group starts,
-// then one call per image packed.
+// listener form's GCHandle, through Module1.ReportImageCompileProgress: (pass, passCount, 0,
+// itemCount) as a group starts, then one call per image packed.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -29,7 +29,7 @@ internal static unsafe class GUIImageCompiler
 			string[] arrFiles = Directory.Exists(a_arrImagePaths[iPass]) ? Directory.GetFiles(a_arrImagePaths[iPass]) : new string[0];
 			arrFiles = Array.FindAll(arrFiles, s => Array.IndexOf(s_arrExtensions, Path.GetExtension(s).ToLowerInvariant()) >= 0);
 			Array.Sort(arrFiles, StringComparer.Ordinal);
-			Module1.hgp(pListener, iPass, a_arrImagePaths.Length, 0, arrFiles.Length);
+			Module1.ReportImageCompileProgress(pListener, iPass, a_arrImagePaths.Length, 0, arrFiles.Length);
 			if (arrFiles.Length == 0)
 			{
 				bResult = false;
@@ -62,7 +62,7 @@ internal static unsafe class GUIImageCompiler
 					pGraphics.DrawImage(arrImages[i], new Rectangle(arrPositions[i], arrImages[i].Size));
 					pIndex.WriteLine("{0} {1} {2} {3} {4}", Path.GetFileName(arrFiles[i]), arrPositions[i].X, arrPositions[i].Y, arrImages[i].Width, arrImages[i].Height);
 					arrImages[i].Dispose();
-					Module1.hgp(pListener, iPass, a_arrImagePaths.Length, i + 1, arrImages.Length);
+					Module1.ReportImageCompileProgress(pListener, iPass, a_arrImagePaths.Length, i + 1, arrImages.Length);
 				}
 				pPacked.Save(a_arrOutputFiles[iPass], ImageFormat.Png);
 			}

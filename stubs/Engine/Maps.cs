@@ -1,4 +1,4 @@
-// Stand-in for the engine's maps (STL_map_MW, STL_set_MW and the map templates nv, nw, nx), which
+// Stand-in for the engine's maps (STL_map_MW, STL_set_MW and the map templates), which
 // are not rebuilt. A map is the head of a list of arena nodes {next, key, value}; a key is an
 // entity pointer or a bCString compared by its text.
 using System.Runtime.InteropServices;
@@ -27,13 +27,13 @@ public unsafe struct STL_set_MW
 	}
 }
 
-// nv: entity -> bCString, nw: bCString -> bCMatrix, nx: bCString -> bCString; ns/nt/nu own one
-[StructLayout(LayoutKind.Sequential, Size = 4)] public struct nv { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] public struct nw { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] public struct nx { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] public struct ns { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] public struct nt { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] public struct nu { }
+// each map holder owns one map
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct EntityStringMap { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct StringMatrixMap { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct StringStringMap { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct EntityStringMapHolder { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct StringMatrixMapHolder { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct StringStringMapHolder { }
 
 internal unsafe partial class Module1
 {
@@ -44,14 +44,14 @@ internal unsafe partial class Module1
 	private static void* MapFind(int* a_pHead, int a_iKey, bool a_bStringKey, uint a_uValueSize, bool a_bInsert)
 	{
 		for (int iNode = *a_pHead; iNode != 0; iNode = *(int*)iNode)
-			if (a_bStringKey ? hiq((bCString*)(iNode + 4), (bCString*)a_iKey) : *(int*)(iNode + 4) == a_iKey)
+			if (a_bStringKey ? StringIsEqual((bCString*)(iNode + 4), (bCString*)a_iKey) : *(int*)(iNode + 4) == a_iKey)
 				return (void*)(iNode + 8);
 		if (!a_bInsert)
 			return null;
 		int* pNode = (int*)bCMemoryAdmin.Alloc(8 + a_uValueSize);
 		pNode[0] = *a_pHead;
 		if (a_bStringKey)
-			hhx((bCString*)(pNode + 1), (bCString*)a_iKey);
+			StringCopyConstruct((bCString*)(pNode + 1), (bCString*)a_iKey);
 		else
 			pNode[1] = a_iKey;
 		*a_pHead = (int)pNode;
@@ -63,32 +63,32 @@ internal unsafe partial class Module1
 		return (int*)MapFind(&a_pMap->Header, (int)a_Key, true, 4, false);
 	}
 
-	internal static void fyi(nv* a)
+	internal static void MapConstruct(EntityStringMap* a)
 	{
 		*(int*)a = 0;
 	}
 
-	internal static void fyk(nw* a)
+	internal static void MapConstruct(StringMatrixMap* a)
 	{
 		*(int*)a = 0;
 	}
 
-	internal static void fym(nx* a)
+	internal static void MapConstruct(StringStringMap* a)
 	{
 		*(int*)a = 0;
 	}
 
-	internal static bCString* fyo(nv* a, eCEntity** a_Key)
+	internal static bCString* GetOrAddMapValue(EntityStringMap* a, eCEntity** a_Key)
 	{
 		return (bCString*)MapFind((int*)a, (int)*a_Key, false, 4, true);
 	}
 
-	internal static bCMatrix* fyr(nw* a, bCString* a_Key)
+	internal static bCMatrix* GetOrAddMapValue(StringMatrixMap* a, bCString* a_Key)
 	{
 		return (bCMatrix*)MapFind((int*)a, (int)a_Key, true, 64, true);
 	}
 
-	internal static bCString* fyu(nx* a, bCString* a_Key)
+	internal static bCString* GetOrAddMapValue(StringStringMap* a, bCString* a_Key)
 	{
 		return (bCString*)MapFind((int*)a, (int)a_Key, true, 4, true);
 	}

@@ -47,15 +47,15 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Writes the proxy whose address the property object keeps (as an int) at +8.
 	/// </summary>
-	internal static void hvq(bCOStream* a_pStream, int a_pProxy)
+	internal static void StreamWriteEntityProxy(bCOStream* a_pStream, int a_pProxy)
 	{
-		hvq(a_pStream, (eCEntityProxy*)a_pProxy);
+		StreamWriteEntityProxy(a_pStream, (eCEntityProxy*)a_pProxy);
 	}
 
 	/// <summary>
 	/// The class name of a property-object type.
 	/// </summary>
-	internal static bCString* hvo(int a_pType)
+	internal static bCString* PropertyObjectTypeGetClassName(int a_pType)
 	{
 		return (bCString*)a_pType;
 	}
@@ -63,30 +63,30 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// bCObjectRefBase destructor: the stand-in object owns nothing.
 	/// </summary>
-	internal static void hju(bCObjectRefBase* a_pObject)
+	internal static void ObjectRefBaseDestruct(bCObjectRefBase* a_pObject)
 	{
 	}
 
 	/// <summary>
 	/// bCPropertyTypeBase destructor: the stand-in type owns nothing.
 	/// </summary>
-	internal static void hwi(bCPropertyTypeBase* a_pType)
+	internal static void PropertyTypeBaseDestruct(bCPropertyTypeBase* a_pType)
 	{
 	}
 
 	/// <summary>
 	/// Releases a property type from its object type; the stand-in keeps no list of them.
 	/// </summary>
-	internal static void hwh(int a_pObjectType, bCPropertyTypeBase* a_pType)
+	internal static void PropertyObjectTypeReleasePropertyType(int a_pObjectType, bCPropertyTypeBase* a_pType)
 	{
 	}
 
-	internal static void hvt(bCPropertyTypeBase* a_pType, bCOStream* a_pStream)
+	internal static void Write(bCPropertyTypeBase* a_pType, bCOStream* a_pStream)
 	{
-		hvc(a_pStream, (ushort)1);
+		StreamWrite(a_pStream, (ushort)1);
 	}
 
-	internal static ushort hvu(bCPropertyTypeBase* a_pType, bCIStream* a_pStream)
+	internal static ushort Read(bCPropertyTypeBase* a_pType, bCIStream* a_pStream)
 	{
 		return a_pStream->ReadUInt16();
 	}

@@ -1,6 +1,6 @@
 // Stand-in for the Windows and C++ runtime calls of the decompiled code (user32 MessageBoxA,
-// ShowCursor, ClipCursor; rand; operator new/delete and the memory admin's object free hjt), which
-// are not rebuilt. Memory comes from the arena of bCMemoryAdmin.
+// ShowCursor, ClipCursor; rand; operator new/delete), which are not rebuilt. Memory comes from the
+// arena of bCMemoryAdmin.
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -54,11 +54,6 @@ internal unsafe partial class Module1
 	}
 
 	internal static void delete(void* a_pBlock)
-	{
-		bCMemoryAdmin.Free(a_pBlock);
-	}
-
-	internal static void hjt(bCMemoryAdmin* a_pAdmin, void* a_pBlock)
 	{
 		bCMemoryAdmin.Free(a_pBlock);
 	}

@@ -9,7 +9,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// bCMatrix destructor: a matrix is 16 floats and owns nothing.
 	/// </summary>
-	internal static void hmy(bCMatrix* a_pMatrix)
+	internal static void MatrixDestruct(bCMatrix* a_pMatrix)
 	{
 	}
 }

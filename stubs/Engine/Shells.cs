@@ -36,22 +36,21 @@ public struct eCTemplateEntityProxy
 }
 
 // arrays: {data, count, capacity}
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct ak { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct aq { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct fc { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct ma { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct StringArray { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct StringList { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct EntityPointerList { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct mm { }
 // small arrays: {ushort capacity, ushort count, data}
-[StructLayout(LayoutKind.Sequential, Size = 8)] public struct an { }
-[StructLayout(LayoutKind.Sequential, Size = 8)] public struct hn { }
-[StructLayout(LayoutKind.Sequential, Size = 8)] public struct lf { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct VectorSmallArray { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct EntityPointerSmallArray { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct IntSmallArray { }
 
 internal unsafe partial class Module1
 {
 	/// <summary>
 	/// bCVector copy.
 	/// </summary>
-	internal static void hpi(bCVector* a_pVector, bCVector* a_pSource)
+	internal static void VectorCopyConstruct(bCVector* a_pVector, bCVector* a_pSource)
 	{
 		*a_pVector = *a_pSource;
 	}
@@ -96,16 +95,14 @@ public struct gSEffectCommand_PlaySound
 	[StructLayout(LayoutKind.Sequential, Size = 8)] public struct SItem { }
 }
 
-// arrays {data, count, capacity}: fk (an array of arrays), gb/md (ints), jl/km/mx (12-byte
-// elements), li/mr/nc/ob/oc/od/ol/om/np/gp (no element type named), no/nj (pointers), pb/pc
-// (bCUnicodeString), pd/pe/pf (pc rows), sv/ts/ju/us/uu/uw/uy/uz/va/vc (released raw), tl/jv
-// (8-byte sound items), vx/vy (source-control infos)
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct fk { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct gb { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct md { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct jl { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct km { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct mx { }
+// arrays {data, count, capacity}: a NestedArray holds PointerArrays; li/mr/nc/ob/oc/od/ol/om/np/gp
+// name no element type, nj holds 4-byte elements, pd/sv/ts/ju/us/uu/uw/uy/uz/va/vc are only
+// released raw, vx holds source-control infos
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct PointerArray { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct PropertySetList { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct VectorArray { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct VectorList { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct NestedArray { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct li { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct mr { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct nc { }
@@ -116,13 +113,13 @@ public struct gSEffectCommand_PlaySound
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct om { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct np { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct gp { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct no { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct InfoPointerArray { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct nj { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct pb { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct pc { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct UnicodeStringList { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct UnicodeStringArray { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct pd { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct pe { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct pf { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct StringTableRowList { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct StringTableRowArray { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct sv { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct ts { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct ju { }
@@ -133,23 +130,23 @@ public struct gSEffectCommand_PlaySound
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct uz { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct va { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct vc { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct tl { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct jv { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct EffectSoundItemArray { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct CommandSoundItemArray { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct vx { }
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct vy { }
-// small arrays {ushort capacity, ushort count, data}: ao (bCVector4)
-[StructLayout(LayoutKind.Sequential, Size = 8)] public struct ao { }
-// lg: a value at +4; mq: an object whose class word is at +4; nd: a bCBox at +4; ni: an info
-// script pointer at +8; nk: one 4-byte element
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct FileOpenInfoArray { }
+// small arrays {ushort capacity, ushort count, data}
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct Vector4SmallArray { }
+// lg: a value at +4; mq: an object whose class word is at +4; BoxVolume: a bCBox at +4; ni: an
+// info script pointer at +8; nk: one 4-byte element
 [StructLayout(LayoutKind.Sequential, Size = 8)] public struct lg { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] public struct mq { }
-[StructLayout(LayoutKind.Sequential, Size = 28)] public struct nd { }
+[StructLayout(LayoutKind.Sequential, Size = 28)] public struct BoxVolume { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] public struct ni { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] public struct nk { }
 
 // maps and their iterators {container, node, position}
-[StructLayout(LayoutKind.Sequential, Size = 8)] public struct oy { [StructLayout(LayoutKind.Sequential, Size = 12)] public struct bCConstIterator { } }
-[StructLayout(LayoutKind.Sequential, Size = 8)] public struct py { [StructLayout(LayoutKind.Sequential, Size = 12)] public struct bCConstIterator { } }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct AttributeMap { [StructLayout(LayoutKind.Sequential, Size = 12)] public struct bCConstIterator { } }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct SVMVoiceMap { [StructLayout(LayoutKind.Sequential, Size = 12)] public struct bCConstIterator { } }
 [StructLayout(LayoutKind.Sequential, Size = 8)] public struct pz
 {
 	[StructLayout(LayoutKind.Sequential, Size = 12)] public struct bCConstIterator { }

@@ -51,7 +51,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Replaces the box by the box around its eight corners transformed by the matrix.
 	/// </summary>
-	internal static void inh(bCBox* a_pBox, bCMatrix* a_pMatrix)
+	internal static void BoxTransform(bCBox* a_pBox, bCMatrix* a_pMatrix)
 	{
 		float* m = (float*)a_pMatrix;
 		float* pMin = (float*)&a_pBox->m_vecMin;
@@ -75,7 +75,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static void ing(bCBox* a_pBox, bCVector* a_pTranslation)
+	internal static void BoxTranslate(bCBox* a_pBox, bCVector* a_pTranslation)
 	{
 		for (int i = 0; i < 3; i++)
 		{
@@ -84,7 +84,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static bool inf(bCBox* a_pBox, bCVector* a_pPoint)
+	internal static bool BoxIntersects(bCBox* a_pBox, bCVector* a_pPoint)
 	{
 		for (int i = 0; i < 3; i++)
 			if (((float*)a_pPoint)[i] < ((float*)&a_pBox->m_vecMin)[i] || ((float*)a_pPoint)[i] > ((float*)&a_pBox->m_vecMax)[i])
@@ -92,7 +92,7 @@ internal unsafe partial class Module1
 		return true;
 	}
 
-	internal static bool inf(bCBox* a_pBox, bCBox* a_pOther)
+	internal static bool BoxIntersects(bCBox* a_pBox, bCBox* a_pOther)
 	{
 		for (int i = 0; i < 3; i++)
 			if (((float*)&a_pOther->m_vecMax)[i] < ((float*)&a_pBox->m_vecMin)[i] || ((float*)&a_pOther->m_vecMin)[i] > ((float*)&a_pBox->m_vecMax)[i])
@@ -100,7 +100,7 @@ internal unsafe partial class Module1
 		return true;
 	}
 
-	internal static bool inf(bCBox* a_pBox, bCSphere* a_pSphere)
+	internal static bool BoxIntersects(bCBox* a_pBox, bCSphere* a_pSphere)
 	{
 		float fDistance = 0;
 		for (int i = 0; i < 3; i++)
@@ -129,7 +129,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// True when the plane passes through the box.
 	/// </summary>
-	internal static bool inf(bCBox* a_pBox, bCPlane* a_pPlane)
+	internal static bool BoxIntersects(bCBox* a_pBox, bCPlane* a_pPlane)
 	{
 		float fLow, fHigh;
 		ProjectBox(a_pBox, (float*)&a_pPlane->m_vecNormal, out fLow, out fHigh);
@@ -139,7 +139,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// True unless the box lies wholly behind one of the six planes.
 	/// </summary>
-	internal static bool inf(bCBox* a_pBox, bCFrustum* a_pFrustum)
+	internal static bool BoxIntersects(bCBox* a_pBox, bCFrustum* a_pFrustum)
 	{
 		for (bCPlane* pPlane = (bCPlane*)a_pFrustum; pPlane < (bCPlane*)a_pFrustum + 6; pPlane++)
 		{
@@ -154,7 +154,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Slab test; a_pDistance gets the distance along the ray where it enters the box.
 	/// </summary>
-	internal static bool inf(bCBox* a_pBox, bCUnitedRay* a_pRay, float* a_pDistance)
+	internal static bool BoxIntersects(bCBox* a_pBox, bCUnitedRay* a_pRay, float* a_pDistance)
 	{
 		float fNear = 0, fFar = float.MaxValue;
 		for (int i = 0; i < 3; i++)
@@ -180,7 +180,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Separating axis test over the box axes, the triangle's normal and the nine edge crossings.
 	/// </summary>
-	internal static bool inf(bCBox* a_pBox, bCTriangle* a_pTriangle)
+	internal static bool BoxIntersects(bCBox* a_pBox, bCTriangle* a_pTriangle)
 	{
 		float* v = (float*)a_pTriangle;
 		float* arrEdges = stackalloc float[9];

@@ -112,18 +112,18 @@ public unsafe struct bCMemoryAdmin
 internal unsafe partial class Module1
 {
 	// the decompiled code passes the block as the int or uint it keeps it in
-	internal static void hht(bCMemoryAdmin* a_pAdmin, uint a_pBlock)
+	internal static void FreeMemory(bCMemoryAdmin* a_pAdmin, uint a_pBlock)
 	{
-		hht(a_pAdmin, (void*)a_pBlock);
+		FreeMemory(a_pAdmin, (void*)a_pBlock);
 	}
 
-	internal static void hht(bCMemoryAdmin* a_pAdmin, int a_pBlock)
+	internal static void FreeMemory(bCMemoryAdmin* a_pAdmin, int a_pBlock)
 	{
-		hht(a_pAdmin, (void*)a_pBlock);
+		FreeMemory(a_pAdmin, (void*)a_pBlock);
 	}
 
-	internal static void* hjs(bCMemoryAdmin* a_pAdmin, int a_pBlock, uint a_uSize)
+	internal static void* ReallocMemory(bCMemoryAdmin* a_pAdmin, int a_pBlock, uint a_uSize)
 	{
-		return hjs(a_pAdmin, (void*)a_pBlock, a_uSize);
+		return ReallocMemory(a_pAdmin, (void*)a_pBlock, a_uSize);
 	}
 }

@@ -31,65 +31,65 @@ public unsafe struct bCOStream
 
 internal unsafe partial class Module1
 {
-	internal static void hvc(bCOStream* a_pStream, ushort a_u16Value)
+	internal static void StreamWrite(bCOStream* a_pStream, ushort a_u16Value)
 	{
 		a_pStream->Write(BitConverter.GetBytes(a_u16Value));
 	}
 
-	internal static void hvc(bCOStream* a_pStream, uint a_u32Value)
+	internal static void StreamWrite(bCOStream* a_pStream, uint a_u32Value)
 	{
 		a_pStream->Write(BitConverter.GetBytes(a_u32Value));
 	}
 
-	internal static void hvc(bCOStream* a_pStream, float a_fValue)
+	internal static void StreamWrite(bCOStream* a_pStream, float a_fValue)
 	{
 		a_pStream->Write(BitConverter.GetBytes(a_fValue));
 	}
 
-	internal static void hvc(bCOStream* a_pStream, byte a_u8Value)
+	internal static void StreamWrite(bCOStream* a_pStream, byte a_u8Value)
 	{
 		a_pStream->Write(new byte[] { a_u8Value });
 	}
 
-	internal static void hvc(bCOStream* a_pStream, bool a_bValue)
+	internal static void StreamWrite(bCOStream* a_pStream, bool a_bValue)
 	{
 		a_pStream->Write(new byte[] { a_bValue ? (byte)1 : (byte)0 });
 	}
 
-	internal static void hvc(bCOStream* a_pStream, bCString* a_pString)
+	internal static void StreamWrite(bCOStream* a_pStream, bCString* a_pString)
 	{
-		int iLength = hke(a_pString);
-		hvc(a_pStream, (ushort)iLength);
+		int iLength = StringGetLength(a_pString);
+		StreamWrite(a_pStream, (ushort)iLength);
 		byte[] arrBytes = new byte[iLength];
 		Marshal.Copy(new IntPtr(GetText(a_pString)), arrBytes, 0, iLength);
 		a_pStream->Write(arrBytes);
 	}
 
-	internal static bCOStream* hvr(bCString* a_pString, bCOStream* a_pStream)
+	internal static bCOStream* Write(bCString* a_pString, bCOStream* a_pStream)
 	{
-		hvc(a_pStream, a_pString);
+		StreamWrite(a_pStream, a_pString);
 		return a_pStream;
 	}
 
-	internal static bCOStream* jyr(bCVector* a_pVector, bCOStream* a_pStream)
+	internal static bCOStream* Write(bCVector* a_pVector, bCOStream* a_pStream)
 	{
-		hvc(a_pStream, a_pVector->x);
-		hvc(a_pStream, a_pVector->y);
-		hvc(a_pStream, a_pVector->z);
+		StreamWrite(a_pStream, a_pVector->x);
+		StreamWrite(a_pStream, a_pVector->y);
+		StreamWrite(a_pStream, a_pVector->z);
 		return a_pStream;
 	}
 
-	internal static void hvq(bCOStream* a_pStream, eCEntityProxy* a_pProxy)
+	internal static void StreamWriteEntityProxy(bCOStream* a_pStream, eCEntityProxy* a_pProxy)
 	{
 		eCEntity* pEntity = (eCEntity*)a_pProxy->m_pEntity;
 		if (pEntity != null)
-			hvc(a_pStream, &pEntity->m_strName);
+			StreamWrite(a_pStream, &pEntity->m_strName);
 		else
-			hvc(a_pStream, (ushort)0);
+			StreamWrite(a_pStream, (ushort)0);
 	}
 
-	internal static void hvq(bCOStream* a_pStream, eCTemplateEntityProxy* a_pProxy)
+	internal static void StreamWriteEntityProxy(bCOStream* a_pStream, eCTemplateEntityProxy* a_pProxy)
 	{
-		hvq(a_pStream, (eCEntityProxy*)a_pProxy);
+		StreamWriteEntityProxy(a_pStream, (eCEntityProxy*)a_pProxy);
 	}
 }

@@ -57,7 +57,7 @@ public unsafe partial struct eCEntityProxy
 {
 	public static void sm_RefEntity(eCEntityProxy* a_pProxy, eCEntity* a_pEntity)
 	{
-		Module1.hsa(a_pProxy, a_pEntity);
+		Module1.EntityProxySetEntity(a_pProxy, a_pEntity);
 	}
 }
 
@@ -147,15 +147,15 @@ public static unsafe class eCPropertySetClasses
 	/// </summary>
 	public static void RemovePropertySet(eCEntity* a_pEntity, eCEntityPropertySet* a_pSet)
 	{
-		Module1.fyn((ma*)&a_pEntity->m_pPropertySets, (eCEntity**)&a_pSet);
+		Module1.ListRemove((EntityPointerArray*)&a_pEntity->m_pPropertySets, (eCEntity**)&a_pSet);
 		for (int k = 0; k < a_pSet->m_iPropertyCount; k++)
 		{
 			bCString* pPair = (bCString*)((int*)a_pSet->m_pProperties)[k];
-			Module1.hho(pPair);
-			Module1.hho(pPair + 1);
+			Module1.StringDestruct(pPair);
+			Module1.StringDestruct(pPair + 1);
 			bCMemoryAdmin.Free(pPair);
 		}
-		Module1.hho(&a_pSet->m_strClassName);
+		Module1.StringDestruct(&a_pSet->m_strClassName);
 		bCMemoryAdmin.Free((void*)a_pSet->m_pProperties);
 		bCMemoryAdmin.Free(a_pSet);
 	}

@@ -24,7 +24,7 @@ internal unsafe partial class Module1
 
 	internal static void SetText(bCString* a_pString, string a_strText)
 	{
-		hho(a_pString);
+		StringDestruct(a_pString);
 		if (string.IsNullOrEmpty(a_strText))
 			return;
 		byte[] arrBytes = Encoding.Default.GetBytes(a_strText);
@@ -37,7 +37,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// bCString destructor: frees the buffer and leaves the string empty.
 	/// </summary>
-	internal static void hho(bCString* a_pString)
+	internal static void StringDestruct(bCString* a_pString)
 	{
 		bCMemoryAdmin.Free((void*)*(int*)a_pString);
 		*(int*)a_pString = 0;
@@ -49,7 +49,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// bCString constructor: an empty string.
 	/// </summary>
-	internal static void his(bCString* a_pString)
+	internal static void StringConstruct(bCString* a_pString)
 	{
 		*(int*)a_pString = 0;
 	}
@@ -57,13 +57,13 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// bCString copy constructor.
 	/// </summary>
-	internal static void hhx(bCString* a_pString, bCString* a_pSource)
+	internal static void StringCopyConstruct(bCString* a_pString, bCString* a_pSource)
 	{
 		*(int*)a_pString = 0;
 		SetText(a_pString, new string(GetText(a_pSource)));
 	}
 
-	internal static bool hiq(bCString* a_pString, bCString* a_pOther)
+	internal static bool StringIsEqual(bCString* a_pString, bCString* a_pOther)
 	{
 		return new string(GetText(a_pString)) == new string(GetText(a_pOther));
 	}
@@ -78,7 +78,7 @@ internal unsafe partial class Module1
 
 	internal static void SetUnicodeText(bCUnicodeString* a_pString, string a_strText)
 	{
-		hhw(a_pString);
+		UnicodeStringDestruct(a_pString);
 		if (string.IsNullOrEmpty(a_strText))
 			return;
 		char* pBuffer = (char*)bCMemoryAdmin.Alloc((uint)(a_strText.Length + 1) * 2);
@@ -90,7 +90,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// bCUnicodeString copy constructor.
 	/// </summary>
-	internal static void hhv(bCUnicodeString* a_pString, bCUnicodeString* a_pSource)
+	internal static void UnicodeStringCopyConstruct(bCUnicodeString* a_pString, bCUnicodeString* a_pSource)
 	{
 		*(int*)a_pString = 0;
 		SetUnicodeText(a_pString, new string(GetUnicodeText(a_pSource)));
@@ -99,7 +99,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// bCUnicodeString destructor.
 	/// </summary>
-	internal static void hhw(bCUnicodeString* a_pString)
+	internal static void UnicodeStringDestruct(bCUnicodeString* a_pString)
 	{
 		bCMemoryAdmin.Free((void*)*(int*)a_pString);
 		*(int*)a_pString = 0;
@@ -108,12 +108,12 @@ internal unsafe partial class Module1
 
 internal unsafe partial class Module1
 {
-	internal static bool hks(bCString* a_pString)
+	internal static bool StringIsEmpty(bCString* a_pString)
 	{
 		return *GetText(a_pString) == 0;
 	}
 
-	internal static int hke(bCString* a_pString)
+	internal static int StringGetLength(bCString* a_pString)
 	{
 		int iLength = 0;
 		for (sbyte* pChar = GetText(a_pString); *pChar != 0; pChar++)
@@ -124,14 +124,14 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// GetBuffer: the writable text, with room for at least a_iMinLength characters.
 	/// </summary>
-	internal static sbyte* jrj(bCString* a_pString, int a_iMinLength)
+	internal static sbyte* StringGetBuffer(bCString* a_pString, int a_iMinLength)
 	{
-		int iLength = hke(a_pString);
+		int iLength = StringGetLength(a_pString);
 		if (a_iMinLength > iLength)
 		{
 			sbyte* pBuffer = (sbyte*)bCMemoryAdmin.Alloc((uint)a_iMinLength + 1);
 			Buffer.MemoryCopy(GetText(a_pString), pBuffer, a_iMinLength, iLength);
-			hho(a_pString);
+			StringDestruct(a_pString);
 			*(int*)a_pString = (int)pBuffer;
 		}
 		else if (*(int*)a_pString == 0)
@@ -144,7 +144,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// ReleaseBuffer: -1 keeps the text up to its NUL, another length cuts it there.
 	/// </summary>
-	internal static void jri(bCString* a_pString, int a_iNewLength)
+	internal static void StringReleaseBuffer(bCString* a_pString, int a_iNewLength)
 	{
 		if (a_iNewLength >= 0)
 			GetText(a_pString)[a_iNewLength] = 0;
@@ -154,7 +154,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Removes every a_cChar; returns how many were removed.
 	/// </summary>
-	internal static int jsq(bCString* a_pString, sbyte a_cChar)
+	internal static int StringRemoveChar(bCString* a_pString, sbyte a_cChar)
 	{
 		string strText = new string(GetText(a_pString));
 		string strRest = strText.Replace(((char)a_cChar).ToString(), "");
@@ -162,32 +162,32 @@ internal unsafe partial class Module1
 		return strText.Length - strRest.Length;
 	}
 
-	internal static int iuu(bCString* a_pString, bCString* a_pOther)
+	internal static int StringCompare(bCString* a_pString, bCString* a_pOther)
 	{
 		return Math.Sign(string.CompareOrdinal(new string(GetText(a_pString)), new string(GetText(a_pOther))));
 	}
 
-	internal static bool iut(bCString* a_pString, bCString* a_pOther)
+	internal static bool StringIsLess(bCString* a_pString, bCString* a_pOther)
 	{
-		return iuu(a_pString, a_pOther) < 0;
+		return StringCompare(a_pString, a_pOther) < 0;
 	}
 
-	internal static bool iot(bCString* a_pString, bCString* a_pOther)
+	internal static bool StringIsGreater(bCString* a_pString, bCString* a_pOther)
 	{
-		return iuu(a_pString, a_pOther) > 0;
+		return StringCompare(a_pString, a_pOther) > 0;
 	}
 
-	internal static bool itb(bCUnicodeString* a_pString, bCUnicodeString* a_pOther)
+	internal static bool UnicodeStringIsEqual(bCUnicodeString* a_pString, bCUnicodeString* a_pOther)
 	{
 		return new string(GetUnicodeText(a_pString)) == new string(GetUnicodeText(a_pOther));
 	}
 
-	internal static bool iry(bCUnicodeString* a_pString, bCUnicodeString* a_pOther)
+	internal static bool UnicodeStringIsLess(bCUnicodeString* a_pString, bCUnicodeString* a_pOther)
 	{
 		return string.CompareOrdinal(new string(GetUnicodeText(a_pString)), new string(GetUnicodeText(a_pOther))) < 0;
 	}
 
-	internal static bool irx(bCUnicodeString* a_pString, bCUnicodeString* a_pOther)
+	internal static bool UnicodeStringIsGreater(bCUnicodeString* a_pString, bCUnicodeString* a_pOther)
 	{
 		return string.CompareOrdinal(new string(GetUnicodeText(a_pString)), new string(GetUnicodeText(a_pOther))) > 0;
 	}
@@ -195,12 +195,12 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// bCQuaternion copy and destructor: four floats, nothing owned.
 	/// </summary>
-	internal static void hhr(bCQuaternion* a_pQuaternion, bCQuaternion* a_pSource)
+	internal static void QuaternionCopyConstruct(bCQuaternion* a_pQuaternion, bCQuaternion* a_pSource)
 	{
 		*a_pQuaternion = *a_pSource;
 	}
 
-	internal static void hhs(bCQuaternion* a_pQuaternion)
+	internal static void QuaternionDestruct(bCQuaternion* a_pQuaternion)
 	{
 	}
 }

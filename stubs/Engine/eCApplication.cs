@@ -17,20 +17,20 @@ public struct eCWindow
 internal unsafe partial class Module1
 {
 	internal static void ifl(eCApplication* a_pApp) { }
-	internal static void iez(eCApplication* a_pApp) { }
+	internal static void ApplicationShutdown(eCApplication* a_pApp) { }
 	internal static void ieq(eCApplication* a_pApp) { }
-	internal static void ieo(eCApplication* a_pApp) { }
+	internal static void ApplicationUpdate(eCApplication* a_pApp) { }
 	internal static void ien(eCApplication* a_pApp) { }
 	internal static void iey(gCGameApp* a_pApp) { }
-	internal static void* iew(gCGameApp* a_pApp) { return null; }
+	internal static void* GameAppGetDevice(gCGameApp* a_pApp) { return null; }
 	internal static void iex(void* a_pDevice) { }
 	internal static void* fgn() { return null; }
-	internal static void* ieu(void* a_pModule) { return null; }
-	internal static void iep(void* a_pDevice, int a_iFlags, uint a_u32Color, float a_fDepth, uint a_u32Stencil) { }
-	internal static void* hmc() { return null; }
+	internal static void* ModuleGetDevice(void* a_pModule) { return null; }
+	internal static void DeviceClear(void* a_pDevice, int a_iFlags, uint a_u32Color, float a_fDepth, uint a_u32Stencil) { }
+	internal static void* ApplicationGetInstance() { return null; }
 
 	/// <summary>
 	/// The application's state as queried before its idle step: the Application.Run loop is always running.
 	/// </summary>
-	internal static bool ifa(void* a_pApp) { return true; }
+	internal static bool ApplicationIsRunning(void* a_pApp) { return true; }
 }

@@ -36,41 +36,41 @@ public unsafe struct eCLocAdmin
 
 	public static string GetLanguage(eCLocAdmin* a_pLocAdmin, int a_iLanguage)
 	{
-		return GetText((pc*)&a_pLocAdmin->m_pLanguages, a_iLanguage);
+		return GetText((UnicodeStringArray*)&a_pLocAdmin->m_pLanguages, a_iLanguage);
 	}
 
-	public static pc* GetEntry(eCLocAdmin* a_pLocAdmin, int a_iEntry)
+	public static UnicodeStringArray* GetEntry(eCLocAdmin* a_pLocAdmin, int a_iEntry)
 	{
-		return Module1.gaf((pe*)&a_pLocAdmin->m_pEntries, a_iEntry);
+		return Module1.GetRowAt((StringTableRowList*)&a_pLocAdmin->m_pEntries, a_iEntry);
 	}
 
-	public static string GetText(pc* a_pRow, int a_iIndex)
+	public static string GetText(UnicodeStringArray* a_pRow, int a_iIndex)
 	{
-		return new string(Module1.GetUnicodeText(Module1.gab((pb*)a_pRow, a_iIndex)));
+		return new string(Module1.GetUnicodeText(Module1.GetUnicodeStringAt((UnicodeStringList*)a_pRow, a_iIndex)));
 	}
 
-	public static void SetText(pc* a_pRow, int a_iIndex, string a_strText)
+	public static void SetText(UnicodeStringArray* a_pRow, int a_iIndex, string a_strText)
 	{
-		Module1.SetUnicodeText(Module1.gab((pb*)a_pRow, a_iIndex), a_strText);
+		Module1.SetUnicodeText(Module1.GetUnicodeStringAt((UnicodeStringList*)a_pRow, a_iIndex), a_strText);
 	}
 
-	public static void AppendText(pc* a_pRow, string a_strText)
+	public static void AppendText(UnicodeStringArray* a_pRow, string a_strText)
 	{
 		bCUnicodeString strText = default;
 		Module1.SetUnicodeText(&strText, a_strText);
-		Module1.gaj(a_pRow, &strText);
-		Module1.hhw(&strText);
+		Module1.UnicodeStringArrayAppend(a_pRow, &strText);
+		Module1.UnicodeStringDestruct(&strText);
 	}
 
 	/// <summary>
 	/// Takes the string at a_iIndex out of the row; the ones after it move up.
 	/// </summary>
-	private static void RemoveText(pc* a_pRow, int a_iIndex)
+	private static void RemoveText(UnicodeStringArray* a_pRow, int a_iIndex)
 	{
 		int iCount = *(int*)((byte*)a_pRow + 4);
 		for (int i = a_iIndex; i < iCount - 1; i++)
 			SetText(a_pRow, i, GetText(a_pRow, i + 1));
-		Module1.gao(a_pRow, iCount - 1, 0);
+		Module1.UnicodeStringArraySetCount(a_pRow, iCount - 1, 0);
 	}
 
 	/// <summary>
@@ -87,21 +87,21 @@ public unsafe struct eCLocAdmin
 	/// <summary>
 	/// Appends an entry: the ID and, for each language, the text of a_pSource (empty without one).
 	/// </summary>
-	public static void AddID(eCLocAdmin* a_pLocAdmin, string a_strID, pc* a_pSource)
+	public static void AddID(eCLocAdmin* a_pLocAdmin, string a_strID, UnicodeStringArray* a_pSource)
 	{
-		pc row = default;
+		UnicodeStringArray row = default;
 		AppendText(&row, a_strID);
 		for (int i = 1; i <= a_pLocAdmin->m_iLanguageCount; i++)
 			AppendText(&row, a_pSource != null ? GetText(a_pSource, i) : "");
-		Module1.gag((pf*)&a_pLocAdmin->m_pEntries, &row);
-		Module1.gak(&row);
+		Module1.RowArrayAdd((StringTableRowArray*)&a_pLocAdmin->m_pEntries, &row);
+		Module1.UnicodeStringArrayDestroy(&row);
 	}
 
 	public static void RemoveEntry(eCLocAdmin* a_pLocAdmin, int a_iEntry)
 	{
 		for (int i = a_iEntry; i < a_pLocAdmin->m_iEntryCount - 1; i++)
-			Module1.gam((pf*)&a_pLocAdmin->m_pEntries, i, GetEntry(a_pLocAdmin, i + 1));
-		Module1.gal((pf*)&a_pLocAdmin->m_pEntries, a_pLocAdmin->m_iEntryCount - 1);
+			Module1.RowArraySetAt((StringTableRowArray*)&a_pLocAdmin->m_pEntries, i, GetEntry(a_pLocAdmin, i + 1));
+		Module1.RowArraySetCount((StringTableRowArray*)&a_pLocAdmin->m_pEntries, a_pLocAdmin->m_iEntryCount - 1);
 	}
 
 	/// <summary>
@@ -109,7 +109,7 @@ public unsafe struct eCLocAdmin
 	/// </summary>
 	public static void AddLanguage(eCLocAdmin* a_pLocAdmin, string a_strName)
 	{
-		AppendText((pc*)&a_pLocAdmin->m_pLanguages, a_strName);
+		AppendText((UnicodeStringArray*)&a_pLocAdmin->m_pLanguages, a_strName);
 		for (int i = 0; i < a_pLocAdmin->m_iEntryCount; i++)
 			AppendText(GetEntry(a_pLocAdmin, i), "");
 	}
@@ -120,7 +120,7 @@ public unsafe struct eCLocAdmin
 	/// </summary>
 	public static void RemoveLanguage(eCLocAdmin* a_pLocAdmin, int a_iLanguage)
 	{
-		RemoveText((pc*)&a_pLocAdmin->m_pLanguages, a_iLanguage);
+		RemoveText((UnicodeStringArray*)&a_pLocAdmin->m_pLanguages, a_iLanguage);
 		for (int i = 0; i < a_pLocAdmin->m_iEntryCount; i++)
 			RemoveText(GetEntry(a_pLocAdmin, i), a_iLanguage + 1);
 		if (a_pLocAdmin->m_iCurrentLanguage > 0 && (a_pLocAdmin->m_iCurrentLanguage > a_iLanguage || a_pLocAdmin->m_iCurrentLanguage == a_pLocAdmin->m_iLanguageCount))
@@ -189,8 +189,8 @@ public unsafe struct eCLocAdmin
 	/// </summary>
 	private static void Clear(eCLocAdmin* a_pLocAdmin)
 	{
-		Module1.gah((pf*)&a_pLocAdmin->m_pEntries);
-		Module1.gak((pc*)&a_pLocAdmin->m_pLanguages);
+		Module1.RowArrayDestroy((StringTableRowArray*)&a_pLocAdmin->m_pEntries);
+		Module1.UnicodeStringArrayDestroy((UnicodeStringArray*)&a_pLocAdmin->m_pLanguages);
 	}
 
 	/// <summary>
@@ -380,7 +380,7 @@ public static unsafe class gCWorldResources
 	{
 		for (int i = 0; i < a_pArray[1]; i++)
 		{
-			Module1.hho((bCString*)((int*)a_pArray[0])[i]);
+			Module1.StringDestruct((bCString*)((int*)a_pArray[0])[i]);
 			bCMemoryAdmin.Free((void*)((int*)a_pArray[0])[i]);
 		}
 		a_pArray[1] = 0;

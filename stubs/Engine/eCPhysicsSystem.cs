@@ -52,8 +52,8 @@ public unsafe class eCPhysicsSystem
 	{
 		bCString strClassName = new bCString();
 		Module1.SetText(&strClassName, m_strClassName);
-		eCEntityPropertySet* pSet = Module1.kip(a_pEntity, &strClassName);
-		Module1.hho(&strClassName);
+		eCEntityPropertySet* pSet = Module1.EntityGetPropertySet(a_pEntity, &strClassName);
+		Module1.StringDestruct(&strClassName);
 		if (pSet == null && a_bCreate)
 		{
 			pSet = (eCEntityPropertySet*)bCMemoryAdmin.Alloc((uint)sizeof(eCEntityPropertySet));
@@ -130,8 +130,8 @@ public unsafe class eCPhysicsSystem
 	{
 		eCEntityPropertySet* pSet = GetPropertySet(a_pEntity, false);
 		bCString* pPair = GetShape(a_pEntity, a_iIndex);
-		Module1.hho(pPair);
-		Module1.hho(pPair + 1);
+		Module1.StringDestruct(pPair);
+		Module1.StringDestruct(pPair + 1);
 		bCMemoryAdmin.Free(pPair);
 		int* pShapes = (int*)pSet->m_pProperties;
 		for (int i = a_iIndex; i < pSet->m_iPropertyCount - 1; i++)

@@ -121,12 +121,12 @@ public unsafe struct eCShaderEllementBase
 	{
 		for (int i = 0; i < a_pEllement->m_iPropertyCount; i++)
 		{
-			Module1.hho(a_pEllement->GetPropertyPair(i));
-			Module1.hho(a_pEllement->GetPropertyPair(i) + 1);
+			Module1.StringDestruct(a_pEllement->GetPropertyPair(i));
+			Module1.StringDestruct(a_pEllement->GetPropertyPair(i) + 1);
 			bCMemoryAdmin.Free(a_pEllement->GetPropertyPair(i));
 		}
 		bCMemoryAdmin.Free((void*)a_pEllement->m_pProperties);
-		Module1.hho(&a_pEllement->m_strClassName);
+		Module1.StringDestruct(&a_pEllement->m_strClassName);
 		bCMemoryAdmin.Free(a_pEllement);
 	}
 

@@ -92,14 +92,4 @@ internal unsafe partial class Module1
 	{
 		return GetText(a_pString);
 	}
-
-	internal static bCMemoryAdmin* GetMemoryCache()
-	{
-		return hhu();
-	}
-
-	internal static void FreeMemory(bCMemoryAdmin* a_pAdmin, uint a_pBlock)
-	{
-		hht(a_pAdmin, a_pBlock);
-	}
 }

@@ -101,8 +101,8 @@ public unsafe struct gCInfoManager
 	public static void RemoveConditionAt(gCInfo_PS* a_pInfo, int a_iIndex)
 	{
 		bCString* pPair = GetConditionAt(a_pInfo, a_iIndex);
-		Module1.hho(pPair);
-		Module1.hho(pPair + 1);
+		Module1.StringDestruct(pPair);
+		Module1.StringDestruct(pPair + 1);
 		bCMemoryAdmin.Free(pPair);
 		int* pSlots = (int*)a_pInfo->m_pConditions;
 		for (int i = a_iIndex + 1; i < a_pInfo->m_iConditionCount; i++)
@@ -123,7 +123,7 @@ public unsafe struct gCInfoManager
 	/// </summary>
 	public static void RemoveInfo(gCInfoManager* a_pManager, gCInfo_PS* a_pInfo)
 	{
-		Module1.fyn((ma*)&a_pManager->m_pInfos, (eCEntity**)&a_pInfo);
+		Module1.ListRemove((EntityPointerArray*)&a_pManager->m_pInfos, (eCEntity**)&a_pInfo);
 		FreeInfo(a_pInfo);
 	}
 
@@ -135,11 +135,11 @@ public unsafe struct gCInfoManager
 		{
 			bCString* pLine = GetScriptLineAt(a_pInfo, i);
 			for (int j = 0; j < 5; j++)
-				Module1.hho(pLine + j);
+				Module1.StringDestruct(pLine + j);
 			bCMemoryAdmin.Free(pLine);
 		}
 		for (int j = 0; j < 6; j++)
-			Module1.hho((bCString*)a_pInfo + j);
+			Module1.StringDestruct((bCString*)a_pInfo + j);
 		bCMemoryAdmin.Free((void*)a_pInfo->m_pConditions);
 		bCMemoryAdmin.Free((void*)a_pInfo->m_pScript);
 		bCMemoryAdmin.Free(a_pInfo);
@@ -152,15 +152,15 @@ public unsafe struct gCInfoManager
 		for (int i = 0; i < a_pManager->m_iQuestCount; i++)
 		{
 			gCQuest_PS* pQuest = a_pManager->GetQuestAt(i);
-			Module1.hho(&pQuest->m_strName);
+			Module1.StringDestruct(&pQuest->m_strName);
 			int* pPredecessors = (int*)&pQuest->m_arrPredecessors;
 			for (int j = 0; j < pPredecessors[1]; j++)
-				Module1.hho((bCString*)pPredecessors[0] + j);
+				Module1.StringDestruct((bCString*)pPredecessors[0] + j);
 			bCMemoryAdmin.Free((void*)pPredecessors[0]);
 			bCMemoryAdmin.Free(pQuest);
 		}
 		for (int i = 0; i < a_pManager->m_iGameEventCount; i++)
-			Module1.hho(a_pManager->GetGameEventAt(i));
+			Module1.StringDestruct(a_pManager->GetGameEventAt(i));
 		bCMemoryAdmin.Free((void*)a_pManager->m_pInfos);
 		bCMemoryAdmin.Free((void*)a_pManager->m_pQuests);
 		bCMemoryAdmin.Free((void*)a_pManager->m_pGameEvents);

@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// An array of item template ids {data, count, capacity}: the template entities' addresses.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 12)] public struct rq { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] public struct ItemTemplateIDArray { }
 
 public static unsafe class eCPropertySetValues
 {
@@ -56,8 +56,8 @@ public static unsafe class eCPropertySetValues
 				((int*)a_pSet->m_pProperties)[iKept++] = (int)pPair;
 				continue;
 			}
-			Module1.hho(pPair);
-			Module1.hho(pPair + 1);
+			Module1.StringDestruct(pPair);
+			Module1.StringDestruct(pPair + 1);
 			bCMemoryAdmin.Free(pPair);
 		}
 		a_pSet->m_iPropertyCount = iKept;
@@ -91,8 +91,8 @@ public static unsafe class eCPropertySetValues
 	{
 		bCString strClassName;
 		Module1.SetText(&strClassName, a_strClassName);
-		eCEntityPropertySet* pSet = Module1.kip(a_pEntity, &strClassName);
-		Module1.hho(&strClassName);
+		eCEntityPropertySet* pSet = Module1.EntityGetPropertySet(a_pEntity, &strClassName);
+		Module1.StringDestruct(&strClassName);
 		return pSet;
 	}
 }
@@ -102,7 +102,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Item template id array destructor: frees the ids.
 	/// </summary>
-	internal static void gjf(rq* a_pArray)
+	internal static void ItemTemplateIDArrayDestruct(ItemTemplateIDArray* a_pArray)
 	{
 		bCMemoryAdmin.Free((void*)*(int*)a_pArray);
 		*(int*)a_pArray = 0;

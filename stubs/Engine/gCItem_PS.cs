@@ -150,10 +150,10 @@ public unsafe struct gCItem_PS
 	public static gCItem_PS* GetItem(eCEntity* a_pEntity)
 	{
 		bCString strClass;
-		Module1.his(&strClass);
+		Module1.StringConstruct(&strClass);
 		Module1.SetText(&strClass, "gCItem_PS");
-		eCEntityPropertySet* pSet = Module1.kip(a_pEntity, &strClass);
-		Module1.hho(&strClass);
+		eCEntityPropertySet* pSet = Module1.EntityGetPropertySet(a_pEntity, &strClass);
+		Module1.StringDestruct(&strClass);
 		if (pSet == null)
 			return null;
 		int pItem;
@@ -233,13 +233,13 @@ public unsafe struct gCItem_PS
 		for (int j = 0; j < pSet->m_iPropertyCount; j++)
 		{
 			bCString* pPair = (bCString*)((int*)pSet->m_pProperties)[j];
-			Module1.hho(pPair);
-			Module1.hho(pPair + 1);
+			Module1.StringDestruct(pPair);
+			Module1.StringDestruct(pPair + 1);
 			bCMemoryAdmin.Free(pPair);
 		}
 		pSet->m_iPropertyCount = 0;
 		for (int i = 0; i < s_arrTextNames.Length; i++)
-			if (!Module1.hks(&a_pItem->m_strName + i))
+			if (!Module1.StringIsEmpty(&a_pItem->m_strName + i))
 				AddProperty(pSet, s_arrTextNames[i], new string(Module1.GetText(&a_pItem->m_strName + i)));
 		for (int i = 0; i < s_arrNumberNames.Length; i++)
 		{
@@ -284,7 +284,7 @@ public unsafe struct gCItem_PS
 	public static void ResizeScript(gCItem_PS* a_pItem, int a_iSize)
 	{
 		for (int i = a_iSize * 5; i < a_pItem->m_Script.m_Size * 5; i++)
-			Module1.hho(&a_pItem->m_Script.m_pData->sCommand + i);
+			Module1.StringDestruct(&a_pItem->m_Script.m_pData->sCommand + i);
 		a_pItem->m_Script.m_pData = (SScriptLine*)bCMemoryAdmin.Realloc(a_pItem->m_Script.m_pData, (uint)(a_iSize * sizeof(SScriptLine)));
 		a_pItem->m_Script.m_Size = a_iSize;
 	}
@@ -295,7 +295,7 @@ public unsafe struct gCItem_PS
 	public static void ResizeMapTexts(gCItem_PS* a_pItem, int a_iSize)
 	{
 		for (int i = a_iSize; i < a_pItem->m_MapTexts.m_Size; i++)
-			Module1.hho(&a_pItem->m_MapTexts.m_pData[i].sText);
+			Module1.StringDestruct(&a_pItem->m_MapTexts.m_pData[i].sText);
 		a_pItem->m_MapTexts.m_pData = (SMapText*)bCMemoryAdmin.Realloc(a_pItem->m_MapTexts.m_pData, (uint)(a_iSize * sizeof(SMapText)));
 		a_pItem->m_MapTexts.m_Size = a_iSize;
 	}
@@ -303,7 +303,7 @@ public unsafe struct gCItem_PS
 	private static void Free(gCItem_PS* a_pItem)
 	{
 		for (int i = 0; i < s_arrTextNames.Length; i++)
-			Module1.hho(&a_pItem->m_strName + i);
+			Module1.StringDestruct(&a_pItem->m_strName + i);
 		ResizeScript(a_pItem, 0);
 		ResizeMapTexts(a_pItem, 0);
 		bCMemoryAdmin.Free(a_pItem);

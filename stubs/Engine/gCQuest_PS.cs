@@ -6,17 +6,17 @@ using System.Runtime.InteropServices;
 public struct gCQuest_PS
 {
 	[FieldOffset(0)] public bCString m_strName;
-	[FieldOffset(4)] public aq m_arrPredecessors;
+	[FieldOffset(4)] public StringList m_arrPredecessors;
 }
 
 internal unsafe partial class Module1
 {
-	internal static bCString* itu(gCQuest_PS* a_pQuest)
+	internal static bCString* QuestGetName(gCQuest_PS* a_pQuest)
 	{
 		return &a_pQuest->m_strName;
 	}
 
-	internal static aq* itv(gCQuest_PS* a_pQuest)
+	internal static StringList* QuestGetPredecessors(gCQuest_PS* a_pQuest)
 	{
 		return &a_pQuest->m_arrPredecessors;
 	}

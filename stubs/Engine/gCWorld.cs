@@ -38,7 +38,7 @@ public unsafe struct eCEntity
 		{
 			bCString strKey;
 			fixed (bCString* pName = &m_strName)
-				Module1.hhx(&strKey, pName);
+				Module1.StringCopyConstruct(&strKey, pName);
 			return strKey;
 		}
 	}
@@ -185,8 +185,8 @@ public unsafe struct gCWorld
 		while (a_pEntity->m_iChildCount > 0)
 			DeleteEntity((eCEntity*)((int*)a_pEntity->m_pChildren)[a_pEntity->m_iChildCount - 1]);
 		if (a_pEntity->m_pParent != 0)
-			Module1.fyn((ma*)&((eCEntity*)a_pEntity->m_pParent)->m_pChildren, &a_pEntity);
-		Module1.fyn((ma*)&s_pCurrent->m_pEntities, &a_pEntity);
+			Module1.ListRemove((EntityPointerArray*)&((eCEntity*)a_pEntity->m_pParent)->m_pChildren, &a_pEntity);
+		Module1.ListRemove((EntityPointerArray*)&s_pCurrent->m_pEntities, &a_pEntity);
 		FreeEntity(a_pEntity);
 	}
 
@@ -198,15 +198,15 @@ public unsafe struct gCWorld
 			for (int k = 0; k < pSet->m_iPropertyCount; k++)
 			{
 				bCString* pPair = (bCString*)((int*)pSet->m_pProperties)[k];
-				Module1.hho(pPair);
-				Module1.hho(pPair + 1);
+				Module1.StringDestruct(pPair);
+				Module1.StringDestruct(pPair + 1);
 				bCMemoryAdmin.Free(pPair);
 			}
-			Module1.hho(&pSet->m_strClassName);
+			Module1.StringDestruct(&pSet->m_strClassName);
 			bCMemoryAdmin.Free((void*)pSet->m_pProperties);
 			bCMemoryAdmin.Free(pSet);
 		}
-		Module1.hho(&a_pEntity->m_strName);
+		Module1.StringDestruct(&a_pEntity->m_strName);
 		bCMemoryAdmin.Free((void*)a_pEntity->m_pChildren);
 		bCMemoryAdmin.Free((void*)a_pEntity->m_pPropertySets);
 		bCMemoryAdmin.Free(a_pEntity);
@@ -223,7 +223,7 @@ public unsafe struct gCWorld
 		s_pCurrent = null;
 		for (int i = 0; i < pWorld->m_iEntityCount; i++)
 			FreeEntity(pWorld->GetEntityAt(i));
-		Module1.hho(&pWorld->m_strFileName);
+		Module1.StringDestruct(&pWorld->m_strFileName);
 		bCMemoryAdmin.Free((void*)pWorld->m_pEntities);
 		bCMemoryAdmin.Free(pWorld);
 	}
