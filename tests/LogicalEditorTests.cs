@@ -62,15 +62,15 @@ namespace Genome.Tests
 				pModes[i] = arrModes[i];
 			eCEntity* pWell = eCPropertySetValues.FindEntity("Well");
 			pWell->m_enuFlags = 1 << 27 | 1 << 4;
-			Module1.Test((aCLEOperation_ModifyEntityFlags*)(pModes - 2), pWell);
+			Module1.Apply((aCLEOperation_ModifyEntityFlags*)(pModes - 2), pWell);
 			Assert.Equal(1 << 28 | 1 << 27 | 1 << 13 | 1 << 4 | 1 << 3 | 1 << 2, pWell->m_enuFlags);
 
 			List<string> arrEvents = new List<string>();
 			m_pForm.SelectEntityEvent += (s, e) => arrEvents.Add("select " + new string(Module1.GetText(&e.m_pSelectedEntity->m_strName)));
 			m_pForm.DeleteEntityEvent += (s, e) => arrEvents.Add("delete " + new string(Module1.GetText(&e.m_pDeletedEntity->m_strName)));
-			Assert.True(Module1.Test((aCLEOperation_Select*)bCMemoryAdmin.Alloc(8), eCPropertySetValues.FindEntity("It_Apple")));
+			Assert.True(Module1.Apply((aCLEOperation_Select*)bCMemoryAdmin.Alloc(8), eCPropertySetValues.FindEntity("It_Apple")));
 			int iCount = Externals.GetCurrentWorld()->m_iEntityCount;
-			Assert.True(Module1.Test((aCLEOperation_Delete*)bCMemoryAdmin.Alloc(8), eCPropertySetValues.FindEntity("Village")));
+			Assert.True(Module1.Apply((aCLEOperation_Delete*)bCMemoryAdmin.Alloc(8), eCPropertySetValues.FindEntity("Village")));
 			Assert.Equal(new[] { "select It_Apple", "delete Village" }, arrEvents);
 			Assert.Equal(iCount - 5, Externals.GetCurrentWorld()->m_iEntityCount);
 		}

@@ -73,7 +73,7 @@ namespace Genome.Tests
 			File.Copy("Sample.world", strFile, true);
 			aCFormMainApp pForm = Program.Start(new[] { strFile });
 			aCLEOperation_Hide* pHide = (aCLEOperation_Hide*)bCMemoryAdmin.Alloc(8);
-			Module1.Test(pHide, Externals.GetCurrentWorld()->GetEntityAt(4));
+			Module1.Apply(pHide, Externals.GetCurrentWorld()->GetEntityAt(4));
 			pForm.SaveWorld();
 			pForm.OpenWorld(strFile);
 			gCWorld* pWorld = Externals.GetCurrentWorld();

@@ -693,7 +693,7 @@ internal partial class Module1
 		return 8;
 	}
 
-	internal static unsafe bool Test(aCLEOperation_Delete* self, eCEntity* a_pEntity)
+	internal static unsafe bool Apply(aCLEOperation_Delete* self, eCEntity* a_pEntity)
 	{
 		((Genome.aCFormMainApp)GetEditorMainApp()->GetMainApp()).DoDeleteEntity(a_pEntity);
 		return true;
@@ -710,7 +710,7 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal static unsafe bool Test(aCLEOperation_Hide* self, eCEntity* a_pEntity)
+	internal static unsafe bool Apply(aCLEOperation_Hide* self, eCEntity* a_pEntity)
 	{
 		// Calls EntitySetVisible with false on the entity and always reports success.
 		EntitySetVisible(a_pEntity, false);
@@ -728,7 +728,7 @@ internal partial class Module1
 		return 1;
 	}
 
-	internal static unsafe bool Test(aCLEOperation_ModifyEntityFlags* self, eCEntity* a_pEntity)
+	internal static unsafe bool Apply(aCLEOperation_ModifyEntityFlags* self, eCEntity* a_pEntity)
 	{
 		// 2 leaves a flag untouched, 1 sets it, anything else clears it
 		int* modes = (int*)((byte*)self + 8);
@@ -769,7 +769,7 @@ internal partial class Module1
 
 	internal static unsafe void Write(aCLEOperation_ModifyEntityFlags* self, bCOStream* a_stream)
 	{
-		// Version 3 stores the eight modes that are applied in Test.
+		// Version 3 stores the eight modes that Apply applies.
 		StreamWrite(a_stream, (ushort)3);
 		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 8));
 		StreamWrite(a_stream, (uint)*(int*)((byte*)self + 12));

@@ -59,7 +59,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool Test(aCLEOperation_Select* pThis, eCEntity* a_pEntity)
+    internal static unsafe bool Apply(aCLEOperation_Select* pThis, eCEntity* a_pEntity)
     {
         object pMainForm = null;
         // If GetEditorMainApp returns null, pMainForm stays null and the cast and call below run on

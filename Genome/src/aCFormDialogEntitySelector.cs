@@ -79,7 +79,7 @@ namespace Genome
 			if (parrEntities != null)
 			{
 				// The array header is read as three ints, the first holding the handle of the
-				// element buffer returned to the memory cache.
+				// element buffer returned to the memory admin.
 				int* pHeader = (int*)parrEntities;
 				uint uiData = (uint)pHeader[0];
 				if (0 != uiData)

@@ -771,7 +771,7 @@ namespace Genome
 			{
 				if (a_pTest(pWorld->GetEntityAt(i)))
 				{
-					Module1.Test(pSelect, pWorld->GetEntityAt(i));
+					Module1.Apply(pSelect, pWorld->GetEntityAt(i));
 				}
 			}
 			Module1.delete(pSelect);

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 // The logical editor's rules: a condition tests an entity, an operation changes it. Every rule has
-// two bool flags at +4 and +5; its own fields start at +8 (see Module1.LERules.cs GetKind/Test/Write).
+// two bool flags at +4 and +5; its own fields start at +8 (see Module1.LERules.cs GetKind/Test/Apply/Write).
 [StructLayout(LayoutKind.Sequential, Size = 24)] public struct aCLECondition_ContainsPS { }
 [StructLayout(LayoutKind.Sequential, Size = 20)] public struct aCLECondition_EntityName { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] public struct aCLECondition_HasChildren { }
