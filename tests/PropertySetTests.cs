@@ -159,7 +159,7 @@ namespace Genome.Tests
 		[Fact]
 		public void AReleasedWrapperGivesNoValue()
 		{
-			int* pi32Value = (int*)NativeGlobals.New(4u);
+			int* pi32Value = (int*)NativeModule.New(4u);
 			sbyte* pi8Value = (sbyte*)pi32Value;
 			*pi32Value = 7;
 			Genome.Properties.Wrapper.aCProperty_I32 pI32 = new Genome.Properties.Wrapper.aCProperty_I32(pi32Value);
@@ -170,7 +170,7 @@ namespace Genome.Tests
 			pI8.Release();
 			Assert.Null(pI32.GetValue());
 			Assert.Null(pI8.GetValue());
-			NativeGlobals.Delete(pi32Value);
+			NativeModule.Delete(pi32Value);
 		}
 
 		[Fact]

@@ -50,10 +50,10 @@ namespace Genome
 
             // Cursor visibility is read before HideCursor runs, so the stored flag holds the state
             // from before scaling.
-            m_bCursorVisibleBeforeScaling = ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.CursorVisible;
-            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.HideCursor();
+            m_bCursorVisibleBeforeScaling = ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.CursorVisible;
+            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.HideCursor();
 
-            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.IsEntityMoving = true;
+            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.IsEntityMoving = true;
         }
 
 
@@ -64,12 +64,12 @@ namespace Genome
         {
             m_bIsScalingCircle = false;
             // In free-look mode the cursor stays hidden after scaling.
-            if (((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.Mode != aCFormViewMode.aEViewMode.aEViewMode_FreeLook)
+            if (((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.Mode != aCFormViewMode.aEViewMode.aEViewMode_FreeLook)
             {
-                ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.ShowCursor();
+                ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.ShowCursor();
             }
 
-            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.IsEntityMoving = false;
+            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.IsEntityMoving = false;
         }
 
 
@@ -123,7 +123,7 @@ namespace Genome
         /// </summary>
         unsafe protected void UpdateCircles()
         {
-            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.DoInsert();
+            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.DoInsert();
 
             m_bIsPlacingCircles = false;
             m_pCircleEntity = null;
@@ -137,10 +137,10 @@ namespace Genome
         {
             int l_iIndex;
 
-            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.SetClipboardMode(aCInsertModeBase.aEClipboardMode.aEClipboardMode_None, null, 0, true);
+            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.SetClipboardMode(aCInsertModeBase.aEClipboardMode.aEClipboardMode_None, null, 0, true);
 
             // The shape is removed from the view's property entity, not from m_pCircleEntity.
-            eCEntity* l_pEntity = ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.PropertyEntity;
+            eCEntity* l_pEntity = ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.PropertyEntity;
 
             l_iIndex = m_iNewCircleIndex;
             // An index of -1 means no new shape was added, so there is nothing to delete.
@@ -218,15 +218,15 @@ namespace Genome
         /// </summary>
         public override unsafe void OnMouseUp(Object a_pSender, MouseEventArgs a_pMouseArgs)
         {
-            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.OnMouseUp(a_pSender, a_pMouseArgs);
+            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.OnMouseUp(a_pSender, a_pMouseArgs);
         }
 
 
         public override unsafe void OnMouseWheel(Object a_pSender, MouseEventArgs a_pEvent)
         {
-            if (MW.GetInstanceEditorMainApp() != null)
+            if (Module1.GetEditorMainApp() != null)
             {
-                aCFormMainApp l_pMainApp = (aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp());
+                aCFormMainApp l_pMainApp = (aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp());
             }
         }
 

@@ -4,14 +4,12 @@ using Genome;
 
 /// <summary>
 /// The native editor application: one block of the native arena whose int at +4416 is the GCHandle
-/// of the managed main form. Every spelling below reads that block or that slot.
+/// of the managed main form.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 4420)]
 public unsafe struct aCEditorMainApp
 {
 	[FieldOffset(4416)] public int m_hFormMainApp;
-	[FieldOffset(4416)] public int m_pMain;
-	[FieldOffset(4416)] public int m_formAdmin;
 
 	private static aCEditorMainApp* s_pInstance;
 
@@ -22,11 +20,6 @@ public unsafe struct aCEditorMainApp
 		return s_pInstance;
 	}
 
-	public static aCEditorMainApp* getInstance()
-	{
-		return Instance();
-	}
-
 	public static aCFormMainApp VirtualInstance
 	{
 		get { return Instance()->GetFormMainApp(); }
@@ -35,11 +28,6 @@ public unsafe struct aCEditorMainApp
 	public object GetMainApp()
 	{
 		return m_hFormMainApp == 0 ? null : GCHandle.FromIntPtr(new IntPtr(m_hFormMainApp)).Target;
-	}
-
-	public object XAppForm()
-	{
-		return GetMainApp();
 	}
 
 	public object FormMainApp
@@ -56,35 +44,6 @@ public unsafe struct aCEditorMainApp
 internal unsafe partial class Module1
 {
 	internal static aCEditorMainApp* GetEditorMainApp()
-	{
-		return aCEditorMainApp.Instance();
-	}
-
-	internal static aCEditorMainApp* pMainApp()
-	{
-		return GetEditorMainApp();
-	}
-}
-
-public static unsafe partial class NativeModule
-{
-	public static aCEditorMainApp* GetEditorMainApp()
-	{
-		return aCEditorMainApp.Instance();
-	}
-}
-
-public static unsafe partial class NativeGlobals
-{
-	public static aCEditorMainApp* getMainApp()
-	{
-		return aCEditorMainApp.Instance();
-	}
-}
-
-public static unsafe partial class MW
-{
-	public static void* GetInstanceEditorMainApp()
 	{
 		return aCEditorMainApp.Instance();
 	}

@@ -198,9 +198,9 @@ namespace Genome
     {
       aCEditorMainApp* pApp = (aCEditorMainApp*)Module1.GetEditorMainApp();
       if(pApp==null) return null;
-      // m_pMain is treated as a GCHandle pointer to the managed main form. If the editor app is
+      // m_hFormMainApp is treated as a GCHandle pointer to the managed main form. If the editor app is
       // missing this returns null, and the calls in Create would then throw.
-      return (aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(pApp->m_pMain)).Target;
+      return (aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(pApp->m_hFormMainApp)).Target;
     }
 
 		public unsafe bool Create()

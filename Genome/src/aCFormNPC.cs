@@ -35,11 +35,11 @@ namespace Genome
 			m_pEnuPickMode = (int*)Marshal.AllocHGlobal(sizeof(int));
 			*m_pEnuPickMode = ePK_NONE;
 			button1.Visible = false;
-			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).SelectEntityEvent += new SelectEntityEventHandler(OnSelectEntity);
-			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).UnselectEntityEvent += new UnselectEntityEventHandler(OnDeselectEntity);
-			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).DeleteEntityEvent += new DeleteEntityEventHandler(OnDeleteEntity);
-			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).ActiveSectorChangedEvent += new ActiveSectorChangedEventHandler(OnActiveSectorChanged);
-			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).PickingCompletedEvent += new PickingCompletedEventHandler(OnPickingCompleted);
+			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).SelectEntityEvent += new SelectEntityEventHandler(OnSelectEntity);
+			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).UnselectEntityEvent += new UnselectEntityEventHandler(OnDeselectEntity);
+			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).DeleteEntityEvent += new DeleteEntityEventHandler(OnDeleteEntity);
+			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).ActiveSectorChangedEvent += new ActiveSectorChangedEventHandler(OnActiveSectorChanged);
+			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).PickingCompletedEvent += new PickingCompletedEventHandler(OnPickingCompleted);
 			return true;
 		}
 
@@ -49,11 +49,11 @@ namespace Genome
 		/// </summary>
 		public void Destroy()
 		{
-			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).SelectEntityEvent -= new SelectEntityEventHandler(OnSelectEntity);
-			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).UnselectEntityEvent -= new UnselectEntityEventHandler(OnDeselectEntity);
-			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).DeleteEntityEvent -= new DeleteEntityEventHandler(OnDeleteEntity);
-			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).ActiveSectorChangedEvent -= new ActiveSectorChangedEventHandler(OnActiveSectorChanged);
-			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).PickingCompletedEvent -= new PickingCompletedEventHandler(OnPickingCompleted);
+			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).SelectEntityEvent -= new SelectEntityEventHandler(OnSelectEntity);
+			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).UnselectEntityEvent -= new UnselectEntityEventHandler(OnDeselectEntity);
+			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).DeleteEntityEvent -= new DeleteEntityEventHandler(OnDeleteEntity);
+			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).ActiveSectorChangedEvent -= new ActiveSectorChangedEventHandler(OnActiveSectorChanged);
+			((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).PickingCompletedEvent -= new PickingCompletedEventHandler(OnPickingCompleted);
 			
 			// _Invalidate clears the freed pointer below; nothing may write the pick mode once
 			// Destroy has run, so the event handlers are detached first.
@@ -858,7 +858,7 @@ namespace Genome
 				if(m_pNPC != null)
 				{
 					*m_pEnuPickMode = ePK_EDIT_NPC_SLEEP;
-					((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).FormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect = true;
+					((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).FormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect = true;
 				}
 				
 			}
@@ -870,7 +870,7 @@ namespace Genome
 				if(m_pNPC != null)
 				{
 					*m_pEnuPickMode = ePK_EDIT_NPC_WORK;
-					((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).FormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect = true;
+					((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).FormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect = true;
 				}
 				
 			}
@@ -882,7 +882,7 @@ namespace Genome
 				if(m_pNPC != null)
 				{
 					*m_pEnuPickMode = ePK_EDIT_NPC_RELAX;
-					((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).FormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect = true;
+					((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).FormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect = true;
 				}
 			}
 		}
@@ -893,7 +893,7 @@ namespace Genome
 				if(m_pNPC != null)
 				{
 					*m_pEnuPickMode = ePK_EDIT_NPC_GUARD;
-					((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.getInstance()->m_formAdmin).Target).FormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect = true;
+					((aCFormMainApp)((GCHandle)(IntPtr)aCEditorMainApp.Instance()->m_hFormMainApp).Target).FormViewAdmin.CurrentRenderWindow.ViewMode.PickOnlyDontSelect = true;
 				}
 			}
 		}
@@ -907,7 +907,7 @@ namespace Genome
 			{
 				if(m_pNPC != null)
 				{
-					if(aCEditorMainApp.getInstance() != null)
+					if(aCEditorMainApp.Instance() != null)
 					{
 					}
 					

@@ -168,7 +168,7 @@ namespace Genome
 				}
 				else if( "String" != strType )
 				{
-					pValue = NativeGlobals.New( 8u );
+					pValue = NativeModule.New( 8u );
 					m_arrNativeValues.Add( (long)pValue );
 					eCPropertySetClasses.LoadValue( pPair + 1, pValue, strType );
 					pWrapper = CreateWrapper( strType, pValue );
@@ -223,7 +223,7 @@ namespace Genome
 			}
 			foreach( long pValue in m_arrNativeValues )
 			{
-				NativeGlobals.Delete( (void*)pValue );
+				NativeModule.Delete( (void*)pValue );
 			}
 			m_arrWrappers.Clear();
 			m_arrNativeValues.Clear();

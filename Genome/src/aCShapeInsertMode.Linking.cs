@@ -41,7 +41,7 @@ namespace Genome
             }
             m_pFirstJointEntity = null;
             m_pSecondJointEntity = null;
-            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormPhysicsAdmin.InitListViewCurrentEntity();
+            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormPhysicsAdmin.InitListViewCurrentEntity();
         }
     }
 }

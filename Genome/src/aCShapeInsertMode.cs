@@ -118,8 +118,8 @@ namespace Genome
         /// </summary>
         public override unsafe void OnChangeInsertModeExit()
         {
-            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).SelectDummyEntityEvent -= new SelectDummyEntityEventHandler(this.OnSelectEntity);
-            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).FormPhysicsAdmin.InitListViewCurrentEntity();
+            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).SelectDummyEntityEvent -= new SelectDummyEntityEventHandler(this.OnSelectEntity);
+            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormPhysicsAdmin.InitListViewCurrentEntity();
         }
 
 
@@ -129,7 +129,7 @@ namespace Genome
         /// </summary>
         public override unsafe void OnChangeInsertModeEnter()
         {
-            ((aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp())).SelectDummyEntityEvent += new SelectDummyEntityEventHandler(this.OnSelectEntity);
+            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).SelectDummyEntityEvent += new SelectDummyEntityEventHandler(this.OnSelectEntity);
         }
 
         public override unsafe void OnMouseMove(Object a_pSender, MouseEventArgs a_pMouseArgs)
@@ -152,9 +152,9 @@ namespace Genome
 
         public override unsafe void OnMouseWheel(Object a_pSender, MouseEventArgs a_pEvent)
         {
-            if (MW.GetInstanceEditorMainApp() != null)
+            if (Module1.GetEditorMainApp() != null)
             {
-                aCFormMainApp l_pMainApp = (aCFormMainApp)(((aCEditorMainApp*)MW.GetInstanceEditorMainApp())->GetMainApp());
+                aCFormMainApp l_pMainApp = (aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp());
             }
         }
 

@@ -1,7 +1,7 @@
 // Stand-in for the engine's property declarations and typed property accessors (the property-set
 // classes' properties with their types and defaults, bTPropertyAccessor under the names
 // aCAccessor_I8/U8/I64/U64 and PropertyAccessorI16/I32/U16/U32), for the collision shapes of an
-// entity, for the editor's native allocation (NativeGlobals/NativeModule New, Delete), for bCRect,
+// entity, for the editor's native allocation (NativeModule New, Delete), for bCRect,
 // bCPropertyObjectBase and bCString::Get, which are not rebuilt. A stand-in property keeps its value as text (gCWorld.cs); a typed property is read
 // from the text into a native number and written back as text.
 using System;
@@ -61,20 +61,7 @@ public unsafe partial struct eCEntityProxy
 	}
 }
 
-public static unsafe partial class NativeGlobals
-{
-	public static void* New(uint a_uSize)
-	{
-		return bCMemoryAdmin.Alloc(a_uSize);
-	}
-
-	public static void Delete(void* a_pBlock)
-	{
-		bCMemoryAdmin.Free(a_pBlock);
-	}
-}
-
-public static unsafe partial class NativeModule
+public static unsafe class NativeModule
 {
 	public static void* New(uint a_uSize)
 	{

@@ -30,7 +30,7 @@ namespace Genome.Properties.Wrapper
         unsafe public override System.Type GetType()
         {
             aCFormMainApp pFormMainApp = null;
-            aCEditorMainApp* pEditorMainApp = NativeGlobals.getMainApp();
+            aCEditorMainApp* pEditorMainApp = Module1.GetEditorMainApp();
             if (pEditorMainApp != null)
             {
                 pFormMainApp = (aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(pEditorMainApp->m_hFormMainApp)).Target;
@@ -54,7 +54,7 @@ namespace Genome.Properties.Wrapper
             }
 
             aCFormMainApp pFormMainApp = null;
-            aCEditorMainApp* pEditorMainApp = NativeGlobals.getMainApp();
+            aCEditorMainApp* pEditorMainApp = Module1.GetEditorMainApp();
             if (pEditorMainApp != null)
             {
                 pFormMainApp = (aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(pEditorMainApp->m_hFormMainApp)).Target;
@@ -65,7 +65,7 @@ namespace Genome.Properties.Wrapper
             // The value is copied through a 4-byte native scratch block. The boxed UInt32 is
             // created before the finally block frees that block, so the returned object does not
             // depend on native memory.
-            UInt32* pResult = (UInt32*)NativeGlobals.New(4u);
+            UInt32* pResult = (UInt32*)NativeModule.New(4u);
             try
             {
                 if (pResult != null)
@@ -81,7 +81,7 @@ namespace Genome.Properties.Wrapper
             }
             finally
             {
-                NativeGlobals.Delete(pResult);
+                NativeModule.Delete(pResult);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Genome.Properties.Wrapper
         {
             // Only the temp block is freed here. m_pObject and m_pu32Object are cleared but not
             // deleted.
-            NativeGlobals.Delete(m_pu32Temp);
+            NativeModule.Delete(m_pu32Temp);
 
             // Clearing the pointers makes a later GetValue return null instead of reading freed
             // memory.
@@ -103,7 +103,7 @@ namespace Genome.Properties.Wrapper
         {
             // The 4 bytes match sizeof(UInt32). The property name is reset each time the wrapper
             // is created.
-            m_pu32Temp = (UInt32*)NativeGlobals.New(4u);
+            m_pu32Temp = (UInt32*)NativeModule.New(4u);
             m_pstrPropertyName = null;
 
             return true;
@@ -166,7 +166,7 @@ namespace Genome.Properties.Wrapper
                 return null;
             }
 
-            SByte* pResult = (SByte*)NativeGlobals.New(1u);
+            SByte* pResult = (SByte*)NativeModule.New(1u);
             try
             {
                 if (pResult != null)
@@ -182,7 +182,7 @@ namespace Genome.Properties.Wrapper
             }
             finally
             {
-                NativeGlobals.Delete(pResult);
+                NativeModule.Delete(pResult);
             }
         }
 
@@ -190,8 +190,8 @@ namespace Genome.Properties.Wrapper
         {
             // The accessor object is owned and freed along with the temp byte. m_pi8Object is only
             // cleared, not freed.
-            NativeGlobals.Delete(m_pAccessorObject);
-            NativeGlobals.Delete(m_pi8Temp);
+            NativeModule.Delete(m_pAccessorObject);
+            NativeModule.Delete(m_pi8Temp);
 
             m_pAccessorObject = (aCAccessor_I8*)0;
             m_pi8Object = (SByte*)0;
@@ -202,7 +202,7 @@ namespace Genome.Properties.Wrapper
         unsafe protected override bool Create()
         {
             // One byte, matching sizeof(SByte).
-            m_pi8Temp = (SByte*)NativeGlobals.New(1u);
+            m_pi8Temp = (SByte*)NativeModule.New(1u);
 
             return true;
         }
@@ -256,7 +256,7 @@ namespace Genome.Properties.Wrapper
                 return null;
             }
 
-            Byte* pResult = (Byte*)NativeGlobals.New(1u);
+            Byte* pResult = (Byte*)NativeModule.New(1u);
             try
             {
                 if (pResult != null)
@@ -272,15 +272,15 @@ namespace Genome.Properties.Wrapper
             }
             finally
             {
-                NativeGlobals.Delete(pResult);
+                NativeModule.Delete(pResult);
             }
         }
 
         unsafe protected override void Destroy()
         {
             // Frees the accessor and the temp byte. m_pu8Object is only cleared.
-            NativeGlobals.Delete(m_pAccessorObject);
-            NativeGlobals.Delete(m_pu8Temp);
+            NativeModule.Delete(m_pAccessorObject);
+            NativeModule.Delete(m_pu8Temp);
 
             m_pAccessorObject = (aCAccessor_U8*)0;
             m_pu8Object = (Byte*)0;
@@ -290,7 +290,7 @@ namespace Genome.Properties.Wrapper
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe protected override bool Create()
         {
-            m_pu8Temp = (Byte*)NativeGlobals.New(1u);
+            m_pu8Temp = (Byte*)NativeModule.New(1u);
 
             return true;
         }
@@ -347,7 +347,7 @@ namespace Genome.Properties.Wrapper
 
             // 8 bytes match sizeof(Int64). The value is boxed before the scratch block is freed in
             // the finally block.
-            Int64* pResult = (Int64*)NativeGlobals.New(8u);
+            Int64* pResult = (Int64*)NativeModule.New(8u);
             try
             {
                 if (pResult != null)
@@ -363,15 +363,15 @@ namespace Genome.Properties.Wrapper
             }
             finally
             {
-                NativeGlobals.Delete(pResult);
+                NativeModule.Delete(pResult);
             }
         }
 
         unsafe protected override void Destroy()
         {
             // Frees the accessor and the temp value. m_pi64Object is only cleared.
-            NativeGlobals.Delete(m_pAccessorObject);
-            NativeGlobals.Delete(m_pi64Temp);
+            NativeModule.Delete(m_pAccessorObject);
+            NativeModule.Delete(m_pi64Temp);
 
             m_pAccessorObject = (aCAccessor_I64*)0;
             m_pi64Object = (Int64*)0;
@@ -381,7 +381,7 @@ namespace Genome.Properties.Wrapper
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe protected override bool Create()
         {
-            m_pi64Temp = (Int64*)NativeGlobals.New(8u);
+            m_pi64Temp = (Int64*)NativeModule.New(8u);
 
             return true;
         }
@@ -437,7 +437,7 @@ namespace Genome.Properties.Wrapper
 
             // 8 bytes match sizeof(UInt64). The value is boxed before the scratch block is freed
             // in the finally block.
-            UInt64* pResult = (UInt64*)NativeGlobals.New(8u);
+            UInt64* pResult = (UInt64*)NativeModule.New(8u);
             try
             {
                 if (pResult != null)
@@ -453,15 +453,15 @@ namespace Genome.Properties.Wrapper
             }
             finally
             {
-                NativeGlobals.Delete(pResult);
+                NativeModule.Delete(pResult);
             }
         }
 
         unsafe protected override void Destroy()
         {
             // Frees the accessor and the temp value. m_pu64Object is only cleared.
-            NativeGlobals.Delete(m_pAccessorObject);
-            NativeGlobals.Delete(m_pu64Temp);
+            NativeModule.Delete(m_pAccessorObject);
+            NativeModule.Delete(m_pu64Temp);
 
             m_pAccessorObject = (aCAccessor_U64*)0;
             m_pu64Object = (UInt64*)0;
@@ -471,7 +471,7 @@ namespace Genome.Properties.Wrapper
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe protected override bool Create()
         {
-            m_pu64Temp = (UInt64*)NativeGlobals.New(8u);
+            m_pu64Temp = (UInt64*)NativeModule.New(8u);
 
             return true;
         }

@@ -19,7 +19,7 @@ namespace Genome.Properties.Wrapper {
 		}
 
         public override unsafe Type GetType() {
-			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+			aCEditorMainApp* pEditorMainApp = Module1.GetEditorMainApp();
 			object formMainApp;
 			if (pEditorMainApp == null) {
 				formMainApp = null;
@@ -40,7 +40,7 @@ namespace Genome.Properties.Wrapper {
 			if (m_pi16Temp == null) {
 				return null;
 			}
-			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+			aCEditorMainApp* pEditorMainApp = Module1.GetEditorMainApp();
 			object formMainApp;
 			if (pEditorMainApp == null) {
 				formMainApp = null;

@@ -21,7 +21,7 @@ namespace Genome.Properties.Wrapper
 
 		public override unsafe Type GetType()
 		{
-			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+			aCEditorMainApp* pEditorMainApp = Module1.GetEditorMainApp();
 			object formMainApp;
 			if (pEditorMainApp == null)
 			{
@@ -44,7 +44,7 @@ namespace Genome.Properties.Wrapper
 			{
 				return null;
 			}
-			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+			aCEditorMainApp* pEditorMainApp = Module1.GetEditorMainApp();
 			object formMainApp;
 			if (pEditorMainApp == null)
 			{

@@ -22,7 +22,7 @@ namespace Genome.Properties.Wrapper
 
 		public override unsafe Type GetType()
 		{
-			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+			aCEditorMainApp* pEditorMainApp = Module1.GetEditorMainApp();
 			object formMainApp;
 			if (pEditorMainApp == null)
 			{
@@ -47,7 +47,7 @@ namespace Genome.Properties.Wrapper
 			{
 				return null;
 			}
-			aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+			aCEditorMainApp* pEditorMainApp = Module1.GetEditorMainApp();
 			object formMainApp;
 			if (pEditorMainApp == null)
 			{

@@ -26,7 +26,7 @@ namespace Genome.Properties.Wrapper {
 
         public override unsafe Type GetType()
         {
-            aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+            aCEditorMainApp* pEditorMainApp = Module1.GetEditorMainApp();
             object formMainApp;
             if (pEditorMainApp == null)
             {
@@ -50,7 +50,7 @@ namespace Genome.Properties.Wrapper {
             if (m_pAccessorObject == null) {
                 return null;
             }
-            aCEditorMainApp* pEditorMainApp = NativeModule.GetEditorMainApp();
+            aCEditorMainApp* pEditorMainApp = Module1.GetEditorMainApp();
             object formMainApp;
             if (pEditorMainApp == null)
             {
