@@ -66,10 +66,10 @@ internal partial class Module1
         // a null reference.
         if (GetEditorMainApp() != null)
         {
-            aCEditorMainApp* pApp = (aCEditorMainApp*)GetEditorMainApp();
-            // The word at offset 4416 in the app object is treated as a GCHandle to the main form;
-            // FromIntPtr needs it to be a live, allocated handle.
-            GCHandle hForm = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)pApp + 4416)));
+            aCEditorMainApp* pApp = GetEditorMainApp();
+            // The app's m_hFormMainApp is treated as a GCHandle to the main form; FromIntPtr needs
+            // it to be a live, allocated handle.
+            GCHandle hForm = GCHandle.FromIntPtr(new IntPtr(pApp->m_hFormMainApp));
             pMainForm = hForm.Target;
         }
         ((Genome.aCFormMainApp)pMainForm).DoSelectEntity(a_pEntity, true);
@@ -193,8 +193,8 @@ internal partial class Module1
     {
         if (!StringIsEmpty(a_strName))
         {
-            // Names already judged empty by StringIsEmpty are left alone; otherwise the text is
-            // rewritten in place, starting at the position StringGetLength returns.
+            // Names already judged empty by StringIsEmpty are left alone; otherwise the buffer from
+            // StringGetBuffer (sized by StringGetLength) is recased in place from its start.
             sbyte* pChar = StringGetBuffer(a_strName, StringGetLength(a_strName));
             bool bNewWord = true;
             while (*pChar != 0)
