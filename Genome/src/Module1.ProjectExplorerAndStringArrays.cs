@@ -203,8 +203,8 @@ internal partial class Module1
 	
 	internal static unsafe void TemplateColumnClear(aCTemplateColumn* column)
 	{
-		aCTemplateColumn* items = (aCTemplateColumn*)((nint)column + 12);
-		RemoveAll((TemplateColumnItemArray*)items);
+		TemplateColumnItemArray* items = (TemplateColumnItemArray*)((nint)column + 12);
+		RemoveAll(items);
 		ArrayFree((UntypedArray*)items);
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)((nint)column + 32));
 		gcHandle.Target = null;
@@ -396,8 +396,8 @@ internal partial class Module1
 	
 	internal static unsafe void TemplateListClear(aCTemplateList* list)
 	{
-		aCTemplateList* items = (aCTemplateList*)((nint)list + 12);
-		RemoveAll((TemplateListItemArray*)items);
+		TemplateListItemArray* items = (TemplateListItemArray*)((nint)list + 12);
+		RemoveAll(items);
 		ListFree((UntypedList*)items);
 		*(int*)((nint)list + 24) = 0;
 	}
