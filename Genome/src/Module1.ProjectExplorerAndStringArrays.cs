@@ -476,9 +476,9 @@ internal partial class Module1
 		}
 	}
 	
-	internal static unsafe void DestroyAccessorCreator(AccessorCreator* __pLocalObject)
+	internal static unsafe void DestroyAccessorCreator(AccessorCreator* creator)
 	{
-		AccessorCreatorDestruct((bCAccessorCreator*)(__pLocalObject));
+		AccessorCreatorDestruct((bCAccessorCreator*)creator);
 	}
 	
 	// bit 0 of s_uBit27MaskGuard, s_uBit28MaskGuard, s_uBit13MaskGuard guards the one-time store of
@@ -486,7 +486,7 @@ internal partial class Module1
 	internal static uint s_uBit27MaskGuard, s_uBit27Mask, s_uBit28MaskGuard, s_uBit28Mask, s_uBit13MaskGuard, s_uBit13Mask;
 	
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe  bool EntityFlagsTestBit27(eSEntityFlags* __pLocalObject)
+	internal static unsafe  bool EntityFlagsTestBit27(eSEntityFlags* flags)
 	{
 		// Bit 0 of s_uBit27MaskGuard guards a one-time initialization of the mask; if the store
 		// throws, the bit is cleared so the next call retries.
@@ -511,11 +511,11 @@ internal partial class Module1
 				}
 			}
 		}
-		return ((*(int*)__pLocalObject) & (int)s_uBit27Mask) != 0;
+		return (*(int*)flags & (int)s_uBit27Mask) != 0;
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe  bool EntityFlagsTestBit28(eSEntityFlags* __pLocalObject)
+	internal static unsafe  bool EntityFlagsTestBit28(eSEntityFlags* flags)
 	{
 		if ((s_uBit28MaskGuard & 1u) == 0u)
 		{
@@ -537,11 +537,11 @@ internal partial class Module1
 				}
 			}
 		}
-		return ((*(int*)__pLocalObject) & (int)s_uBit28Mask) != 0;
+		return (*(int*)flags & (int)s_uBit28Mask) != 0;
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe  bool EntityFlagsTestBit13(eSEntityFlags* __pLocalObject)
+	internal static unsafe  bool EntityFlagsTestBit13(eSEntityFlags* flags)
 	{
 		if ((s_uBit13MaskGuard & 1u) == 0u)
 		{
@@ -563,41 +563,41 @@ internal partial class Module1
 				}
 			}
 		}
-		return ((*(int*)__pLocalObject) & (int)s_uBit13Mask) != 0;
+		return (*(int*)flags & (int)s_uBit13Mask) != 0;
 	}
 	
-	internal static unsafe  void DestroyAnimationResourceString(bCAnimationResourceString* __pLocalObject)
+	internal static unsafe  void DestroyAnimationResourceString(bCAnimationResourceString* resourceString)
 	{
-		StringDestruct((bCString*)(__pLocalObject));
+		StringDestruct((bCString*)resourceString);
 	}
 	
-	internal static unsafe  void DestroyMeshResourceString(bCMeshResourceString* __pLocalObject)
+	internal static unsafe  void DestroyMeshResourceString(bCMeshResourceString* resourceString)
 	{
-		StringDestruct((bCString*)(__pLocalObject));
+		StringDestruct((bCString*)resourceString);
 	}
 	
-	internal static unsafe  void DestroyScriptString(bCScriptString* __pLocalObject)
+	internal static unsafe  void DestroyScriptString(bCScriptString* scriptString)
 	{
-		StringDestruct((bCString*)(__pLocalObject));
+		StringDestruct((bCString*)scriptString);
 	}
 	
-	internal static unsafe  void DestroyAnimationAccessor(AnimationAccessor* __pLocalObject)
+	internal static unsafe  void DestroyAnimationAccessor(AnimationAccessor* accessor)
 	{
-		AccessorPropertyDestruct((bCAccessorProperty*)(__pLocalObject));
+		AccessorPropertyDestruct((bCAccessorProperty*)accessor);
 	}
 	
-	internal static unsafe  void DestroyMeshAccessor(MeshAccessor* __pLocalObject)
+	internal static unsafe  void DestroyMeshAccessor(MeshAccessor* accessor)
 	{
-		AccessorPropertyDestruct((bCAccessorProperty*)(__pLocalObject));
+		AccessorPropertyDestruct((bCAccessorProperty*)accessor);
 	}
 	
-	internal static unsafe  void DestroyScriptAccessor(ScriptAccessor* __pLocalObject)
+	internal static unsafe  void DestroyScriptAccessor(ScriptAccessor* accessor)
 	{
-		AccessorPropertyDestruct((bCAccessorProperty*)(__pLocalObject));
+		AccessorPropertyDestruct((bCAccessorProperty*)accessor);
 	}
 	
-	internal static unsafe  void DestroyFourthAccessor(FourthAccessor* __pLocalObject)
+	internal static unsafe  void DestroyFourthAccessor(FourthAccessor* accessor)
 	{
-		AccessorPropertyDestruct((bCAccessorProperty*)(__pLocalObject));
+		AccessorPropertyDestruct((bCAccessorProperty*)accessor);
 	}
 }
