@@ -256,15 +256,15 @@ internal partial class Module1
 public partial struct bCString
 {
     [SpecialName]
-    public static unsafe void CopyConstruct(bCString* a, bCString* b)
+    public static unsafe void CopyConstruct(bCString* pThis, bCString* a_pSource)
     {
-        Module1.StringCopyConstruct(a, b);
+        Module1.StringCopyConstruct(pThis, a_pSource);
     }
 
     [SpecialName]
-    public static unsafe void Destruct(bCString* a)
+    public static unsafe void Destruct(bCString* pThis)
     {
-        Module1.StringDestruct(a);
+        Module1.StringDestruct(pThis);
     }
 
 }
@@ -273,15 +273,15 @@ public partial struct bCString
 internal struct bCQuaternion
 {
     [SpecialName]
-    public static unsafe void CopyConstruct(bCQuaternion* a, bCQuaternion* b)
+    public static unsafe void CopyConstruct(bCQuaternion* pThis, bCQuaternion* a_pSource)
     {
-        Module1.QuaternionCopyConstruct(a, b);
+        Module1.QuaternionCopyConstruct(pThis, a_pSource);
     }
 
     [SpecialName]
-    public static unsafe void Destruct(bCQuaternion* a)
+    public static unsafe void Destruct(bCQuaternion* pThis)
     {
-        Module1.QuaternionDestruct(a);
+        Module1.QuaternionDestruct(pThis);
     }
 
 }
@@ -290,15 +290,15 @@ internal struct bCQuaternion
 public struct bCUnicodeString
 {
     [SpecialName]
-    public static unsafe void CopyConstruct(bCUnicodeString* a, bCUnicodeString* b)
+    public static unsafe void CopyConstruct(bCUnicodeString* pThis, bCUnicodeString* a_pSource)
     {
-        Module1.UnicodeStringCopyConstruct(a, b);
+        Module1.UnicodeStringCopyConstruct(pThis, a_pSource);
     }
 
     [SpecialName]
-    public static unsafe void Destruct(bCUnicodeString* a)
+    public static unsafe void Destruct(bCUnicodeString* pThis)
     {
-        Module1.UnicodeStringDestruct(a);
+        Module1.UnicodeStringDestruct(pThis);
     }
 
 }
