@@ -456,14 +456,14 @@ internal partial class Module1
 		StreamWrite(a_stream, *((byte*)self + 5) != 0);
 	}
 
-	internal static unsafe bCOStream* WriteStringArray(bCOStream* a_Stream, StringArray* a_arrSource)
+	internal static unsafe bCOStream* WriteStringArray(bCOStream* a_stream, StringArray* a_arrSource)
 	{
 		// The array is written as a version byte, the count, then each string.
-		StreamWrite(a_Stream, (byte)1);
-		StreamWrite(a_Stream, (uint)((int*)a_arrSource)[1]);
+		StreamWrite(a_stream, (byte)1);
+		StreamWrite(a_stream, (uint)((int*)a_arrSource)[1]);
 		for (int i = 0; i < ((int*)a_arrSource)[1]; i++)
-			Write((bCString*)((byte*)*(int*)a_arrSource + i * 4), a_Stream);
-		return a_Stream;
+			Write((bCString*)((byte*)*(int*)a_arrSource + i * 4), a_stream);
+		return a_stream;
 	}
 
 	internal static unsafe int GetKind(aCLECondition_EntityName* self)

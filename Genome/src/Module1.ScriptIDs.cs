@@ -4,15 +4,15 @@ using System.Security;
 internal unsafe partial class Module1
 {
 	[SuppressUnmanagedCodeSecurity]
-	public static void FreeMemory(bCMemoryAdmin* p0, void* p1) { bCMemoryAdmin.Free(p1); }
+	public static void FreeMemory(bCMemoryAdmin* a_pAdmin, void* a_pBlock) { bCMemoryAdmin.Free(a_pBlock); }
 	[SuppressUnmanagedCodeSecurity]
 	public static bCMemoryAdmin* GetMemoryAdmin() { return bCMemoryAdmin.GetInstance(); }
     [SuppressUnmanagedCodeSecurity]
-    public static bCString* AssignString(bCString* p0, bCString* p1) { SetText(p0, new string(GetText(p1))); return p0; }
+    public static bCString* AssignString(bCString* a_pString, bCString* a_pSource) { SetText(a_pString, new string(GetText(a_pSource))); return a_pString; }
     [SuppressUnmanagedCodeSecurity]
-    public static void* ReallocMemory(bCMemoryAdmin* p0, void* p1, uint p2) { return bCMemoryAdmin.Realloc(p1, p2); }
+    public static void* ReallocMemory(bCMemoryAdmin* a_pAdmin, void* a_pBlock, uint a_uSize) { return bCMemoryAdmin.Realloc(a_pBlock, a_uSize); }
     [SuppressUnmanagedCodeSecurity]
-    public static bCString* AssignString(bCString* p0, sbyte* p1) { SetText(p0, new string(p1)); return p0; }
+    public static bCString* AssignString(bCString* a_pString, sbyte* a_pText) { SetText(a_pString, new string(a_pText)); return a_pString; }
 	/// <summary>
 	/// Casting both sides to uint makes a negative index wrap to a huge value, so a single
 	/// comparison rejects both negative and too-large indices. For example, -1 becomes 4294967295.
@@ -675,13 +675,13 @@ internal unsafe partial class Module1
             do
 			{
                 a_iElements -= 1;
-				SIDQuest* pEl = a_pDst;
+				SIDQuest* pDest = a_pDst;
                 a_pDst = (SIDQuest*)((byte*)a_pDst + 20);
-                AssignString((bCString*)pEl, (bCString*)a_pSrc);
-                pEl->UnknownFlag1 = a_pSrc->UnknownFlag1;
-                pEl->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                AssignString((bCString*)&(pEl->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                AssignString((bCString*)&(pEl->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString((bCString*)pDest, (bCString*)a_pSrc);
+                pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
+                pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
+                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
+                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
                 a_pSrc = (SIDQuest*)((byte*)a_pSrc + 20);
 
 			} while (0 != a_iElements);
