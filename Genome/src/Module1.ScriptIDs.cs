@@ -657,8 +657,8 @@ internal unsafe partial class Module1
                 AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString(&pDest->UnknownString1, &a_pSrc->UnknownString1);
+                AssignString(&pDest->UnknownString2, &a_pSrc->UnknownString2);
                 pDest->UnknownFlag3 = a_pSrc->UnknownFlag3;
                 a_pSrc = (SIDInfo*)((byte*)a_pSrc + 24);
 
@@ -680,8 +680,8 @@ internal unsafe partial class Module1
                 AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString(&pDest->UnknownString1, &a_pSrc->UnknownString1);
+                AssignString(&pDest->UnknownString2, &a_pSrc->UnknownString2);
                 a_pSrc = (SIDQuest*)((byte*)a_pSrc + 20);
 
 			} while (0 != a_iElements);
@@ -702,8 +702,8 @@ internal unsafe partial class Module1
                 AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString(&pDest->UnknownString1, &a_pSrc->UnknownString1);
+                AssignString(&pDest->UnknownString2, &a_pSrc->UnknownString2);
                 a_pSrc = (SIDFocus*)((byte*)a_pSrc + 20);
                 a_pDst = (SIDFocus*)((byte*)a_pDst + 20);
             } while (0 != a_iElements);
@@ -721,8 +721,8 @@ internal unsafe partial class Module1
                 AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString(&pDest->UnknownString1, &a_pSrc->UnknownString1);
+                AssignString(&pDest->UnknownString2, &a_pSrc->UnknownString2);
                 a_pSrc = (SIDItem*)((byte*)a_pSrc + 20);
                 a_pDst = (SIDItem*)((byte*)a_pDst + 20);
             } while (0 != a_iElements);
@@ -740,8 +740,8 @@ internal unsafe partial class Module1
                 AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString(&pDest->UnknownString1, &a_pSrc->UnknownString1);
+                AssignString(&pDest->UnknownString2, &a_pSrc->UnknownString2);
                 a_pSrc = (SIDGameOutput*)((byte*)a_pSrc + 20);
                 a_pDst = (SIDGameOutput*)((byte*)a_pDst + 20);
             } while (0 != a_iElements);
@@ -762,8 +762,8 @@ internal unsafe partial class Module1
                 AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownValue1 = a_pSrc->UnknownValue1;
                 pDest->UnknownValue2 = a_pSrc->UnknownValue2;
-                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString(&pDest->UnknownString1, &a_pSrc->UnknownString1);
+                AssignString(&pDest->UnknownString2, &a_pSrc->UnknownString2);
                 a_pSrc = (SIDFolder*)((byte*)a_pSrc + 20);
                 a_pDst = (SIDFolder*)((byte*)a_pDst + 20);
             } while (0 != a_iElements);
@@ -784,8 +784,8 @@ internal unsafe partial class Module1
                 AssignString((bCString*)pDest, (bCString*)a_pSrc);
                 pDest->UnknownFlag1 = a_pSrc->UnknownFlag1;
                 pDest->UnknownFlag2 = a_pSrc->UnknownFlag2;
-                AssignString((bCString*)&(pDest->UnknownString1), (bCString*)&(a_pSrc->UnknownString1));
-                AssignString((bCString*)&(pDest->UnknownString2), (bCString*)&(a_pSrc->UnknownString2));
+                AssignString(&pDest->UnknownString1, &a_pSrc->UnknownString1);
+                AssignString(&pDest->UnknownString2, &a_pSrc->UnknownString2);
                 pDest->UnknownFlag3 = a_pSrc->UnknownFlag3;
                 a_pSrc = (SIDAttrib*)((byte*)a_pSrc + 24);
                 a_pDst = (SIDAttrib*)((byte*)a_pDst + 24);
