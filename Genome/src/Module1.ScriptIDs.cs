@@ -449,10 +449,9 @@ internal unsafe partial class Module1
 			iGrow = ~iGrow;
 		}
 		int iOldSize, iOffset;
-		int iGrowBy = iGrow;
         // Reserve runs before m_iSize is read, so the buffer may move here. Any element pointer
         // taken before this call must not be used afterwards.
-        ReserveSIDInfos(a_pVector, a_iCount, iGrowBy);
+        ReserveSIDInfos(a_pVector, a_iCount, iGrow);
 		iOldSize = a_pVector->m_iSize;
 		if (a_iCount <= iOldSize)
 		{
@@ -477,8 +476,7 @@ internal unsafe partial class Module1
 			iGrow = ~iGrow;
 		}
 		int iOldSize, iOffset;
-		int iGrowBy = iGrow;
-        ReserveSIDQuests(a_pVector, a_iCount, iGrowBy);
+        ReserveSIDQuests(a_pVector, a_iCount, iGrow);
 		iOldSize = a_pVector->m_iSize;
 		if (a_iCount <= iOldSize)
 		{
@@ -499,8 +497,7 @@ internal unsafe partial class Module1
 			iGrow = ~iGrow;
 		}
 		int iOldSize, iOffset;
-		int iGrowBy = iGrow;
-        ReserveSIDFocuses(a_pVector, a_iCount, iGrowBy);
+        ReserveSIDFocuses(a_pVector, a_iCount, iGrow);
 		iOldSize = a_pVector->m_iSize;
 		if (a_iCount <= iOldSize)
 		{
@@ -521,8 +518,7 @@ internal unsafe partial class Module1
 			iGrow = ~iGrow;
 		}
 		int iOldSize, iOffset;
-		int iGrowBy = iGrow;
-        ReserveSIDItems(a_pVector, a_iCount, iGrowBy);
+        ReserveSIDItems(a_pVector, a_iCount, iGrow);
 		iOldSize = a_pVector->m_iSize;
 		if (a_iCount <= iOldSize)
 		{
@@ -543,8 +539,7 @@ internal unsafe partial class Module1
 			iGrow = ~iGrow;
 		}
 		int iOldSize, iOffset;
-		int iGrowBy = iGrow;
-        ReserveSIDGameOutputs(a_pVector, a_iCount, iGrowBy);
+        ReserveSIDGameOutputs(a_pVector, a_iCount, iGrow);
 		iOldSize = a_pVector->m_iSize;
 		if (a_iCount <= iOldSize)
 		{
@@ -568,8 +563,7 @@ internal unsafe partial class Module1
 			iGrow = ~iGrow;
 		}
 		int iOldSize, iOffset;
-		int iGrowBy = iGrow;
-        ReserveSIDFolders(a_pVector, a_iCount, iGrowBy);
+        ReserveSIDFolders(a_pVector, a_iCount, iGrow);
 		iOldSize = a_pVector->m_iSize;
 		if (a_iCount <= iOldSize)
 		{
@@ -593,8 +587,7 @@ internal unsafe partial class Module1
 			iGrow = ~iGrow;
 		}
 		int iOldSize, iOffset;
-		int iGrowBy = iGrow;
-        ReserveSIDAttribs(a_pVector, a_iCount, iGrowBy);
+        ReserveSIDAttribs(a_pVector, a_iCount, iGrow);
 		iOldSize = a_pVector->m_iSize;
 		if (a_iCount <= iOldSize)
 		{
