@@ -182,7 +182,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static bool IsSIDFocusArrayEmpty(SIDFocusArray* a_pArray)
 	{
-		return (0 == a_pArray->m_iSize);
+		return 0 == a_pArray->m_iSize;
 	}
 	internal static SIDFocus* GetSIDFocusAt(SIDFocusArray* a_pArray, int a_iIndex)
 	{
@@ -217,7 +217,7 @@ internal unsafe partial class Module1
 	}
     internal static bool IsSIDItemArrayEmpty(SIDItemArray* a_pArray)
 	{
-		return (0 == a_pArray->m_iSize);
+		return 0 == a_pArray->m_iSize;
 	}
 	internal static SIDItem* GetSIDItemAt(SIDItemArray* a_pArray, int a_iIndex)
 	{
@@ -252,7 +252,7 @@ internal unsafe partial class Module1
 	}
     internal static bool IsSIDGameOutputArrayEmpty(SIDGameOutputArray* a_pArray)
 	{
-		return (0 == a_pArray->m_iSize);
+		return 0 == a_pArray->m_iSize;
 	}
     internal static SIDGameOutput* GetSIDGameOutputAt(SIDGameOutputArray* a_pArray, int a_iIndex)
     {
@@ -287,7 +287,7 @@ internal unsafe partial class Module1
 	}
     internal static bool IsSIDFolderArrayEmpty(SIDFolderArray* a_pArray)
 	{
-		return (0 == a_pArray->m_iSize);
+		return 0 == a_pArray->m_iSize;
 	}
 	internal static SIDFolder* GetSIDFolderAt(SIDFolderArray* a_pArray, int a_iIndex)
 	{
@@ -322,7 +322,7 @@ internal unsafe partial class Module1
 	}
     internal static bool IsSIDAttribArrayEmpty(SIDAttribArray* a_pArray)
 	{
-		return (0 == a_pArray->m_iSize);
+		return 0 == a_pArray->m_iSize;
 	}
 	internal static SIDAttrib* GetSIDAttribAt(SIDAttribArray* a_pArray, int a_iIndex)
 	{
@@ -357,7 +357,7 @@ internal unsafe partial class Module1
 	}
     internal static bool IsSIDSkillArrayEmpty(SIDSkillArray* a_pArray)
 	{
-		return (0 == a_pArray->m_iSize);
+		return 0 == a_pArray->m_iSize;
 	}
 	internal static SIDSkill* GetSIDSkillAt(SIDSkillArray* a_pArray, int a_iIndex)
 	{
@@ -387,7 +387,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static bool IsSVMArrayEmpty(SVMArray* a_pArray)
     {
-        return (0 == a_pArray->m_iSize);
+        return 0 == a_pArray->m_iSize;
     }
     internal static SIDSVM* GetSVMAt(SVMArray* a_pArray, int a_iIndex)
     {
@@ -892,13 +892,12 @@ internal unsafe partial class Module1
 				// m_iCapacity still holds the old capacity here, so only the newly added slots,
 				// old capacity up to new capacity, are constructed. The existing elements keep
 				// their state. Capacity must be updated after this line, not before.
-				ConstructSIDInfos((SIDInfo*)((byte*)pNew + a_pVector->m_iCapacity * 24), (iNewCapacity - iOldCapacity));
+				ConstructSIDInfos((SIDInfo*)((byte*)pNew + a_pVector->m_iCapacity * 24), iNewCapacity - iOldCapacity);
                 // From here on, every slot in [0, m_iCapacity) is constructed. The clear functions
                 // depend on this because they destroy the full capacity.
                 a_pVector->m_iCapacity = iNewCapacity;
 			}
 		}
-		return;
 	}
     /// <summary>
     /// Same growth rule as ReserveSIDInfos, with 20-byte records. For example, capacity 0 with a
@@ -949,7 +948,6 @@ internal unsafe partial class Module1
                 a_pVector->m_iCapacity = iNewCapacity;
 			}
 		}
-		return;
 	}
     /// <summary>
     /// Same growth rule as ReserveSIDInfos for 20-byte focus records.
@@ -995,11 +993,10 @@ internal unsafe partial class Module1
                 a_pVector->m_pArray = pNew;
                 // The constructed range starts at the old capacity, so the existing focus records
                 // are left as they are.
-                ConstructSIDFocuses((SIDFocus*)((byte*)pNew + a_pVector->m_iCapacity * 20), (iNewCapacity - iOldCapacity));
+                ConstructSIDFocuses((SIDFocus*)((byte*)pNew + a_pVector->m_iCapacity * 20), iNewCapacity - iOldCapacity);
                 a_pVector->m_iCapacity = iNewCapacity;
             }
         }
-        return;
     }
     /// <summary>
     /// Same growth rule for 20-byte item records.
@@ -1043,11 +1040,10 @@ internal unsafe partial class Module1
                 int iOldCapacity = a_pVector->m_iCapacity;
                 void* pNew = ReallocMemory(GetMemoryAdmin(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
                 a_pVector->m_pArray = pNew;
-                ConstructSIDItems((SIDItem*)((byte*)pNew + a_pVector->m_iCapacity * 20), (iNewCapacity - iOldCapacity));
+                ConstructSIDItems((SIDItem*)((byte*)pNew + a_pVector->m_iCapacity * 20), iNewCapacity - iOldCapacity);
                 a_pVector->m_iCapacity = iNewCapacity;
             }
         }
-        return;
     }
     /// <summary>
     /// Same growth rule for 20-byte game output records.
@@ -1091,11 +1087,10 @@ internal unsafe partial class Module1
                 int iOldCapacity = a_pVector->m_iCapacity;
                 void* pNew = ReallocMemory(GetMemoryAdmin(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
                 a_pVector->m_pArray = pNew;
-                ConstructSIDGameOutputs((SIDGameOutput*)((byte*)pNew + a_pVector->m_iCapacity * 20), (iNewCapacity - iOldCapacity));
+                ConstructSIDGameOutputs((SIDGameOutput*)((byte*)pNew + a_pVector->m_iCapacity * 20), iNewCapacity - iOldCapacity);
                 a_pVector->m_iCapacity = iNewCapacity;
             }
         }
-        return;
     }
     /// <summary>
     /// Same growth rule for 20-byte folder records.
@@ -1140,11 +1135,10 @@ internal unsafe partial class Module1
                 // The size passed is in bytes: the new capacity times 20.
                 void* pNew = ReallocMemory(GetMemoryAdmin(), a_pVector->m_pArray, (uint)(iNewCapacity * 20));
                 a_pVector->m_pArray = pNew;
-                ConstructSIDFolders((SIDFolder*)((byte*)pNew + a_pVector->m_iCapacity * 20), (iNewCapacity - iOldCapacity));
+                ConstructSIDFolders((SIDFolder*)((byte*)pNew + a_pVector->m_iCapacity * 20), iNewCapacity - iOldCapacity);
                 a_pVector->m_iCapacity = iNewCapacity;
             }
         }
-        return;
     }
     /// <summary>
     /// Same growth rule for 24-byte attribute records.
