@@ -557,7 +557,7 @@ internal partial class Module1
 	{
 		*((byte*)self + 4) = 0;
 		*((byte*)self + 5) = 0;
-		*(int*)((byte*)self + 8) = 0;
+		*(int*)((byte*)self + 8) = EntityType_Dynamic;
 		return self;
 	}
 
