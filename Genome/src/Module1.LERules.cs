@@ -299,8 +299,6 @@ internal partial class Module1
 		}
 	}
 
-	// sound items of the play sound command
-
 	/// <summary>
 	/// Constructs a_iElements empty sound items.
 	/// </summary>
@@ -308,6 +306,8 @@ internal partial class Module1
 	{
 		ConstructRecords(a_pFirst, a_iElements, 8);
 	}
+
+	// sound items of the play sound command
 
 	internal static unsafe void DestroyCommandSoundItems(CommandSoundItemArray* items)
 	{
@@ -386,12 +386,12 @@ internal partial class Module1
 		}
 	}
 
-	// list view rows
-
 	internal static unsafe void ConstructCommandSoundItems(gSEffectCommand_PlaySound.SItem* a_pFirst, int a_iElements)
 	{
 		ConstructRecords(a_pFirst, a_iElements, 8);
 	}
+
+	// list view rows
 
 	internal static ListViewItem g_InsertItem(ListView a_pListView)
 	{
