@@ -11,7 +11,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseArray(ku* a)
     {
-        if (!(0 == (nint)a))
+        if (a != null)
         {
             uint buffer = (uint)(*(int*)a);
             if (0u != buffer)
@@ -138,7 +138,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseArray(au* a)
     {
-        if (!(0 == (nint)a))
+        if (a != null)
         {
             uint buffer = (uint)(*(int*)a);
             if (0u != buffer)
@@ -205,19 +205,17 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void EditorAdminRenderViews(eCEditorAdmin* a)
     {
-        if (1 == *(byte*)((nint)a + 20))
+        if (1 == a->m_bActive)
         {
-            nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)GetEditorMainApp() + 4416));
-            ((aCFormMainApp)GCHandle.FromIntPtr(target).Target).DoRenderViewsEvent();
+            ((aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(GetEditorMainApp()->m_hFormMainApp)).Target).DoRenderViewsEvent();
         }
     }
 
     internal static unsafe void EditorAdminRenderAlphaViews(eCEditorAdmin* a)
     {
-        if (1 == *(byte*)((nint)a + 20))
+        if (1 == a->m_bActive)
         {
-            nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)GetEditorMainApp() + 4416));
-            ((aCFormMainApp)GCHandle.FromIntPtr(target).Target).DoRenderAlphaViewsEvent();
+            ((aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(GetEditorMainApp()->m_hFormMainApp)).Target).DoRenderAlphaViewsEvent();
         }
     }
 
@@ -227,7 +225,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void EditorAdminShutdown(eCEditorAdmin* a)
     {
-        *(sbyte*)((nint)a + 20) = 0;
+        a->m_bActive = 0;
         EngineComponentShutdown((eCEngineComponentBase*)a);
     }
 
@@ -239,8 +237,7 @@ internal partial class Module1
 
     internal static unsafe void EditorAdminAppInitialized(eCEditorAdmin* a)
     {
-        nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)GetEditorMainApp() + 4416));
-        ((aCFormMainApp)GCHandle.FromIntPtr(target).Target).DoAppInitializedEvent();
+        ((aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(GetEditorMainApp()->m_hFormMainApp)).Target).DoAppInitializedEvent();
     }
 
     internal static unsafe ushort GetVersion(eCEditorAdmin* a)
@@ -380,10 +377,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void MainAppDestroyForm(aCEditorMainApp* a)
     {
-        nint target = new IntPtr(*(int*)((nint)a + 4416));
-        ((aCFormMainApp)GCHandle.FromIntPtr(target).Target).Destroy();
-        nint target2 = new IntPtr(*(int*)((nint)a + 4416));
-        aCFormMainApp formMainApp = (aCFormMainApp)GCHandle.FromIntPtr(target2).Target;
+        ((aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(a->m_hFormMainApp)).Target).Destroy();
+        aCFormMainApp formMainApp = (aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(a->m_hFormMainApp)).Target;
         if (formMainApp != null)
         {
             formMainApp.DisposeForm();
@@ -405,8 +400,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ffy(aCEditorMainApp* a)
     {
-        bool expected = true;
-        if (0 != *(byte*)((nint)a + 48) || expected != ApplicationIsRunning(ApplicationGetInstance()))
+        if (0 != *(byte*)((nint)a + 48) || !ApplicationIsRunning(ApplicationGetInstance()))
         {
             ApplicationShutdown((eCApplication*)a);
         }
@@ -454,17 +448,14 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void FreeFormMainAppRoot(FormMainAppRoot* a)
     {
-        nint target = new IntPtr(*(int*)a);
-        GCHandle handle = GCHandle.FromIntPtr(target);
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)a));
         handle.Free();
         *(int*)a = 0;
     }
 
     internal static unsafe aCFormMainApp GetFormMainApp(FormMainAppRoot* a)
     {
-        nint target = new IntPtr(*(int*)a);
-        GCHandle handle = GCHandle.FromIntPtr(target);
-        return (aCFormMainApp)handle.Target;
+        return (aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(*(int*)a)).Target;
     }
 
     /// <summary>
@@ -474,30 +465,28 @@ internal partial class Module1
     internal static unsafe aCFormConfigAdmin GetFormConfigAdmin()
     {
         aCFormMainApp formMainApp;
-        if (!(0 != (nint)GetEditorMainApp()))
+        if (GetEditorMainApp() == null)
         {
             formMainApp = null;
         }
         else
         {
-            nint target = new IntPtr(*(int*)((nint)(aCEditorMainApp*)GetEditorMainApp() + 4416));
-            formMainApp = (aCFormMainApp)GCHandle.FromIntPtr(target).Target;
+            formMainApp = (aCFormMainApp)GCHandle.FromIntPtr(new IntPtr(GetEditorMainApp()->m_hFormMainApp)).Target;
         }
         if (null == formMainApp)
         {
             return null;
         }
-        object target2;
-        if (!(0 != (nint)GetEditorMainApp()))
+        object form;
+        if (GetEditorMainApp() == null)
         {
-            target2 = null;
+            form = null;
         }
         else
         {
-            nint handle = new IntPtr(*(int*)((nint)(aCEditorMainApp*)GetEditorMainApp() + 4416));
-            target2 = GCHandle.FromIntPtr(handle).Target;
+            form = GCHandle.FromIntPtr(new IntPtr(GetEditorMainApp()->m_hFormMainApp)).Target;
         }
-        return ((aCFormMainApp)target2).FormConfigAdmin;
+        return ((aCFormMainApp)form).FormConfigAdmin;
     }
 
     /// <summary>
@@ -683,7 +672,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseArray(EntityPointerArray* a)
     {
-        if (!(0 == (nint)a))
+        if (a != null)
         {
             uint buffer = (uint)(*(int*)a);
             if (0u != buffer)
@@ -707,7 +696,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseArray(mc* a)
     {
-        if (!(0 == (nint)a))
+        if (a != null)
         {
             uint buffer = (uint)(*(int*)a);
             if (0u != buffer)
@@ -1035,7 +1024,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void InsertTypeArrayDelete(InsertTypeArray* a_pObject)
     {
-        if (!(0 == (nint)a_pObject))
+        if (a_pObject != null)
         {
             InsertTypeArrayDestroy(a_pObject);
             FreeMemory(GetMemoryAdmin(), a_pObject);
@@ -1164,7 +1153,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseArray(mo* a)
     {
-        if (!(0 == (nint)a))
+        if (a != null)
         {
             uint buffer = (uint)(*(int*)a);
             if (0u != buffer)
