@@ -559,41 +559,39 @@ internal partial class Module1
     internal static unsafe void SmallArrayGrow(lx* a)
     {
         ushort capacity = *(ushort*)a;
-        if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
+        if (*(ushort*)((nint)a + 2) >= capacity)
         {
             int grow;
-            if ((uint)capacity > 64u)
+            if (capacity > 64)
             {
-                grow = (int)((uint)capacity >> 2);
+                grow = capacity >> 2;
             }
             else
             {
-                int smallGrow;
-                if ((uint)capacity <= 8u)
+                if (capacity <= 8)
                 {
-                    smallGrow = 4;
+                    grow = 4;
                 }
                 else
                 {
-                    smallGrow = 16;
+                    grow = 16;
                 }
-                grow = smallGrow;
             }
             ushort newCapacity;
             // Keeps the new capacity inside a ushort: when capacity plus growth would pass 65535
             // it is pinned at 65534, so an array already at 65534 stops growing and a push past
             // that writes beyond the buffer.
-            if ((uint)65535 < (uint)(capacity + grow))
+            if (65535 < capacity + grow)
             {
                 newCapacity = 65534;
             }
             else
             {
-                newCapacity = (ushort)((uint)(ushort)grow + (uint)capacity);
+                newCapacity = (ushort)(grow + capacity);
             }
             // Reallocation only happens when the computed capacity is larger than the stored one,
             // so the pinned value never shrinks a buffer.
-            if ((uint)newCapacity > (uint)(*(ushort*)a))
+            if (newCapacity > *(ushort*)a)
             {
                 *(short*)a = (short)newCapacity;
                 *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
@@ -608,36 +606,34 @@ internal partial class Module1
     internal static unsafe void SmallArrayGrow(FoundPickElementSmallArray* a)
     {
         ushort capacity = *(ushort*)a;
-        if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
+        if (*(ushort*)((nint)a + 2) >= capacity)
         {
             int grow;
-            if ((uint)capacity > 64u)
+            if (capacity > 64)
             {
-                grow = (int)((uint)capacity >> 2);
+                grow = capacity >> 2;
             }
             else
             {
-                int smallGrow;
-                if ((uint)capacity <= 8u)
+                if (capacity <= 8)
                 {
-                    smallGrow = 4;
+                    grow = 4;
                 }
                 else
                 {
-                    smallGrow = 16;
+                    grow = 16;
                 }
-                grow = smallGrow;
             }
             ushort newCapacity;
-            if ((uint)65535 < (uint)(capacity + grow))
+            if (65535 < capacity + grow)
             {
                 newCapacity = 65534;
             }
             else
             {
-                newCapacity = (ushort)((uint)(ushort)grow + (uint)capacity);
+                newCapacity = (ushort)(grow + capacity);
             }
-            if ((uint)newCapacity > (uint)(*(ushort*)a))
+            if (newCapacity > *(ushort*)a)
             {
                 *(short*)a = (short)newCapacity;
                 *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity * 32u);
@@ -662,7 +658,7 @@ internal partial class Module1
             size = 0;
         }
         ushort newCapacity = (ushort)size;
-        if ((uint)newCapacity > (uint)(*(ushort*)a))
+        if (newCapacity > *(ushort*)a)
         {
             *(short*)a = (short)newCapacity;
             *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity * 32u);
@@ -746,36 +742,34 @@ internal partial class Module1
     internal static unsafe void SmallArrayGrow(DynamicEntityPointerSmallArray* a)
     {
         ushort capacity = *(ushort*)a;
-        if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
+        if (*(ushort*)((nint)a + 2) >= capacity)
         {
             int grow;
-            if ((uint)capacity > 64u)
+            if (capacity > 64)
             {
-                grow = (int)((uint)capacity >> 2);
+                grow = capacity >> 2;
             }
             else
             {
-                int smallGrow;
-                if ((uint)capacity <= 8u)
+                if (capacity <= 8)
                 {
-                    smallGrow = 4;
+                    grow = 4;
                 }
                 else
                 {
-                    smallGrow = 16;
+                    grow = 16;
                 }
-                grow = smallGrow;
             }
             ushort newCapacity;
-            if ((uint)65535 < (uint)(capacity + grow))
+            if (65535 < capacity + grow)
             {
                 newCapacity = 65534;
             }
             else
             {
-                newCapacity = (ushort)((uint)(ushort)grow + (uint)capacity);
+                newCapacity = (ushort)(grow + capacity);
             }
-            if ((uint)newCapacity > (uint)(*(ushort*)a))
+            if (newCapacity > *(ushort*)a)
             {
                 *(short*)a = (short)newCapacity;
                 *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
@@ -826,36 +820,34 @@ internal partial class Module1
     internal static unsafe void SmallArrayGrow(VectorSmallArray* a)
     {
         ushort capacity = *(ushort*)a;
-        if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
+        if (*(ushort*)((nint)a + 2) >= capacity)
         {
             int grow;
-            if ((uint)capacity > 64u)
+            if (capacity > 64)
             {
-                grow = (int)((uint)capacity >> 2);
+                grow = capacity >> 2;
             }
             else
             {
-                int smallGrow;
-                if ((uint)capacity <= 8u)
+                if (capacity <= 8)
                 {
-                    smallGrow = 4;
+                    grow = 4;
                 }
                 else
                 {
-                    smallGrow = 16;
+                    grow = 16;
                 }
-                grow = smallGrow;
             }
             ushort newCapacity;
-            if ((uint)65535 < (uint)(capacity + grow))
+            if (65535 < capacity + grow)
             {
                 newCapacity = 65534;
             }
             else
             {
-                newCapacity = (ushort)((uint)(ushort)grow + (uint)capacity);
+                newCapacity = (ushort)(grow + capacity);
             }
-            if ((uint)newCapacity > (uint)(*(ushort*)a))
+            if (newCapacity > *(ushort*)a)
             {
                 *(short*)a = (short)newCapacity;
                 *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity * 12u);
@@ -979,7 +971,7 @@ internal partial class Module1
             size = 0;
         }
         ushort newCapacity = (ushort)size;
-        if ((uint)newCapacity > (uint)(*(ushort*)a))
+        if (newCapacity > *(ushort*)a)
         {
             *(short*)a = (short)newCapacity;
             *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
@@ -1034,36 +1026,34 @@ internal partial class Module1
     internal static unsafe void SmallArrayGrow(EntityPointerSmallArray* a)
     {
         ushort capacity = *(ushort*)a;
-        if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
+        if (*(ushort*)((nint)a + 2) >= capacity)
         {
             int grow;
-            if ((uint)capacity > 64u)
+            if (capacity > 64)
             {
-                grow = (int)((uint)capacity >> 2);
+                grow = capacity >> 2;
             }
             else
             {
-                int smallGrow;
-                if ((uint)capacity <= 8u)
+                if (capacity <= 8)
                 {
-                    smallGrow = 4;
+                    grow = 4;
                 }
                 else
                 {
-                    smallGrow = 16;
+                    grow = 16;
                 }
-                grow = smallGrow;
             }
             ushort newCapacity;
-            if ((uint)65535 < (uint)(capacity + grow))
+            if (65535 < capacity + grow)
             {
                 newCapacity = 65534;
             }
             else
             {
-                newCapacity = (ushort)((uint)(ushort)grow + (uint)capacity);
+                newCapacity = (ushort)(grow + capacity);
             }
-            if ((uint)newCapacity > (uint)(*(ushort*)a))
+            if (newCapacity > *(ushort*)a)
             {
                 *(short*)a = (short)newCapacity;
                 *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
@@ -1083,7 +1073,7 @@ internal partial class Module1
             size = 0;
         }
         ushort newCapacity = (ushort)size;
-        if ((uint)newCapacity > (uint)(*(ushort*)a))
+        if (newCapacity > *(ushort*)a)
         {
             *(short*)a = (short)newCapacity;
             *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
@@ -1094,36 +1084,34 @@ internal partial class Module1
     internal static unsafe void SmallArrayGrow(FloatSmallArray* a)
     {
         ushort capacity = *(ushort*)a;
-        if ((uint)(*(ushort*)((nint)a + 2)) >= (uint)capacity)
+        if (*(ushort*)((nint)a + 2) >= capacity)
         {
             int grow;
-            if ((uint)capacity > 64u)
+            if (capacity > 64)
             {
-                grow = (int)((uint)capacity >> 2);
+                grow = capacity >> 2;
             }
             else
             {
-                int smallGrow;
-                if ((uint)capacity <= 8u)
+                if (capacity <= 8)
                 {
-                    smallGrow = 4;
+                    grow = 4;
                 }
                 else
                 {
-                    smallGrow = 16;
+                    grow = 16;
                 }
-                grow = smallGrow;
             }
             ushort newCapacity;
-            if ((uint)65535 < (uint)(capacity + grow))
+            if (65535 < capacity + grow)
             {
                 newCapacity = 65534;
             }
             else
             {
-                newCapacity = (ushort)((uint)(ushort)grow + (uint)capacity);
+                newCapacity = (ushort)(grow + capacity);
             }
-            if ((uint)newCapacity > (uint)(*(ushort*)a))
+            if (newCapacity > *(ushort*)a)
             {
                 *(short*)a = (short)newCapacity;
                 *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
@@ -1143,7 +1131,7 @@ internal partial class Module1
             size = 0;
         }
         ushort newCapacity = (ushort)size;
-        if ((uint)newCapacity > (uint)(*(ushort*)a))
+        if (newCapacity > *(ushort*)a)
         {
             *(short*)a = (short)newCapacity;
             *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), (uint)newCapacity << 2);
