@@ -113,7 +113,7 @@ internal partial class Module1
         {
             result = 1;
         }
-        return (byte)result != 0;
+        return result != 0;
     }
 
     /// <summary>
@@ -335,7 +335,7 @@ internal partial class Module1
         {
             result = 1;
         }
-        return (byte)result != 0;
+        return result != 0;
     }
 
     internal static unsafe void DestroyPropertyType(ln* a)
@@ -528,11 +528,11 @@ internal partial class Module1
     internal static unsafe ushort AddFoundPickElement(FoundPickElementSmallArray* a, aCPickingSupporter.aSFoundPickElement* a_Item)
     {
         SmallArrayGrow(a);
-        aCPickingSupporter.aSFoundPickElement* ptr = (aCPickingSupporter.aSFoundPickElement*)(*(int*)((nint)a + 4) + *(ushort*)((nint)a + 2) * 32);
-        *(float*)ptr = *(float*)a_Item;
-        VectorCopyConstruct((bCVector*)((nint)ptr + 4), (bCVector*)((nint)a_Item + 4));
-        VectorCopyConstruct((bCVector*)((nint)ptr + 16), (bCVector*)((nint)a_Item + 16));
-        *(int*)((nint)ptr + 28) = *(int*)((nint)a_Item + 28);
+        aCPickingSupporter.aSFoundPickElement* pElement = (aCPickingSupporter.aSFoundPickElement*)(*(int*)((nint)a + 4) + *(ushort*)((nint)a + 2) * 32);
+        *(float*)pElement = *(float*)a_Item;
+        VectorCopyConstruct((bCVector*)((nint)pElement + 4), (bCVector*)((nint)a_Item + 4));
+        VectorCopyConstruct((bCVector*)((nint)pElement + 16), (bCVector*)((nint)a_Item + 16));
+        *(int*)((nint)pElement + 28) = *(int*)((nint)a_Item + 28);
         *(short*)((nint)a + 2) = (short)(*(ushort*)((nint)a + 2) + 1);
         // The count was just raised, so count - 1 is the slot written above.
         return (ushort)(*(ushort*)((nint)a + 2) - 1);
@@ -885,13 +885,12 @@ internal partial class Module1
     internal static unsafe void EntityProxyArrayAdd(EntityProxyArray* a, eCEntityProxy* a_Element)
     {
         int count = *(int*)((nint)a + 4) + 1;
-        int side = -1;
+        int iGrow = -1;
         if (count != 0)
         {
-            side = ~side;
+            iGrow = ~iGrow;
         }
-        int iSide = side;
-        EntityProxyArraySetCount(a, count, iSide);
+        EntityProxyArraySetCount(a, count, iGrow);
         // Uses the count after growth, which the grow call is expected to raise, so count - 1 is
         // the new slot.
         EntityProxyArraySetAt(a, *(int*)((nint)a + 4) - 1, a_Element);
@@ -917,9 +916,8 @@ internal partial class Module1
         ushort count = *(ushort*)((nint)a + 2);
         if (0 != count)
         {
-            ushort index = a_u16Ref;
-            int element = *(int*)((nint)a + 4) + index * 4;
-            memmove(element, element + 4, ((uint)count - (uint)index) * 4u - 4u);
+            int element = *(int*)((nint)a + 4) + a_u16Ref * 4;
+            memmove(element, element + 4, ((uint)count - (uint)a_u16Ref) * 4u - 4u);
             *(short*)((nint)a + 2) = (short)(*(ushort*)((nint)a + 2) - 1);
         }
     }
@@ -947,9 +945,8 @@ internal partial class Module1
         ushort count = *(ushort*)((nint)a + 2);
         if (0 != count)
         {
-            ushort index = a_u16Ref;
-            int element = *(int*)((nint)a + 4) + index * 4;
-            memmove(element, element + 4, ((uint)count - (uint)index) * 4u - 4u);
+            int element = *(int*)((nint)a + 4) + a_u16Ref * 4;
+            memmove(element, element + 4, ((uint)count - (uint)a_u16Ref) * 4u - 4u);
             *(short*)((nint)a + 2) = (short)(*(ushort*)((nint)a + 2) - 1);
         }
     }
@@ -996,13 +993,12 @@ internal partial class Module1
     internal static unsafe aCInsertType* InsertTypeArrayAdd(InsertTypeArray* a)
     {
         int count = *(int*)((nint)a + 4) + 1;
-        int side = -1;
+        int iGrow = -1;
         if (count != 0)
         {
-            side = ~side;
+            iGrow = ~iGrow;
         }
-        int iSide = side;
-        InsertTypeArraySetCount(a, count, iSide);
+        InsertTypeArraySetCount(a, count, iGrow);
         return (aCInsertType*)(*(int*)a + *(int*)((nint)a + 4) * 68 - 68);
     }
 
@@ -1174,24 +1170,21 @@ internal partial class Module1
                 else if (a_iGrow == 0)
                 {
                     int eighth = oldCapacity >> 3;
-                    int clamped;
                     if (1024 < eighth)
                     {
-                        clamped = 1024;
+                        grow = 1024;
                     }
                     else
                     {
-                        clamped = ((8 > eighth) ? 8 : eighth);
+                        grow = (8 > eighth) ? 8 : eighth;
                     }
-                    grow = clamped;
                 }
                 int newCapacity = grow + a_iCapacity;
-                int iStart = oldCapacity;
-                void* ptr = ReallocMemory(GetMemoryAdmin(), *(int*)a, (uint)(newCapacity * 68));
-                *(int*)a = (int)ptr;
+                void* pBuffer = ReallocMemory(GetMemoryAdmin(), *(int*)a, (uint)(newCapacity * 68));
+                *(int*)a = (int)pBuffer;
                 // Only the new tail, from the old capacity up to the new one, is initialized; the
                 // elements already in place keep their contents after reallocation.
-                ConstructInsertTypes((aCInsertType*)(*(int*)((nint)a + 8) * 68 + (nint)ptr), newCapacity - iStart);
+                ConstructInsertTypes((aCInsertType*)(*(int*)((nint)a + 8) * 68 + (nint)pBuffer), newCapacity - oldCapacity);
                 *(int*)((nint)a + 8) = newCapacity;
             }
         }
@@ -1215,22 +1208,19 @@ internal partial class Module1
                 else if (a_iGrow == 0)
                 {
                     int eighth = oldCapacity >> 3;
-                    int clamped;
                     if (1024 < eighth)
                     {
-                        clamped = 1024;
+                        grow = 1024;
                     }
                     else
                     {
-                        clamped = ((8 > eighth) ? 8 : eighth);
+                        grow = (8 > eighth) ? 8 : eighth;
                     }
-                    grow = clamped;
                 }
                 int newCapacity = grow + a_iCapacity;
-                int iStart = oldCapacity;
-                void* ptr = ReallocMemory(GetMemoryAdmin(), *(int*)a, (uint)(newCapacity * 28));
-                *(int*)a = (int)ptr;
-                ConstructEntityProxies((eCEntityProxy*)(*(int*)((nint)a + 8) * 28 + (nint)ptr), newCapacity - iStart);
+                void* pBuffer = ReallocMemory(GetMemoryAdmin(), *(int*)a, (uint)(newCapacity * 28));
+                *(int*)a = (int)pBuffer;
+                ConstructEntityProxies((eCEntityProxy*)(*(int*)((nint)a + 8) * 28 + (nint)pBuffer), newCapacity - oldCapacity);
                 *(int*)((nint)a + 8) = newCapacity;
             }
         }
