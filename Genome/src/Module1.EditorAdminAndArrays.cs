@@ -490,12 +490,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Runs the cleanup, then frees the memory only when bit 0 of b is set.
+    /// Runs the cleanup, then frees the memory only when bit 0 of a_uFlags is set.
     /// </summary>
-    internal static unsafe void* DeletingDestructor(fn* a, uint b)
+    internal static unsafe void* DeletingDestructor(fn* a, uint a_uFlags)
     {
         ArrayFree(a);
-        if ((b & 1u) != 0u)
+        if ((a_uFlags & 1u) != 0u)
         {
             delete(a);
         }
@@ -687,7 +687,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsEntityArrayEmpty(EntityPointerList* a)
     {
-        return (byte)((0 == *(int*)((nint)a + 4)) ? 1 : 0) != 0;
+        return (0 == *(int*)((nint)a + 4) ? 1 : 0) != 0;
     }
 
     internal static unsafe void ReleaseArray(mc* a)
@@ -711,10 +711,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Releases the buffer and resets the header; bit 0 of b also deletes the object itself, as in
+    /// Releases the buffer and resets the header; bit 0 of a_uFlags also deletes the object itself, as in
     /// a scalar deleting destructor. The pointer is returned either way.
     /// </summary>
-    internal static unsafe void* DeletingDestructor(DynamicEntityPointerSmallArray* a, uint b)
+    internal static unsafe void* DeletingDestructor(DynamicEntityPointerSmallArray* a, uint a_uFlags)
     {
         uint buffer = (uint)(*(int*)((nint)a + 4));
         if (0u != buffer)
@@ -724,7 +724,7 @@ internal partial class Module1
         *(int*)((nint)a + 4) = 0;
         *(short*)a = 0;
         *(short*)((nint)a + 2) = 0;
-        if ((b & 1u) != 0u)
+        if ((a_uFlags & 1u) != 0u)
         {
             delete(a);
         }
@@ -782,7 +782,7 @@ internal partial class Module1
         return *(ushort*)((nint)a + 2);
     }
 
-    internal static unsafe void* DeletingDestructor(IntSmallArray* a, uint b)
+    internal static unsafe void* DeletingDestructor(IntSmallArray* a, uint a_uFlags)
     {
         uint buffer = (uint)(*(int*)((nint)a + 4));
         if (0u != buffer)
@@ -792,7 +792,7 @@ internal partial class Module1
         *(int*)((nint)a + 4) = 0;
         *(short*)a = 0;
         *(short*)((nint)a + 2) = 0;
-        if ((b & 1u) != 0u)
+        if ((a_uFlags & 1u) != 0u)
         {
             delete(a);
         }
@@ -867,10 +867,10 @@ internal partial class Module1
         *(short*)((nint)a + 2) = 0;
     }
 
-    internal static unsafe void* DeletingDestructor(bCMatrix* a, uint b)
+    internal static unsafe void* DeletingDestructor(bCMatrix* a, uint a_uFlags)
     {
         MatrixDestruct(a);
-        if ((b & 1u) != 0u)
+        if ((a_uFlags & 1u) != 0u)
         {
             delete(a);
         }
