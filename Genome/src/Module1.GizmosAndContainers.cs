@@ -20,8 +20,6 @@ internal unsafe partial class Module1
         *(float*)((nint)a + 48) = 0.0f;
         *(float*)((nint)a + 52) = 0.0f;
         *(float*)((nint)a + 56) = 0.0f;
-
-        return;
     }
 
     internal static unsafe int GetVectorCount(VectorList* a) => *(int*)((nint)a + 4);
@@ -44,8 +42,6 @@ internal unsafe partial class Module1
         VectorArrayReserve(a, num, (int)num3);
         *(int*)((nint)a + 4) = num;
         VectorCopyConstruct((bCVector*)(*(int*)a + (num * 12 - 12)), a_Element);
-
-        return;
     }
 
     internal static unsafe void ReleaseArray(mm* a)
@@ -61,8 +57,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = 0;
             }
         }
-
-        return;
     }
 
     internal static unsafe void ReleaseArray(EntityOriginalInfoArray* a)
@@ -78,8 +72,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = 0;
             }
         }
-
-        return;
     }
 
     /// <summary>
@@ -137,8 +129,6 @@ internal unsafe partial class Module1
             }
         }
         *(int*)((nint)a + 16) = -1;
-
-        return;
     }
 
     /// <summary>
@@ -168,8 +158,6 @@ internal unsafe partial class Module1
         {
             MatrixAssign(a_matWorld, EntityGetWorldMatrix(EntityProxyGetEntity((eCEntityProxy *)a2)));
         }
-
-        return;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -188,8 +176,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = 0;
             }
         }
-
-        return;
     }
 
     internal static unsafe void Construct(aCGizmoEntityTransform* a)
@@ -199,8 +185,6 @@ internal unsafe partial class Module1
         // The subclass fields are set before the base gizmo part is set up, with a scale of 1.0 at
         // offset 52.
         Construct((((aCGizmoBase*)a)));
-
-        return;
     }
 
     internal static unsafe void SmallArraySetCount(VectorSmallArray* a, ushort a_u16Count)
@@ -226,8 +210,6 @@ internal unsafe partial class Module1
         }
 
         *(ushort*)((nint)a + 2) = a_u16Count;
-
-        return;
     }
 
     /// <summary>
@@ -241,8 +223,6 @@ internal unsafe partial class Module1
         *(float*)((nint)a + 52) = 1.0f;
         *(int*)((nint)a + 56) = 0;
         Construct((((aCGizmoBase*)a)));
-
-        return;
     }
 
     internal static unsafe void Construct(aCGizmoEntityTransformOBB* a)
@@ -251,8 +231,6 @@ internal unsafe partial class Module1
         *(float*)((nint)a + 52) = 1.0f;
         *(int*)((nint)a + 56) = 0;
         Construct((((aCGizmoBase*)a)));
-
-        return;
     }
 
     /// <summary>
@@ -278,8 +256,6 @@ internal unsafe partial class Module1
             }
             while ((a_iElements != 0));
         }
-
-        return;
     }
 
     /// <summary>
@@ -316,8 +292,6 @@ internal unsafe partial class Module1
             ConstructArrays((PointerArray*)(num3 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
         }
         *(int*)((nint)a + 4) = a_iCount;
-
-        return;
     }
 
     internal static unsafe void NestedArrayReserve(NestedArray* a, int a_iCapacity, int a_iGrow)
@@ -366,8 +340,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = num4;
             }
         }
-
-        return;
     }
 
     internal static unsafe void CompactArray4(PointerArray* a)
@@ -396,8 +368,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = *(int*)((nint)a + 4);
             }
         }
-
-        return;
     }
 
     /// <summary>
@@ -442,8 +412,6 @@ internal unsafe partial class Module1
             }
             *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
         }
-
-        return;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -459,8 +427,6 @@ internal unsafe partial class Module1
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
         }
-
-        return;
     }
 
     internal static unsafe void SmallArrayRemoveAt(IntSmallArray* a, ushort a_u16Ref)
@@ -475,8 +441,6 @@ internal unsafe partial class Module1
             memmove(num2, num2 + 4, (((unchecked((uint)num) - a_u16Ref) * 4U) - 4U));
             *(short*)((nint)a + 2) = unchecked((short)(*(ushort*)((nint)a + 2) + unchecked((uint)(-1))));
         }
-
-        return;
     }
 
     internal static unsafe void BoxTransform(BoxVolume* a, bCMatrix* a_matTransform) => BoxTransform((((bCBox*)((nint)a + 4))), a_matTransform);
@@ -514,8 +478,6 @@ internal unsafe partial class Module1
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
         }
-
-        return;
     }
 
     /// <summary>
@@ -547,8 +509,6 @@ internal unsafe partial class Module1
             }
             *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
         }
-
-        return;
     }
 
     internal static unsafe void SmallArrayGrow(IntSmallArray* a)
@@ -593,8 +553,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)num4) << 2);
             }
         }
-
-        return;
     }
 
     internal static unsafe void SmallArraySetCount(IntSmallArray* a, ushort a_u16Count)
@@ -618,8 +576,6 @@ internal unsafe partial class Module1
         }
 
         *(ushort*)((nint)a + 2) = a_u16Count;
-
-        return;
     }
 
     internal static unsafe gCInfoScript_PS *GetInfoScript(ni* a) => (gCInfoScript_PS*)*(int*)((nint)a + 8);
@@ -646,8 +602,6 @@ internal unsafe partial class Module1
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
         }
-
-        return;
     }
 
     internal static unsafe nk* GetElementAt(nj* a, int a_iIndex) => (nk*)(unchecked((a_iIndex << 2)) + *(int*)a);
@@ -688,8 +642,6 @@ internal unsafe partial class Module1
             }
             *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
         }
-
-        return;
     }
 
     internal static unsafe void ReleaseArray(ob* a)
@@ -705,8 +657,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = 0;
             }
         }
-
-        return;
     }
 
     internal static unsafe void ReleaseArray(oc* a)
@@ -722,8 +672,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = 0;
             }
         }
-
-        return;
     }
 
     internal static unsafe void ReleaseArray(od* a)
@@ -739,8 +687,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = 0;
             }
         }
-
-        return;
     }
 
     /// <summary>
@@ -759,8 +705,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = 0;
             }
         }
-
-        return;
     }
 
     internal static unsafe gp* Construct(gp* a)
@@ -784,8 +728,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = 0;
             }
         }
-
-        return;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -886,13 +828,11 @@ internal unsafe partial class Module1
     internal static unsafe void UnicodeStringArrayAdd(UnicodeStringArray* a, bCUnicodeString* a_Element)
     {
         UnicodeStringArrayAppend(a, a_Element);
-        return;
     }
 
     internal static unsafe void UnicodeStringArrayDestruct(UnicodeStringArray* a)
     {
         UnicodeStringArrayDestroy(a);
-        return;
     }
 
     internal static unsafe void ClearArray(pd* a)
@@ -905,8 +845,6 @@ internal unsafe partial class Module1
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
         }
-
-        return;
     }
 
     internal static unsafe UnicodeStringArray *GetRowAt(StringTableRowList* a, int a_iIndex) => (UnicodeStringArray*)(unchecked((a_iIndex * 12)) + *(int*)a);
@@ -916,7 +854,6 @@ internal unsafe partial class Module1
         // Grows the count by one first, then stores the element in the new last slot.
         RowArraySetCount(a, *(int*)((nint)a + 4) + 1);
         RowArraySetAt(a, *(int*)((nint)a + 4) - 1, a_Element);
-        return;
     }
 
     internal static unsafe void RowArrayDestroy(StringTableRowArray* a)
@@ -931,8 +868,6 @@ internal unsafe partial class Module1
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
         }
-
-        return;
     }
 
     /// <summary>
@@ -972,8 +907,6 @@ internal unsafe partial class Module1
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
         }
-
-        return;
     }
 
     internal static unsafe void RowArraySetCount(StringTableRowArray* a, int a_iCount)
@@ -997,8 +930,6 @@ internal unsafe partial class Module1
             ConstructRows((UnicodeStringArray*)(num3 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
         }
         *(int*)((nint)a + 4) = a_iCount;
-
-        return;
     }
 
     /// <summary>
@@ -1047,8 +978,6 @@ internal unsafe partial class Module1
             ConstructUnicodeStrings((bCUnicodeString*)(a_iCount * 4 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
         }
         *(int*)((nint)a + 4) = a_iCount;
-
-        return;
     }
 
     /// <summary>
@@ -1097,8 +1026,6 @@ internal unsafe partial class Module1
             }
             while ((a_iElements != 0));
         }
-
-        return;
     }
 
     internal static unsafe void UnicodeStringArrayReserve(UnicodeStringArray* a, int a_iCapacity, int a_iGrow)
@@ -1143,8 +1070,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = num4;
             }
         }
-
-        return;
     }
 
     internal static unsafe void RowArrayReserve(StringTableRowArray* a, int a_iCapacity, int a_iGrow)
@@ -1187,8 +1112,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = num4;
             }
         }
-
-        return;
     }
 
     internal static unsafe void UnicodeStringArrayCompact(UnicodeStringArray* a)
@@ -1225,8 +1148,6 @@ internal unsafe partial class Module1
                 *(int*)((nint)a + 8) = *(int*)((nint)a + 4);
             }
         }
-
-        return;
     }
 
     internal static unsafe int CompareStrings(void* a_p1, void* a_p2) => StringCompare(((bCString*)a_p1), ((bCString*)a_p2));
@@ -1359,7 +1280,5 @@ internal unsafe partial class Module1
         {
             StringArrayRemoveAt(a, num);
         }
-
-        return;
     }
 }
