@@ -46,7 +46,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void ReleaseArray(mm* a)
     {
-        if (!((((nint)a == (nint)0))))
+        if (a != null)
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
@@ -61,7 +61,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void ReleaseArray(EntityOriginalInfoArray* a)
     {
-        if (!((((nint)a == (nint)0))))
+        if (a != null)
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
@@ -117,7 +117,7 @@ internal unsafe partial class Module1
         // reset to -1.
         EntityProxySetEntity((eCEntityProxy *)((nint)a + 20), null);
         mr* b = (mr*)((nint)a + 4);
-        if (!((((nint)b == (nint)0))))
+        if (b != null)
         {
             uint result = unchecked((uint)*(int*)b);
             if (0U != result)
@@ -154,7 +154,7 @@ internal unsafe partial class Module1
         aCGizmoBase* a2 = (aCGizmoBase*)((nint)a + 20);
         // a_matWorld is written only when an entity is attached. Otherwise the caller's matrix is
         // left as it was.
-        if ((!((EntityProxyGetEntity((eCEntityProxy *)a2) == (eCEntity*)0))))
+        if (EntityProxyGetEntity((eCEntityProxy *)a2) != null)
         {
             MatrixAssign(a_matWorld, EntityGetWorldMatrix(EntityProxyGetEntity((eCEntityProxy *)a2)));
         }
@@ -165,7 +165,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void ReleaseArray(mr* a)
     {
-        if (!((((nint)a == (nint)0))))
+        if (a != null)
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
@@ -646,7 +646,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void ReleaseArray(ob* a)
     {
-        if (!((((nint)a == (nint)0))))
+        if (a != null)
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
@@ -661,7 +661,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void ReleaseArray(oc* a)
     {
-        if (!((((nint)a == (nint)0))))
+        if (a != null)
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
@@ -676,7 +676,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void ReleaseArray(od* a)
     {
-        if (!((((nint)a == (nint)0))))
+        if (a != null)
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
@@ -694,7 +694,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void ReleaseArray(ol* a)
     {
-        if (!((((nint)a == (nint)0))))
+        if (a != null)
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
@@ -717,7 +717,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void ReleaseArray(om* a)
     {
-        if (!((((nint)a == (nint)0))))
+        if (a != null)
         {
             uint result = unchecked((uint)*(int*)a);
             if (0U != result)
