@@ -38,8 +38,7 @@ internal unsafe partial class Module1
         {
             num2 = ~num2;
         }
-        int num3 = num2;
-        VectorArrayReserve(a, num, (int)num3);
+        VectorArrayReserve(a, num, num2);
         *(int*)((nint)a + 4) = num;
         VectorCopyConstruct((bCVector*)(*(int*)a + (num * 12 - 12)), a_Element);
     }
@@ -280,8 +279,7 @@ internal unsafe partial class Module1
         }
         int num2;
         int num3;
-        int num5 = num6;
-        NestedArrayReserve(a, a_iCount, (int)num5);
+        NestedArrayReserve(a, a_iCount, num6);
         num2 = *(int*)((nint)a + 4);
         // When shrinking, the trailing elements first have their buffers freed and are then
         // re-initialised. A count equal to or above the old count touches no elements.
@@ -305,7 +303,6 @@ internal unsafe partial class Module1
             int num8 = *(int*)((nint)a + 8);
             if ((num8 < a_iCapacity))
             {
-                int num10;
                 num6 = 0;
                 // A positive a_iGrow is used as is. Zero means one eighth of the current capacity
                 // clamped to 8..1024. A negative value adds no extra slots.
@@ -320,23 +317,21 @@ internal unsafe partial class Module1
                     num5 = num8 >> 3;
                     if (1024 < num5)
                     {
-                        num10 = 1024;
+                        num6 = 1024;
                     }
                     else
                     {
-                        num10 = ((8 > num5)
+                        num6 = ((8 > num5)
                             ? 8
                             : num5);
                     }
-                    num6 = num10;
                 }
                 num4 = num6 + a_iCapacity;
-                int num11 = num8;
                 void* num12 = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)num4 * 12U));
                 *(int*)a = (int)num12;
                 // Only the slots from the old capacity up to the new one are initialised. Existing
                 // elements are left untouched.
-                ConstructArrays((PointerArray*)(*(int*)((nint)a + 8) * 12 + (nint)num12), (num4 - num11));
+                ConstructArrays((PointerArray*)(*(int*)((nint)a + 8) * 12 + (nint)num12), num4 - num8);
                 *(int*)((nint)a + 8) = num4;
             }
         }
@@ -363,8 +358,7 @@ internal unsafe partial class Module1
             }
             else
             {
-                int num2 = num;
-                *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), (int)*(int*)a, unchecked((uint)num2 << 2));
+                *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)num << 2));
                 *(int*)((nint)a + 8) = *(int*)((nint)a + 4);
             }
         }
@@ -399,8 +393,7 @@ internal unsafe partial class Module1
         int num8 = *(int*)((nint)a + 4);
         // Unsigned comparison, so a negative index from the lookup (not found) counts as out of
         // range and nothing is removed.
-        int num10 = ((unchecked((uint)num) < ((uint)num8)) ? 1 : 0);
-        if ((0 != num10))
+        if (unchecked((uint)num) < (uint)num8)
         {
             // The number of elements after the removed one. They are shifted down one 4-byte slot.
             // Removing the last element moves nothing.
@@ -498,8 +491,7 @@ internal unsafe partial class Module1
         int num;
         int num2 = *(int*)((nint)a + 4);
         // A negative or too-large index is rejected by the unsigned comparison.
-        int num3 = ((unchecked((uint)a_iIndex) < ((uint)num2)) ? 1 : 0);
-        if ((0 != num3))
+        if (unchecked((uint)a_iIndex) < (uint)num2)
         {
             num = num2 - a_iIndex - 1;
             if ((num > 0))
@@ -527,16 +519,14 @@ internal unsafe partial class Module1
             }
             else
             {
-                int num5;
                 if ((num <= 8))
                 {
-                    num5 = 4;
+                    num3 = 4;
                 }
                 else
                 {
-                    num5 = 16;
+                    num3 = 16;
                 }
-                num3 = num5;
             }
             // Capacity is a ushort, so a sum above 65535 is clamped to 65534 instead of wrapping.
             if ((65535 < unchecked((uint)(num + num3))))
@@ -631,8 +621,7 @@ internal unsafe partial class Module1
         int num8 = *(int*)((nint)a + 4);
         // A not-found result from ListIndexOf fails the unsigned check, and the array is left
         // unchanged.
-        int num10 = ((unchecked((uint)num) < ((uint)num8)) ? 1 : 0);
-        if ((0 != num10))
+        if (unchecked((uint)num) < (uint)num8)
         {
             num9 = num8 - num - 1;
             if ((num9 > 0))
@@ -918,8 +907,7 @@ internal unsafe partial class Module1
         }
         int num2;
         int num3;
-        int num5 = num6;
-        RowArrayReserve(a, a_iCount, (int)num5);
+        RowArrayReserve(a, a_iCount, num6);
         num2 = *(int*)((nint)a + 4);
         // When shrinking, the trailing rows are destroyed and then re-initialised before
         // the count is lowered.
@@ -1038,7 +1026,6 @@ internal unsafe partial class Module1
             int num8 = *(int*)((nint)a + 8);
             if ((num8 < a_iCapacity))
             {
-                int num10;
                 num6 = 0;
                 // Same growth rule as NestedArrayReserve for 4-byte string slots: a_iGrow > 0 is
                 // used as given, 0 means capacity/8 clamped to 8..1024, and a negative value adds
@@ -1052,21 +1039,19 @@ internal unsafe partial class Module1
                     num5 = num8 >> 3;
                     if (1024 < num5)
                     {
-                        num10 = 1024;
+                        num6 = 1024;
                     }
                     else
                     {
-                        num10 = ((8 > num5)
+                        num6 = ((8 > num5)
                             ? 8
                             : num5);
                     }
-                    num6 = num10;
                 }
                 num4 = num6 + a_iCapacity;
-                int num11 = num8;
                 void* num12 = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)num4) << 2);
                 *(int*)a = (int)num12;
-                ConstructUnicodeStrings((bCUnicodeString*)(*(int*)((nint)a + 8) * 4 + (nint)num12), (num4 - num11));
+                ConstructUnicodeStrings((bCUnicodeString*)(*(int*)((nint)a + 8) * 4 + (nint)num12), num4 - num8);
                 *(int*)((nint)a + 8) = num4;
             }
         }
@@ -1082,7 +1067,6 @@ internal unsafe partial class Module1
             int num8 = *(int*)((nint)a + 8);
             if ((num8 < a_iCapacity))
             {
-                int num10;
                 num6 = 0;
                 // Same growth rule as NestedArrayReserve for 12-byte rows.
                 if (a_iGrow is > 0)
@@ -1094,21 +1078,19 @@ internal unsafe partial class Module1
                     num5 = num8 >> 3;
                     if (1024 < num5)
                     {
-                        num10 = 1024;
+                        num6 = 1024;
                     }
                     else
                     {
-                        num10 = ((8 > num5)
+                        num6 = ((8 > num5)
                             ? 8
                             : num5);
                     }
-                    num6 = num10;
                 }
                 num4 = num6 + a_iCapacity;
-                int num11 = num8;
                 void* num12 = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)(num4 * 12)));
                 *(int*)a = (int)num12;
-                ConstructRows((UnicodeStringArray*)(*(int*)((nint)a + 8) * 12 + (nint)num12), (num4 - num11));
+                ConstructRows((UnicodeStringArray*)(*(int*)((nint)a + 8) * 12 + (nint)num12), num4 - num8);
                 *(int*)((nint)a + 8) = num4;
             }
         }
@@ -1143,8 +1125,7 @@ internal unsafe partial class Module1
                     }
                     while ((num2 != 0));
                 }
-                int num7 = *(int*)((nint)a + 4);
-                *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), (int)*(int*)a, unchecked((uint)num7) << 2);
+                *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)*(int*)((nint)a + 4)) << 2);
                 *(int*)((nint)a + 8) = *(int*)((nint)a + 4);
             }
         }
@@ -1275,8 +1256,7 @@ internal unsafe partial class Module1
         int num = StringListIndexOf(((StringList*)a), a_ElementSeek);
         // Only indices inside the count are removed. A negative lookup result fails the unsigned
         // comparison.
-        int num2 = ((unchecked((uint)num) < ((uint)(*(int*)((nint)a + 4)))) ? 1 : 0);
-        if ((1 == num2))
+        if (unchecked((uint)num) < (uint)*(int*)((nint)a + 4))
         {
             StringArrayRemoveAt(a, num);
         }
