@@ -30,27 +30,27 @@ internal unsafe partial class Module1
     {
         // The new count is the old count plus one. The element is copied into the last 12-byte
         // slot after the reserve.
-        int num = *(int*)((nint)a + 4) + 1;
-        int num2 = -1;
+        int iNewCount = *(int*)((nint)a + 4) + 1;
+        int iGrow = -1;
         // The grow argument is 0 (default growth) whenever the new count is nonzero, and -1 (no
         // extra slots) only when it is zero.
-        if (num != 0)
+        if (iNewCount != 0)
         {
-            num2 = ~num2;
+            iGrow = ~iGrow;
         }
-        VectorArrayReserve(a, num, num2);
-        *(int*)((nint)a + 4) = num;
-        VectorCopyConstruct((bCVector*)(*(int*)a + (num * 12 - 12)), a_Element);
+        VectorArrayReserve(a, iNewCount, iGrow);
+        *(int*)((nint)a + 4) = iNewCount;
+        VectorCopyConstruct((bCVector*)(*(int*)a + (iNewCount * 12 - 12)), a_Element);
     }
 
     internal static unsafe void ReleaseArray(mm* a)
     {
         if (a != null)
         {
-            uint result = unchecked((uint)*(int*)a);
-            if (0U != result)
+            uint uBuffer = unchecked((uint)*(int*)a);
+            if (0U != uBuffer)
             {
-                FreeMemory(GetMemoryAdmin(), result);
+                FreeMemory(GetMemoryAdmin(), uBuffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -62,10 +62,10 @@ internal unsafe partial class Module1
     {
         if (a != null)
         {
-            uint result = unchecked((uint)*(int*)a);
-            if (0U != result)
+            uint uBuffer = unchecked((uint)*(int*)a);
+            if (0U != uBuffer)
             {
-                FreeMemory(GetMemoryAdmin(), result);
+                FreeMemory(GetMemoryAdmin(), uBuffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -81,9 +81,9 @@ internal unsafe partial class Module1
     {
         if (0 != a_iCapacity && *(int*)((nint)a + 8) < a_iCapacity)
         {
-            int num4 = GrowStep(*(int*)((nint)a + 8), a_iGrow) + a_iCapacity;
-            *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)num4 * 12U));
-            *(int*)((nint)a + 8) = num4;
+            int iNewCapacity = GrowStep(*(int*)((nint)a + 8), a_iGrow) + a_iCapacity;
+            *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)iNewCapacity * 12U));
+            *(int*)((nint)a + 8) = iNewCapacity;
         }
     }
 
@@ -115,16 +115,16 @@ internal unsafe partial class Module1
         // The entity proxy is cleared before the array is freed. The int at offset 16 is then
         // reset to -1.
         EntityProxySetEntity((eCEntityProxy *)((nint)a + 20), null);
-        mr* b = (mr*)((nint)a + 4);
-        if (b != null)
+        mr* pArray = (mr*)((nint)a + 4);
+        if (pArray != null)
         {
-            uint result = unchecked((uint)*(int*)b);
-            if (0U != result)
+            uint uBuffer = unchecked((uint)*(int*)pArray);
+            if (0U != uBuffer)
             {
-                FreeMemory(GetMemoryAdmin(), result);
-                *(int*)b = 0;
-                *(int*)((nint)b + 4) = 0;
-                *(int*)((nint)b + 8) = 0;
+                FreeMemory(GetMemoryAdmin(), uBuffer);
+                *(int*)pArray = 0;
+                *(int*)((nint)pArray + 4) = 0;
+                *(int*)((nint)pArray + 8) = 0;
             }
         }
         *(int*)((nint)a + 16) = -1;
@@ -150,12 +150,12 @@ internal unsafe partial class Module1
 
     internal static unsafe void GizmoGetWorldMatrix(aCGizmoBase* a, bCMatrix* a_matWorld)
     {
-        aCGizmoBase* a2 = (aCGizmoBase*)((nint)a + 20);
+        aCGizmoBase* pProxy = (aCGizmoBase*)((nint)a + 20);
         // a_matWorld is written only when an entity is attached. Otherwise the caller's matrix is
         // left as it was.
-        if (EntityProxyGetEntity((eCEntityProxy *)a2) != null)
+        if (EntityProxyGetEntity((eCEntityProxy *)pProxy) != null)
         {
-            MatrixAssign(a_matWorld, EntityGetWorldMatrix(EntityProxyGetEntity((eCEntityProxy *)a2)));
+            MatrixAssign(a_matWorld, EntityGetWorldMatrix(EntityProxyGetEntity((eCEntityProxy *)pProxy)));
         }
     }
 
@@ -166,10 +166,10 @@ internal unsafe partial class Module1
     {
         if (a != null)
         {
-            uint result = unchecked((uint)*(int*)a);
-            if (0U != result)
+            uint uBuffer = unchecked((uint)*(int*)a);
+            if (0U != uBuffer)
             {
-                FreeMemory(GetMemoryAdmin(), result);
+                FreeMemory(GetMemoryAdmin(), uBuffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -188,24 +188,24 @@ internal unsafe partial class Module1
 
     internal static unsafe void SmallArraySetCount(VectorSmallArray* a, ushort a_u16Count)
     {
-        int num11;
+        int iCapacity;
         // A count of zero requests no storage. Any other count reserves one spare slot, so 10
         // requests a capacity of 11 elements of 12 bytes (132 bytes).
         if (((int)a_u16Count == 0))
         {
-            num11 = 0;
+            iCapacity = 0;
         }
         else
         {
-            num11 = unchecked((int)a_u16Count) + 1;
+            iCapacity = unchecked((int)a_u16Count) + 1;
         }
-        ushort num = unchecked((ushort)num11);
+        ushort u16Capacity = unchecked((ushort)iCapacity);
         // Reallocates only when the requested capacity exceeds the current one in the first
         // ushort.
-        if ((((uint)num) > ((uint)(*(ushort*)a))))
+        if ((((uint)u16Capacity) > ((uint)(*(ushort*)a))))
         {
-            *(ushort*)a = num;
-            *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)num * 12U));
+            *(ushort*)a = u16Capacity;
+            *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)u16Capacity * 12U));
         }
 
         *(ushort*)((nint)a + 2) = a_u16Count;
@@ -243,10 +243,10 @@ internal unsafe partial class Module1
             do
             {
                 a_iElements = a_iElements - 1;
-                uint result = unchecked((uint)*(int*)a_pArray);
-                if (0U != result)
+                uint uBuffer = unchecked((uint)*(int*)a_pArray);
+                if (0U != uBuffer)
                 {
-                    FreeMemory(GetMemoryAdmin(), result);
+                    FreeMemory(GetMemoryAdmin(), uBuffer);
                     *(int*)a_pArray = 0;
                     *(int*)((nint)a_pArray + 4) = 0;
                     *(int*)((nint)a_pArray + 8) = 0;
@@ -272,22 +272,22 @@ internal unsafe partial class Module1
     internal static unsafe void NestedArraySetCount(NestedArray* a, int a_iCount)
     {
         // Grow argument: 0 (default growth) for a nonzero count, -1 when the count is zero.
-        int num6 = -1;
+        int iGrow = -1;
         if ((a_iCount != 0))
         {
-            num6 = ~num6;
+            iGrow = ~iGrow;
         }
-        int num2;
-        int num3;
-        NestedArrayReserve(a, a_iCount, num6);
-        num2 = *(int*)((nint)a + 4);
+        int iOldSize;
+        int iOffset;
+        NestedArrayReserve(a, a_iCount, iGrow);
+        iOldSize = *(int*)((nint)a + 4);
         // When shrinking, the trailing elements first have their buffers freed and are then
         // re-initialised. A count equal to or above the old count touches no elements.
-        if ((((a_iCount <= num2)) && ((a_iCount < num2))))
+        if ((((a_iCount <= iOldSize)) && ((a_iCount < iOldSize))))
         {
-            num3 = a_iCount * 12;
-            DestroyArrays((PointerArray*)(num3 + *(int*)a), num2 - a_iCount);
-            ConstructArrays((PointerArray*)(num3 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
+            iOffset = a_iCount * 12;
+            DestroyArrays((PointerArray*)(iOffset + *(int*)a), iOldSize - a_iCount);
+            ConstructArrays((PointerArray*)(iOffset + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
         }
         *(int*)((nint)a + 4) = a_iCount;
     }
@@ -297,42 +297,42 @@ internal unsafe partial class Module1
         // A zero capacity request is a no-op. Capacity never shrinks here.
         if (0 != a_iCapacity)
         {
-            int num4;
-            int num5;
-            int num6;
-            int num8 = *(int*)((nint)a + 8);
-            if ((num8 < a_iCapacity))
+            int iNewCapacity;
+            int iDefaultGrow;
+            int iGrow;
+            int iOldCapacity = *(int*)((nint)a + 8);
+            if ((iOldCapacity < a_iCapacity))
             {
-                num6 = 0;
+                iGrow = 0;
                 // A positive a_iGrow is used as is. Zero means one eighth of the current capacity
                 // clamped to 8..1024. A negative value adds no extra slots.
                 if (a_iGrow is > 0)
                 {
-                    num6 = a_iGrow;
+                    iGrow = a_iGrow;
                 }
                 else if ((a_iGrow == 0))
                 {
                     // Example: capacity 100 with a request for 101 gives a step of max(8, 12) =
                     // 12, so the new capacity is 113.
-                    num5 = num8 >> 3;
-                    if (1024 < num5)
+                    iDefaultGrow = iOldCapacity >> 3;
+                    if (1024 < iDefaultGrow)
                     {
-                        num6 = 1024;
+                        iGrow = 1024;
                     }
                     else
                     {
-                        num6 = ((8 > num5)
+                        iGrow = ((8 > iDefaultGrow)
                             ? 8
-                            : num5);
+                            : iDefaultGrow);
                     }
                 }
-                num4 = num6 + a_iCapacity;
-                void* num12 = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)num4 * 12U));
-                *(int*)a = (int)num12;
+                iNewCapacity = iGrow + a_iCapacity;
+                void* pNew = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)iNewCapacity * 12U));
+                *(int*)a = (int)pNew;
                 // Only the slots from the old capacity up to the new one are initialised. Existing
                 // elements are left untouched.
-                ConstructArrays((PointerArray*)(*(int*)((nint)a + 8) * 12 + (nint)num12), num4 - num8);
-                *(int*)((nint)a + 8) = num4;
+                ConstructArrays((PointerArray*)(*(int*)((nint)a + 8) * 12 + (nint)pNew), iNewCapacity - iOldCapacity);
+                *(int*)((nint)a + 8) = iNewCapacity;
             }
         }
     }
@@ -342,15 +342,15 @@ internal unsafe partial class Module1
         // Shrink-to-fit. Nothing happens when count equals capacity. A count of zero frees the
         // buffer. Otherwise the buffer is reallocated to count*4 bytes and the capacity becomes
         // the count.
-        int num = *(int*)((nint)a + 4);
-        if ((num != *(int*)((nint)a + 8)))
+        int iCount = *(int*)((nint)a + 4);
+        if ((iCount != *(int*)((nint)a + 8)))
         {
-            if ((num == 0 ? (byte)1 : (byte)0) != 0)
+            if ((iCount == 0 ? (byte)1 : (byte)0) != 0)
             {
-                uint result = unchecked((uint)*(int*)a);
-                if (0U != result)
+                uint uBuffer = unchecked((uint)*(int*)a);
+                if (0U != uBuffer)
                 {
-                    FreeMemory(GetMemoryAdmin(), result);
+                    FreeMemory(GetMemoryAdmin(), uBuffer);
                     *(int*)a = 0;
                     *(int*)((nint)a + 4) = 0;
                     *(int*)((nint)a + 8) = 0;
@@ -358,7 +358,7 @@ internal unsafe partial class Module1
             }
             else
             {
-                *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)num << 2));
+                *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)iCount << 2));
                 *(int*)((nint)a + 8) = *(int*)((nint)a + 4);
             }
         }
@@ -388,20 +388,20 @@ internal unsafe partial class Module1
 
     internal static unsafe void ListRemove(PropertySetArray* a, int* a_ElementSeek)
     {
-        int num = ListIndexOf(((PropertySetList*)a), a_ElementSeek);
-        int num9;
-        int num8 = *(int*)((nint)a + 4);
+        int iIndex = ListIndexOf(((PropertySetList*)a), a_ElementSeek);
+        int iTail;
+        int iCount = *(int*)((nint)a + 4);
         // Unsigned comparison, so a negative index from the lookup (not found) counts as out of
         // range and nothing is removed.
-        if (unchecked((uint)num) < (uint)num8)
+        if (unchecked((uint)iIndex) < (uint)iCount)
         {
             // The number of elements after the removed one. They are shifted down one 4-byte slot.
             // Removing the last element moves nothing.
-            num9 = num8 - num - 1;
-            if ((num9 > 0))
+            iTail = iCount - iIndex - 1;
+            if ((iTail > 0))
             {
-                int num11 = num * 4 + *(int*)a;
-                memmove(num11, num11 + 4, unchecked((uint)num9 << 2));
+                int pElement = iIndex * 4 + *(int*)a;
+                memmove(pElement, pElement + 4, unchecked((uint)iTail << 2));
             }
             *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
         }
@@ -412,10 +412,10 @@ internal unsafe partial class Module1
 
     internal static unsafe void ClearArray(nc* a)
     {
-        uint result = unchecked((uint)*(int*)a);
-        if (0U != result)
+        uint uBuffer = unchecked((uint)*(int*)a);
+        if (0U != uBuffer)
         {
-            FreeMemory(GetMemoryAdmin(), result);
+            FreeMemory(GetMemoryAdmin(), uBuffer);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
@@ -424,14 +424,14 @@ internal unsafe partial class Module1
 
     internal static unsafe void SmallArrayRemoveAt(IntSmallArray* a, ushort a_u16Ref)
     {
-        int num;
-        num = *(ushort*)((nint)a + 2);
+        int iCount;
+        iCount = *(ushort*)((nint)a + 2);
         // Removes the element at a_u16Ref by shifting the tail down. The index is not
         // range-checked, so it must be below the count.
-        if ((((num != 0))))
+        if ((((iCount != 0))))
         {
-            int num2 = a_u16Ref * 4 + *(int*)((nint)a + 4);
-            memmove(num2, num2 + 4, (((unchecked((uint)num) - a_u16Ref) * 4U) - 4U));
+            int pElement = a_u16Ref * 4 + *(int*)((nint)a + 4);
+            memmove(pElement, pElement + 4, (((unchecked((uint)iCount) - a_u16Ref) * 4U) - 4U));
             *(short*)((nint)a + 2) = unchecked((short)(*(ushort*)((nint)a + 2) + unchecked((uint)(-1))));
         }
     }
@@ -463,10 +463,10 @@ internal unsafe partial class Module1
 
     internal static unsafe void ClearArray(li* a)
     {
-        uint result = unchecked((uint)*(int*)a);
-        if (0U != result)
+        uint uBuffer = unchecked((uint)*(int*)a);
+        if (0U != uBuffer)
         {
-            FreeMemory(GetMemoryAdmin(), result);
+            FreeMemory(GetMemoryAdmin(), uBuffer);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
@@ -488,16 +488,16 @@ internal unsafe partial class Module1
 
     internal static unsafe void ListRemoveAt(EntityPointerArray* a, int a_iIndex)
     {
-        int num;
-        int num2 = *(int*)((nint)a + 4);
+        int iTail;
+        int iCount = *(int*)((nint)a + 4);
         // A negative or too-large index is rejected by the unsigned comparison.
-        if (unchecked((uint)a_iIndex) < (uint)num2)
+        if (unchecked((uint)a_iIndex) < (uint)iCount)
         {
-            num = num2 - a_iIndex - 1;
-            if ((num > 0))
+            iTail = iCount - a_iIndex - 1;
+            if ((iTail > 0))
             {
-                int num4 = a_iIndex * 4 + *(int*)a;
-                memmove(num4, num4 + 4, unchecked((uint)num << 2));
+                int pElement = a_iIndex * 4 + *(int*)a;
+                memmove(pElement, pElement + 4, unchecked((uint)iTail << 2));
             }
             *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
         }
@@ -505,64 +505,64 @@ internal unsafe partial class Module1
 
     internal static unsafe void SmallArrayGrow(IntSmallArray* a)
     {
-        ushort num = *(ushort*)a;
+        ushort u16Capacity = *(ushort*)a;
         // Grows only when the count in the second ushort has reached the capacity in the first.
-        if ((((uint)(*(ushort*)((nint)a + 2))) >= ((uint)num)))
+        if ((((uint)(*(ushort*)((nint)a + 2))) >= ((uint)u16Capacity)))
         {
-            int num3;
-            ushort num4;
+            int iGrow;
+            ushort u16NewCapacity;
             // The grow step depends on the current capacity: a quarter above 64, 16 for 9..64, and
             // 4 for 8 or less. For example, 100 becomes 125 and 8 becomes 12.
-            if ((num > 64))
+            if ((u16Capacity > 64))
             {
-                num3 = unchecked((int)num) >>> 2;
+                iGrow = unchecked((int)u16Capacity) >>> 2;
             }
             else
             {
-                if ((num <= 8))
+                if ((u16Capacity <= 8))
                 {
-                    num3 = 4;
+                    iGrow = 4;
                 }
                 else
                 {
-                    num3 = 16;
+                    iGrow = 16;
                 }
             }
             // Capacity is a ushort, so a sum above 65535 is clamped to 65534 instead of wrapping.
-            if ((65535 < unchecked((uint)(num + num3))))
+            if ((65535 < unchecked((uint)(u16Capacity + iGrow))))
             {
-                num4 = 65534;
+                u16NewCapacity = 65534;
             }
             else
             {
-                num4 = unchecked((ushort)(unchecked((uint)unchecked((ushort)num3)) + unchecked((uint)num)));
+                u16NewCapacity = unchecked((ushort)(unchecked((uint)unchecked((ushort)iGrow)) + unchecked((uint)u16Capacity)));
             }
-            if ((((uint)num4) > ((uint)(*(ushort*)a))))
+            if ((((uint)u16NewCapacity) > ((uint)(*(ushort*)a))))
             {
-                *(ushort*)a = num4;
-                *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)num4) << 2);
+                *(ushort*)a = u16NewCapacity;
+                *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)u16NewCapacity) << 2);
             }
         }
     }
 
     internal static unsafe void SmallArraySetCount(IntSmallArray* a, ushort a_u16Count)
     {
-        int num8;
+        int iCapacity;
         // Same sizing rule as SmallArraySetCount but with 4-byte elements: a count of 10 reserves
         // 11 slots (44 bytes). Zero reserves nothing, and the count is always stored.
         if (((int)a_u16Count == 0))
         {
-            num8 = 0;
+            iCapacity = 0;
         }
         else
         {
-            num8 = unchecked((int)a_u16Count) + 1;
+            iCapacity = unchecked((int)a_u16Count) + 1;
         }
-        ushort num = unchecked((ushort)num8);
-        if ((((uint)num) > ((uint)(*(ushort*)a))))
+        ushort u16Capacity = unchecked((ushort)iCapacity);
+        if ((((uint)u16Capacity) > ((uint)(*(ushort*)a))))
         {
-            *(ushort*)a = num;
-            *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)num) << 2);
+            *(ushort*)a = u16Capacity;
+            *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)u16Capacity) << 2);
         }
 
         *(ushort*)((nint)a + 2) = a_u16Count;
@@ -584,10 +584,10 @@ internal unsafe partial class Module1
 
     internal static unsafe void ClearArray(np* a)
     {
-        uint result = unchecked((uint)*(int*)a);
-        if (0U != result)
+        uint uBuffer = unchecked((uint)*(int*)a);
+        if (0U != uBuffer)
         {
-            FreeMemory(GetMemoryAdmin(), result);
+            FreeMemory(GetMemoryAdmin(), uBuffer);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
@@ -616,18 +616,18 @@ internal unsafe partial class Module1
 
     internal static unsafe void ListRemove(EntityPointerArray* a, eCEntity **a_ElementSeek)
     {
-        int num = ListIndexOf((((EntityPointerList*)a)), a_ElementSeek);
-        int num9;
-        int num8 = *(int*)((nint)a + 4);
+        int iIndex = ListIndexOf((((EntityPointerList*)a)), a_ElementSeek);
+        int iTail;
+        int iCount = *(int*)((nint)a + 4);
         // A not-found result from ListIndexOf fails the unsigned check, and the array is left
         // unchanged.
-        if (unchecked((uint)num) < (uint)num8)
+        if (unchecked((uint)iIndex) < (uint)iCount)
         {
-            num9 = num8 - num - 1;
-            if ((num9 > 0))
+            iTail = iCount - iIndex - 1;
+            if ((iTail > 0))
             {
-                int num11 = num * 4 + *(int*)a;
-                memmove(num11, num11 + 4, unchecked((uint)num9 << 2));
+                int pElement = iIndex * 4 + *(int*)a;
+                memmove(pElement, pElement + 4, unchecked((uint)iTail << 2));
             }
             *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
         }
@@ -637,10 +637,10 @@ internal unsafe partial class Module1
     {
         if (a != null)
         {
-            uint result = unchecked((uint)*(int*)a);
-            if (0U != result)
+            uint uBuffer = unchecked((uint)*(int*)a);
+            if (0U != uBuffer)
             {
-                FreeMemory(GetMemoryAdmin(), result);
+                FreeMemory(GetMemoryAdmin(), uBuffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -652,10 +652,10 @@ internal unsafe partial class Module1
     {
         if (a != null)
         {
-            uint result = unchecked((uint)*(int*)a);
-            if (0U != result)
+            uint uBuffer = unchecked((uint)*(int*)a);
+            if (0U != uBuffer)
             {
-                FreeMemory(GetMemoryAdmin(), result);
+                FreeMemory(GetMemoryAdmin(), uBuffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -667,10 +667,10 @@ internal unsafe partial class Module1
     {
         if (a != null)
         {
-            uint result = unchecked((uint)*(int*)a);
-            if (0U != result)
+            uint uBuffer = unchecked((uint)*(int*)a);
+            if (0U != uBuffer)
             {
-                FreeMemory(GetMemoryAdmin(), result);
+                FreeMemory(GetMemoryAdmin(), uBuffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -685,10 +685,10 @@ internal unsafe partial class Module1
     {
         if (a != null)
         {
-            uint result = unchecked((uint)*(int*)a);
-            if (0U != result)
+            uint uBuffer = unchecked((uint)*(int*)a);
+            if (0U != uBuffer)
             {
-                FreeMemory(GetMemoryAdmin(), result);
+                FreeMemory(GetMemoryAdmin(), uBuffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -708,10 +708,10 @@ internal unsafe partial class Module1
     {
         if (a != null)
         {
-            uint result = unchecked((uint)*(int*)a);
-            if (0U != result)
+            uint uBuffer = unchecked((uint)*(int*)a);
+            if (0U != uBuffer)
             {
-                FreeMemory(GetMemoryAdmin(), result);
+                FreeMemory(GetMemoryAdmin(), uBuffer);
                 *(int*)a = 0;
                 *(int*)((nint)a + 4) = 0;
                 *(int*)((nint)a + 8) = 0;
@@ -722,19 +722,19 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool LocEntriesMatch(eCLocTable.SEntry* a, eCLocTable.SEntry* a_entry2)
     {
-        int num2;
+        int iMatch;
         // The entries match when UnicodeStringIsEqual holds for either the strings at offset 4 or
         // the strings at offset 0.
         if ((!(UnicodeStringIsEqual((((bCUnicodeString*)((nint)a + 4))), (((bCUnicodeString*)((nint)a_entry2 + 4)))))) && (!(UnicodeStringIsEqual((((bCUnicodeString*)a)), ((bCUnicodeString*)a_entry2)))))
         {
-            num2 = 0;
+            iMatch = 0;
         }
         else
         {
-            num2 = 1;
+            iMatch = 1;
         }
 
-        return unchecked((byte)num2) != 0;
+        return unchecked((byte)iMatch) != 0;
     }
 
     /// <summary>
@@ -747,21 +747,19 @@ internal unsafe partial class Module1
 
     internal static unsafe int g_SortStringsCbk(void* _obj1, void* _obj2)
     {
-        int num2;
-        bCUnicodeString* a;
-        bCUnicodeString* a_Element;
+        int iOffset;
+        bCUnicodeString* pSecond;
         if ((!g_bInvertSort))
         {
-            num2 = g_sortIdx * 4;
-            bCUnicodeString* a_Element2;
-            a_Element = (bCUnicodeString*)(num2 + *(int*)_obj2);
-            if (UnicodeStringIsLess((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element))
+            iOffset = g_sortIdx * 4;
+            pSecond = (bCUnicodeString*)(iOffset + *(int*)_obj2);
+            if (UnicodeStringIsLess((bCUnicodeString*)(*(int*)_obj1 + iOffset), pSecond))
             {
                 return -1;
             }
-            num2 = g_sortIdx * 4;
-            a_Element2 = (bCUnicodeString*)(num2 + *(int*)_obj2);
-            if (UnicodeStringIsGreater((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element2))
+            iOffset = g_sortIdx * 4;
+            pSecond = (bCUnicodeString*)(iOffset + *(int*)_obj2);
+            if (UnicodeStringIsGreater((bCUnicodeString*)(*(int*)_obj1 + iOffset), pSecond))
             {
                 return 1;
             }
@@ -770,15 +768,15 @@ internal unsafe partial class Module1
                 return 0;
             }
         }
-        num2 = g_sortIdx * 4;
-        a = (bCUnicodeString*)(num2 + *(int*)_obj2);
-        if (UnicodeStringIsLess((bCUnicodeString*)(*(int*)_obj1 + num2), a))
+        iOffset = g_sortIdx * 4;
+        pSecond = (bCUnicodeString*)(iOffset + *(int*)_obj2);
+        if (UnicodeStringIsLess((bCUnicodeString*)(*(int*)_obj1 + iOffset), pSecond))
         {
             return 1;
         }
-        num2 = g_sortIdx * 4;
-        a_Element = (bCUnicodeString*)(num2 + *(int*)_obj2);
-        if (UnicodeStringIsGreater((bCUnicodeString*)(*(int*)_obj1 + num2), a_Element))
+        iOffset = g_sortIdx * 4;
+        pSecond = (bCUnicodeString*)(iOffset + *(int*)_obj2);
+        if (UnicodeStringIsGreater((bCUnicodeString*)(*(int*)_obj1 + iOffset), pSecond))
         {
             return -1;
         }
@@ -790,18 +788,18 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IteratorNotEqual(AttributeMap.bCConstIterator* a, AttributeMap.bCConstIterator* _X)
     {
-        int num2;
+        int iEqual;
         // Returns true when the iterators differ in any of their three fields, so this is an
         // inequality test.
         if ((((*(int*)a != *(int*)_X)) || ((*(int*)((nint)a + 8) != *(int*)((nint)_X + 8)))) || ((*(int*)((nint)a + 4) != *(int*)((nint)_X + 4))))
         {
-            num2 = 0;
+            iEqual = 0;
         }
         else
         {
-            num2 = 1;
+            iEqual = 1;
         }
-        return ((byte)num2 == 0 ? 1 : 0) != 0;
+        return ((byte)iEqual == 0 ? 1 : 0) != 0;
     }
 
     internal static unsafe AttributeMap.bCConstIterator* GetMapBegin(AttributeMap* a, AttributeMap.bCConstIterator* b)
@@ -826,10 +824,10 @@ internal unsafe partial class Module1
 
     internal static unsafe void ClearArray(pd* a)
     {
-        uint result = unchecked((uint)*(int*)a);
-        if (0U != result)
+        uint uBuffer = unchecked((uint)*(int*)a);
+        if (0U != uBuffer)
         {
-            FreeMemory(GetMemoryAdmin(), result);
+            FreeMemory(GetMemoryAdmin(), uBuffer);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
             *(int*)((nint)a + 8) = 0;
@@ -847,11 +845,11 @@ internal unsafe partial class Module1
 
     internal static unsafe void RowArrayDestroy(StringTableRowArray* a)
     {
-        uint result = unchecked((uint)*(int*)a);
-        if (0U != result)
+        uint uBuffer = unchecked((uint)*(int*)a);
+        if (0U != uBuffer)
         {
             // Inner elements are destroyed up to the capacity before the outer buffer is freed.
-            DestroyRows((UnicodeStringArray*)result, (*(int*)((nint)a + 8)));
+            DestroyRows((UnicodeStringArray*)uBuffer, (*(int*)((nint)a + 8)));
             FreeMemory(GetMemoryAdmin(), *(int*)a);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
@@ -864,32 +862,32 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void UnicodeStringArrayAppend(UnicodeStringArray* a, bCUnicodeString* a_Element)
     {
-        int num = *(int*)((nint)a + 4) + 1;
-        UnicodeStringArraySetCount(a, num, num != 0 ? 0 : -1);
-        UnicodeStringCopyConstruct(GetUnicodeStringAt((UnicodeStringList*)a, num - 1), a_Element);
+        int iNewCount = *(int*)((nint)a + 4) + 1;
+        UnicodeStringArraySetCount(a, iNewCount, iNewCount != 0 ? 0 : -1);
+        UnicodeStringCopyConstruct(GetUnicodeStringAt((UnicodeStringList*)a, iNewCount - 1), a_Element);
     }
 
     internal static unsafe void UnicodeStringArrayDestroy(UnicodeStringArray* a)
     {
-        int num;
-        uint result;
-        bCUnicodeString* bCString2;
+        int iRemaining;
+        uint uBuffer;
+        bCUnicodeString* pString;
         // All capacity slots are released with UnicodeStringDestruct, not only the used ones, so
         // every slot must hold a valid string.
-        result = unchecked((uint)*(int*)a);
-        if (0U != result)
+        uBuffer = unchecked((uint)*(int*)a);
+        if (0U != uBuffer)
         {
-            num = (*(int*)((nint)a + 8));
-            bCString2 = (bCUnicodeString*)result;
-            if ((((num != 0))))
+            iRemaining = (*(int*)((nint)a + 8));
+            pString = (bCUnicodeString*)uBuffer;
+            if ((((iRemaining != 0))))
             {
                 do
                 {
-                    num = num - 1;
-                    UnicodeStringDestruct(bCString2);
-                    bCString2 = unchecked((bCUnicodeString*)((nint)bCString2 + 4));
+                    iRemaining = iRemaining - 1;
+                    UnicodeStringDestruct(pString);
+                    pString = unchecked((bCUnicodeString*)((nint)pString + 4));
                 }
-                while ((num != 0));
+                while ((iRemaining != 0));
             }
             FreeMemory(GetMemoryAdmin(), *(int*)a);
             *(int*)a = 0;
@@ -900,22 +898,22 @@ internal unsafe partial class Module1
 
     internal static unsafe void RowArraySetCount(StringTableRowArray* a, int a_iCount)
     {
-        int num6 = -1;
+        int iGrow = -1;
         if ((a_iCount != 0))
         {
-            num6 = ~num6;
+            iGrow = ~iGrow;
         }
-        int num2;
-        int num3;
-        RowArrayReserve(a, a_iCount, num6);
-        num2 = *(int*)((nint)a + 4);
+        int iOldSize;
+        int iOffset;
+        RowArrayReserve(a, a_iCount, iGrow);
+        iOldSize = *(int*)((nint)a + 4);
         // When shrinking, the trailing rows are destroyed and then re-initialised before
         // the count is lowered.
-        if ((((a_iCount <= num2)) && ((a_iCount < num2))))
+        if ((((a_iCount <= iOldSize)) && ((a_iCount < iOldSize))))
         {
-            num3 = a_iCount * 12;
-            DestroyRows((UnicodeStringArray*)(num3 + *(int*)a), num2 - a_iCount);
-            ConstructRows((UnicodeStringArray*)(num3 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
+            iOffset = a_iCount * 12;
+            DestroyRows((UnicodeStringArray*)(iOffset + *(int*)a), iOldSize - a_iCount);
+            ConstructRows((UnicodeStringArray*)(iOffset + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
         }
         *(int*)((nint)a + 4) = a_iCount;
     }
@@ -944,24 +942,24 @@ internal unsafe partial class Module1
     internal static unsafe void UnicodeStringArraySetCount(UnicodeStringArray* a, int a_iCount, int a_iGrow)
     {
         UnicodeStringArrayReserve(a, a_iCount, a_iGrow);
-        int num2;
-        bCUnicodeString* result;
-        int num3 = *(int*)((nint)a + 4);
+        int iRemove;
+        bCUnicodeString* pString;
+        int iOldSize = *(int*)((nint)a + 4);
         // When shrinking, each trailing string is released through UnicodeStringDestruct and the
         // slots are re-initialised with ConstructUnicodeStrings.
-        if ((((a_iCount <= num3)) && ((a_iCount < num3))))
+        if ((((a_iCount <= iOldSize)) && ((a_iCount < iOldSize))))
         {
-            num2 = num3 - a_iCount;
-            result = (bCUnicodeString*)(a_iCount * 4 + *(int*)a);
-            if ((((num2 != 0))))
+            iRemove = iOldSize - a_iCount;
+            pString = (bCUnicodeString*)(a_iCount * 4 + *(int*)a);
+            if ((((iRemove != 0))))
             {
                 do
                 {
-                    num2 = num2 - 1;
-                    UnicodeStringDestruct(result);
-                    result = unchecked((bCUnicodeString*)((nint)result + 4));
+                    iRemove = iRemove - 1;
+                    UnicodeStringDestruct(pString);
+                    pString = unchecked((bCUnicodeString*)((nint)pString + 4));
                 }
-                while ((num2 != 0));
+                while ((iRemove != 0));
             }
             ConstructUnicodeStrings((bCUnicodeString*)(a_iCount * 4 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
         }
@@ -982,28 +980,28 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void DestroyRows(UnicodeStringArray* a_pArray, int a_iElements)
     {
-        int num;
-        uint result;
-        bCUnicodeString* bCString2;
+        int iRemaining;
+        uint uBuffer;
+        bCUnicodeString* pString;
         if ((a_iElements != 0))
         {
             do
             {
                 a_iElements = a_iElements - 1;
-                result = unchecked((uint)*(int*)a_pArray);
-                if (0U != result)
+                uBuffer = unchecked((uint)*(int*)a_pArray);
+                if (0U != uBuffer)
                 {
-                    num = (*(int*)((nint)a_pArray + 8));
-                    bCString2 = (bCUnicodeString*)result;
-                    if ((((num != 0))))
+                    iRemaining = (*(int*)((nint)a_pArray + 8));
+                    pString = (bCUnicodeString*)uBuffer;
+                    if ((((iRemaining != 0))))
                     {
                         do
                         {
-                            num = num - 1;
-                            UnicodeStringDestruct(bCString2);
-                            bCString2 = unchecked((bCUnicodeString*)((nint)bCString2 + 4));
+                            iRemaining = iRemaining - 1;
+                            UnicodeStringDestruct(pString);
+                            pString = unchecked((bCUnicodeString*)((nint)pString + 4));
                         }
-                        while ((num != 0));
+                        while ((iRemaining != 0));
                     }
                     FreeMemory(GetMemoryAdmin(), *(int*)a_pArray);
                     *(int*)a_pArray = 0;
@@ -1020,39 +1018,39 @@ internal unsafe partial class Module1
     {
         if (0 != a_iCapacity)
         {
-            int num4;
-            int num5;
-            int num6;
-            int num8 = *(int*)((nint)a + 8);
-            if ((num8 < a_iCapacity))
+            int iNewCapacity;
+            int iDefaultGrow;
+            int iGrow;
+            int iOldCapacity = *(int*)((nint)a + 8);
+            if ((iOldCapacity < a_iCapacity))
             {
-                num6 = 0;
+                iGrow = 0;
                 // Same growth rule as NestedArrayReserve for 4-byte string slots: a_iGrow > 0 is
                 // used as given, 0 means capacity/8 clamped to 8..1024, and a negative value adds
                 // nothing.
                 if (a_iGrow is > 0)
                 {
-                    num6 = a_iGrow;
+                    iGrow = a_iGrow;
                 }
                 else if ((a_iGrow == 0))
                 {
-                    num5 = num8 >> 3;
-                    if (1024 < num5)
+                    iDefaultGrow = iOldCapacity >> 3;
+                    if (1024 < iDefaultGrow)
                     {
-                        num6 = 1024;
+                        iGrow = 1024;
                     }
                     else
                     {
-                        num6 = ((8 > num5)
+                        iGrow = ((8 > iDefaultGrow)
                             ? 8
-                            : num5);
+                            : iDefaultGrow);
                     }
                 }
-                num4 = num6 + a_iCapacity;
-                void* num12 = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)num4) << 2);
-                *(int*)a = (int)num12;
-                ConstructUnicodeStrings((bCUnicodeString*)(*(int*)((nint)a + 8) * 4 + (nint)num12), num4 - num8);
-                *(int*)((nint)a + 8) = num4;
+                iNewCapacity = iGrow + a_iCapacity;
+                void* pNew = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)iNewCapacity) << 2);
+                *(int*)a = (int)pNew;
+                ConstructUnicodeStrings((bCUnicodeString*)(*(int*)((nint)a + 8) * 4 + (nint)pNew), iNewCapacity - iOldCapacity);
+                *(int*)((nint)a + 8) = iNewCapacity;
             }
         }
     }
@@ -1061,69 +1059,69 @@ internal unsafe partial class Module1
     {
         if (0 != a_iCapacity)
         {
-            int num4;
-            int num5;
-            int num6;
-            int num8 = *(int*)((nint)a + 8);
-            if ((num8 < a_iCapacity))
+            int iNewCapacity;
+            int iDefaultGrow;
+            int iGrow;
+            int iOldCapacity = *(int*)((nint)a + 8);
+            if ((iOldCapacity < a_iCapacity))
             {
-                num6 = 0;
+                iGrow = 0;
                 // Same growth rule as NestedArrayReserve for 12-byte rows.
                 if (a_iGrow is > 0)
                 {
-                    num6 = a_iGrow;
+                    iGrow = a_iGrow;
                 }
                 else if ((a_iGrow == 0))
                 {
-                    num5 = num8 >> 3;
-                    if (1024 < num5)
+                    iDefaultGrow = iOldCapacity >> 3;
+                    if (1024 < iDefaultGrow)
                     {
-                        num6 = 1024;
+                        iGrow = 1024;
                     }
                     else
                     {
-                        num6 = ((8 > num5)
+                        iGrow = ((8 > iDefaultGrow)
                             ? 8
-                            : num5);
+                            : iDefaultGrow);
                     }
                 }
-                num4 = num6 + a_iCapacity;
-                void* num12 = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)(num4 * 12)));
-                *(int*)a = (int)num12;
-                ConstructRows((UnicodeStringArray*)(*(int*)((nint)a + 8) * 12 + (nint)num12), num4 - num8);
-                *(int*)((nint)a + 8) = num4;
+                iNewCapacity = iGrow + a_iCapacity;
+                void* pNew = ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)(iNewCapacity * 12)));
+                *(int*)a = (int)pNew;
+                ConstructRows((UnicodeStringArray*)(*(int*)((nint)a + 8) * 12 + (nint)pNew), iNewCapacity - iOldCapacity);
+                *(int*)((nint)a + 8) = iNewCapacity;
             }
         }
     }
 
     internal static unsafe void UnicodeStringArrayCompact(UnicodeStringArray* a)
     {
-        int num2;
-        int num3;
-        bCUnicodeString* bCString2;
-        int num6 = *(int*)((nint)a + 8);
-        num3 = *(int*)((nint)a + 4);
+        int iRemove;
+        int iCount;
+        bCUnicodeString* pString;
+        int iCapacity = *(int*)((nint)a + 8);
+        iCount = *(int*)((nint)a + 4);
         // Shrink-to-fit for strings: the unused slots between count and capacity are released
         // before the buffer is reallocated to count*4 bytes.
-        if ((num3 != num6))
+        if ((iCount != iCapacity))
         {
-            if ((num3 == 0 ? (byte)1 : (byte)0) != 0)
+            if ((iCount == 0 ? (byte)1 : (byte)0) != 0)
             {
                 UnicodeStringArrayDestroy(a);
             }
             else
             {
-                num2 = num6 - num3;
-                bCString2 = (bCUnicodeString*)(num3 * 4 + *(int*)a);
-                if ((((num2 != 0))))
+                iRemove = iCapacity - iCount;
+                pString = (bCUnicodeString*)(iCount * 4 + *(int*)a);
+                if ((((iRemove != 0))))
                 {
                     do
                     {
-                        num2 = num2 - 1;
-                        UnicodeStringDestruct(bCString2);
-                        bCString2 = unchecked((bCUnicodeString*)((nint)bCString2 + 4));
+                        iRemove = iRemove - 1;
+                        UnicodeStringDestruct(pString);
+                        pString = unchecked((bCUnicodeString*)((nint)pString + 4));
                     }
-                    while ((num2 != 0));
+                    while ((iRemove != 0));
                 }
                 *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)*(int*)((nint)a + 4)) << 2);
                 *(int*)((nint)a + 8) = *(int*)((nint)a + 4);
@@ -1135,12 +1133,12 @@ internal unsafe partial class Module1
 
     internal static unsafe int CompareQuests(void* a_p1, void* a_p2)
     {
-        int i;
+        int iResult;
         gCQuest_PS* second;
         gCQuest_PS* first = (gCQuest_PS*)*(int*)a_p1;
         second = (gCQuest_PS*)*(int*)a_p2;
-        int i_1;
-        int i_2 = 0;
+        int iFirstPredecessor;
+        int iSecondPredecessor = 0;
         StringList* firstList;
         // A quest sorts before another when its QuestGetName value appears in the other's
         // QuestGetPredecessors list, and after it in the reverse case. Otherwise StringIsLess and
@@ -1153,30 +1151,30 @@ internal unsafe partial class Module1
             {
                 StringList* currentSecond = (StringList*)QuestGetPredecessors(second);
                 // QuestGetPredecessors is re-read on every pass rather than cached.
-                if ((StringIsEqual((bCString*)(unchecked((i_2 << 2)) + *(int*)currentSecond), QuestGetName(first))))
+                if ((StringIsEqual((bCString*)(unchecked((iSecondPredecessor << 2)) + *(int*)currentSecond), QuestGetName(first))))
                 {
                     return -1;
                 }
-                i_2 = i_2 + 1;
+                iSecondPredecessor = iSecondPredecessor + 1;
                 secondList = (StringList*)QuestGetPredecessors(second);
             }
-            while ((i_2 < (*(int*)((nint)secondList + 4))));
+            while ((iSecondPredecessor < (*(int*)((nint)secondList + 4))));
         }
-        i_1 = 0;
+        iFirstPredecessor = 0;
         firstList = (StringList*)QuestGetPredecessors(first);
         if (0 < *(int*)((nint)firstList + 4))
         {
             do
             {
                 currentFirst = (StringList*)QuestGetPredecessors(first);
-                if ((StringIsEqual((bCString*)(unchecked((i_1 << 2)) + *(int*)currentFirst), QuestGetName(second))))
+                if ((StringIsEqual((bCString*)(unchecked((iFirstPredecessor << 2)) + *(int*)currentFirst), QuestGetName(second))))
                 {
                     return 1;
                 }
-                i_1 = i_1 + 1;
+                iFirstPredecessor = iFirstPredecessor + 1;
                 firstList = (StringList*)QuestGetPredecessors(first);
             }
-            while ((i_1 < (*(int*)((nint)firstList + 4))));
+            while ((iFirstPredecessor < (*(int*)((nint)firstList + 4))));
         }
         if ((StringIsLess(QuestGetName(first), QuestGetName(second))))
         {
@@ -1184,14 +1182,14 @@ internal unsafe partial class Module1
         }
         if ((StringIsGreater(QuestGetName(first), QuestGetName(second))))
         {
-            i = 1;
+            iResult = 1;
         }
         else
         {
-            i = 0;
+            iResult = 0;
         }
 
-        return i;
+        return iResult;
     }
 
     internal static unsafe gCSVMManager.SVoice *GetIteratorValue(SVMVoiceMap.bCConstIterator* a) => (gCSVMManager.SVoice*)(unchecked((int)*(int*)((nint)a + 8) + 4));
@@ -1199,17 +1197,17 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IteratorNotEqual(SVMVoiceMap.bCConstIterator* a, SVMVoiceMap.bCConstIterator* _X)
     {
-        int num2;
+        int iEqual;
         if ((((*(int*)a != *(int*)_X)) || ((*(int*)((nint)a + 8) != *(int*)((nint)_X + 8)))) || ((*(int*)((nint)a + 4) != *(int*)((nint)_X + 4))))
         {
-            num2 = 0;
+            iEqual = 0;
         }
         else
         {
-            num2 = 1;
+            iEqual = 1;
         }
 
-        return ((byte)num2 == 0 ? 1 : 0) != 0;
+        return ((byte)iEqual == 0 ? 1 : 0) != 0;
     }
 
     internal static unsafe pz.bCConstIterator* Construct(pz.bCConstIterator* a, pz.bCIterator* _X)
@@ -1223,17 +1221,17 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IteratorNotEqual(pz.bCConstIterator* a, pz.bCConstIterator* _X)
     {
-        int num2;
+        int iEqual;
         if ((((*(int*)a != *(int*)_X)) || ((*(int*)((nint)a + 8) != *(int*)((nint)_X + 8)))) || ((*(int*)((nint)a + 4) != *(int*)((nint)_X + 4))))
         {
-            num2 = 0;
+            iEqual = 0;
         }
         else
         {
-            num2 = 1;
+            iEqual = 1;
         }
 
-        return ((byte)num2 == 0 ? 1 : 0) != 0;
+        return ((byte)iEqual == 0 ? 1 : 0) != 0;
     }
 
     /// <summary>
@@ -1241,24 +1239,24 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void StringArrayRemoveAt(StringArray* a, int a_iIndex)
     {
-        int num2 = *(int*)((nint)a + 4);
-        if (unchecked((uint)a_iIndex) < ((uint)num2))
+        int iCount = *(int*)((nint)a + 4);
+        if (unchecked((uint)a_iIndex) < ((uint)iCount))
         {
-            int num4 = a_iIndex * 4 + *(int*)a;
-            StringDestruct((bCString*)num4);
-            memmove(num4, num4 + 4, unchecked((uint)(num2 - a_iIndex - 1) << 2));
-            *(int*)((nint)a + 4) = num2 - 1;
+            int pElement = a_iIndex * 4 + *(int*)a;
+            StringDestruct((bCString*)pElement);
+            memmove(pElement, pElement + 4, unchecked((uint)(iCount - a_iIndex - 1) << 2));
+            *(int*)((nint)a + 4) = iCount - 1;
         }
     }
 
     internal static unsafe void StringArrayRemove(StringArray* a, bCString* a_ElementSeek)
     {
-        int num = StringListIndexOf(((StringList*)a), a_ElementSeek);
+        int iIndex = StringListIndexOf(((StringList*)a), a_ElementSeek);
         // Only indices inside the count are removed. A negative lookup result fails the unsigned
         // comparison.
-        if (unchecked((uint)num) < (uint)*(int*)((nint)a + 4))
+        if (unchecked((uint)iIndex) < (uint)*(int*)((nint)a + 4))
         {
-            StringArrayRemoveAt(a, num);
+            StringArrayRemoveAt(a, iIndex);
         }
     }
 }
