@@ -737,14 +737,14 @@ internal unsafe partial class Module1
         return unchecked((byte)iMatch) != 0;
     }
 
-    /// <summary>
-    /// Qsort-style callback that compares the g_sortIdx-th string of two rows. The second block is
-    /// reached only when g_bInvertSort is set, and it returns the opposite signs.
-    /// </summary>
     // The column and direction that g_SortStringsCbk sorts the string table rows by.
     internal static int g_sortIdx;
     internal static bool g_bInvertSort;
 
+    /// <summary>
+    /// Qsort-style callback that compares the g_sortIdx-th string of two rows. The second block is
+    /// reached only when g_bInvertSort is set, and it returns the opposite signs.
+    /// </summary>
     internal static unsafe int g_SortStringsCbk(void* _obj1, void* _obj2)
     {
         int iOffset;
