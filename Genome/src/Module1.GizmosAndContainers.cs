@@ -6,7 +6,7 @@ internal unsafe partial class Module1
     {
         // The string at offset 4 is set up first, then the numeric defaults. The ints at 36 and 40
         // default to 1, and everything else defaults to zero.
-        StringConstruct(((bCString*)((nint)a + 4)));
+        StringConstruct((bCString*)((nint)a + 4));
         *(int*)((nint)a + 8) = 0;
         *(int*)((nint)a + 12) = 0;
         *(int*)((nint)a + 16) = 0;
@@ -150,12 +150,12 @@ internal unsafe partial class Module1
 
     internal static unsafe void GizmoGetWorldMatrix(aCGizmoBase* a, bCMatrix* a_matWorld)
     {
-        aCGizmoBase* pProxy = (aCGizmoBase*)((nint)a + 20);
+        eCEntityProxy* pProxy = (eCEntityProxy*)((nint)a + 20);
         // a_matWorld is written only when an entity is attached. Otherwise the caller's matrix is
         // left as it was.
-        if (EntityProxyGetEntity((eCEntityProxy *)pProxy) != null)
+        if (EntityProxyGetEntity(pProxy) != null)
         {
-            MatrixAssign(a_matWorld, EntityGetWorldMatrix(EntityProxyGetEntity((eCEntityProxy *)pProxy)));
+            MatrixAssign(a_matWorld, EntityGetWorldMatrix(EntityProxyGetEntity(pProxy)));
         }
     }
 
@@ -183,7 +183,7 @@ internal unsafe partial class Module1
         *(float*)((nint)a + 52) = 1.0f;
         // The subclass fields are set before the base gizmo part is set up, with a scale of 1.0 at
         // offset 52.
-        Construct((((aCGizmoBase*)a)));
+        Construct((aCGizmoBase*)a);
     }
 
     internal static unsafe void SmallArraySetCount(VectorSmallArray* a, ushort a_u16Count)
@@ -191,18 +191,18 @@ internal unsafe partial class Module1
         int iCapacity;
         // A count of zero requests no storage. Any other count reserves one spare slot, so 10
         // requests a capacity of 11 elements of 12 bytes (132 bytes).
-        if (((int)a_u16Count == 0))
+        if (a_u16Count == 0)
         {
             iCapacity = 0;
         }
         else
         {
-            iCapacity = unchecked((int)a_u16Count) + 1;
+            iCapacity = a_u16Count + 1;
         }
         ushort u16Capacity = unchecked((ushort)iCapacity);
         // Reallocates only when the requested capacity exceeds the current one in the first
         // ushort.
-        if ((((uint)u16Capacity) > ((uint)(*(ushort*)a))))
+        if (u16Capacity > *(ushort*)a)
         {
             *(ushort*)a = u16Capacity;
             *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)u16Capacity * 12U));
@@ -221,7 +221,7 @@ internal unsafe partial class Module1
         *(int*)((nint)a + 48) = 0;
         *(float*)((nint)a + 52) = 1.0f;
         *(int*)((nint)a + 56) = 0;
-        Construct((((aCGizmoBase*)a)));
+        Construct((aCGizmoBase*)a);
     }
 
     internal static unsafe void Construct(aCGizmoEntityTransformOBB* a)
@@ -229,7 +229,7 @@ internal unsafe partial class Module1
         *(int*)((nint)a + 48) = 0;
         *(float*)((nint)a + 52) = 1.0f;
         *(int*)((nint)a + 56) = 0;
-        Construct((((aCGizmoBase*)a)));
+        Construct((aCGizmoBase*)a);
     }
 
     /// <summary>
@@ -238,7 +238,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void DestroyArrays(PointerArray* a_pArray, int a_iElements)
     {
-        if ((a_iElements != 0))
+        if (a_iElements != 0)
         {
             do
             {
@@ -253,7 +253,7 @@ internal unsafe partial class Module1
                 }
                 a_pArray = (PointerArray*)((nint)a_pArray + 12);
             }
-            while ((a_iElements != 0));
+            while (a_iElements != 0);
         }
     }
 
@@ -273,7 +273,7 @@ internal unsafe partial class Module1
     {
         // Grow argument: 0 (default growth) for a nonzero count, -1 when the count is zero.
         int iGrow = -1;
-        if ((a_iCount != 0))
+        if (a_iCount != 0)
         {
             iGrow = ~iGrow;
         }
@@ -283,11 +283,11 @@ internal unsafe partial class Module1
         iOldSize = *(int*)((nint)a + 4);
         // When shrinking, the trailing elements first have their buffers freed and are then
         // re-initialised. A count equal to or above the old count touches no elements.
-        if ((((a_iCount <= iOldSize)) && ((a_iCount < iOldSize))))
+        if (a_iCount <= iOldSize && a_iCount < iOldSize)
         {
             iOffset = a_iCount * 12;
             DestroyArrays((PointerArray*)(iOffset + *(int*)a), iOldSize - a_iCount);
-            ConstructArrays((PointerArray*)(iOffset + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
+            ConstructArrays((PointerArray*)(iOffset + *(int*)a), *(int*)((nint)a + 4) - a_iCount);
         }
         *(int*)((nint)a + 4) = a_iCount;
     }
@@ -301,7 +301,7 @@ internal unsafe partial class Module1
             int iDefaultGrow;
             int iGrow;
             int iOldCapacity = *(int*)((nint)a + 8);
-            if ((iOldCapacity < a_iCapacity))
+            if (iOldCapacity < a_iCapacity)
             {
                 iGrow = 0;
                 // A positive a_iGrow is used as is. Zero means one eighth of the current capacity
@@ -310,7 +310,7 @@ internal unsafe partial class Module1
                 {
                     iGrow = a_iGrow;
                 }
-                else if ((a_iGrow == 0))
+                else if (a_iGrow == 0)
                 {
                     // Example: capacity 100 with a request for 101 gives a step of max(8, 12) =
                     // 12, so the new capacity is 113.
@@ -321,9 +321,7 @@ internal unsafe partial class Module1
                     }
                     else
                     {
-                        iGrow = ((8 > iDefaultGrow)
-                            ? 8
-                            : iDefaultGrow);
+                        iGrow = 8 > iDefaultGrow ? 8 : iDefaultGrow;
                     }
                 }
                 iNewCapacity = iGrow + a_iCapacity;
@@ -343,9 +341,9 @@ internal unsafe partial class Module1
         // buffer. Otherwise the buffer is reallocated to count*4 bytes and the capacity becomes
         // the count.
         int iCount = *(int*)((nint)a + 4);
-        if ((iCount != *(int*)((nint)a + 8)))
+        if (iCount != *(int*)((nint)a + 8))
         {
-            if ((iCount == 0 ? (byte)1 : (byte)0) != 0)
+            if (iCount == 0)
             {
                 uint uBuffer = unchecked((uint)*(int*)a);
                 if (0U != uBuffer)
@@ -388,7 +386,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void ListRemove(PropertySetArray* a, int* a_ElementSeek)
     {
-        int iIndex = ListIndexOf(((PropertySetList*)a), a_ElementSeek);
+        int iIndex = ListIndexOf((PropertySetList*)a, a_ElementSeek);
         int iTail;
         int iCount = *(int*)((nint)a + 4);
         // Unsigned comparison, so a negative index from the lookup (not found) counts as out of
@@ -398,7 +396,7 @@ internal unsafe partial class Module1
             // The number of elements after the removed one. They are shifted down one 4-byte slot.
             // Removing the last element moves nothing.
             iTail = iCount - iIndex - 1;
-            if ((iTail > 0))
+            if (iTail > 0)
             {
                 int pElement = iIndex * 4 + *(int*)a;
                 memmove(pElement, pElement + 4, unchecked((uint)iTail << 2));
@@ -408,7 +406,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidArrayIndex(EntityPointerSmallArray* a, ushort a_u16Index) => ((unchecked((uint)a_u16Index) < ((uint)(*(ushort*)((nint)a + 2)))) ? (byte)1 : (byte)0) != 0;
+    internal static unsafe bool IsValidArrayIndex(EntityPointerSmallArray* a, ushort a_u16Index) => a_u16Index < *(ushort*)((nint)a + 2);
 
     internal static unsafe void ClearArray(nc* a)
     {
@@ -428,38 +426,38 @@ internal unsafe partial class Module1
         iCount = *(ushort*)((nint)a + 2);
         // Removes the element at a_u16Ref by shifting the tail down. The index is not
         // range-checked, so it must be below the count.
-        if ((((iCount != 0))))
+        if (iCount != 0)
         {
             int pElement = a_u16Ref * 4 + *(int*)((nint)a + 4);
-            memmove(pElement, pElement + 4, (((unchecked((uint)iCount) - a_u16Ref) * 4U) - 4U));
-            *(short*)((nint)a + 2) = unchecked((short)(*(ushort*)((nint)a + 2) + unchecked((uint)(-1))));
+            memmove(pElement, pElement + 4, (unchecked((uint)iCount) - a_u16Ref) * 4U - 4U);
+            *(short*)((nint)a + 2) = unchecked((short)(*(ushort*)((nint)a + 2) - 1));
         }
     }
 
-    internal static unsafe void BoxTransform(BoxVolume* a, bCMatrix* a_matTransform) => BoxTransform((((bCBox*)((nint)a + 4))), a_matTransform);
+    internal static unsafe void BoxTransform(BoxVolume* a, bCMatrix* a_matTransform) => BoxTransform((bCBox*)((nint)a + 4), a_matTransform);
 
-    internal static unsafe void BoxTranslate(BoxVolume* a, bCVector* a_vecTranslate) => BoxTranslate((((bCBox*)((nint)a + 4))), a_vecTranslate);
-
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BoxIntersects(BoxVolume* a, bCPlane* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe void BoxTranslate(BoxVolume* a, bCVector* a_vecTranslate) => BoxTranslate((bCBox*)((nint)a + 4), a_vecTranslate);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BoxIntersects(BoxVolume* a, bCUnitedRay* a_Other, float* a_fDistance) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other, a_fDistance);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCPlane* a_Other) => BoxIntersects((bCBox*)((nint)a + 4), a_Other);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BoxIntersects(BoxVolume* a, bCTriangle* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCUnitedRay* a_Other, float* a_fDistance) => BoxIntersects((bCBox*)((nint)a + 4), a_Other, a_fDistance);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BoxIntersects(BoxVolume* a, bCBox* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCTriangle* a_Other) => BoxIntersects((bCBox*)((nint)a + 4), a_Other);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BoxIntersects(BoxVolume* a, bCFrustum* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCBox* a_Other) => BoxIntersects((bCBox*)((nint)a + 4), a_Other);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BoxIntersects(BoxVolume* a, bCSphere* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCFrustum* a_Other) => BoxIntersects((bCBox*)((nint)a + 4), a_Other);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BoxIntersects(BoxVolume* a, bCVector* a_Other) => BoxIntersects((((bCBox*)((nint)a + 4))), a_Other);
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCSphere* a_Other) => BoxIntersects((bCBox*)((nint)a + 4), a_Other);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool BoxIntersects(BoxVolume* a, bCVector* a_Other) => BoxIntersects((bCBox*)((nint)a + 4), a_Other);
 
     internal static unsafe void ClearArray(li* a)
     {
@@ -494,7 +492,7 @@ internal unsafe partial class Module1
         if (unchecked((uint)a_iIndex) < (uint)iCount)
         {
             iTail = iCount - a_iIndex - 1;
-            if ((iTail > 0))
+            if (iTail > 0)
             {
                 int pElement = a_iIndex * 4 + *(int*)a;
                 memmove(pElement, pElement + 4, unchecked((uint)iTail << 2));
@@ -507,19 +505,19 @@ internal unsafe partial class Module1
     {
         ushort u16Capacity = *(ushort*)a;
         // Grows only when the count in the second ushort has reached the capacity in the first.
-        if ((((uint)(*(ushort*)((nint)a + 2))) >= ((uint)u16Capacity)))
+        if (*(ushort*)((nint)a + 2) >= u16Capacity)
         {
             int iGrow;
             ushort u16NewCapacity;
             // The grow step depends on the current capacity: a quarter above 64, 16 for 9..64, and
             // 4 for 8 or less. For example, 100 becomes 125 and 8 becomes 12.
-            if ((u16Capacity > 64))
+            if (u16Capacity > 64)
             {
-                iGrow = unchecked((int)u16Capacity) >>> 2;
+                iGrow = u16Capacity >>> 2;
             }
             else
             {
-                if ((u16Capacity <= 8))
+                if (u16Capacity <= 8)
                 {
                     iGrow = 4;
                 }
@@ -529,15 +527,15 @@ internal unsafe partial class Module1
                 }
             }
             // Capacity is a ushort, so a sum above 65535 is clamped to 65534 instead of wrapping.
-            if ((65535 < unchecked((uint)(u16Capacity + iGrow))))
+            if (65535 < u16Capacity + iGrow)
             {
                 u16NewCapacity = 65534;
             }
             else
             {
-                u16NewCapacity = unchecked((ushort)(unchecked((uint)unchecked((ushort)iGrow)) + unchecked((uint)u16Capacity)));
+                u16NewCapacity = unchecked((ushort)(iGrow + u16Capacity));
             }
-            if ((((uint)u16NewCapacity) > ((uint)(*(ushort*)a))))
+            if (u16NewCapacity > *(ushort*)a)
             {
                 *(ushort*)a = u16NewCapacity;
                 *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)u16NewCapacity) << 2);
@@ -550,16 +548,16 @@ internal unsafe partial class Module1
         int iCapacity;
         // Same sizing rule as SmallArraySetCount but with 4-byte elements: a count of 10 reserves
         // 11 slots (44 bytes). Zero reserves nothing, and the count is always stored.
-        if (((int)a_u16Count == 0))
+        if (a_u16Count == 0)
         {
             iCapacity = 0;
         }
         else
         {
-            iCapacity = unchecked((int)a_u16Count) + 1;
+            iCapacity = a_u16Count + 1;
         }
         ushort u16Capacity = unchecked((ushort)iCapacity);
-        if ((((uint)u16Capacity) > ((uint)(*(ushort*)a))))
+        if (u16Capacity > *(ushort*)a)
         {
             *(ushort*)a = u16Capacity;
             *(int*)((nint)a + 4) = (int)ReallocMemory(GetMemoryAdmin(), *(int*)((nint)a + 4), unchecked((uint)u16Capacity) << 2);
@@ -579,7 +577,7 @@ internal unsafe partial class Module1
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
         *(int*)((nint)a + 8) = 0;
-        return (np*)a;
+        return a;
     }
 
     internal static unsafe void ClearArray(np* a)
@@ -594,29 +592,29 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe nk* GetElementAt(nj* a, int a_iIndex) => (nk*)(unchecked((a_iIndex << 2)) + *(int*)a);
+    internal static unsafe nk* GetElementAt(nj* a, int a_iIndex) => (nk*)((a_iIndex << 2) + *(int*)a);
 
     internal static unsafe EntityStringMapHolder* Construct(EntityStringMapHolder* a)
     {
-        MapConstruct((((EntityStringMap*)a)));
+        MapConstruct((EntityStringMap*)a);
         return a;
     }
 
     internal static unsafe StringMatrixMapHolder* Construct(StringMatrixMapHolder* a)
     {
-        MapConstruct(((StringMatrixMap*)a));
+        MapConstruct((StringMatrixMap*)a);
         return a;
     }
 
     internal static unsafe StringStringMapHolder* Construct(StringStringMapHolder* a)
     {
-        MapConstruct(((StringStringMap*)a));
+        MapConstruct((StringStringMap*)a);
         return a;
     }
 
     internal static unsafe void ListRemove(EntityPointerArray* a, eCEntity **a_ElementSeek)
     {
-        int iIndex = ListIndexOf((((EntityPointerList*)a)), a_ElementSeek);
+        int iIndex = ListIndexOf((EntityPointerList*)a, a_ElementSeek);
         int iTail;
         int iCount = *(int*)((nint)a + 4);
         // A not-found result from ListIndexOf fails the unsigned check, and the array is left
@@ -624,7 +622,7 @@ internal unsafe partial class Module1
         if (unchecked((uint)iIndex) < (uint)iCount)
         {
             iTail = iCount - iIndex - 1;
-            if ((iTail > 0))
+            if (iTail > 0)
             {
                 int pElement = iIndex * 4 + *(int*)a;
                 memmove(pElement, pElement + 4, unchecked((uint)iTail << 2));
@@ -701,7 +699,7 @@ internal unsafe partial class Module1
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
         *(int*)((nint)a + 8) = 0;
-        return (gp*)a;
+        return a;
     }
 
     internal static unsafe void ReleaseArray(om* a)
@@ -725,7 +723,7 @@ internal unsafe partial class Module1
         int iMatch;
         // The entries match when UnicodeStringIsEqual holds for either the strings at offset 4 or
         // the strings at offset 0.
-        if ((!(UnicodeStringIsEqual((((bCUnicodeString*)((nint)a + 4))), (((bCUnicodeString*)((nint)a_entry2 + 4)))))) && (!(UnicodeStringIsEqual((((bCUnicodeString*)a)), ((bCUnicodeString*)a_entry2)))))
+        if (!UnicodeStringIsEqual((bCUnicodeString*)((nint)a + 4), (bCUnicodeString*)((nint)a_entry2 + 4)) && !UnicodeStringIsEqual((bCUnicodeString*)a, (bCUnicodeString*)a_entry2))
         {
             iMatch = 0;
         }
@@ -734,7 +732,7 @@ internal unsafe partial class Module1
             iMatch = 1;
         }
 
-        return unchecked((byte)iMatch) != 0;
+        return iMatch != 0;
     }
 
     // The column and direction that g_SortStringsCbk sorts the string table rows by.
@@ -749,7 +747,7 @@ internal unsafe partial class Module1
     {
         int iOffset;
         bCUnicodeString* pSecond;
-        if ((!g_bInvertSort))
+        if (!g_bInvertSort)
         {
             iOffset = g_sortIdx * 4;
             pSecond = (bCUnicodeString*)(iOffset + *(int*)_obj2);
@@ -783,7 +781,7 @@ internal unsafe partial class Module1
         return 0;
     }
 
-    internal static unsafe gCAttribute **GetIteratorValue(AttributeMap.bCConstIterator* a) => (gCAttribute**)(unchecked((int)*(int*)((nint)a + 8) + 4));
+    internal static unsafe gCAttribute **GetIteratorValue(AttributeMap.bCConstIterator* a) => (gCAttribute**)(*(int*)((nint)a + 8) + 4);
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IteratorNotEqual(AttributeMap.bCConstIterator* a, AttributeMap.bCConstIterator* _X)
@@ -791,7 +789,7 @@ internal unsafe partial class Module1
         int iEqual;
         // Returns true when the iterators differ in any of their three fields, so this is an
         // inequality test.
-        if ((((*(int*)a != *(int*)_X)) || ((*(int*)((nint)a + 8) != *(int*)((nint)_X + 8)))) || ((*(int*)((nint)a + 4) != *(int*)((nint)_X + 4))))
+        if (*(int*)a != *(int*)_X || *(int*)((nint)a + 8) != *(int*)((nint)_X + 8) || *(int*)((nint)a + 4) != *(int*)((nint)_X + 4))
         {
             iEqual = 0;
         }
@@ -799,7 +797,7 @@ internal unsafe partial class Module1
         {
             iEqual = 1;
         }
-        return ((byte)iEqual == 0 ? 1 : 0) != 0;
+        return iEqual == 0;
     }
 
     internal static unsafe AttributeMap.bCConstIterator* GetMapBegin(AttributeMap* a, AttributeMap.bCConstIterator* b)
@@ -807,7 +805,7 @@ internal unsafe partial class Module1
         *(int*)b = (int)a;
         *(int*)((nint)b + 4) = *(int*)((nint)a + 4);
         *(int*)((nint)b + 8) = 0;
-        return (AttributeMap.bCConstIterator*)b;
+        return b;
     }
 
     internal static unsafe bCUnicodeString *GetUnicodeStringAt(UnicodeStringList* a, int a_iIndex) => (bCUnicodeString*)(a_iIndex * 4 + *(int*)a);
@@ -834,7 +832,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe UnicodeStringArray *GetRowAt(StringTableRowList* a, int a_iIndex) => (UnicodeStringArray*)(unchecked((a_iIndex * 12)) + *(int*)a);
+    internal static unsafe UnicodeStringArray *GetRowAt(StringTableRowList* a, int a_iIndex) => (UnicodeStringArray*)(a_iIndex * 12 + *(int*)a);
 
     internal static unsafe void RowArrayAdd(StringTableRowArray* a, UnicodeStringArray* a_Element)
     {
@@ -849,7 +847,7 @@ internal unsafe partial class Module1
         if (0U != uBuffer)
         {
             // Inner elements are destroyed up to the capacity before the outer buffer is freed.
-            DestroyRows((UnicodeStringArray*)uBuffer, (*(int*)((nint)a + 8)));
+            DestroyRows((UnicodeStringArray*)uBuffer, *(int*)((nint)a + 8));
             FreeMemory(GetMemoryAdmin(), *(int*)a);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
@@ -877,17 +875,17 @@ internal unsafe partial class Module1
         uBuffer = unchecked((uint)*(int*)a);
         if (0U != uBuffer)
         {
-            iRemaining = (*(int*)((nint)a + 8));
+            iRemaining = *(int*)((nint)a + 8);
             pString = (bCUnicodeString*)uBuffer;
-            if ((((iRemaining != 0))))
+            if (iRemaining != 0)
             {
                 do
                 {
                     iRemaining = iRemaining - 1;
                     UnicodeStringDestruct(pString);
-                    pString = unchecked((bCUnicodeString*)((nint)pString + 4));
+                    pString = (bCUnicodeString*)((nint)pString + 4);
                 }
-                while ((iRemaining != 0));
+                while (iRemaining != 0);
             }
             FreeMemory(GetMemoryAdmin(), *(int*)a);
             *(int*)a = 0;
@@ -899,7 +897,7 @@ internal unsafe partial class Module1
     internal static unsafe void RowArraySetCount(StringTableRowArray* a, int a_iCount)
     {
         int iGrow = -1;
-        if ((a_iCount != 0))
+        if (a_iCount != 0)
         {
             iGrow = ~iGrow;
         }
@@ -909,11 +907,11 @@ internal unsafe partial class Module1
         iOldSize = *(int*)((nint)a + 4);
         // When shrinking, the trailing rows are destroyed and then re-initialised before
         // the count is lowered.
-        if ((((a_iCount <= iOldSize)) && ((a_iCount < iOldSize))))
+        if (a_iCount <= iOldSize && a_iCount < iOldSize)
         {
             iOffset = a_iCount * 12;
             DestroyRows((UnicodeStringArray*)(iOffset + *(int*)a), iOldSize - a_iCount);
-            ConstructRows((UnicodeStringArray*)(iOffset + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
+            ConstructRows((UnicodeStringArray*)(iOffset + *(int*)a), *(int*)((nint)a + 4) - a_iCount);
         }
         *(int*)((nint)a + 4) = a_iCount;
     }
@@ -947,21 +945,21 @@ internal unsafe partial class Module1
         int iOldSize = *(int*)((nint)a + 4);
         // When shrinking, each trailing string is released through UnicodeStringDestruct and the
         // slots are re-initialised with ConstructUnicodeStrings.
-        if ((((a_iCount <= iOldSize)) && ((a_iCount < iOldSize))))
+        if (a_iCount <= iOldSize && a_iCount < iOldSize)
         {
             iRemove = iOldSize - a_iCount;
             pString = (bCUnicodeString*)(a_iCount * 4 + *(int*)a);
-            if ((((iRemove != 0))))
+            if (iRemove != 0)
             {
                 do
                 {
                     iRemove = iRemove - 1;
                     UnicodeStringDestruct(pString);
-                    pString = unchecked((bCUnicodeString*)((nint)pString + 4));
+                    pString = (bCUnicodeString*)((nint)pString + 4);
                 }
-                while ((iRemove != 0));
+                while (iRemove != 0);
             }
-            ConstructUnicodeStrings((bCUnicodeString*)(a_iCount * 4 + *(int*)a), (*(int*)((nint)a + 4) - a_iCount));
+            ConstructUnicodeStrings((bCUnicodeString*)(a_iCount * 4 + *(int*)a), *(int*)((nint)a + 4) - a_iCount);
         }
         *(int*)((nint)a + 4) = a_iCount;
     }
@@ -983,7 +981,7 @@ internal unsafe partial class Module1
         int iRemaining;
         uint uBuffer;
         bCUnicodeString* pString;
-        if ((a_iElements != 0))
+        if (a_iElements != 0)
         {
             do
             {
@@ -991,17 +989,17 @@ internal unsafe partial class Module1
                 uBuffer = unchecked((uint)*(int*)a_pArray);
                 if (0U != uBuffer)
                 {
-                    iRemaining = (*(int*)((nint)a_pArray + 8));
+                    iRemaining = *(int*)((nint)a_pArray + 8);
                     pString = (bCUnicodeString*)uBuffer;
-                    if ((((iRemaining != 0))))
+                    if (iRemaining != 0)
                     {
                         do
                         {
                             iRemaining = iRemaining - 1;
                             UnicodeStringDestruct(pString);
-                            pString = unchecked((bCUnicodeString*)((nint)pString + 4));
+                            pString = (bCUnicodeString*)((nint)pString + 4);
                         }
-                        while ((iRemaining != 0));
+                        while (iRemaining != 0);
                     }
                     FreeMemory(GetMemoryAdmin(), *(int*)a_pArray);
                     *(int*)a_pArray = 0;
@@ -1010,7 +1008,7 @@ internal unsafe partial class Module1
                 }
                 a_pArray = (UnicodeStringArray*)((nint)a_pArray + 12);
             }
-            while ((a_iElements != 0));
+            while (a_iElements != 0);
         }
     }
 
@@ -1022,7 +1020,7 @@ internal unsafe partial class Module1
             int iDefaultGrow;
             int iGrow;
             int iOldCapacity = *(int*)((nint)a + 8);
-            if ((iOldCapacity < a_iCapacity))
+            if (iOldCapacity < a_iCapacity)
             {
                 iGrow = 0;
                 // Same growth rule as NestedArrayReserve for 4-byte string slots: a_iGrow > 0 is
@@ -1032,7 +1030,7 @@ internal unsafe partial class Module1
                 {
                     iGrow = a_iGrow;
                 }
-                else if ((a_iGrow == 0))
+                else if (a_iGrow == 0)
                 {
                     iDefaultGrow = iOldCapacity >> 3;
                     if (1024 < iDefaultGrow)
@@ -1041,9 +1039,7 @@ internal unsafe partial class Module1
                     }
                     else
                     {
-                        iGrow = ((8 > iDefaultGrow)
-                            ? 8
-                            : iDefaultGrow);
+                        iGrow = 8 > iDefaultGrow ? 8 : iDefaultGrow;
                     }
                 }
                 iNewCapacity = iGrow + a_iCapacity;
@@ -1063,7 +1059,7 @@ internal unsafe partial class Module1
             int iDefaultGrow;
             int iGrow;
             int iOldCapacity = *(int*)((nint)a + 8);
-            if ((iOldCapacity < a_iCapacity))
+            if (iOldCapacity < a_iCapacity)
             {
                 iGrow = 0;
                 // Same growth rule as NestedArrayReserve for 12-byte rows.
@@ -1071,7 +1067,7 @@ internal unsafe partial class Module1
                 {
                     iGrow = a_iGrow;
                 }
-                else if ((a_iGrow == 0))
+                else if (a_iGrow == 0)
                 {
                     iDefaultGrow = iOldCapacity >> 3;
                     if (1024 < iDefaultGrow)
@@ -1080,9 +1076,7 @@ internal unsafe partial class Module1
                     }
                     else
                     {
-                        iGrow = ((8 > iDefaultGrow)
-                            ? 8
-                            : iDefaultGrow);
+                        iGrow = 8 > iDefaultGrow ? 8 : iDefaultGrow;
                     }
                 }
                 iNewCapacity = iGrow + a_iCapacity;
@@ -1103,9 +1097,9 @@ internal unsafe partial class Module1
         iCount = *(int*)((nint)a + 4);
         // Shrink-to-fit for strings: the unused slots between count and capacity are released
         // before the buffer is reallocated to count*4 bytes.
-        if ((iCount != iCapacity))
+        if (iCount != iCapacity)
         {
-            if ((iCount == 0 ? (byte)1 : (byte)0) != 0)
+            if (iCount == 0)
             {
                 UnicodeStringArrayDestroy(a);
             }
@@ -1113,15 +1107,15 @@ internal unsafe partial class Module1
             {
                 iRemove = iCapacity - iCount;
                 pString = (bCUnicodeString*)(iCount * 4 + *(int*)a);
-                if ((((iRemove != 0))))
+                if (iRemove != 0)
                 {
                     do
                     {
                         iRemove = iRemove - 1;
                         UnicodeStringDestruct(pString);
-                        pString = unchecked((bCUnicodeString*)((nint)pString + 4));
+                        pString = (bCUnicodeString*)((nint)pString + 4);
                     }
-                    while ((iRemove != 0));
+                    while (iRemove != 0);
                 }
                 *(int*)a = (int)ReallocMemory(GetMemoryAdmin(), *(int*)a, unchecked((uint)*(int*)((nint)a + 4)) << 2);
                 *(int*)((nint)a + 8) = *(int*)((nint)a + 4);
@@ -1129,7 +1123,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe int CompareStrings(void* a_p1, void* a_p2) => StringCompare(((bCString*)a_p1), ((bCString*)a_p2));
+    internal static unsafe int CompareStrings(void* a_p1, void* a_p2) => StringCompare((bCString*)a_p1, (bCString*)a_p2);
 
     internal static unsafe int CompareQuests(void* a_p1, void* a_p2)
     {
@@ -1151,14 +1145,14 @@ internal unsafe partial class Module1
             {
                 StringList* currentSecond = (StringList*)QuestGetPredecessors(second);
                 // QuestGetPredecessors is re-read on every pass rather than cached.
-                if ((StringIsEqual((bCString*)(unchecked((iSecondPredecessor << 2)) + *(int*)currentSecond), QuestGetName(first))))
+                if (StringIsEqual((bCString*)((iSecondPredecessor << 2) + *(int*)currentSecond), QuestGetName(first)))
                 {
                     return -1;
                 }
                 iSecondPredecessor = iSecondPredecessor + 1;
                 secondList = (StringList*)QuestGetPredecessors(second);
             }
-            while ((iSecondPredecessor < (*(int*)((nint)secondList + 4))));
+            while (iSecondPredecessor < *(int*)((nint)secondList + 4));
         }
         iFirstPredecessor = 0;
         firstList = (StringList*)QuestGetPredecessors(first);
@@ -1167,20 +1161,20 @@ internal unsafe partial class Module1
             do
             {
                 currentFirst = (StringList*)QuestGetPredecessors(first);
-                if ((StringIsEqual((bCString*)(unchecked((iFirstPredecessor << 2)) + *(int*)currentFirst), QuestGetName(second))))
+                if (StringIsEqual((bCString*)((iFirstPredecessor << 2) + *(int*)currentFirst), QuestGetName(second)))
                 {
                     return 1;
                 }
                 iFirstPredecessor = iFirstPredecessor + 1;
                 firstList = (StringList*)QuestGetPredecessors(first);
             }
-            while ((iFirstPredecessor < (*(int*)((nint)firstList + 4))));
+            while (iFirstPredecessor < *(int*)((nint)firstList + 4));
         }
-        if ((StringIsLess(QuestGetName(first), QuestGetName(second))))
+        if (StringIsLess(QuestGetName(first), QuestGetName(second)))
         {
             return -1;
         }
-        if ((StringIsGreater(QuestGetName(first), QuestGetName(second))))
+        if (StringIsGreater(QuestGetName(first), QuestGetName(second)))
         {
             iResult = 1;
         }
@@ -1192,13 +1186,13 @@ internal unsafe partial class Module1
         return iResult;
     }
 
-    internal static unsafe gCSVMManager.SVoice *GetIteratorValue(SVMVoiceMap.bCConstIterator* a) => (gCSVMManager.SVoice*)(unchecked((int)*(int*)((nint)a + 8) + 4));
+    internal static unsafe gCSVMManager.SVoice *GetIteratorValue(SVMVoiceMap.bCConstIterator* a) => (gCSVMManager.SVoice*)(*(int*)((nint)a + 8) + 4);
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IteratorNotEqual(SVMVoiceMap.bCConstIterator* a, SVMVoiceMap.bCConstIterator* _X)
     {
         int iEqual;
-        if ((((*(int*)a != *(int*)_X)) || ((*(int*)((nint)a + 8) != *(int*)((nint)_X + 8)))) || ((*(int*)((nint)a + 4) != *(int*)((nint)_X + 4))))
+        if (*(int*)a != *(int*)_X || *(int*)((nint)a + 8) != *(int*)((nint)_X + 8) || *(int*)((nint)a + 4) != *(int*)((nint)_X + 4))
         {
             iEqual = 0;
         }
@@ -1207,7 +1201,7 @@ internal unsafe partial class Module1
             iEqual = 1;
         }
 
-        return ((byte)iEqual == 0 ? 1 : 0) != 0;
+        return iEqual == 0;
     }
 
     internal static unsafe pz.bCConstIterator* Construct(pz.bCConstIterator* a, pz.bCIterator* _X)
@@ -1215,14 +1209,14 @@ internal unsafe partial class Module1
         *(int*)a = *(int*)_X;
         *(int*)((nint)a + 4) = *(int*)((nint)_X + 4);
         *(int*)((nint)a + 8) = *(int*)((nint)_X + 8);
-        return (pz.bCConstIterator*)a;
+        return a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IteratorNotEqual(pz.bCConstIterator* a, pz.bCConstIterator* _X)
     {
         int iEqual;
-        if ((((*(int*)a != *(int*)_X)) || ((*(int*)((nint)a + 8) != *(int*)((nint)_X + 8)))) || ((*(int*)((nint)a + 4) != *(int*)((nint)_X + 4))))
+        if (*(int*)a != *(int*)_X || *(int*)((nint)a + 8) != *(int*)((nint)_X + 8) || *(int*)((nint)a + 4) != *(int*)((nint)_X + 4))
         {
             iEqual = 0;
         }
@@ -1231,7 +1225,7 @@ internal unsafe partial class Module1
             iEqual = 1;
         }
 
-        return ((byte)iEqual == 0 ? 1 : 0) != 0;
+        return iEqual == 0;
     }
 
     /// <summary>
@@ -1240,7 +1234,7 @@ internal unsafe partial class Module1
     internal static unsafe void StringArrayRemoveAt(StringArray* a, int a_iIndex)
     {
         int iCount = *(int*)((nint)a + 4);
-        if (unchecked((uint)a_iIndex) < ((uint)iCount))
+        if (unchecked((uint)a_iIndex) < (uint)iCount)
         {
             int pElement = a_iIndex * 4 + *(int*)a;
             StringDestruct((bCString*)pElement);
@@ -1251,7 +1245,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void StringArrayRemove(StringArray* a, bCString* a_ElementSeek)
     {
-        int iIndex = StringListIndexOf(((StringList*)a), a_ElementSeek);
+        int iIndex = StringListIndexOf((StringList*)a, a_ElementSeek);
         // Only indices inside the count are removed. A negative lookup result fails the unsigned
         // comparison.
         if (unchecked((uint)iIndex) < (uint)*(int*)((nint)a + 4))
