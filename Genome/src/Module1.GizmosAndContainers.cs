@@ -676,9 +676,6 @@ internal unsafe partial class Module1
         }
     }
 
-    /// <summary>
-    /// Registers fzh to run when the module exits.
-    /// </summary>
     internal static unsafe void ReleaseArray(ol* a)
     {
         if (a != null)
