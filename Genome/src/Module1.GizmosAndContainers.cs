@@ -401,7 +401,7 @@ internal unsafe partial class Module1
                 int pElement = iIndex * 4 + *(int*)a;
                 memmove(pElement, pElement + 4, unchecked((uint)iTail << 2));
             }
-            *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
+            *(int*)((nint)a + 4) = *(int*)((nint)a + 4) - 1;
         }
     }
 
@@ -497,7 +497,7 @@ internal unsafe partial class Module1
                 int pElement = a_iIndex * 4 + *(int*)a;
                 memmove(pElement, pElement + 4, unchecked((uint)iTail << 2));
             }
-            *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
+            *(int*)((nint)a + 4) = *(int*)((nint)a + 4) - 1;
         }
     }
 
@@ -627,7 +627,7 @@ internal unsafe partial class Module1
                 int pElement = iIndex * 4 + *(int*)a;
                 memmove(pElement, pElement + 4, unchecked((uint)iTail << 2));
             }
-            *(int*)((nint)a + 4) = *(int*)((nint)a + 4) + -1;
+            *(int*)((nint)a + 4) = *(int*)((nint)a + 4) - 1;
         }
     }
 
