@@ -33,9 +33,9 @@ namespace Genome
 		}
 
 		unsafe void		Create() {
-			((aCFormMainApp)(((aCEditorMainApp*)(Module1.GetEditorMainApp()))->GetMainApp())).WorldActivateEvent	+= 
+			((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).WorldActivateEvent	+= 
 				new WorldActivatedEventHandler(this.OnWorldActivate);
-			((aCFormMainApp)(((aCEditorMainApp*)(Module1.GetEditorMainApp()))->GetMainApp())).WorldDeactivateEvent	+= 
+			((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).WorldDeactivateEvent	+= 
 				new WorldDeactivatedEventHandler(this.OnWorldDeactivate);
 		}
 		/// <summary>
@@ -43,9 +43,9 @@ namespace Genome
 		/// matches by equality.
 		/// </summary>
 		unsafe void		Destroy() {
-			((aCFormMainApp)(((aCEditorMainApp*)(Module1.GetEditorMainApp()))->GetMainApp())).WorldActivateEvent	-= 
+			((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).WorldActivateEvent	-= 
 				new WorldActivatedEventHandler(this.OnWorldActivate);
-			((aCFormMainApp)(((aCEditorMainApp*)(Module1.GetEditorMainApp()))->GetMainApp())).WorldDeactivateEvent	-= 
+			((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).WorldDeactivateEvent	-= 
 				new WorldDeactivatedEventHandler(this.OnWorldDeactivate);
 		}
 
@@ -222,7 +222,7 @@ namespace Genome
 		/// </summary>
 		private unsafe void OnTVAfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
-			((aCFormMainApp)(((aCEditorMainApp*)(Module1.GetEditorMainApp()))->GetMainApp())).DoSelectEntity(GetEntityForTreeNode(e.Node), (Control.ModifierKeys & Keys.Control) != 0);
+			((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).DoSelectEntity(GetEntityForTreeNode(e.Node), (Control.ModifierKeys & Keys.Control) != 0);
 		}
 
 		private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)

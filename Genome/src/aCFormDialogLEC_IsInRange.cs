@@ -202,7 +202,7 @@ namespace Genome
 		/// </summary>
 		unsafe private void OnGetCamPos(object sender, System.EventArgs e)
 		{
-			bCVector vecCamPos	= ((aCFormMainApp)((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp()).FormViewAdmin.CurrentRenderWindow.CameraPosition;
+			bCVector vecCamPos	= ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.CameraPosition;
 			m_posX.Text	= vecCamPos.x.ToString();
 			m_posY.Text	= vecCamPos.y.ToString();
 			m_posZ.Text	= vecCamPos.z.ToString();

@@ -457,10 +457,10 @@ namespace Genome
 		/// </summary>
 		public void DoStringTableChanged()
 		{
-			((aCFormMainApp)((aCEditorMainApp)EditorGlobals.GetEditorMainApp()).FormMainApp).FormInfo.SetDialogFromInfo();
-			((aCFormMainApp)((aCEditorMainApp)EditorGlobals.GetEditorMainApp()).FormMainApp).FormQuest.SetDialogFromQuest();
-			((aCFormMainApp)((aCEditorMainApp)EditorGlobals.GetEditorMainApp()).FormMainApp).FormInfoList.RefreshList();
-			((aCFormMainApp)((aCEditorMainApp)EditorGlobals.GetEditorMainApp()).FormMainApp).FormQuestList.RefreshList();
+			((aCFormMainApp)EditorGlobals.GetEditorMainApp().FormMainApp).FormInfo.SetDialogFromInfo();
+			((aCFormMainApp)EditorGlobals.GetEditorMainApp().FormMainApp).FormQuest.SetDialogFromQuest();
+			((aCFormMainApp)EditorGlobals.GetEditorMainApp().FormMainApp).FormInfoList.RefreshList();
+			((aCFormMainApp)EditorGlobals.GetEditorMainApp().FormMainApp).FormQuestList.RefreshList();
 		}
 
 		private void OnListSubItemClicked(object sender, ListViewEx.SubItemEventArgs e)

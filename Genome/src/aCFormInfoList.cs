@@ -738,7 +738,7 @@ namespace Genome
 		unsafe private void OnMIGameEvents(object sender, System.EventArgs e)
 		{
 			aCFormDialogGameEvents aForm = new aCFormDialogGameEvents();
-			aForm.Owner = (Form) this;
+			aForm.Owner = this;
 			aForm.ShowDialog();
 		}
 		#endregion Event Table

@@ -45,7 +45,7 @@ namespace Genome
         {
             // Returns null when no native editor app exists; Destroy dereferences the result
             // without checking, so it must only run while the app is alive.
-            aCEditorMainApp* pMainApp = (aCEditorMainApp*)Module1.GetEditorMainApp();
+            aCEditorMainApp* pMainApp = Module1.GetEditorMainApp();
             if (pMainApp == null)
             {
                 return null;

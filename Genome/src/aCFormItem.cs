@@ -196,7 +196,7 @@ namespace Genome
 
     private static unsafe aCFormMainApp GetMainForm()
     {
-      aCEditorMainApp* pApp = (aCEditorMainApp*)Module1.GetEditorMainApp();
+      aCEditorMainApp* pApp = Module1.GetEditorMainApp();
       if(pApp==null) return null;
       // m_hFormMainApp is treated as a GCHandle pointer to the managed main form. If the editor app is
       // missing this returns null, and the calls in Create would then throw.
