@@ -50,9 +50,9 @@ namespace Genome
             {
                 return null;
             }
-            // The native app object keeps a GCHandle to the managed main form at byte offset 4416;
+            // The native app object keeps a GCHandle to the managed main form in m_hFormMainApp;
             // it is read as a 32-bit value, so this layout assumes a 32-bit process.
-            GCHandle hMainForm = (GCHandle)new IntPtr(*(int*)((byte*)pMainApp + 4416));
+            GCHandle hMainForm = (GCHandle)new IntPtr(pMainApp->m_hFormMainApp);
             return (aCFormMainApp)hMainForm.Target;
         }
 

@@ -426,8 +426,8 @@ namespace Genome
                 return null;
             }
             // The stored value is a GCHandle to the managed main form, turned back into its object
-            // here. Only the lower 32 bits are read through an int pointer.
-            IntPtr hFormMainApp = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+            // here. m_hFormMainApp holds only its lower 32 bits.
+            IntPtr hFormMainApp = new IntPtr(pEditorMainApp->m_hFormMainApp);
             return (aCFormMainApp)GCHandle.FromIntPtr(hFormMainApp).Target;
         }
         
