@@ -444,13 +444,13 @@ namespace Genome
             m_pComboBoxInsertTypes.Items.Clear();
             // Insert types 0 to 10 are probed. A type with no insert class returns null and is
             // skipped, so the combo box may hold fewer than 11 entries.
-            for (int iCurrentInsertType = 0; (iCurrentInsertType < 11); ++iCurrentInsertType)
+            for (int iCurrentInsertType = 0; iCurrentInsertType < 11; ++iCurrentInsertType)
             {
-                aCInsertType* pTempInsertType;
-                pTempInsertType = GetFormMainApp().FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.GetInsertClassFromType(((ushort)(iCurrentInsertType)));
-                if ((pTempInsertType != null))
+                aCInsertType* pInsertType;
+                pInsertType = GetFormMainApp().FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.GetInsertClassFromType((ushort)iCurrentInsertType);
+                if (pInsertType != null)
                 {
-                    m_pComboBoxInsertTypes.Items.Add(new string(Module1.GetStringText((bCString*)((byte*)pTempInsertType + 4))));
+                    m_pComboBoxInsertTypes.Items.Add(new string(Module1.GetStringText((bCString*)((byte*)pInsertType + 4))));
                 }
             }
             // This needs at least one insert type in the list. With an empty list, index 0 throws
