@@ -53,9 +53,9 @@ namespace Genome
 
 		public bool Create()
 		{
-			aCFormMainApp MainForm = aCApplication.MainForm;
-			MainForm.WorldActivateEvent += new WorldActivatedEventHandler(OnWorldActivate);
-			MainForm.WorldDeactivateEvent += new WorldDeactivatedEventHandler(OnWorldDeactivate);
+			aCFormMainApp pMainForm = aCApplication.MainForm;
+			pMainForm.WorldActivateEvent += new WorldActivatedEventHandler(OnWorldActivate);
+			pMainForm.WorldDeactivateEvent += new WorldDeactivatedEventHandler(OnWorldDeactivate);
 			// Selecting the first filter kind here; OnFilterChanged refreshes when the kind changes.
 			m_cbFilter.SelectedIndex = 0;
 			return true;
@@ -63,11 +63,11 @@ namespace Genome
 
 		public void Destroy()
 		{
-			aCFormMainApp MainForm = aCApplication.MainForm;
+			aCFormMainApp pMainForm = aCApplication.MainForm;
 			// Removing a new delegate works because delegates compare equal by target and method;
 			// without this the main form would keep this panel alive and call into it after close.
-			MainForm.WorldActivateEvent -= new WorldActivatedEventHandler(OnWorldActivate);
-			MainForm.WorldDeactivateEvent -= new WorldDeactivatedEventHandler(OnWorldDeactivate);
+			pMainForm.WorldActivateEvent -= new WorldActivatedEventHandler(OnWorldActivate);
+			pMainForm.WorldDeactivateEvent -= new WorldDeactivatedEventHandler(OnWorldDeactivate);
 			this.Close();
 			this._Invalidate();
 		}
@@ -379,17 +379,16 @@ namespace Genome
 
 		unsafe protected void OnWorldDeactivate(System.Object a_pSender, System.EventArgs a_pArgs)
 		{
-			aCFormMainApp FormMainApp = aCApplication.MainForm;
 			// Clears the info form before the tree so it keeps no pointer into the closed world.
-			FormMainApp.FormInfo.SetInfo(null);
+			aCApplication.MainForm.FormInfo.SetInfo(null);
 			m_treeView.Nodes.Clear();
 		}
 		#endregion Event Handlers
 		#region Accessors
 		public Crownwood.Magic.Docking.Content DockContent
 		{
-			get { return (m_pDockingContent); }
-			set	{ m_pDockingContent = (value); }
+			get { return m_pDockingContent; }
+			set	{ m_pDockingContent = value; }
 		}
 		#endregion Accessors
 		unsafe public void SelectInfo(gCInfo_PS* a_pInfo)
@@ -421,7 +420,7 @@ namespace Genome
 			{
 				return (gCInfo_PS*) (long) a_pNode.Tag;
 			}
-			return (null);
+			return null;
 		}
 
 		/// <summary>
@@ -434,25 +433,25 @@ namespace Genome
 			// returned null for it, so it is rejected up front to avoid returning a folder node.
 			if (0 == (int) a_pInfo)
 			{
-				return (null);
+				return null;
 			}
 			
 			for (int iNode = 0; iNode < a_pCollection.Count; ++iNode)
 			{
 				if (this.GetInfoForNode(a_pCollection[iNode]) == a_pInfo)
 				{
-					return (a_pCollection[iNode]);
+					return a_pCollection[iNode];
 				}
 				else
 				{
 					TreeNode pChildNode = this.GetNodeForInfo(a_pInfo, a_pCollection[iNode].Nodes);
 					if (pChildNode != null)
 					{
-						return (pChildNode);
+						return pChildNode;
 					}
 				}
 			}
-			return (null);
+			return null;
 		}
 
 		unsafe private bool RemoveInfo(gCInfo_PS* a_pInfo)
@@ -467,20 +466,20 @@ namespace Genome
 			return true;
 		}
 
-		unsafe private void UpdateInfoPaths(TreeNode pNode)
+		unsafe private void UpdateInfoPaths(TreeNode a_pNode)
 		{
-			gCInfo_PS* pInfo = this.GetInfoForNode(pNode);
+			gCInfo_PS* pInfo = this.GetInfoForNode(a_pNode);
 			if (null != pInfo)
 			{
 				// Rewrites the stored folder path from the node's position in the tree, then saves
 				// the info; recurses so every entry below a moved folder gets its new path.
-				aCFormQuestList.GetPathForTreeNode(pNode, Externals.GetInfoPathBuffer(pInfo));
+				aCFormQuestList.GetPathForTreeNode(a_pNode, Externals.GetInfoPathBuffer(pInfo));
 				this.SaveInfo(pInfo);
 			}
 
-			for (int i = 0; i < pNode.Nodes.Count; ++i)
+			for (int i = 0; i < a_pNode.Nodes.Count; ++i)
 			{
-				this.UpdateInfoPaths(pNode.Nodes[i]);
+				this.UpdateInfoPaths(a_pNode.Nodes[i]);
 			}
 		}
 
@@ -496,8 +495,7 @@ namespace Genome
 					gCInfo_PS* pInfo = this.GetInfoForNode(m_treeView.SelectedNode);
 					if (null != pInfo)
 					{
-						aCFormMainApp MainForm = aCApplication.MainForm;
-						MainForm.FormInfo.SetInfo(pInfo);
+						aCApplication.MainForm.FormInfo.SetInfo(pInfo);
 					}
 				}
 			}
@@ -662,10 +660,10 @@ namespace Genome
 							// without an info stop the swap.
 							if (!IsTreeNodeReadOnly(pCollection[iNode - 1]))
 							{
-								gCInfo_PS* pInfo2 = this.GetInfoForNode(pCollection[iNode - 1]);
-								if (null != pInfo2)
+								gCInfo_PS* pInfoAbove = this.GetInfoForNode(pCollection[iNode - 1]);
+								if (null != pInfoAbove)
 								{
-									if (true == Externals.SwitchInfo(this.GetInfoManager(), Externals.GetInfoEntry(pInfoSelected), Externals.GetInfoEntry(pInfo2)))
+									if (true == Externals.SwitchInfo(this.GetInfoManager(), Externals.GetInfoEntry(pInfoSelected), Externals.GetInfoEntry(pInfoAbove)))
 									{
 										// The swap is made in the info manager, so the tree is
 										// rebuilt from it instead of moving nodes locally.
@@ -710,10 +708,10 @@ namespace Genome
 						{
 							if (!IsTreeNodeReadOnly(pCollection[iNode + 1]))
 							{
-								gCInfo_PS* pInfo2 = this.GetInfoForNode(pCollection[iNode + 1]);
-								if (null != pInfo2)
+								gCInfo_PS* pInfoBelow = this.GetInfoForNode(pCollection[iNode + 1]);
+								if (null != pInfoBelow)
 								{
-									if (true == Externals.SwitchInfo(this.GetInfoManager(), Externals.GetInfoEntry(pInfoSelected), Externals.GetInfoEntry(pInfo2)))
+									if (true == Externals.SwitchInfo(this.GetInfoManager(), Externals.GetInfoEntry(pInfoSelected), Externals.GetInfoEntry(pInfoBelow)))
 									{
 										this.RefreshList();
 									}
@@ -737,9 +735,9 @@ namespace Genome
 
 		unsafe private void OnMIGameEvents(object sender, System.EventArgs e)
 		{
-			aCFormDialogGameEvents aForm = new aCFormDialogGameEvents();
-			aForm.Owner = this;
-			aForm.ShowDialog();
+			aCFormDialogGameEvents pDialog = new aCFormDialogGameEvents();
+			pDialog.Owner = this;
+			pDialog.ShowDialog();
 		}
 		#endregion Event Table
 
@@ -910,7 +908,7 @@ namespace Genome
 			gCInfoManager* pManager = this.GetInfoManager();
 			if (null == pManager)
 			{
-				return (null);
+				return null;
 			}
 			gCInfo_PS* pInfo = gCInfoManager.AddInfo(pManager);
 			Module1.SetText(&pInfo->m_strName, "NewInfo" + pManager->m_iInfoCount);
@@ -928,7 +926,7 @@ namespace Genome
 				this.RefreshList();
 				this.SelectInfo(pInfo);
 			}
-			return (pInfo);
+			return pInfo;
 		}
 
 		unsafe public void SaveInfo(gCInfo_PS* a_pInfo)
@@ -1026,8 +1024,8 @@ namespace Genome
 		/// </summary>
 		private void OnMICreateFolder(object sender, System.EventArgs e)
 		{
-			aCFormDialogSectorAdminCreateFolder aForm = new aCFormDialogSectorAdminCreateFolder();
-			if (aForm.ShowDialog(this) == DialogResult.OK && null != aForm.strResult)
+			aCFormDialogSectorAdminCreateFolder pDialog = new aCFormDialogSectorAdminCreateFolder();
+			if (pDialog.ShowDialog(this) == DialogResult.OK && null != pDialog.strResult)
 			{
 				TreeNode pFolder = m_pContextMenuTreeNode;
 				if (null != pFolder && null != pFolder.Tag)
@@ -1035,7 +1033,7 @@ namespace Genome
 					pFolder = pFolder.Parent;
 				}
 				TreeNodeCollection pCollection = null == pFolder ? m_treeView.Nodes : pFolder.Nodes;
-				foreach (string strFolder in aForm.strResult.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+				foreach (string strFolder in pDialog.strResult.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
 				{
 					TreeNode pNode = new TreeNode(strFolder, 0, 0);
 					pCollection.Add(pNode);
