@@ -408,7 +408,7 @@ namespace Genome
 			int pos = 0;
 			for( int i=0; i<m_list.Columns.Count; i++ )
 			{
-				if( (a_mouseX >= pos) && (a_mouseX <= (m_list.Columns[i].Width + pos)) )
+				if( a_mouseX >= pos && a_mouseX <= m_list.Columns[i].Width + pos )
 				{
 					return i;
 				}
@@ -484,8 +484,7 @@ namespace Genome
 
 		private void OnListKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			Keys key = e.KeyCode;
-			switch( key )
+			switch( e.KeyCode )
 			{
 				case System.Windows.Forms.Keys.Delete:
 					// Passes null EventArgs, so these handlers must not read e.
@@ -575,8 +574,7 @@ namespace Genome
 
 		private void OnTextFilterKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			Keys key = e.KeyCode;
-			if( key == System.Windows.Forms.Keys.Return )
+			if( e.KeyCode == System.Windows.Forms.Keys.Return )
 			{
 				Init();
 			}
