@@ -196,10 +196,10 @@ namespace Genome
 		/// </summary>
 		unsafe private void OnAddCondPlayerKnows(object sender, System.EventArgs e)
 		{
-			aCFormDialogInfoAddCondPlayerKnows aForm = new aCFormDialogInfoAddCondPlayerKnows();
-			if (null != m_pInfo && aForm.ShowDialog(this) == DialogResult.OK && aForm.strResult.Length > 0)
+			aCFormDialogInfoAddCondPlayerKnows pDialog = new aCFormDialogInfoAddCondPlayerKnows();
+			if (null != m_pInfo && pDialog.ShowDialog(this) == DialogResult.OK && pDialog.strResult.Length > 0)
 			{
-				gCInfoManager.AddCondition(m_pInfo, "PlayerKnows", aForm.strResult);
+				gCInfoManager.AddCondition(m_pInfo, "PlayerKnows", pDialog.strResult);
 				this.SetDialogFromInfo();
 			}
 		}

@@ -2256,12 +2256,12 @@ namespace Genome
         a_pList.Items.Clear();
         ListViewItem pItem;
         // Only the script list is filled here; any other list passed in is simply left empty.
-        for(int i=0, t=0; i<m_pItem->m_Script.m_Size; ++i, t+=20)
+        for(int i=0, iOffset=0; i<m_pItem->m_Script.m_Size; ++i, iOffset+=20)
         {
           // Script lines are read at a fixed stride of 20 bytes, so line i starts at m_pData +
           // 20*i (line 3 at byte offset 60). The stride has to match the size of SScriptLine, or
           // every line after the first is read from the wrong place.
-          gCItem_PS.SScriptLine* pLine = (gCItem_PS.SScriptLine*)(t+(int)m_pItem->m_Script.m_pData);
+          gCItem_PS.SScriptLine* pLine = (gCItem_PS.SScriptLine*)(iOffset+(int)m_pItem->m_Script.m_pData);
 
           pItem = new ListViewItem();
           // Each text field becomes one column, in the order Command, Entity 1, Entity 2, ID 1, ID
