@@ -324,7 +324,7 @@ namespace Genome
 		{
 			// Returns null when the combobox text was typed but matches no list item, since only a
 			// selected TemplateEntity passes the cast.
-			return (m_pComboBoxTemplateEntity.SelectedItem as TemplateEntity);
+			return m_pComboBoxTemplateEntity.SelectedItem as TemplateEntity;
 		}
 
 		/// <summary>
