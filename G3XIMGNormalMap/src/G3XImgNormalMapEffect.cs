@@ -35,7 +35,7 @@ namespace G3XIMGNormalMap
 			Surface dst = dstArgs.Surface;
 			
 			
-		    ColorBgra ccc = new ColorBgra();
+		    ColorBgra normalPixel = new ColorBgra();
 			
 			// Covers rois[startIndex] through rois[startIndex + length - 1]; with length 0 no
 			// pixels are written.
@@ -48,11 +48,11 @@ namespace G3XIMGNormalMap
 					
 						// X moves from alpha into red and Y stays in green; blue and alpha become
 						// 255 so the output is an opaque RGB normal map.
-						ccc.R = src[x,y].A;
-						ccc.G = src[x,y].G;
-						ccc.B = 255;
-						ccc.A = 255;
-						dst[x,y] = ccc;
+						normalPixel.R = src[x,y].A;
+						normalPixel.G = src[x,y].G;
+						normalPixel.B = 255;
+						normalPixel.A = 255;
+						dst[x,y] = normalPixel;
 						}
 			
 			}
