@@ -28,7 +28,7 @@ namespace Genome
                 UpdateCircles();
                 return;
             }
-            eCEntity* l_pEntity = ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.PropertyEntity;
+            eCEntity* l_pEntity = ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.ViewMode.PropertyEntity;
             if (null == l_pEntity)
                 return;
             m_bIsPlacingCircles = true;

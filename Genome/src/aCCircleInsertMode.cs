@@ -50,10 +50,10 @@ namespace Genome
 
             // Cursor visibility is read before HideCursor runs, so the stored flag holds the state
             // from before scaling.
-            m_bCursorVisibleBeforeScaling = ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.CursorVisible;
-            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.HideCursor();
+            m_bCursorVisibleBeforeScaling = ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.ViewMode.CursorVisible;
+            ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.ViewMode.HideCursor();
 
-            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.IsEntityMoving = true;
+            ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.IsEntityMoving = true;
         }
 
 
@@ -64,12 +64,12 @@ namespace Genome
         {
             m_bIsScalingCircle = false;
             // In free-look mode the cursor stays hidden after scaling.
-            if (((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.Mode != aCFormViewMode.aEViewMode.aEViewMode_FreeLook)
+            if (((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.Mode != aCFormViewMode.aEViewMode.aEViewMode_FreeLook)
             {
-                ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.ShowCursor();
+                ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.ViewMode.ShowCursor();
             }
 
-            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.IsEntityMoving = false;
+            ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.IsEntityMoving = false;
         }
 
 
@@ -123,7 +123,7 @@ namespace Genome
         /// </summary>
         unsafe protected void UpdateCircles()
         {
-            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.DoInsert();
+            ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.DoInsert();
 
             m_bIsPlacingCircles = false;
             m_pCircleEntity = null;
@@ -137,10 +137,10 @@ namespace Genome
         {
             int l_iIndex;
 
-            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.SetClipboardMode(aCInsertModeBase.aEClipboardMode.aEClipboardMode_None, null, 0, true);
+            ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.SetClipboardMode(aCInsertModeBase.aEClipboardMode.aEClipboardMode_None, null, 0, true);
 
             // The shape is removed from the view's property entity, not from m_pCircleEntity.
-            eCEntity* l_pEntity = ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.ViewMode.PropertyEntity;
+            eCEntity* l_pEntity = ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.ViewMode.PropertyEntity;
 
             l_iIndex = m_iNewCircleIndex;
             // An index of -1 means no new shape was added, so there is nothing to delete.
@@ -218,7 +218,7 @@ namespace Genome
         /// </summary>
         public override unsafe void OnMouseUp(Object a_pSender, MouseEventArgs a_pMouseArgs)
         {
-            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.OnMouseUp(a_pSender, a_pMouseArgs);
+            ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.OnMouseUp(a_pSender, a_pMouseArgs);
         }
 
 
@@ -226,7 +226,7 @@ namespace Genome
         {
             if (Module1.GetEditorMainApp() != null)
             {
-                aCFormMainApp l_pMainApp = (aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp());
+                aCFormMainApp l_pMainApp = (aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp();
             }
         }
 

@@ -41,7 +41,7 @@ namespace Genome
             }
             m_pFirstJointEntity = null;
             m_pSecondJointEntity = null;
-            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormPhysicsAdmin.InitListViewCurrentEntity();
+            ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormPhysicsAdmin.InitListViewCurrentEntity();
         }
     }
 }

@@ -118,8 +118,8 @@ namespace Genome
         /// </summary>
         public override unsafe void OnChangeInsertModeExit()
         {
-            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).SelectDummyEntityEvent -= new SelectDummyEntityEventHandler(this.OnSelectEntity);
-            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).FormPhysicsAdmin.InitListViewCurrentEntity();
+            ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).SelectDummyEntityEvent -= new SelectDummyEntityEventHandler(this.OnSelectEntity);
+            ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).FormPhysicsAdmin.InitListViewCurrentEntity();
         }
 
 
@@ -129,7 +129,7 @@ namespace Genome
         /// </summary>
         public override unsafe void OnChangeInsertModeEnter()
         {
-            ((aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp())).SelectDummyEntityEvent += new SelectDummyEntityEventHandler(this.OnSelectEntity);
+            ((aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp()).SelectDummyEntityEvent += new SelectDummyEntityEventHandler(this.OnSelectEntity);
         }
 
         public override unsafe void OnMouseMove(Object a_pSender, MouseEventArgs a_pMouseArgs)
@@ -154,7 +154,7 @@ namespace Genome
         {
             if (Module1.GetEditorMainApp() != null)
             {
-                aCFormMainApp l_pMainApp = (aCFormMainApp)(((aCEditorMainApp*)Module1.GetEditorMainApp())->GetMainApp());
+                aCFormMainApp l_pMainApp = (aCFormMainApp)Module1.GetEditorMainApp()->GetMainApp();
             }
         }
 
