@@ -102,7 +102,7 @@ namespace Genome
 		/// </summary>
 		public virtual unsafe void Destroy()
 		{
-			aCFormMainApp pFormMainApp = ((aCEditorMainApp*)aCEditorMainApp.Instance())->GetFormMainApp();
+			aCFormMainApp pFormMainApp = aCEditorMainApp.Instance()->GetFormMainApp();
 			pFormMainApp.ClearSelectionEvent	-= new ClearSelectionEventHandler( OnClearSelection );
 			pFormMainApp.SelectEntityEvent		-= new SelectEntityEventHandler	 ( OnSelectedEntity	 );
 			pFormMainApp.UnselectEntityEvent	-= new UnselectEntityEventHandler( OnUnselectedEntity );
@@ -119,7 +119,7 @@ namespace Genome
 				m_pDialogPropertySets = new aCFormPropertySets();
 			}
 
-			aCFormMainApp pFormMainApp = ((aCEditorMainApp*)aCEditorMainApp.Instance())->GetFormMainApp();
+			aCFormMainApp pFormMainApp = aCEditorMainApp.Instance()->GetFormMainApp();
 			pFormMainApp.ClearSelectionEvent	+= new ClearSelectionEventHandler( OnClearSelection );
 			pFormMainApp.SelectEntityEvent		+= new SelectEntityEventHandler	 ( OnSelectedEntity	 );
 			pFormMainApp.UnselectEntityEvent	+= new UnselectEntityEventHandler( OnUnselectedEntity );
@@ -411,7 +411,7 @@ namespace Genome
 			// Selection is followed only while the default insert mode has no clipboard operation;
 			// otherwise the panel keeps what it shows.
 			if( aCInsertModeBase.aEClipboardMode.aEClipboardMode_None == 
-				((aCEditorMainApp*)aCEditorMainApp.Instance())->GetFormMainApp().FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.ClipboardMode )
+				aCEditorMainApp.Instance()->GetFormMainApp().FormViewAdmin.CurrentRenderWindow.DefaultInsertMode.ClipboardMode )
 			{
 				if( null != a_pArgs )
 				{
