@@ -28,13 +28,12 @@ namespace Genome
         /// </summary>
         public override unsafe void Destroy()
         {
-            bCVector* l_pTemp;
-            l_pTemp = m_pFirstJointPickedPosition;
-            if (null != l_pTemp) {
-                bCVector* l_pTemp2 = l_pTemp;
+            bCVector* l_pPickedPosition;
+            l_pPickedPosition = m_pFirstJointPickedPosition;
+            if (null != l_pPickedPosition) {
                 // The vector destructor runs before its memory goes back to the global allocator.
-                bCVector.Destructor(l_pTemp2, MWTypes.True);
-                MW.GlobalFreeMem((void*)((bCVector*)l_pTemp2));
+                bCVector.Destructor(l_pPickedPosition, MWTypes.True);
+                MW.GlobalFreeMem(l_pPickedPosition);
             }
             base.Destroy();
 
@@ -51,21 +50,21 @@ namespace Genome
             bool l_bOk = false;
             // Raw memory for one vector; a null result leaves the picked position null instead of
             // failing.
-            bCVector* l_pTemp3 = (bCVector*)MW.GlobalAllocMem((uint)(bCVector.cSizeOf));
+            bCVector* l_pVectorMemory = (bCVector*)MW.GlobalAllocMem((uint)bCVector.cSizeOf);
             // If constructing the vector throws, the finally block frees the raw memory so it is
             // not lost.
             try {
-                if (l_pTemp3 != null) {
-                    m_pFirstJointPickedPosition = bCVector.Constructor(l_pTemp3);
+                if (l_pVectorMemory != null) {
+                    m_pFirstJointPickedPosition = bCVector.Constructor(l_pVectorMemory);
                 }
                 else {
-                    m_pFirstJointPickedPosition = (bCVector*)(null);
+                    m_pFirstJointPickedPosition = null;
                 }
                 l_bOk = true;
             }
             finally {
                 if (!l_bOk) {
-                    MW.GlobalFreeMem((void*)((bCVector*)l_pTemp3));
+                    MW.GlobalFreeMem(l_pVectorMemory);
                 }
             }
             return true;
