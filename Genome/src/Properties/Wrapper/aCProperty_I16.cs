@@ -24,10 +24,10 @@ namespace Genome.Properties.Wrapper {
 			if (pEditorMainApp == null) {
 				formMainApp = null;
 			} else {
-				// The main form is reached through a GCHandle whose 32-bit value sits 4416 bytes
-				// into the native editor app object; the int read only holds a full handle in a
-				// 32-bit process.
-				IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+				// The main form is reached through m_hFormMainApp, a GCHandle whose 32-bit value
+				// sits 4416 bytes into the native editor app object; the int read only holds a full
+				// handle in a 32-bit process.
+				IntPtr handle = new IntPtr(pEditorMainApp->m_hFormMainApp);
 				formMainApp = GCHandle.FromIntPtr(handle).Target;
 			}
 			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
@@ -45,7 +45,7 @@ namespace Genome.Properties.Wrapper {
 			if (pEditorMainApp == null) {
 				formMainApp = null;
 			} else {
-				IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+				IntPtr handle = new IntPtr(pEditorMainApp->m_hFormMainApp);
 				formMainApp = GCHandle.FromIntPtr(handle).Target;
 			}
 			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);

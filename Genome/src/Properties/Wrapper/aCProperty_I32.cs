@@ -29,8 +29,8 @@ namespace Genome.Properties.Wrapper
 			}
 			else
 			{
-				// Offset 4416 of the editor app holds the main form's GCHandle as a 32-bit int.
-				IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+				// m_hFormMainApp (offset 4416) holds the main form's GCHandle as a 32-bit int.
+				IntPtr handle = new IntPtr(pEditorMainApp->m_hFormMainApp);
 				formMainApp = GCHandle.FromIntPtr(handle).Target;
 			}
 			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
@@ -52,7 +52,7 @@ namespace Genome.Properties.Wrapper
 			}
 			else
 			{
-				IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+				IntPtr handle = new IntPtr(pEditorMainApp->m_hFormMainApp);
 				formMainApp = GCHandle.FromIntPtr(handle).Target;
 			}
 			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);

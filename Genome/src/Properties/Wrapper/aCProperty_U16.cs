@@ -30,9 +30,9 @@ namespace Genome.Properties.Wrapper
 			}
 			else
 			{
-				// Offset 4416 in the native editor app holds the GCHandle to the managed main
+				// m_hFormMainApp (offset 4416) holds the GCHandle to the managed main
 				// form, read as a 32-bit int.
-				IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+				IntPtr handle = new IntPtr(pEditorMainApp->m_hFormMainApp);
 				formMainApp = GCHandle.FromIntPtr(handle).Target;
 			}
 			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
@@ -55,7 +55,7 @@ namespace Genome.Properties.Wrapper
 			}
 			else
 			{
-				IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+				IntPtr handle = new IntPtr(pEditorMainApp->m_hFormMainApp);
 				formMainApp = GCHandle.FromIntPtr(handle).Target;
 			}
 			((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);

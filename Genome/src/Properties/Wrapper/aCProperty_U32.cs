@@ -34,9 +34,9 @@ namespace Genome.Properties.Wrapper {
             }
             else
             {
-                // The 32-bit int at offset 4416 of the editor app is turned into a GCHandle for
+                // The 32-bit int m_hFormMainApp (offset 4416) is turned into a GCHandle for
                 // the main form.
-                IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+                IntPtr handle = new IntPtr(pEditorMainApp->m_hFormMainApp);
                 formMainApp = GCHandle.FromIntPtr(handle).Target;
             }
             ((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
@@ -58,7 +58,7 @@ namespace Genome.Properties.Wrapper {
             }
             else
             {
-                IntPtr handle = new IntPtr(*(int*)((byte*)pEditorMainApp + 4416));
+                IntPtr handle = new IntPtr(pEditorMainApp->m_hFormMainApp);
                 formMainApp = GCHandle.FromIntPtr(handle).Target;
             }
             ((aCFormMainApp)formMainApp).FormPropertySetAdmin.SetCurrentEditedProperty(this);
