@@ -15,7 +15,7 @@ namespace Genome.Properties.Wrapper
     {
         unsafe protected bCObjectRefBase* m_pObject;
         unsafe protected UInt32* m_pu32Object;
-        unsafe protected UInt32* m_pu32Temp;
+        unsafe protected UInt32* m_pu32Buffer;
 
         protected string m_pstrPropertyName;
 
@@ -45,10 +45,9 @@ namespace Genome.Properties.Wrapper
 
         unsafe public override object GetValue()
         {
-            UInt32* pu32Temp = m_pu32Temp;
-            // m_pu32Temp is null before Create and after Destroy or Invalidate, so the panel gets
+            // m_pu32Buffer is null before Create and after Destroy or Invalidate, so the panel gets
             // null instead of a value.
-            if (pu32Temp == null)
+            if (m_pu32Buffer == null)
             {
                 return null;
             }
@@ -65,23 +64,22 @@ namespace Genome.Properties.Wrapper
             // The value is copied through a 4-byte native scratch block. The boxed UInt32 is
             // created before the finally block frees that block, so the returned object does not
             // depend on native memory.
-            UInt32* pResult = (UInt32*)NativeModule.New(4u);
+            UInt32* pu32Copy = (UInt32*)NativeModule.New(4u);
             try
             {
-                if (pResult != null)
+                if (pu32Copy != null)
                 {
-                    *m_pu32Temp = *m_pu32Object;
-                    UInt32* pTemp = NativeValue;
-                    *pResult = *pTemp;
+                    *m_pu32Buffer = *m_pu32Object;
+                    *pu32Copy = *NativeValue;
 
-                    return *pResult;
+                    return *pu32Copy;
                 }
 
                 return *((UInt32*)0);
             }
             finally
             {
-                NativeModule.Delete(pResult);
+                NativeModule.Delete(pu32Copy);
             }
         }
 
@@ -89,13 +87,13 @@ namespace Genome.Properties.Wrapper
         {
             // Only the temp block is freed here. m_pObject and m_pu32Object are cleared but not
             // deleted.
-            NativeModule.Delete(m_pu32Temp);
+            NativeModule.Delete(m_pu32Buffer);
 
             // Clearing the pointers makes a later GetValue return null instead of reading freed
             // memory.
             m_pObject = (bCObjectRefBase*)0;
             m_pu32Object = (UInt32*)0;
-            m_pu32Temp = (UInt32*)0;
+            m_pu32Buffer = (UInt32*)0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -103,7 +101,7 @@ namespace Genome.Properties.Wrapper
         {
             // The 4 bytes match sizeof(UInt32). The property name is reset each time the wrapper
             // is created.
-            m_pu32Temp = (UInt32*)NativeModule.New(4u);
+            m_pu32Buffer = (UInt32*)NativeModule.New(4u);
             m_pstrPropertyName = null;
 
             return true;
@@ -117,14 +115,14 @@ namespace Genome.Properties.Wrapper
         {
             m_pObject = (bCObjectRefBase*)0;
             m_pu32Object = (UInt32*)0;
-            m_pu32Temp = (UInt32*)0;
+            m_pu32Buffer = (UInt32*)0;
         }
 
         unsafe private UInt32* NativeValue
         {
             get
             {
-                return m_pu32Temp;
+                return m_pu32Buffer;
             }
         }
 
@@ -146,7 +144,7 @@ namespace Genome.Properties.Wrapper
     {
         unsafe protected aCAccessor_I8* m_pAccessorObject;
         unsafe protected SByte* m_pi8Object;
-        unsafe protected SByte* m_pi8Temp;
+        unsafe protected SByte* m_pi8Buffer;
 
         unsafe public aCProperty_I8(SByte* a_pi8Object)
         {
@@ -160,29 +158,27 @@ namespace Genome.Properties.Wrapper
 
         unsafe public override object GetValue()
         {
-            SByte* pi8Temp = m_pi8Temp;
-            if (pi8Temp == null)
+            if (m_pi8Buffer == null)
             {
                 return null;
             }
 
-            SByte* pResult = (SByte*)NativeModule.New(1u);
+            SByte* pi8Copy = (SByte*)NativeModule.New(1u);
             try
             {
-                if (pResult != null)
+                if (pi8Copy != null)
                 {
-                    *m_pi8Temp = *m_pi8Object;
-                    SByte* pTemp = NativeValue;
-                    *pResult = *pTemp;
+                    *m_pi8Buffer = *m_pi8Object;
+                    *pi8Copy = *NativeValue;
 
-                    return *pResult;
+                    return *pi8Copy;
                 }
 
                 return *((SByte*)0);
             }
             finally
             {
-                NativeModule.Delete(pResult);
+                NativeModule.Delete(pi8Copy);
             }
         }
 
@@ -191,18 +187,18 @@ namespace Genome.Properties.Wrapper
             // The accessor object is owned and freed along with the temp byte. m_pi8Object is only
             // cleared, not freed.
             NativeModule.Delete(m_pAccessorObject);
-            NativeModule.Delete(m_pi8Temp);
+            NativeModule.Delete(m_pi8Buffer);
 
             m_pAccessorObject = (aCAccessor_I8*)0;
             m_pi8Object = (SByte*)0;
-            m_pi8Temp = (SByte*)0;
+            m_pi8Buffer = (SByte*)0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe protected override bool Create()
         {
             // One byte, matching sizeof(SByte).
-            m_pi8Temp = (SByte*)NativeModule.New(1u);
+            m_pi8Buffer = (SByte*)NativeModule.New(1u);
 
             return true;
         }
@@ -211,14 +207,14 @@ namespace Genome.Properties.Wrapper
         {
             m_pAccessorObject = (aCAccessor_I8*)0;
             m_pi8Object = (SByte*)0;
-            m_pi8Temp = (SByte*)0;
+            m_pi8Buffer = (SByte*)0;
         }
 
         unsafe private SByte* NativeValue
         {
             get
             {
-                return m_pi8Temp;
+                return m_pi8Buffer;
             }
         }
 
@@ -236,7 +232,7 @@ namespace Genome.Properties.Wrapper
     {
         unsafe protected aCAccessor_U8* m_pAccessorObject;
         unsafe protected Byte* m_pu8Object;
-        unsafe protected Byte* m_pu8Temp;
+        unsafe protected Byte* m_pu8Buffer;
 
         unsafe public aCProperty_U8(Byte* a_pu8Object)
         {
@@ -250,29 +246,27 @@ namespace Genome.Properties.Wrapper
 
         unsafe public override object GetValue()
         {
-            Byte* pu8Temp = m_pu8Temp;
-            if (pu8Temp == null)
+            if (m_pu8Buffer == null)
             {
                 return null;
             }
 
-            Byte* pResult = (Byte*)NativeModule.New(1u);
+            Byte* pu8Copy = (Byte*)NativeModule.New(1u);
             try
             {
-                if (pResult != null)
+                if (pu8Copy != null)
                 {
-                    *m_pu8Temp = *m_pu8Object;
-                    Byte* pTemp = NativeValue;
-                    *pResult = *pTemp;
+                    *m_pu8Buffer = *m_pu8Object;
+                    *pu8Copy = *NativeValue;
 
-                    return *pResult;
+                    return *pu8Copy;
                 }
 
                 return *((Byte*)0);
             }
             finally
             {
-                NativeModule.Delete(pResult);
+                NativeModule.Delete(pu8Copy);
             }
         }
 
@@ -280,17 +274,17 @@ namespace Genome.Properties.Wrapper
         {
             // Frees the accessor and the temp byte. m_pu8Object is only cleared.
             NativeModule.Delete(m_pAccessorObject);
-            NativeModule.Delete(m_pu8Temp);
+            NativeModule.Delete(m_pu8Buffer);
 
             m_pAccessorObject = (aCAccessor_U8*)0;
             m_pu8Object = (Byte*)0;
-            m_pu8Temp = (Byte*)0;
+            m_pu8Buffer = (Byte*)0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe protected override bool Create()
         {
-            m_pu8Temp = (Byte*)NativeModule.New(1u);
+            m_pu8Buffer = (Byte*)NativeModule.New(1u);
 
             return true;
         }
@@ -299,14 +293,14 @@ namespace Genome.Properties.Wrapper
         {
             m_pAccessorObject = (aCAccessor_U8*)0;
             m_pu8Object = (Byte*)0;
-            m_pu8Temp = (Byte*)0;
+            m_pu8Buffer = (Byte*)0;
         }
 
         unsafe private Byte* NativeValue
         {
             get
             {
-                return m_pu8Temp;
+                return m_pu8Buffer;
             }
         }
 
@@ -325,7 +319,7 @@ namespace Genome.Properties.Wrapper
     {
         unsafe protected aCAccessor_I64* m_pAccessorObject;
         unsafe protected Int64* m_pi64Object;
-        unsafe protected Int64* m_pi64Temp;
+        unsafe protected Int64* m_pi64Buffer;
 
         unsafe public aCProperty_I64(Int64* a_pi64Object)
         {
@@ -339,31 +333,29 @@ namespace Genome.Properties.Wrapper
 
         unsafe public override object GetValue()
         {
-            Int64* pi64Temp = m_pi64Temp;
-            if (pi64Temp == null)
+            if (m_pi64Buffer == null)
             {
                 return null;
             }
 
             // 8 bytes match sizeof(Int64). The value is boxed before the scratch block is freed in
             // the finally block.
-            Int64* pResult = (Int64*)NativeModule.New(8u);
+            Int64* pi64Copy = (Int64*)NativeModule.New(8u);
             try
             {
-                if (pResult != null)
+                if (pi64Copy != null)
                 {
-                    *m_pi64Temp = *m_pi64Object;
-                    Int64* pTemp = NativeValue;
-                    *pResult = *pTemp;
+                    *m_pi64Buffer = *m_pi64Object;
+                    *pi64Copy = *NativeValue;
 
-                    return *pResult;
+                    return *pi64Copy;
                 }
 
                 return *((Int64*)0);
             }
             finally
             {
-                NativeModule.Delete(pResult);
+                NativeModule.Delete(pi64Copy);
             }
         }
 
@@ -371,17 +363,17 @@ namespace Genome.Properties.Wrapper
         {
             // Frees the accessor and the temp value. m_pi64Object is only cleared.
             NativeModule.Delete(m_pAccessorObject);
-            NativeModule.Delete(m_pi64Temp);
+            NativeModule.Delete(m_pi64Buffer);
 
             m_pAccessorObject = (aCAccessor_I64*)0;
             m_pi64Object = (Int64*)0;
-            m_pi64Temp = (Int64*)0;
+            m_pi64Buffer = (Int64*)0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe protected override bool Create()
         {
-            m_pi64Temp = (Int64*)NativeModule.New(8u);
+            m_pi64Buffer = (Int64*)NativeModule.New(8u);
 
             return true;
         }
@@ -390,14 +382,14 @@ namespace Genome.Properties.Wrapper
         {
             m_pAccessorObject = (aCAccessor_I64*)0;
             m_pi64Object = (Int64*)0;
-            m_pi64Temp = (Int64*)0;
+            m_pi64Buffer = (Int64*)0;
         }
 
         unsafe private Int64* NativeValue
         {
             get
             {
-                return m_pi64Temp;
+                return m_pi64Buffer;
             }
         }
 
@@ -415,7 +407,7 @@ namespace Genome.Properties.Wrapper
     {
         unsafe protected aCAccessor_U64* m_pAccessorObject;
         unsafe protected UInt64* m_pu64Object;
-        unsafe protected UInt64* m_pu64Temp;
+        unsafe protected UInt64* m_pu64Buffer;
 
         unsafe public aCProperty_U64(UInt64* a_pu64Object)
         {
@@ -429,31 +421,29 @@ namespace Genome.Properties.Wrapper
 
         unsafe public override object GetValue()
         {
-            UInt64* pu64Temp = m_pu64Temp;
-            if (pu64Temp == null)
+            if (m_pu64Buffer == null)
             {
                 return null;
             }
 
             // 8 bytes match sizeof(UInt64). The value is boxed before the scratch block is freed
             // in the finally block.
-            UInt64* pResult = (UInt64*)NativeModule.New(8u);
+            UInt64* pu64Copy = (UInt64*)NativeModule.New(8u);
             try
             {
-                if (pResult != null)
+                if (pu64Copy != null)
                 {
-                    *m_pu64Temp = *m_pu64Object;
-                    UInt64* pTemp = NativeValue; 
-                    *pResult = *pTemp;
+                    *m_pu64Buffer = *m_pu64Object;
+                    *pu64Copy = *NativeValue;
 
-                    return *pResult;
+                    return *pu64Copy;
                 }
 
                 return *((UInt64*)0);
             }
             finally
             {
-                NativeModule.Delete(pResult);
+                NativeModule.Delete(pu64Copy);
             }
         }
 
@@ -461,17 +451,17 @@ namespace Genome.Properties.Wrapper
         {
             // Frees the accessor and the temp value. m_pu64Object is only cleared.
             NativeModule.Delete(m_pAccessorObject);
-            NativeModule.Delete(m_pu64Temp);
+            NativeModule.Delete(m_pu64Buffer);
 
             m_pAccessorObject = (aCAccessor_U64*)0;
             m_pu64Object = (UInt64*)0;
-            m_pu64Temp = (UInt64*)0;
+            m_pu64Buffer = (UInt64*)0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe protected override bool Create()
         {
-            m_pu64Temp = (UInt64*)NativeModule.New(8u);
+            m_pu64Buffer = (UInt64*)NativeModule.New(8u);
 
             return true;
         }
@@ -480,14 +470,14 @@ namespace Genome.Properties.Wrapper
         {
             m_pAccessorObject = (aCAccessor_U64*)0;
             m_pu64Object = (UInt64*)0;
-            m_pu64Temp = (UInt64*)0;
+            m_pu64Buffer = (UInt64*)0;
         }
 
         unsafe private UInt64* NativeValue
         {
             get
             {
-                return m_pu64Temp;
+                return m_pu64Buffer;
             }
         }
 

@@ -11,7 +11,7 @@ namespace Genome.Properties.Wrapper {
 
 		protected unsafe PropertyAccessorI16* m_pAccessorObject;
 		protected unsafe short* m_pi16Object;
-		protected unsafe short* m_pi16Temp;
+		protected unsafe short* m_pi16Buffer;
 
 		public unsafe aCProperty_I16(short* a_pi16Object)
 		{
@@ -37,7 +37,7 @@ namespace Genome.Properties.Wrapper {
         public override unsafe object GetValue() {
 			// Without a temp buffer there is nothing to read, so the grid gets null and the edited
 			// property stays unchanged.
-			if (m_pi16Temp == null) {
+			if (m_pi16Buffer == null) {
 				return null;
 			}
 			aCEditorMainApp* pEditorMainApp = Module1.GetEditorMainApp();
@@ -54,8 +54,8 @@ namespace Genome.Properties.Wrapper {
 			short* pi16Result;
 			try {
 				if (pi16Copy != null) {
-					*m_pi16Temp = *m_pi16Object;
-					*pi16Copy = *m_pi16Temp;
+					*m_pi16Buffer = *m_pi16Object;
+					*pi16Copy = *m_pi16Buffer;
 					pi16Result = pi16Copy;
 				} else {
 					pi16Result = null;
@@ -76,14 +76,14 @@ namespace Genome.Properties.Wrapper {
         /// </summary>
         protected override unsafe void Destroy() {
 			NativeModule.Delete(m_pAccessorObject);
-			NativeModule.Delete(m_pi16Temp);
+			NativeModule.Delete(m_pi16Buffer);
 			m_pAccessorObject = null;
 			m_pi16Object = null;
-			m_pi16Temp = null;
+			m_pi16Buffer = null;
         }
 
         protected override unsafe bool Create() {
-            m_pi16Temp = (short*)NativeModule.New(2u);
+            m_pi16Buffer = (short*)NativeModule.New(2u);
             return true;
         }
 
@@ -94,12 +94,12 @@ namespace Genome.Properties.Wrapper {
         protected unsafe void Invalidate() {
 			m_pAccessorObject = null;
 			m_pi16Object = null;
-			m_pi16Temp = null;
+			m_pi16Buffer = null;
         }
 
         private unsafe short* NativeValue {
             get {
-                return m_pi16Temp;
+                return m_pi16Buffer;
             }
         }
 

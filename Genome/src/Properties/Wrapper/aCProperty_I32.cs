@@ -12,7 +12,7 @@ namespace Genome.Properties.Wrapper
 
 		protected unsafe PropertyAccessorI32* m_pAccessorObject;
 		protected unsafe int* m_pi32Object;
-		protected unsafe int* m_pi32Temp;
+		protected unsafe int* m_pi32Buffer;
 
 		public unsafe aCProperty_I32(int* a_pi32Object)
 		{
@@ -40,7 +40,7 @@ namespace Genome.Properties.Wrapper
 		public override unsafe object GetValue()
 		{
 			// Returns null before touching the editor when no temp buffer exists.
-			if (m_pi32Temp == null)
+			if (m_pi32Buffer == null)
 			{
 				return null;
 			}
@@ -63,8 +63,8 @@ namespace Genome.Properties.Wrapper
 			{
 				if (pi32Copy != null)
 				{
-					*m_pi32Temp = *m_pi32Object;
-					*pi32Copy = *m_pi32Temp;
+					*m_pi32Buffer = *m_pi32Object;
+					*pi32Copy = *m_pi32Buffer;
 					pi32Result = pi32Copy;
 				}
 				else
@@ -89,15 +89,15 @@ namespace Genome.Properties.Wrapper
         protected override unsafe void Destroy()
         {
             NativeModule.Delete(m_pAccessorObject);
-            NativeModule.Delete(m_pi32Temp);
+            NativeModule.Delete(m_pi32Buffer);
             m_pAccessorObject = null;
             m_pi32Object = null;
-            m_pi32Temp = null;
+            m_pi32Buffer = null;
         }
 
         protected override unsafe bool Create()
         {
-            m_pi32Temp = (int*)NativeModule.New(4u);
+            m_pi32Buffer = (int*)NativeModule.New(4u);
             return true;
         }
 
@@ -105,14 +105,14 @@ namespace Genome.Properties.Wrapper
         {
             m_pAccessorObject = null;
             m_pi32Object = null;
-            m_pi32Temp = null;
+            m_pi32Buffer = null;
         }
 
         private unsafe int* NativeValue
         {
             get
             {
-                return m_pi32Temp;
+                return m_pi32Buffer;
             }
         }
 

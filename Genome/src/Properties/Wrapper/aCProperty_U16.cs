@@ -13,7 +13,7 @@ namespace Genome.Properties.Wrapper
 
 		protected unsafe PropertyAccessorU16* m_pAccessorObject;
 		protected unsafe ushort* m_pu16Object;
-		protected unsafe ushort* m_pu16Temp;
+		protected unsafe ushort* m_pu16Buffer;
 
 		public unsafe aCProperty_U16(ushort* a_pu16Object)
 		{
@@ -43,7 +43,7 @@ namespace Genome.Properties.Wrapper
 		{
 			// A missing temp buffer means no storage was created or it was already destroyed; null
 			// is returned before any side effect.
-			if (m_pu16Temp == null)
+			if (m_pu16Buffer == null)
 			{
 				return null;
 			}
@@ -66,8 +66,8 @@ namespace Genome.Properties.Wrapper
 			{
 				if (pu16Copy != null)
 				{
-					*m_pu16Temp = *m_pu16Object;
-					*pu16Copy = *m_pu16Temp;
+					*m_pu16Buffer = *m_pu16Object;
+					*pu16Copy = *m_pu16Buffer;
 					pu16Result = pu16Copy;
 				}
 				else
@@ -92,15 +92,15 @@ namespace Genome.Properties.Wrapper
             // The object pointer is cleared but not deleted; only the accessor and temp buffer
             // belong to this wrapper.
             NativeModule.Delete(m_pAccessorObject);
-            NativeModule.Delete(m_pu16Temp);
+            NativeModule.Delete(m_pu16Buffer);
             m_pAccessorObject = null;
-            m_pu16Temp = null;
+            m_pu16Buffer = null;
             m_pu16Object = null;
         }
 
         protected override unsafe bool Create()
         {
-            m_pu16Temp = (ushort*)NativeModule.New(2u);
+            m_pu16Buffer = (ushort*)NativeModule.New(2u);
             return true;
         }
 
@@ -110,7 +110,7 @@ namespace Genome.Properties.Wrapper
         protected unsafe void Invalidate()
         {
             m_pAccessorObject = null;
-            m_pu16Temp = null;
+            m_pu16Buffer = null;
             m_pu16Object = null;
         }
 
@@ -122,7 +122,7 @@ namespace Genome.Properties.Wrapper
         {
             get
             {
-                return m_pu16Temp;
+                return m_pu16Buffer;
             }
         }
 

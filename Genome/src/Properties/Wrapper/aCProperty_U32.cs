@@ -12,7 +12,7 @@ namespace Genome.Properties.Wrapper {
 
         protected unsafe PropertyAccessorU32* m_pAccessorObject;
         protected unsafe uint* m_pu32Object;
-        protected unsafe uint* m_pu32Temp;
+        protected unsafe uint* m_pu32Buffer;
 
         /// <summary>
         /// Binds the wrapper to the accessor it reads the value through; the wrapper owns it.
@@ -97,14 +97,14 @@ namespace Genome.Properties.Wrapper {
         /// </summary>
         protected override unsafe void Destroy() {
             NativeModule.Delete(m_pAccessorObject);
-            NativeModule.Delete(m_pu32Temp);
+            NativeModule.Delete(m_pu32Buffer);
             m_pAccessorObject = null;
 			m_pu32Object = null;
-            m_pu32Temp = null;
+            m_pu32Buffer = null;
         }
 
         protected override unsafe bool Create() {
-            m_pu32Temp = (uint*)NativeModule.New(4u);
+            m_pu32Buffer = (uint*)NativeModule.New(4u);
             return true;
         }
 
@@ -114,14 +114,14 @@ namespace Genome.Properties.Wrapper {
         protected unsafe void Invalidate() {
 			m_pAccessorObject = null;
 			m_pu32Object = null;
-            m_pu32Temp = null;
+            m_pu32Buffer = null;
         }
 
         private unsafe uint* NativeValue
         {
             get
             {
-                return m_pu32Temp;
+                return m_pu32Buffer;
             }
         }
 
