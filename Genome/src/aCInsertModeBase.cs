@@ -92,7 +92,7 @@ using System.Runtime.InteropServices;
 			if (pInfos != null)
 			{
 				Module1.ReleaseArray(pInfos);
-				Module1.delete((void*)pInfos);
+				Module1.delete(pInfos);
 			}
             // Resets every mode flag as well as the pointer, so after Destroy the object reads as
             // idle with clipboard mode None.
