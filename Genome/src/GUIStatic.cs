@@ -22,27 +22,27 @@ namespace Genome
 			set
 			{ 
 				// Any alignment not listed keeps 0, the same as TopLeft.
-				int		i32Match = 0;
+				int		i32AlignCode = 0;
 
 				//------ align
 				switch( value )
 				{
 					// Codes follow row * 4 + column, so BottomCenter is 2 * 4 + 1 = 9.
-					case ContentAlignment.TopLeft: i32Match   = 0; break;
-					case ContentAlignment.TopRight: i32Match  = 2; break;
-					case ContentAlignment.TopCenter: i32Match = 1; break;
+					case ContentAlignment.TopLeft: i32AlignCode   = 0; break;
+					case ContentAlignment.TopRight: i32AlignCode  = 2; break;
+					case ContentAlignment.TopCenter: i32AlignCode = 1; break;
 
-					case ContentAlignment.MiddleLeft: i32Match  = 4; break;
-					case ContentAlignment.MiddleCenter: i32Match= 5; break;
-					case ContentAlignment.MiddleRight: i32Match = 6; break;
+					case ContentAlignment.MiddleLeft: i32AlignCode  = 4; break;
+					case ContentAlignment.MiddleCenter: i32AlignCode= 5; break;
+					case ContentAlignment.MiddleRight: i32AlignCode = 6; break;
 							
-					case ContentAlignment.BottomLeft: i32Match  = 8; break;
-					case ContentAlignment.BottomCenter: i32Match= 9; break;
-					case ContentAlignment.BottomRight: i32Match = 10; break;
+					case ContentAlignment.BottomLeft: i32AlignCode  = 8; break;
+					case ContentAlignment.BottomCenter: i32AlignCode= 9; break;
+					case ContentAlignment.BottomRight: i32AlignCode = 10; break;
 				}
 
-				// The match replaces the alignment bits 0x0F only, so MultiLine's 0x0020 stays.
-				ModifyStyle( i32Match,0x0F );
+				// The code replaces the alignment bits 0x0F only, so MultiLine's 0x0020 stays.
+				ModifyStyle( i32AlignCode,0x0F );
 			}
 		}
 
