@@ -554,8 +554,8 @@ namespace Genome {
 		/// </summary>
 		public unsafe void OnShaderMoved(aCFormShaderNode a_pShaderNode) {
 			{
-				System.Drawing.Point	asp_ofs = m_paShaderEllements.AutoScrollPosition;
-				a_pShaderNode.GetShaderEllement()->SetViewportRect(a_pShaderNode.Left - asp_ofs.X, a_pShaderNode.Top - asp_ofs.Y, a_pShaderNode.Right - asp_ofs.X, a_pShaderNode.Bottom - asp_ofs.Y);
+				System.Drawing.Point	ptScrollOffset = m_paShaderEllements.AutoScrollPosition;
+				a_pShaderNode.GetShaderEllement()->SetViewportRect(a_pShaderNode.Left - ptScrollOffset.X, a_pShaderNode.Top - ptScrollOffset.Y, a_pShaderNode.Right - ptScrollOffset.X, a_pShaderNode.Bottom - ptScrollOffset.Y);
 			}
 			m_paShaderEllements.Invalidate();
 		}
@@ -979,9 +979,9 @@ namespace Genome {
 		/// </summary>
 		internal unsafe void SetShaderNodeLayoutFromEllement(aCFormShaderNode a_pShaderNode)
 		{
-			System.Drawing.Point	asp_ofs = m_paShaderEllements.AutoScrollPosition;
+			System.Drawing.Point	ptScrollOffset = m_paShaderEllements.AutoScrollPosition;
 			eCShaderEllementBase*	pShaderEllement = a_pShaderNode.GetShaderEllement();
-			a_pShaderNode.Location = new System.Drawing.Point(pShaderEllement->m_iLeft + asp_ofs.X, pShaderEllement->m_iTop + asp_ofs.Y);
+			a_pShaderNode.Location = new System.Drawing.Point(pShaderEllement->m_iLeft + ptScrollOffset.X, pShaderEllement->m_iTop + ptScrollOffset.Y);
 		}
 	}
 }
